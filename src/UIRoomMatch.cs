@@ -1,0 +1,9 @@
+using UnityEngine;
+using ProtoBuf;
+
+/// <summary>
+/// Adds nothing to UIWindow; it exists to be opened as a window.
+/// </summary>
+public class UIRoomMatch : UIWindow
+{
+}
