@@ -1,0 +1,142 @@
+// The example that does the Unity player's part: it makes the start object with App, runs frames,
+// and reads commands on standard input, running frames after each until the network is quiet.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+
+public static class Host
+{
+    public static void Main(string[] args)
+    {
+        GameObject start = new GameObject("App");
+        start.AddComponent<App>();
+        Settle();
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+                continue;
+            string rest = words.Length > 1 ? words[1] : string.Empty;
+            try
+            {
+                if (!Run(words[0], rest))
+                    break;
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + (e.InnerException ?? e).Message);
+            }
+            Settle();
+            Console.WriteLine("ok");
+        }
+    }
+
+    static bool Run(string command, string rest)
+    {
+        switch (command)
+        {
+            case "quit":
+                return false;
+            case "frames":
+                for (int i = int.Parse(rest); i > 0; i--)
+                    Engine.Step();
+                break;
+            case "click":
+                Click(Find(rest));
+                break;
+            case "call":
+                string[] call = rest.Split(new[] { ' ' }, 3);
+                if (call.Length > 2)
+                    Find(call[0]).SendMessage(call[1], call[2]);
+                else
+                    Find(call[0]).SendMessage(call[1]);
+                break;
+            case "type":
+                string[] typed = rest.Split(new[] { ' ' }, 2);
+                Find(typed[0]).GetComponent<UIInput>().value = typed.Length > 1 ? typed[1] : string.Empty;
+                break;
+            case "screen":
+                foreach (GameObject root in rest.Length > 0 ? new List<GameObject> { Find(rest) } : Engine.Roots.ToList())
+                    Print(root.transform, rest.Length > 0 ? rest : root.name);
+                break;
+            default:
+                Console.WriteLine("commands: frames N, click PATH, call PATH METHOD [ARG], type PATH TEXT, screen [PATH], quit");
+                break;
+        }
+        return true;
+    }
+
+    /// <summary>The object at a path from a scene root, as Transform.Find takes it.</summary>
+    static GameObject Find(string path)
+    {
+        string[] parts = path.Split(new[] { '/' }, 2);
+        GameObject root = Engine.Roots.FirstOrDefault(r => r.name == parts[0]);
+        if (root == null)
+            throw new ArgumentException("no root object " + parts[0]);
+        return parts.Length > 1 ? root.transform.Find(parts[1]).gameObject : root;
+    }
+
+    /// <summary>
+    /// A click as UICamera delivers it, then, in place of the prefabs' button wiring, the object (or
+    /// its name) to the nearest _OnClick above it.
+    /// </summary>
+    static void Click(GameObject go)
+    {
+        UICamera.Click(go);
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            foreach (MonoBehaviour behaviour in t.GetComponents<MonoBehaviour>())
+            {
+                MethodInfo method = behaviour.GetType().GetMethod("_OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (method == null)
+                    continue;
+                ParameterInfo[] ps = method.GetParameters();
+                object[] arg = ps.Length == 0 ? new object[0] : new object[] { ps[0].ParameterType == typeof(string) ? (object)go.name : go };
+                method.Invoke(behaviour, arg);
+                return;
+            }
+        }
+    }
+
+    static void Print(Transform t, string path)
+    {
+        if (!t.gameObject.activeInHierarchy)
+            return;
+        string shown = Shown(t.gameObject);
+        if (shown != null)
+            Console.WriteLine(path + " = " + shown);
+        for (int i = 0; i < t.childCount; i++)
+            Print(t.GetChild(i), path + "/" + t.GetChild(i).name);
+    }
+
+    static string Shown(GameObject go)
+    {
+        var parts = new List<string>();
+        foreach (Component c in go.GetComponents<Component>())
+        {
+            if (c is UILabel label) parts.Add("\"" + label.text + "\"");
+            else if (c is UISprite sprite && !string.IsNullOrEmpty(sprite.spriteName)) parts.Add("sprite " + sprite.spriteName);
+            else if (c is UITexture texture && texture.mainTexture != null) parts.Add("texture " + texture.mainTexture.name);
+            else if (c is UIInput input) parts.Add("input \"" + input.value + "\"");
+            else if (c is UIProgressBar bar) parts.Add("value " + bar.value);
+        }
+        return parts.Count > 0 ? string.Join(", ", parts) : null;
+    }
+
+    /// <summary>Runs frames until no message is pending or on its way, for a short while.</summary>
+    static void Settle()
+    {
+        int quiet = 0;
+        for (int i = 0; i < 1000 && quiet < 10; i++)
+        {
+            Engine.Step();
+            bool busy = UnitySingleton<NetManager>.Instance.GetGameNet().Busy;
+            quiet = busy ? 0 : quiet + 1;
+            Thread.Sleep(5);
+        }
+    }
+}

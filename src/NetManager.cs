@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+
+/// <summary>
+/// The connection to the game server: each message goes out as an int length and its bytes, and
+/// each frame that comes in is decoded into its MSGS2C class on the main thread and handed to the
+/// handlers added for that class or a class it derives from.
+/// </summary>
+public class NetManager : UnitySingleton<NetManager>
+{
+    GameNet gameNet = new GameNet();
+    Dictionary<Type, List<Delegate>> handlers = new Dictionary<Type, List<Delegate>>();
+
+    public GameNet GetGameNet()
+    {
+        return gameNet;
+    }
+
+    public void AddHandler<T>(Action<T> handler)
+    {
+        List<Delegate> list;
+        if (!handlers.TryGetValue(typeof(T), out list))
+            handlers[typeof(T)] = list = new List<Delegate>();
+        list.Add(handler);
+    }
+
+    public void RemoveHandler<T>(Action<T> handler)
+    {
+        List<Delegate> list;
+        if (handlers.TryGetValue(typeof(T), out list))
+            list.Remove(handler);
+    }
+
+    void Update()
+    {
+        byte[] frame;
+        while (gameNet.TryReceive(out frame))
+            Dispatch(frame);
+    }
+
+    public void Dispatch(byte[] frame)
+    {
+        object msg = MySerializer.Decode(frame, "MSGS2C_");
+        if (msg == null)
+        {
+            Debug.LogWarning("net: unknown message " + (frame.Length > 1 ? frame[0] + "/" + frame[1] : "?"));
+            return;
+        }
+        for (Type t = msg.GetType(); t != null; t = t.BaseType)
+        {
+            List<Delegate> list;
+            if (handlers.TryGetValue(t, out list))
+            {
+                foreach (Delegate d in list.ToArray())
+                    d.DynamicInvoke(msg);
+            }
+        }
+    }
+
+    void OnDestroy()
+    {
+        gameNet.Close();
+    }
+}
+
+public class GameNet
+{
+    TcpClient client;
+    NetworkStream stream;
+    readonly Queue<byte[]> received = new Queue<byte[]>();
+
+    public bool IsConnected
+    {
+        get { return client != null && client.Connected; }
+    }
+
+    /// <summary>Frames received and not yet handled, or still on their way in.</summary>
+    public bool Busy
+    {
+        get
+        {
+            lock (received)
+                return received.Count > 0 || (stream != null && client.Connected && client.Available > 0);
+        }
+    }
+
+    public void Connect(string host, int port)
+    {
+        Close();
+        client = new TcpClient();
+        client.Connect(host, port);
+        client.NoDelay = true;
+        stream = client.GetStream();
+        NetworkStream s = stream;
+        new Thread(() => ReceiveLoop(s)) { IsBackground = true }.Start();
+    }
+
+    public void Send(byte[] data)
+    {
+        if (stream == null)
+        {
+            Debug.LogWarning("net: not connected, message dropped");
+            return;
+        }
+        byte[] frame = new byte[4 + data.Length];
+        BitConverter.GetBytes(data.Length).CopyTo(frame, 0);
+        data.CopyTo(frame, 4);
+        stream.Write(frame, 0, frame.Length);
+    }
+
+    public bool TryReceive(out byte[] frame)
+    {
+        lock (received)
+        {
+            frame = received.Count > 0 ? received.Dequeue() : null;
+            return frame != null;
+        }
+    }
+
+    void ReceiveLoop(NetworkStream s)
+    {
+        try
+        {
+            var reader = new BinaryReader(s);
+            while (true)
+            {
+                byte[] frame = reader.ReadBytes(reader.ReadInt32());
+                lock (received)
+                    received.Enqueue(frame);
+            }
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+    public void Close()
+    {
+        if (client != null)
+            client.Close();
+        client = null;
+        stream = null;
+    }
+}
