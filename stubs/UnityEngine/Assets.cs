@@ -1,6 +1,9 @@
-// Stand-in for the Unity engine, written for this project (not Unity's code). Art does not exist:
-// textures, sounds, models and effects are blank placeholders that keep what is set on them, and
-// NavMesh paths are straight lines.
+// Stand-in for the Unity engine, written for this project (it is not Unity's code). Prefabs, scenes
+// and art do not exist, so: Transform.Find/FindChild of a missing path makes the empty child the prefab
+// would have held; GetComponent of a missing concrete component adds it; Resources.Load gives an empty
+// placeholder named after the asset, carrying the MonoBehaviour whose class has that name (found by
+// reflection over the loaded assemblies) where one exists; textures, sounds, models and effects are
+// blank placeholders; NavMesh paths are straight lines.
 using System;
 
 namespace UnityEngine

@@ -1,6 +1,10 @@
-// Stand-in for the Unity engine, written for this project (not Unity's code). Prefabs, scenes and art
-// do not exist: GetComponent of a missing concrete component adds it; messages (Awake, Start, Update...)
-// are found by reflection on the behaviour's methods and run by Engine.Step.
+// Stand-in for the Unity engine, written for this project (it is not Unity's code). Prefabs, scenes
+// and art do not exist, so: Transform.Find/FindChild of a missing path makes the empty child the prefab
+// would have held; GetComponent of a missing concrete component adds it; Resources.Load gives an empty
+// placeholder named after the asset, carrying the MonoBehaviour whose class has that name (found by
+// reflection over the loaded assemblies) where one exists; textures, sounds, models and effects are
+// blank placeholders; NavMesh paths are straight lines.
+// MonoBehaviour messages (Awake, Start, Update, ...) are found by reflection and run by Engine.Step.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,7 +24,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => owner.GetComponent<T>();
         public Component GetComponent(Type type) => owner.GetComponent(type);
-        public Component GetComponent(string type) => owner.GetComponent(type);
         public T[] GetComponents<T>() => owner.GetComponents<T>();
         public Component[] GetComponents(Type type) => owner.GetComponents(type);
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
@@ -57,11 +60,11 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout { get; set; }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
+            if (!gameObject.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!"); return null; }
             var c = new Coroutine(this, routine, null);
             Engine.coroutines.Add(c);
             c.Run(Engine.Phase.Immediate);
@@ -89,34 +92,11 @@ namespace UnityEngine
         public bool IsInvoking() => Engine.invokes.Exists(i => i.owner == this);
         public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.owner == this && i.method == methodName);
 
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class YieldInstruction { }
     public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) => this.seconds = seconds; }
-    public class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float time) => seconds = time; }
     public class WaitForEndOfFrame : YieldInstruction { }
-    public class WaitForFixedUpdate : YieldInstruction { }
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
-    public class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) => this.predicate = predicate;
-        public override bool keepWaiting => !predicate();
-    }
-    public class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) => this.predicate = predicate;
-        public override bool keepWaiting => predicate();
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
@@ -125,7 +105,7 @@ namespace UnityEngine
         internal string methodName;
         internal bool done;
         int resumeFrame, endFrame;
-        float resumeTime = -1f, resumeRealtime = -1f;
+        float resumeTime = -1f;
         bool endOfFrame;
         Coroutine waitFor;
 
@@ -142,14 +122,13 @@ namespace UnityEngine
             if (waitFor != null) return waitFor.done && phase == Engine.Phase.Update;
             if (endOfFrame) return phase == Engine.Phase.EndOfFrame && Time.frameCount >= endFrame;
             if (phase != Engine.Phase.Update || Time.frameCount < resumeFrame) return false;
-            if (resumeTime >= 0f && Time.time < resumeTime) return false;
-            if (resumeRealtime >= 0f && Time.realtimeSinceStartup < resumeRealtime) return false;
+            if (resumeTime >= 0f && Time.time + 1e-4f < resumeTime) return false;
             return true;
         }
 
         internal void Run(Engine.Phase phase)
         {
-            waitFor = null; endOfFrame = false; resumeTime = resumeRealtime = -1f;
+            waitFor = null; endOfFrame = false; resumeTime = -1f;
             resumeFrame = Time.frameCount + 1;
             while (!done && stack.Count > 0)
             {
@@ -161,7 +140,6 @@ namespace UnityEngine
                 switch (top.Current)
                 {
                     case WaitForSeconds w: resumeTime = Time.time + w.seconds; return;
-                    case WaitForSecondsRealtime w: resumeRealtime = Time.realtimeSinceStartup + w.seconds; return;
                     case WaitForEndOfFrame _: endOfFrame = true; endFrame = Time.frameCount + (phase == Engine.Phase.EndOfFrame ? 1 : 0); return;
                     case Coroutine c: if (!c.done) waitFor = c; return;
                     case IEnumerator inner: stack.Push(inner); continue;

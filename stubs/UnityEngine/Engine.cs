@@ -1,6 +1,11 @@
-// Stand-in for the Unity engine, written for this project (not Unity's code). Engine is not Unity API:
-// it is the frame loop that the Unity player would run, called by the host and the tests.
-// Deterministic and single-threaded; Time is simulated and advanced only by Step.
+// Stand-in for the Unity engine, written for this project (it is not Unity's code). Prefabs, scenes
+// and art do not exist, so: Transform.Find/FindChild of a missing path makes the empty child the prefab
+// would have held; GetComponent of a missing concrete component adds it; Resources.Load gives an empty
+// placeholder named after the asset, carrying the MonoBehaviour whose class has that name (found by
+// reflection over the loaded assemblies) where one exists; textures, sounds, models and effects are
+// blank placeholders; NavMesh paths are straight lines.
+// Engine (not Unity API) is the frame loop the Unity player would run; the host and the tests call it.
+// Deterministic and single-threaded; Time is simulated and advanced only by Engine.Step.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -43,7 +48,7 @@ namespace UnityEngine
             Each(live, "Update");
             foreach (var inv in invokes.ToArray())
             {
-                if (!invokes.Contains(inv) || inv.time > Time.time) continue;
+                if (!invokes.Contains(inv) || inv.time > Time.time + 1e-4f) continue;
                 if (!inv.owner) { invokes.Remove(inv); continue; }
                 if (inv.repeat > 0f) inv.time += inv.repeat; else invokes.Remove(inv);
                 Call(inv.owner, inv.method);
@@ -52,7 +57,7 @@ namespace UnityEngine
             Each(live, "LateUpdate");
             RunCoroutines(Phase.EndOfFrame);
             foreach (var kv in timedDestroy.ToArray())
-                if (kv.Value <= Time.time) { timedDestroy.Remove(kv); Object.Destroy(kv.Key); }
+                if (kv.Value <= Time.time + 1e-4f) { timedDestroy.Remove(kv); Object.Destroy(kv.Key); }
             while (pendingDestroy.Count > 0)
             {
                 var list = pendingDestroy.ToArray();
@@ -117,6 +122,7 @@ namespace UnityEngine
         internal static bool Send(GameObject g, string name, object arg)
         {
             bool any = false;
+            if (!g.activeInHierarchy) return false;
             foreach (var c in g.components.ToArray())
                 if (c is MonoBehaviour && !c.destroyed) any |= Call(c, name, arg);
             return any;
@@ -160,11 +166,9 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad => time;
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime => time;
 
         internal static void Advance(float dt)
         {

@@ -1,6 +1,9 @@
-// Stand-in for the Unity engine, written for this project (not Unity's code). Prefabs, scenes and art
-// do not exist: Transform.Find/FindChild of a missing path makes the empty child, GetComponent of a
-// missing concrete component adds it, Resources.Load gives an empty placeholder named after the asset.
+// Stand-in for the Unity engine, written for this project (it is not Unity's code). Prefabs, scenes
+// and art do not exist, so: Transform.Find/FindChild of a missing path makes the empty child the prefab
+// would have held; GetComponent of a missing concrete component adds it; Resources.Load gives an empty
+// placeholder named after the asset, carrying the MonoBehaviour whose class has that name (found by
+// reflection over the loaded assemblies) where one exists; textures, sounds, models and effects are
+// blank placeholders; NavMesh paths are straight lines.
 using System;
 using System.Collections.Generic;
 
@@ -46,8 +49,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        public bool isStatic { get; set; }
-        public GameObject scene => null;
 
         public void SetActive(bool value)
         {
@@ -88,11 +89,6 @@ namespace UnityEngine
             var c = Find(type);
             if (c == null && Addable(type)) c = AddComponent(type);
             return c;
-        }
-        public Component GetComponent(string type)
-        {
-            foreach (var c in components) if (!c.destroyed && c.GetType().Name == type) return c;
-            return null;
         }
         public T[] GetComponents<T>() => Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c);
         public Component[] GetComponents(Type type)

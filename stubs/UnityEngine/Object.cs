@@ -1,9 +1,9 @@
-// Stand-in for the Unity engine, written for this project (not Unity's code). Prefabs, scenes and art
-// do not exist: Transform.Find/FindChild of a missing path makes the empty child the prefab would have
-// held, GetComponent of a missing concrete component adds it, Resources.Load gives an empty placeholder
-// named after the asset (carrying the MonoBehaviour whose class has that name, found by reflection over
-// the loaded assemblies, where one exists); textures, sounds, models and effects are blank placeholders;
-// NavMesh paths are straight lines.
+// Stand-in for the Unity engine, written for this project (it is not Unity's code). Prefabs, scenes
+// and art do not exist, so: Transform.Find/FindChild of a missing path makes the empty child the prefab
+// would have held; GetComponent of a missing concrete component adds it; Resources.Load gives an empty
+// placeholder named after the asset, carrying the MonoBehaviour whose class has that name (found by
+// reflection over the loaded assemblies) where one exists; textures, sounds, models and effects are
+// blank placeholders; NavMesh paths are straight lines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,7 +11,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideAndDontSave = 61, DontSave = 52 }
 
     public class Object
     {
@@ -22,7 +21,6 @@ namespace UnityEngine
         string objName = "";
 
         public virtual string name { get => objName; set => objName = value ?? ""; }
-        public HideFlags hideFlags { get; set; }
         public int GetInstanceID() => id;
         public override string ToString() => name;
         public override int GetHashCode() => id;
@@ -106,14 +104,14 @@ namespace UnityEngine
         static object Remap(object v, Dictionary<Object, Object> map)
         {
             if (v is Object o) return map.TryGetValue(o, out var r) ? r : v;
-            if (v is Array a && typeof(Object).IsAssignableFrom(a.GetType().GetElementType()))
+            if (v is Array a)
             {
                 var na = (Array)a.Clone();
                 for (int i = 0; i < na.Length; i++) na.SetValue(Remap(na.GetValue(i), map), i);
                 return na;
             }
             var vt = v?.GetType();
-            if (vt != null && vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>) && typeof(Object).IsAssignableFrom(vt.GetGenericArguments()[0]))
+            if (vt != null && vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var nl = (IList)Activator.CreateInstance(vt);
                 foreach (var e in (IList)v) nl.Add(Remap(e, map));

@@ -1,7 +1,10 @@
-// Stand-in for the Unity engine, written for this project (not Unity's code). Assets do not exist:
-// Resources.Load gives an empty placeholder named after the asset, carrying the MonoBehaviour whose class
-// has that name (found by reflection over the loaded assemblies) where one exists; textures, sounds,
-// models and effects are blank placeholders. PlayerPrefs live in memory; Debug writes to standard error.
+// Stand-in for the Unity engine, written for this project (it is not Unity's code). Prefabs, scenes
+// and art do not exist, so: Transform.Find/FindChild of a missing path makes the empty child the prefab
+// would have held; GetComponent of a missing concrete component adds it; Resources.Load gives an empty
+// placeholder named after the asset, carrying the MonoBehaviour whose class has that name (found by
+// reflection over the loaded assemblies) where one exists; textures, sounds, models and effects are
+// blank placeholders; NavMesh paths are straight lines.
+// PlayerPrefs live in memory; Debug writes to standard error.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,9 +23,6 @@ namespace UnityEngine
         public static void LogError(object message, Object context) => LogError(message);
         public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
         public static void LogException(Exception e) => Console.Error.WriteLine("Exception: " + e);
-        public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static bool isDebugBuild => true;
     }
 
     public static class PlayerPrefs
@@ -52,8 +52,6 @@ namespace UnityEngine
             if (cache.TryGetValue((path, type), out var hit) && hit) return hit;
             return cache[(path, type)] = Placeholder(path.Substring(path.LastIndexOf('/') + 1), type);
         }
-        public static T[] LoadAll<T>(string path) where T : Object => new T[0];
-        public static void UnloadAsset(Object asset) { }
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
 
         internal static Object Placeholder(string name, Type type)
@@ -91,8 +89,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone => true;
-        public float progress => 1f;
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
@@ -101,26 +97,15 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform => OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
         public static bool isPlaying => true;
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => false;
         public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
         public static string streamingAssetsPath => dataPath;
         public static string persistentDataPath => dataPath;
-        public static string temporaryCachePath => Path.GetTempPath();
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static string version => "1.0";
-        public static void Quit() { }
-        public static void OpenURL(string url) { }
     }
 
     public static class Screen
     {
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
-        public static float dpi => 96f;
-        public static int sleepTimeout { get; set; }
-        public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
     }
 
     public struct LayerMask
@@ -133,8 +118,6 @@ namespace UnityEngine
             if (i < 0 && !string.IsNullOrEmpty(layerName)) { names.Add(layerName); i = names.Count - 1; }
             return i;
         }
-        public static string LayerToName(int layer) => layer >= 0 && layer < names.Count ? names[layer] : "";
-        public static int GetMask(params string[] layers) { int m = 0; foreach (var l in layers) m |= 1 << NameToLayer(l); return m; }
         public static implicit operator int(LayerMask m) => m.value;
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
     }
@@ -149,14 +132,11 @@ namespace UnityEngine
     public sealed class SerializeField : Attribute { }
     public sealed class HideInInspector : Attribute { }
     public sealed class ExecuteInEditMode : Attribute { }
-    public sealed class DisallowMultipleComponent : Attribute { }
     public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
     public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
     public sealed class MultilineAttribute : Attribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
     public sealed class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
-    public sealed class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
     public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
-    public sealed class CreateAssetMenuAttribute : Attribute { public string fileName { get; set; } public string menuName { get; set; } public int order { get; set; } }
 }
