@@ -15,6 +15,12 @@ public class App : UnitySingleton<App>
     void Awake()
     {
         LoginInfo.Load(Path.Combine(DataPath, "settings.xml"));
+        // The data the screens read (configs, strings, goods), then the scene and its objects, which
+        // take MSGS2C_RGNENTER before the handler below.
+        _ = UnitySingleton<DataManager>.Instance;
+        _ = UnitySingleton<GoodsManager>.Instance;
+        _ = UnitySingleton<SceneManager>.Instance;
+        _ = UnitySingleton<ObjectManager>.Instance;
         NetManager net = UnitySingleton<NetManager>.Instance;
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);

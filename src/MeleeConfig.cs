@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Config;
 using System.Xml.Serialization;
 using UnityEngine;
 

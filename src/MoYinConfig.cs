@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Config;
 using System.Xml.Serialization;
 /// <summary>
 /// 魔印全部信息

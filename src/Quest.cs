@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Games.Role;
 
 /// <summary>
 /// The order of these values is significant: SortValue uses (int)state + 1 as its bucket number.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Xml.Serialization;
-using GCGame.Table;
 
 /// <summary>
 /// Prerequisite quest, read as group id then quest id by Quest.SetData.

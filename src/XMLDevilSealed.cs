@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
 using System;
-using Games.GlobeDefine;
 [System.Serializable]
 [XmlRoot("Root")]
 public class XMLDevilSealedConfig : ScriptableObject

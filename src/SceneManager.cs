@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
+using UnityEngine;
+
+/// <summary>What the server uses a map for (MSGS2C_RGNENTER.usage).</summary>
+public enum ServerSceneType
+{
+    EMPTY = 0,
+    REGIONAI_TYPE_SINGLE,
+    REGIONAI_TYPE_NORMALCOPY,
+    REGIONAI_TYPE_FAMILY,
+    REGIONAI_TYPE_CONVOY,
+    REGIONAI_TYPE_CRYSTALMARK,
+    REGIONAI_TYPE_DEVILLACEY,
+    REGIONAI_TYPE_FVE,
+    REGIONAI_TYPE_LEADERWAR,
+    REGIONAI_TYPE_MSERVERARENA,
+    REGIONAI_TYPE_MSERVER_ANSWER,
+    REGIONAI_TYPE_MSERVER_DARK,
+    REGIONAI_TYPE_MSERVER_HMGJ,
+    REGIONAI_TYPE_MSERVER_ISLAND,
+    REGIONAI_TYPE_MSERVER_LEAGUE_WAR,
+    REGIONAI_TYPE_NEWARENA,
+    REGIONAI_TYPE_THOUSANDTOWERS,
+    REGIONAI_TYPE_UNCHARTED,
+    ROOM_USAGE_DIMEN,
+    ROOM_USAGE_LOADBALANCE,
+    ROOM_USAGE_MAGICPORTAL,
+    ROOM_USAGE_MSERVER_MELEE1,
+    ROOM_USAGE_MSERVER_MELEE2,
+    ROOM_USAGE_MSERVER_MELEE3,
+    ROOM_USAGE_SPECIALCOPY,
+}
+
+/// <summary>What the client is showing.</summary>
+public enum ClientSceneType
+{
+    SCENE_LOGIN = 0,
+    SCENE_LOADING,
+    SCENE_MAP,
+}
+
+/// <summary>
+/// The current map. On MSGS2C_RGNENTER it loads the scene the message names (data/scenes/&lt;nMapResID&gt;.xml)
+/// into CurSceneInfo, sets CurMapID and the scene types, puts the scene's portals in, and puts the
+/// main player on the map at the point the message gives, at the ground height of the scene.
+/// </summary>
+public partial class SceneManager : UnitySingleton<SceneManager>
+{
+    public static uint CurMapID;
+    public static int CurMapResID;
+    public static int CurRegionID;
+    /// <summary>The scene of the current map (an empty one, with ground height 0, before the first).</summary>
+    public static SceneInfo CurSceneInfo = new SceneInfo();
+    public static ServerSceneType CurServerSceneType = ServerSceneType.EMPTY;
+    public static ClientSceneType CurClientSceneType = ClientSceneType.SCENE_LOGIN;
+
+    void Awake()
+    {
+        UnitySingleton<NetManager>.Instance.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);
+    }
+
+    public static string ScenePath(int mapResID)
+    {
+        return Path.Combine(App.DataPath, "scenes", mapResID + ".xml");
+    }
+
+    /// <summary>The scene data of a map resource, or null (logged) when data/ has none.</summary>
+    public static SceneInfo_Clinet LoadScene(int mapResID)
+    {
+        string path = ScenePath(mapResID);
+        if (!File.Exists(path))
+        {
+            Debug.LogError("scene: no scene data " + path);
+            return null;
+        }
+        using (FileStream stream = File.OpenRead(path))
+            return (SceneInfo_Clinet)new XmlSerializer(typeof(SceneInfo_Clinet)).Deserialize(stream);
+    }
+
+    /// <summary>A scene made from its data: the walk grid, and its NPCs, monsters and portals by id.</summary>
+    public static SceneInfo CreateSceneInfo(SceneInfo_Clinet data)
+    {
+        SceneInfo info = new SceneInfo();
+        info.NPC_Info = new Dictionary<int, NPCInfo>();
+        info.Monster_Info = new Dictionary<int, MonsterInfo>();
+        info.Portal_Info = new Dictionary<int, ScenePortalInfo>();
+        if (data == null)
+            return info;
+        info.Init(data);
+        foreach (NPCInfo npc in data.npcList)
+            info.NPC_Info[npc.ID] = npc;
+        foreach (MonsterInfo monster in data.monsterList)
+            info.Monster_Info[monster.ID] = monster;
+        foreach (ScenePortalInfo portal in data.portalList)
+            info.Portal_Info[portal.ID] = portal;
+        return info;
+    }
+
+    void OnRegionEnter(MSGS2C_RGNENTER msg)
+    {
+        CurClientSceneType = ClientSceneType.SCENE_LOADING;
+        CurMapID = (uint)msg.nMapID;
+        CurMapResID = msg.nMapResID;
+        CurRegionID = msg.nRegionID;
+        CurServerSceneType = (ServerSceneType)msg.usage;
+        CurSceneInfo = CreateSceneInfo(LoadScene(msg.nMapResID));
+
+        ObjectManager objects = UnitySingleton<ObjectManager>.Instance;
+        objects.Clear();
+        foreach (ScenePortalInfo portal in CurSceneInfo.Portal_Info.Values)
+            objects.AddPortal(portal);
+
+        PlayerManager players = UnitySingleton<PlayerManager>.Instance;
+        MainPlayer player = players.MainPlayer ?? players.CreateMainPlayer();
+        player.EnterRegion(msg.nMapID, msg.nRegionID, msg.fX, msg.fZ, msg.dir);
+        CurClientSceneType = ClientSceneType.SCENE_MAP;
+        Debug.Log("scene: map " + CurMapID + " (" + CurSceneInfo.SceneWidth + "x" + CurSceneInfo.SceneHeight + "), player at " + player.transform.position);
+    }
+}
