@@ -99,6 +99,14 @@ public partial class DataManager : UnitySingleton<DataManager>
     void Awake()
     {
         Load();
+        UnitySingleton<NetManager>.Instance.AddHandler<MSGS2C_MC_REALMONEYBUY_INFO>(OnRealMoneyBuyInfo);
+    }
+
+    /// <summary>A direct-purchase offer the server opens shows in the recharge list.</summary>
+    void OnRealMoneyBuyInfo(MSGS2C_MC_REALMONEYBUY_INFO msg)
+    {
+        if (rechargeConfig != null)
+            rechargeConfig.SetGameZGRechargeInfo(msg);
     }
 
     /// <summary>(Re)reads every config and the string table from data/.</summary>
@@ -136,6 +144,18 @@ public partial class DataManager : UnitySingleton<DataManager>
 
     static readonly Dictionary<Type, XmlSerializer> serializers = new Dictionary<Type, XmlSerializer>();
 
+    /// <summary>The XmlSerializer of a type, made once (making one takes a while).</summary>
+    public static XmlSerializer GetSerializer(Type type)
+    {
+        lock (serializers)
+        {
+            XmlSerializer serializer;
+            if (!serializers.TryGetValue(type, out serializer))
+                serializers[type] = serializer = new XmlSerializer(type);
+            return serializer;
+        }
+    }
+
     /// <summary>An object read from an XML file by XmlSerializer, or null (logged) when the file is missing or wrong.</summary>
     public static object LoadXml(Type type, string path)
     {
@@ -146,12 +166,7 @@ public partial class DataManager : UnitySingleton<DataManager>
         }
         try
         {
-            XmlSerializer serializer;
-            lock (serializers)
-            {
-                if (!serializers.TryGetValue(type, out serializer))
-                    serializers[type] = serializer = new XmlSerializer(type);
-            }
+            XmlSerializer serializer = GetSerializer(type);
             using (FileStream stream = File.OpenRead(path))
                 return serializer.Deserialize(stream);
         }

@@ -60,6 +60,8 @@ public partial class SceneManager : UnitySingleton<SceneManager>
     void Awake()
     {
         UnitySingleton<NetManager>.Instance.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);
+        // Made now so that entering a region reads its scene at once.
+        DataManager.GetSerializer(typeof(SceneInfo_Clinet));
     }
 
     public static string ScenePath(int mapResID)
@@ -70,14 +72,7 @@ public partial class SceneManager : UnitySingleton<SceneManager>
     /// <summary>The scene data of a map resource, or null (logged) when data/ has none.</summary>
     public static SceneInfo_Clinet LoadScene(int mapResID)
     {
-        string path = ScenePath(mapResID);
-        if (!File.Exists(path))
-        {
-            Debug.LogError("scene: no scene data " + path);
-            return null;
-        }
-        using (FileStream stream = File.OpenRead(path))
-            return (SceneInfo_Clinet)new XmlSerializer(typeof(SceneInfo_Clinet)).Deserialize(stream);
+        return DataManager.LoadXml<SceneInfo_Clinet>(ScenePath(mapResID));
     }
 
     /// <summary>A scene made from its data: the walk grid, and its NPCs, monsters and portals by id.</summary>

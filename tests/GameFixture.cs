@@ -15,11 +15,22 @@ public class Game : IDisposable
     public GameServer.Server Server;
 
     public Game(params string[] scenario)
+        : this(null, scenario)
+    {
+    }
+
+    /// <summary>
+    /// handlers adds the test's own handlers before anything is received: the scenario comes with the
+    /// region enter, and may be handled in the same frame.
+    /// </summary>
+    public Game(Action<NetManager> handlers, params string[] scenario)
     {
         Engine.Reset();
         Server = new GameServer.Server(0, scenario);
         Server.Log = System.IO.TextWriter.Null;
         Server.Start();
+        if (handlers != null)
+            handlers(UnitySingleton<NetManager>.Instance);
         new GameObject("App").AddComponent<App>();
         LoginInfo.ServerPort = Server.Port;
         Until(() => UnitySingleton<App>.Instance.InGame);

@@ -23,13 +23,15 @@ public class LogonTests
     [Fact]
     public void ScenarioAndTypedMessagesReachTheClientDecoded()
     {
-        using (Game game = new Game("MSGS2C_MELEE_FIRSTPLAYER_DATA {\"stage\":3,\"type\":2,\"equipdata\":\"AQID\"}"))
+        MSGS2C_MELEE_FIRSTPLAYER_DATA stage = null;
+        MSGS2C_HEROROOM_PROFIC profic = null;
+        using (Game game = new Game(net =>
+            {
+                net.AddHandler<MSGS2C_MELEE_FIRSTPLAYER_DATA>(m => stage = m);
+                net.AddHandler<MSGS2C_HEROROOM_PROFIC>(m => profic = m);
+            },
+            "MSGS2C_MELEE_FIRSTPLAYER_DATA {\"stage\":3,\"type\":2,\"equipdata\":\"AQID\"}"))
         {
-            MSGS2C_MELEE_FIRSTPLAYER_DATA stage = null;
-            MSGS2C_HEROROOM_PROFIC profic = null;
-            NetManager net = UnitySingleton<NetManager>.Instance;
-            net.AddHandler<MSGS2C_MELEE_FIRSTPLAYER_DATA>(m => stage = m);
-            net.AddHandler<MSGS2C_HEROROOM_PROFIC>(m => profic = m);
             game.Until(() => stage != null);
             Assert.Equal(3, stage.stage);
             Assert.Equal(new byte[] { 1, 2, 3 }, stage.equipdata);
