@@ -86,6 +86,7 @@ public class ObjectManager : UnitySingleton<ObjectManager>
             Debug.LogWarning("scene: move of unknown summon " + msg.dwID);
             return;
         }
+        Debug.Log("scene: summon " + msg.dwID + " walks from (" + msg.fStartX + ", " + msg.fStartZ + ") to (" + msg.fEndX + ", " + msg.fEndZ + ")");
         SceneInfo scene = SceneManager.CurSceneInfo;
         summon.AutotoMoveByMsg(scene.GetRealVec(msg.fStartX, msg.fStartZ), scene.GetRealVec(msg.fEndX, msg.fEndZ));
     }

@@ -181,7 +181,10 @@ public class MoveController
                 at = next;
                 distance -= left;
                 if (++corner >= path.corners.Length)
+                {
                     moving = false;
+                    Debug.Log("scene: " + owner.name + " reached (" + at.x + ", " + at.z + ")");
+                }
             }
             else
             {
