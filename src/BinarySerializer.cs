@@ -25,20 +25,11 @@ public class BinarySerializer
         writer = new BinaryWriter(stream);
     }
 
-    /// <summary>Bytes not read yet.</summary>
-    public long Remaining
-    {
-        get { return stream.Length - stream.Position; }
-    }
-
     public byte ReadByte() { return reader.ReadByte(); }
-    public short ReadShort() { return reader.ReadInt16(); }
-    public ushort ReadUShort() { return reader.ReadUInt16(); }
     public int ReadInt() { return reader.ReadInt32(); }
     public uint ReadUInt() { return reader.ReadUInt32(); }
     public long ReadLong() { return reader.ReadInt64(); }
     public ulong ReadULong() { return reader.ReadUInt64(); }
-    public float ReadFloat() { return reader.ReadSingle(); }
 
     public string ReadString()
     {
@@ -47,13 +38,10 @@ public class BinarySerializer
     }
 
     public BinarySerializer WriteByte(byte v) { writer.Write(v); return this; }
-    public BinarySerializer WriteShort(short v) { writer.Write(v); return this; }
-    public BinarySerializer WriteUShort(ushort v) { writer.Write(v); return this; }
     public BinarySerializer WriteInt(int v) { writer.Write(v); return this; }
     public BinarySerializer WriteUInt(uint v) { writer.Write(v); return this; }
     public BinarySerializer WriteLong(long v) { writer.Write(v); return this; }
     public BinarySerializer WriteULong(ulong v) { writer.Write(v); return this; }
-    public BinarySerializer WriteFloat(float v) { writer.Write(v); return this; }
 
     public BinarySerializer WriteString(string v)
     {

@@ -25,9 +25,7 @@ public class ConfigFileAttribute : Attribute
 /// </summary>
 public partial class DataManager : UnitySingleton<DataManager>
 {
-    public static AppConfig AppConfig;
-
-    [ConfigFile("AppConfig.xml")] static AppConfig appConfigFile;
+    [ConfigFile("AppConfig.xml")] public static AppConfig AppConfig;
 
     [ConfigFile("GoodsStar.xml")] public GoodsStar goodsStarConfig;
     [ConfigFile("GuideSet.xml")] public GuideSet guideSet;
@@ -120,7 +118,6 @@ public partial class DataManager : UnitySingleton<DataManager>
             if (value != null)
                 loaded++;
         }
-        AppConfig = appConfigFile;
         if (vipConfig != null)
         {
             foreach (VipInfo vip in vipConfig.VipList)
@@ -187,11 +184,6 @@ public partial class DataManager : UnitySingleton<DataManager>
     {
         string text;
         return strings.TryGetValue(id, out text) ? text : string.Empty;
-    }
-
-    public bool HasString(long id)
-    {
-        return strings.ContainsKey(id);
     }
 
     /// <summary>The text for id with {0}, {1} ... filled from args (the bare text if they do not fit it).</summary>

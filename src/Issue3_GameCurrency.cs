@@ -17,6 +17,7 @@ public enum EMoneyList
     xingu1 = 100,
 }
 
+/// <summary>The player's currencies, as the server tells them (no message of this version does: 0).</summary>
 public static class GameCurrency
 {
     static readonly Dictionary<EMoneyList, uint> amounts = new Dictionary<EMoneyList, uint>();
@@ -25,10 +26,5 @@ public static class GameCurrency
     {
         uint value;
         return amounts.TryGetValue(type, out value) ? value : 0;
-    }
-
-    public static void SetCurrency(EMoneyList type, uint value)
-    {
-        amounts[type] = value;
     }
 }

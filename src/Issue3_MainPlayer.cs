@@ -16,11 +16,6 @@ public class Player : Role
     {
         return fightProperties[(int)type];
     }
-
-    public void SetPlayerFightProperty(FightShapePropType type, ulong value)
-    {
-        fightProperties[(int)type] = value;
-    }
 }
 
 /// <summary>
