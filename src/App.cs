@@ -16,6 +16,11 @@ public class App : UnitySingleton<App>
     {
         LoginInfo.Load(Path.Combine(DataPath, "settings.xml"));
         NetManager net = UnitySingleton<NetManager>.Instance;
+        // The managers that keep the server's data; each adds its message handlers in its Awake.
+        UnitySingleton<SceneManager>.Instance.enabled = true;
+        UnitySingleton<PlayerManager>.Instance.enabled = true;
+        UnitySingleton<QuestManager>.Instance.enabled = true;
+        UnitySingleton<UIManager>.Instance.enabled = true;
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);
@@ -78,5 +83,6 @@ public class App : UnitySingleton<App>
     {
         Debug.Log("game: entered map " + msg.nMapID + " region " + msg.nRegionID + " at " + msg.fX + "," + msg.fZ);
         InGame = true;
+        UnitySingleton<UIManager>.Instance.ShowMainUI(msg);
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using proto;
 /// <summary>
 /// 单个状态信息显示
 /// </summary>

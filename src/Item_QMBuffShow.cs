@@ -1,5 +1,4 @@
 using UnityEngine;
-using proto;
 /// <summary>
 /// 单个全民活动效果显示
 /// </summary>

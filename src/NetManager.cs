@@ -20,6 +20,17 @@ public class NetManager : UnitySingleton<NetManager>
         return gameNet;
     }
 
+    /// <summary>Sends a request through the game connection.</summary>
+    public void SendMsg<T>(T msg)
+    {
+        gameNet.Send(MySerializer.Serialize(msg));
+    }
+
+    public void SendMsg<T>() where T : new()
+    {
+        SendMsg(new T());
+    }
+
     public void AddHandler<T>(Action<T> handler)
     {
         List<Delegate> list;

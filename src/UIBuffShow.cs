@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using proto;
 /// <summary>
 /// 状态信息显示
 /// 显示的类型：  

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoBuf;
 
 /// <summary>
 /// Countdown tip for a timed event: fills five slots with the bosses' current positions, or with

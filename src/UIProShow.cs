@@ -1,5 +1,4 @@
 using UnityEngine;
-using GCGame.Table;
 
 /// <summary>
 /// Shows floating property-change text through a HUDText child. Init runs lazily on the first

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using proto;
 
 /// <summary>
 /// 全民活动的展示效果

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// What the main screen reads of the scene: the region's scene type (MSGS2C_RGNENTER.usage), the
+/// client's loading state, and the region's script values and map facts.
+/// </summary>
+public partial class SceneManager : UnitySingleton<SceneManager>
+{
+    public static ServerSceneType CurServerSceneType = ServerSceneType.EMPTY;
+    public static ClientSceneType CurClientSceneType = ClientSceneType.SCENE_NONE;
+
+    /// <summary>Values the region's scripts keep (counters of room buttons), by name.</summary>
+    public static Dictionary<string, int> SceneRegionValues = new Dictionary<string, int>();
+
+    public static bool NowInCrossBattlefield
+    {
+        get { return CurServerSceneType == ServerSceneType.REGIONAI_TYPE_MSERVER_DARK; }
+    }
+
+    public static bool IsKFTradeWarType
+    {
+        get { return CurServerSceneType == ServerSceneType.REGIONAI_TYPE_MSERVER_LEAGUE_WAR; }
+    }
+
+    public static int GetSceneRegionValue(string name)
+    {
+        int v;
+        return name != null && SceneRegionValues.TryGetValue(name, out v) ? v : 0;
+    }
+
+    /// <summary>The map's type; 0 when unknown.</summary>
+    public int GetMapType(int mapID)
+    {
+        return 0;
+    }
+
+    /// <summary>String id of the map's name.</summary>
+    public int GetMapName(int mapID)
+    {
+        return 0;
+    }
+
+    /// <summary>String id of the map's own leave prompt; 0 for the common one.</summary>
+    public int GetMapRoomOutTipDes(int mapID)
+    {
+        return 0;
+    }
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the game's windows. UIManager makes a window's object from its prefab under the UI root,
+/// calls InitUI once and then Show; Hide deactivates it and keeps it for the next Open.
+/// </summary>
+public class UIWindow : MonoBehaviour
+{
+    /// <summary>The id this window was opened with (UI_ID_NAME.None for a window made otherwise).</summary>
+    public UI_ID_NAME uiID = UI_ID_NAME.None;
+
+    bool bInitUI;
+
+    public bool IsInit
+    {
+        get { return bInitUI; }
+    }
+
+    /// <summary>True while the window's object is active.</summary>
+    public bool IsShow
+    {
+        get { return gameObject.activeSelf; }
+    }
+
+    public virtual void InitUI()
+    {
+        bInitUI = true;
+    }
+
+    public virtual void Show()
+    {
+        gameObject.SetActive(true);
+    }
+
+    public virtual void Hide()
+    {
+        gameObject.SetActive(false);
+    }
+
+    /// <summary>Hides the window and destroys its object; the next Open makes it anew.</summary>
+    public virtual void Close()
+    {
+        UnitySingleton<UIManager>.Instance.CloseUIByID(uiID);
+    }
+}
