@@ -18,7 +18,7 @@ public delegate void MessageNeedGoodsEvent(MessageNeedGoodsType messageType, EBt
 /// </summary>
 public class UIManager : UnitySingleton<UIManager>
 {
-    public const string RootName = "UI Root";
+    public const string RootName = "UIRoot";
 
     /// <summary>Seconds a system tip stays up.</summary>
     public const float TipShowTime = 2f;
@@ -121,17 +121,24 @@ public class UIManager : UnitySingleton<UIManager>
         go.name = id.ToString();
         go.transform.localPosition = Vector3.zero;
         go.transform.localScale = Vector3.one;
-        UIWindow window = go.GetComponent(typeof(UIWindow)) as UIWindow;
+        UIWindow window = FindWindow(go);
         if (window != null)
             window.uiID = id;
         windows[id] = go;
         return go;
     }
 
+    /// <summary>The window's UIWindow script, or null for a panel that is not one (GetComponent would add one).</summary>
+    public static UIWindow FindWindow(GameObject go)
+    {
+        UIWindow[] w = go.GetComponents<UIWindow>();
+        return w.Length > 0 ? w[0] : null;
+    }
+
     /// <summary>Runs a window's parameterless InitUI/Show/Hide, through UIWindow or, for a panel that is not a UIWindow, on its own script.</summary>
     static void CallWindow(GameObject go, string method)
     {
-        UIWindow window = go.GetComponent(typeof(UIWindow)) as UIWindow;
+        UIWindow window = FindWindow(go);
         if (window != null)
         {
             if (method == "InitUI") window.InitUI();
@@ -165,7 +172,10 @@ public class UIManager : UnitySingleton<UIManager>
     public T GetUI<T>(UI_ID_NAME id) where T : Component
     {
         GameObject go = GetUIByID(id);
-        return go == null ? null : go.GetComponent<T>();
+        if (go == null)
+            return null;
+        T[] c = go.GetComponents<T>();
+        return c.Length > 0 ? c[0] : null;
     }
 
     /// <summary>True when the window has been made and is showing.</summary>

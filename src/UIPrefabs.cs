@@ -16,7 +16,7 @@ public static class UIPrefabs
     public static void Build(string name, GameObject prefab)
     {
         Transform t = prefab.transform;
-        if (prefab.GetComponent(typeof(Built)) != null)
+        if (prefab.GetComponents<Built>().Length > 0)
             return;
         prefab.AddComponent<Built>();
         switch (name)
@@ -65,8 +65,10 @@ public static class UIPrefabs
     static void Add<T>(Transform root, string path) where T : Component
     {
         GameObject go = root.Find(path).gameObject;
-        if (go.GetComponent(typeof(T)) == null || go.GetComponent(typeof(T)).GetType() != typeof(T))
-            go.AddComponent<T>();
+        foreach (T c in go.GetComponents<T>())
+            if (c.GetType() == typeof(T))
+                return;
+        go.AddComponent<T>();
     }
 
     static void Hidden(Transform root, string path)
