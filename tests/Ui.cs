@@ -1,0 +1,86 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// What a player does on the screens, as the host does it: find an object by its path from a scene
+/// root, click it (NGUI's OnClick, then the nearest _OnClick above it, as the prefabs wire buttons),
+/// call the method a prefab wired to a button, and read what a widget shows.
+/// </summary>
+public static class Ui
+{
+    public static GameObject Find(string path)
+    {
+        string[] parts = path.Split(new[] { '/' }, 2);
+        GameObject root = Engine.Roots.FirstOrDefault(r => r.name == parts[0]);
+        Assert.True(root != null, "no root object " + parts[0]);
+        return parts.Length > 1 ? root.transform.Find(parts[1]).gameObject : root;
+    }
+
+    public static T Get<T>(string path) where T : Component
+    {
+        return Find(path).GetComponent<T>();
+    }
+
+    public static string Text(string path)
+    {
+        return Get<UILabel>(path).text;
+    }
+
+    public static string Sprite(string path)
+    {
+        return Get<UISprite>(path).spriteName;
+    }
+
+    public static bool Active(string path)
+    {
+        return Find(path).activeInHierarchy;
+    }
+
+    public static void Click(string path)
+    {
+        GameObject go = Find(path);
+        Assert.True(go.activeInHierarchy, path + " is not showing");
+        UICamera.Click(go);
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            foreach (MonoBehaviour behaviour in t.GetComponents<MonoBehaviour>())
+            {
+                MethodInfo method = behaviour.GetType().GetMethod("_OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (method == null)
+                    continue;
+                ParameterInfo[] ps = method.GetParameters();
+                object[] arg = ps.Length == 0 ? new object[0] : new object[] { ps[0].ParameterType == typeof(string) ? (object)go.name : go };
+                method.Invoke(behaviour, arg);
+                return;
+            }
+        }
+    }
+
+    /// <summary>A button a prefab wired to a method: SendMessage to the object at path.</summary>
+    public static void Call(string path, string method, object arg = null)
+    {
+        if (arg == null)
+            Find(path).SendMessage(method);
+        else
+            Find(path).SendMessage(method, arg);
+    }
+
+    public static void Frames(int n, float dt = 0.02f)
+    {
+        for (int i = 0; i < n; i++)
+            Engine.Step(dt);
+    }
+
+    public static UIManager UIManager
+    {
+        get { return UnitySingleton<UIManager>.Instance; }
+    }
+
+    public static Player Main
+    {
+        get { return UnitySingleton<PlayerManager>.Instance.MainPlayer; }
+    }
+}
