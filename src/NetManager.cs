@@ -46,11 +46,24 @@ public class NetManager : UnitySingleton<NetManager>
             list.Remove(handler);
     }
 
+    bool hold;
+
+    /// <summary>
+    /// Leaves the frames still waiting to the next frame (a handler that changes the scene calls it,
+    /// as the scene loads before the messages that follow are handled).
+    /// </summary>
+    public void HoldUntilNextFrame()
+    {
+        hold = true;
+    }
+
     void Update()
     {
         byte[] frame;
-        while (gameNet.TryReceive(out frame))
+        hold = false;
+        while (!hold && gameNet.TryReceive(out frame))
             Dispatch(frame);
+        hold = false;
     }
 
     public void Dispatch(byte[] frame)

@@ -302,6 +302,7 @@ public class UIManager : UnitySingleton<UIManager>
         SceneManager.CurServerSceneType = (ServerSceneType)msg.usage;
         SceneManager.CurClientSceneType = ClientSceneType.SCENE_LOADING;
         pendingRegion = msg;
+        UnitySingleton<NetManager>.Instance.HoldUntilNextFrame();
     }
 
     /// <summary>True once the main screen of the last region entered is up.</summary>

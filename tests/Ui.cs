@@ -11,12 +11,33 @@ using Xunit;
 /// </summary>
 public static class Ui
 {
+    /// <summary>The object at the path, or null when it is not there (unlike Transform.Find, which makes it).</summary>
+    public static GameObject TryFind(string path)
+    {
+        string[] parts = path.Split('/');
+        GameObject root = Engine.Roots.FirstOrDefault(r => r.name == parts[0]);
+        if (root == null)
+            return null;
+        Transform t = root.transform;
+        for (int i = 1; i < parts.Length && t != null; i++)
+        {
+            Transform next = null;
+            for (int c = 0; c < t.childCount; c++)
+                if (t.GetChild(c).name == parts[i])
+                {
+                    next = t.GetChild(c);
+                    break;
+                }
+            t = next;
+        }
+        return t == null ? null : t.gameObject;
+    }
+
     public static GameObject Find(string path)
     {
-        string[] parts = path.Split(new[] { '/' }, 2);
-        GameObject root = Engine.Roots.FirstOrDefault(r => r.name == parts[0]);
-        Assert.True(root != null, "no root object " + parts[0]);
-        return parts.Length > 1 ? root.transform.Find(parts[1]).gameObject : root;
+        GameObject go = TryFind(path);
+        Assert.True(go != null, "nothing at " + path);
+        return go;
     }
 
     public static T Get<T>(string path) where T : Component
@@ -36,12 +57,22 @@ public static class Ui
 
     public static bool Active(string path)
     {
-        return Find(path).activeInHierarchy;
+        GameObject go = TryFind(path);
+        return go != null && go.activeInHierarchy;
+    }
+
+    /// <summary>The object at the path as the host finds it: a button only the prefab held is made empty, as the engine stand-in does.</summary>
+    public static GameObject FindOrMake(string path)
+    {
+        string[] parts = path.Split(new[] { '/' }, 2);
+        GameObject root = Engine.Roots.FirstOrDefault(r => r.name == parts[0]);
+        Assert.True(root != null, "no root object " + parts[0]);
+        return parts.Length > 1 ? root.transform.Find(parts[1]).gameObject : root;
     }
 
     public static void Click(string path)
     {
-        GameObject go = Find(path);
+        GameObject go = FindOrMake(path);
         Assert.True(go.activeInHierarchy, path + " is not showing");
         UICamera.Click(go);
         for (Transform t = go.transform; t != null; t = t.parent)
