@@ -16,11 +16,15 @@ public class App : UnitySingleton<App>
     {
         LoginInfo.Load(Path.Combine(DataPath, "settings.xml"));
         // The data the screens read (configs, strings, goods), then the scene and its objects, which
-        // take MSGS2C_RGNENTER before the handler below.
+        // take MSGS2C_RGNENTER before the handler below, and the managers that keep the server's
+        // data; each adds its message handlers in its Awake.
         _ = UnitySingleton<DataManager>.Instance;
         _ = UnitySingleton<GoodsManager>.Instance;
         _ = UnitySingleton<SceneManager>.Instance;
         _ = UnitySingleton<ObjectManager>.Instance;
+        _ = UnitySingleton<PlayerManager>.Instance;
+        _ = UnitySingleton<QuestManager>.Instance;
+        _ = UnitySingleton<UIManager>.Instance;
         NetManager net = UnitySingleton<NetManager>.Instance;
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
@@ -84,5 +88,6 @@ public class App : UnitySingleton<App>
     {
         Debug.Log("game: entered map " + msg.nMapID + " region " + msg.nRegionID + " at " + msg.fX + "," + msg.fZ);
         InGame = true;
+        UnitySingleton<UIManager>.Instance.ShowMainUI(msg);
     }
 }

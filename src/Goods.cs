@@ -4,7 +4,7 @@
 /// </summary>
 public partial class Goods
 {
-    public ulong ID;
+    public uint ID;
     public int GoodIndex;
     public int Amount = 1;
     /// <summary>The template's name (GoodsData.GoodsName), which GoodsManager.GetGoods also takes.</summary>

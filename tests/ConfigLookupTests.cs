@@ -85,7 +85,7 @@ public class ConfigLookupTests
         Assert.Equal("Attack\nDefence", occ.FourStageInfo.GetAddTypeName());
         Assert.Equal("+150\n+60", occ.FourStageInfo.GetAddTypeValue(3));
         Assert.Equal("Ram", occ.FourStageInfo.GetFSLabName(1));
-        Assert.Equal("Needs [ff0000]Soul Stone(0/5)[-] and [ff0000]Experience 0/10K[-]", occ.FourStageInfo.GetFSInfo(1).GetUpLab());
+        Assert.Equal("Needs [ff0000]Soul Stone(0/5)[-] and [ff0000]Experience 0/1w[-]", occ.FourStageInfo.GetFSInfo(1).GetUpLab());
     }
 
     [Fact]

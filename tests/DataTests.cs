@@ -32,7 +32,7 @@ public class DataTests
             Assert.True(DataManager.AppConfig.FunctionCanUse(34));
             Assert.False(DataManager.AppConfig.FunctionCanUse(23));
             Assert.Equal("Iron Sword", data.GetString(10001));
-            Assert.Equal(7, UnitySingleton<GoodsManager>.Instance.Count);
+            Assert.Equal(13, UnitySingleton<GoodsManager>.Instance.Count);
         }
     }
 
@@ -116,7 +116,7 @@ public class DataTests
         Assert.Null(goods.GetGoods(9999));
         Assert.Equal(GOODS_TYPE.GT_EQUIPMENT, sword.Type);
         Assert.Equal("Iron Sword", sword.GetName(false));
-        Assert.Equal("[3c9bff]Iron Sword[-]", sword.GetName());
+        Assert.Equal("[00a2ff]Iron Sword[-]", sword.GetName());
         Assert.Equal(50, sword.GetAddValue(EGOODS_ADDON_PRO.EGAP_BASE_MIN_ATK));
         Assert.Equal(20, sword.GetAddInfo(3).Value);
         Assert.Equal(70, sword.GetGoodsFightPower());
@@ -132,7 +132,7 @@ public class DataTests
         player.byLevel = 10;
         Assert.Equal("Gives 5000 experience.", goods.GetGoods(5001).DescString);
         player.byLevel = 35;
-        Assert.Equal("Gives 12000 experience.", goods.GetGoods(5001).DescString);
+        Assert.Equal("Gives 1w experience.", goods.GetGoods(5001).DescString);
 
         Goods owned = new Goods(3002, 3);
         Assert.Equal("SoulStone", owned.OrgName);

@@ -116,6 +116,9 @@ public class UITable : UIWidgetContainer
 
 public class UIScrollView : MonoBehaviour
 {
+    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+
+    public Movement movement = Movement.Vertical;
     Vector3 startPos;
     Vector2 startOffset;
     bool recorded;
@@ -149,7 +152,54 @@ public class UIScrollView : MonoBehaviour
 public class UIWrapContent : MonoBehaviour
 {
     public delegate void OnInitializeItem(GameObject go, int wrapIndex, int realIndex);
+
+    public int itemSize = 100;
+    public bool cullContent = true;
+    public int minIndex;
+    public int maxIndex;
+    public bool hideInactive;
     public OnInitializeItem onInitializeItem;
+
+    protected List<Transform> mChildren = new List<Transform>();
+    protected bool mHorizontal;
+
+    public virtual void SortBasedOnScrollMovement()
+    {
+        UIScrollView sv = GetComponentInParent<UIScrollView>();
+        mHorizontal = sv != null && sv.movement == UIScrollView.Movement.Horizontal;
+        mChildren.Clear();
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            Transform t = transform.GetChild(i);
+            if (hideInactive && !t.gameObject.activeInHierarchy) continue;
+            mChildren.Add(t);
+        }
+        mChildren.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
+        for (int i = 0; i < mChildren.Count; i++)
+            mChildren[i].localPosition = mHorizontal ? new Vector3(i * itemSize, 0f, 0f) : new Vector3(0f, -i * itemSize, 0f);
+    }
+
+    public virtual void WrapContent()
+    {
+        for (int i = 0; i < mChildren.Count; i++)
+        {
+            Transform t = mChildren[i];
+            int realIndex = mHorizontal ? Mathf.RoundToInt(t.localPosition.x / itemSize) : Mathf.RoundToInt(t.localPosition.y / itemSize);
+            if (minIndex == maxIndex || (minIndex <= realIndex && realIndex <= maxIndex))
+            {
+                t.gameObject.SetActive(true);
+                UpdateItem(t, i, realIndex);
+            }
+            else
+                t.gameObject.SetActive(false);
+        }
+    }
+
+    protected virtual void UpdateItem(Transform item, int index, int realIndex)
+    {
+        if (onInitializeItem != null)
+            onInitializeItem(item.gameObject, index, realIndex);
+    }
 }
 
 public class SpringPanel : MonoBehaviour

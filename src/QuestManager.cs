@@ -1,12 +1,13 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The player's quests (smallest version, written for issue 3 with the members its files call; the
-/// lead reconciles it with the quest tracking of issue 4).
+/// The player's quests (Quest.cs, QuestData.cs): those being done or ready to hand in, and what an
+/// NPC's head shows for them. The quest list message and the tracker's lookups are in
+/// QuestManager.UI.cs.
 /// </summary>
-public class QuestManager : UnitySingleton<QuestManager>
+public partial class QuestManager : UnitySingleton<QuestManager>
 {
-    /// <summary>Quests being done or ready to hand in (Quest.SetData adds them).</summary>
+    /// <summary>Quests being done or ready to hand in (Quest.SetData and MSGS2C_QUEST_LIST add them).</summary>
     public List<Quest> NowQuestList = new List<Quest>();
 
     /// <summary>
