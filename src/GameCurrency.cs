@@ -25,7 +25,7 @@ public enum EMoneyList
 }
 
 /// <summary>The player's money (kept on MainPlayer) and the goods that stand for each kind.</summary>
-public static class GameCurrency
+public static partial class GameCurrency
 {
     /// <summary>Goods index of each money kind (its icon and name come from the goods table).</summary>
     static readonly Dictionary<int, int> currencyGoods = new Dictionary<int, int>

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Shared helpers of the screens: number and time text, quality frames, head icons, components.
 /// Static members are called as Helper.X; the instance ones through MySingleton&lt;Helper&gt;.
 /// </summary>
-public class Helper
+public partial class Helper
 {
     public static Helper Instance
     {
@@ -156,7 +156,7 @@ public class Helper
 }
 
 /// <summary>Colours of NGUI's text encoding: [rrggbb]text[-].</summary>
-public static class MyColor
+public static partial class MyColor
 {
     public static string GetColorCode(EMyColor color)
     {

@@ -8,7 +8,7 @@ using UnityEngine;
 /// MSGS2C_PRE_PRIVILEGEGOODS); after each it raises the flags, or calls the methods, by which the
 /// open screens redraw.
 /// </summary>
-public class PlayerManager : UnitySingleton<PlayerManager>
+public partial class PlayerManager : UnitySingleton<PlayerManager>
 {
     /// <summary>The player of this client; made by the first region enter or player message.</summary>
     public MainPlayer MainPlayer;
@@ -146,7 +146,7 @@ public class TargetQuest
 /// The player of this client, on the map (made by PlayerManager.CreateMainPlayer): experience and
 /// the element runes beside what every Player holds.
 /// </summary>
-public class MainPlayer : Player
+public partial class MainPlayer : Player
 {
     public ulong CurExp;
     public int CarriageQuestGID;
@@ -176,7 +176,7 @@ public class MainPlayer : Player
 /// A player on the map (a Role): name, level, occupation, bars, power, VIP, money, named numbers
 /// (flags, counters), goods and achievements, as the server's messages bring them.
 /// </summary>
-public class Player : Role
+public partial class Player : Role
 {
     public uint dwID;
     public string szName = string.Empty;

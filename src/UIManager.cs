@@ -16,7 +16,7 @@ public delegate void MessageNeedGoodsEvent(MessageNeedGoodsType messageType, EBt
 /// base class); InitUI runs once when it is made and Show every time it opens. Also the shared
 /// pop-ups: system tips, the message box, goods tips.
 /// </summary>
-public class UIManager : UnitySingleton<UIManager>
+public partial class UIManager : UnitySingleton<UIManager>
 {
     public const string RootName = "UIRoot";
 
