@@ -127,15 +127,15 @@ public static class Host
         return parts.Count > 0 ? string.Join(", ", parts) : null;
     }
 
-    /// <summary>Runs frames until no message is pending or on its way, for a short while.</summary>
+    /// <summary>Runs frames until no message is pending and nothing has gone out or come in for half a second.</summary>
     static void Settle()
     {
-        int quiet = 0;
-        for (int i = 0; i < 1000 && quiet < 10; i++)
+        GameNet net = UnitySingleton<NetManager>.Instance.GetGameNet();
+        for (int i = 0; i < 2000; i++)
         {
             Engine.Step();
-            bool busy = UnitySingleton<NetManager>.Instance.GetGameNet().Busy;
-            quiet = busy ? 0 : quiet + 1;
+            if (i >= 5 && !net.Busy && DateTime.Now - net.LastActivity > TimeSpan.FromMilliseconds(500))
+                break;
             Thread.Sleep(5);
         }
     }

@@ -97,6 +97,9 @@ public class GameNet
     NetworkStream stream;
     readonly Queue<byte[]> received = new Queue<byte[]>();
 
+    /// <summary>When a message last went out or came in.</summary>
+    public DateTime LastActivity = DateTime.Now;
+
     public bool IsConnected
     {
         get { return client != null && client.Connected; }
@@ -134,6 +137,7 @@ public class GameNet
         BitConverter.GetBytes(data.Length).CopyTo(frame, 0);
         data.CopyTo(frame, 4);
         stream.Write(frame, 0, frame.Length);
+        LastActivity = DateTime.Now;
     }
 
     public bool TryReceive(out byte[] frame)
@@ -155,6 +159,7 @@ public class GameNet
                 byte[] frame = reader.ReadBytes(reader.ReadInt32());
                 lock (received)
                     received.Enqueue(frame);
+                LastActivity = DateTime.Now;
             }
         }
         catch (Exception)
