@@ -234,7 +234,8 @@ public static class MySerializer
     /// <summary>
     /// Decodes a received frame into the message class of this program whose header it carries:
     /// the one with the longest matching header among the classes whose name begins with prefix
-    /// (the logon commands always take part).
+    /// (the logon commands always take part); of classes that share a header, the one that reads
+    /// the frame to its end.
     /// </summary>
     public static object Decode(byte[] data, string prefix)
     {
@@ -253,19 +254,24 @@ public static class MySerializer
                 keyTables[prefix] = table;
             }
         }
+        object partial = null;
         foreach (var pair in table)
         {
             if (pair.Key.Length <= data.Length && data.Take(pair.Key.Length).SequenceEqual(pair.Key))
             {
                 try
                 {
-                    return Deserialize(data, pair.Value);
+                    var reader = new BinaryReader(new MemoryStream(data));
+                    object msg = ReadObject(reader, pair.Value);
+                    if (reader.BaseStream.Position == data.Length)
+                        return msg;
+                    partial = partial ?? msg;
                 }
-                catch (EndOfStreamException)
+                catch (Exception e) when (e is EndOfStreamException || e is ArgumentException || e is OverflowException)
                 {
                 }
             }
         }
-        return null;
+        return partial;
     }
 }

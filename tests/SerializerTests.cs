@@ -73,13 +73,10 @@ public class SerializerTests
             object read = MySerializer.Deserialize(data, type);
             Assert.Equal(JsonSerializer.Serialize(sent, type, json), JsonSerializer.Serialize(read, type, json));
             Assert.Equal(data, MySerializer.Serialize(read));
-            if (!sharedHeaders.Contains(type) && !Messages().Any(t => t.BaseType == type))
+            if (!Messages().Any(t => t.BaseType == type))
                 Assert.IsType(type, MySerializer.Decode(data, type.Name.StartsWith("MSGC2S_") ? "MSGC2S_" : "MSGS2C_"));
         }
     }
-
-    /// <summary>First-commit classes that carry the same header as another class of their direction.</summary>
-    static readonly Type[] sharedHeaders = { typeof(MSGS2C_SEAL_PSYCHIC_UNEQUIP), typeof(MSGS2C_SEAL_PSYCHIC_UPGRADE), typeof(MSGS2C_LEAGUE_WAR_SCREEN), typeof(MSGS2C_FVE_RANKINFO) };
 
     [Fact]
     public void FixedStringsTakeTheirSizeAndAreCutToFit()
