@@ -21,6 +21,8 @@ public class AssetBundleLoadAssetOperation
 
 public delegate void LoadedHander(AssetBundleLoadAssetOperation request);
 
+public delegate void LoadedHanderUIEffect(AssetBundleLoadAssetOperation request, int useType);
+
 /// <summary>Loads effects and UI effects from the asset bundles (Resources placeholders here), a frame later.</summary>
 public class AssetBundleLoader
 {
@@ -29,6 +31,13 @@ public class AssetBundleLoader
         yield return null;
         if (onLoaded != null)
             onLoaded(new AssetBundleLoadAssetOperation(string.IsNullOrEmpty(name) ? null : Resources.Load<GameObject>("Effect/" + name)));
+    }
+
+    public IEnumerator LoadUIEffect(string name, int useType, LoadedHanderUIEffect onLoaded)
+    {
+        yield return null;
+        if (onLoaded != null)
+            onLoaded(new AssetBundleLoadAssetOperation(string.IsNullOrEmpty(name) ? null : Resources.Load<GameObject>("Effect/" + name)), useType);
     }
 }
 

@@ -78,6 +78,10 @@ public enum RIDE_GOODS_POS
 {
     RGP_UNKNOW = 0,
     RGP_WEAPON = 1,
-    RGP_ENGRAVE = 2,
-    RGP_NUM = 3,
+    RGP_SADDLE = 2,
+    RGP_REIN = 3,
+    RGP_HOOF = 4,
+    /// <summary>Past the four slots of the mount equipment window.</summary>
+    RGP_ENGRAVE = 5,
+    RGP_NUM = 6,
 }

@@ -11,28 +11,6 @@ public class UIGodTree : UIWindow
     public static XmlGodTree m_godTreeData;
 }
 
-/// <summary>UIRideEquipSystem.cs (issue 6).</summary>
-public enum UIRideEquip_Type
-{
-    NULL,
-    Re_Equip,
-    Re_Forge,
-    Re_Engrave,
-}
-
-/// <summary>UIRideEquipSystem.cs (issue 6).</summary>
-public class UIRideEquipSystem : UIWindow
-{
-    public static UIRideEquip_Type wantOpenUI = UIRideEquip_Type.NULL;
-    public static bool bOpenUI = false;
-}
-
-/// <summary>UIReAddEquip.cs (issue 6).</summary>
-public class UIReAddEquip : MonoBehaviour
-{
-    public static int ChoisePos = 0;
-}
-
 /// <summary>UIMoyinSystem.cs (issue 7).</summary>
 public class UIMoyinSystem : MonoBehaviour
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using ArabicSupport;
-using system.pb;
 
 /// <summary>
 /// Ride equipment list row. CurrPos is the slot position, and the check mark shows when it equals

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ArabicSupport;
 
 /// <summary>
 /// Illusion list row. Hide resets the id to 0, so refreshMe does nothing for a hidden row and

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using system.pb;
 
 /// <summary>
 /// Soul feeding row. showType 1 is for mounts. Any other value reads the genie count, and only 2
@@ -53,7 +52,7 @@ public class Item_RideJP : MonoBehaviour {
         uint myHave = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetSameGoodsNum((int)rs.Stuffid);
         goodIndex = (int)rs.Stuffid;
         itemG.SetData(UnitySingleton<GoodsManager>.Instance.GetGoods((int)rs.Stuffid));
-        itemG.SetNumShow((long)rs.StuffCount, (int)myHave);
+        itemG.SetNumShow(rs.StuffCount, (int)myHave);
 
         if (myHave < rs.StuffCount)
         {

@@ -26,6 +26,12 @@ public class NetManager : UnitySingleton<NetManager>
         gameNet.Send(MySerializer.Serialize(msg));
     }
 
+    /// <summary>Gets on or off the mount.</summary>
+    public void SendRideStateChange()
+    {
+        SendMsg(new MSGC2S_RIDES_STATE_CHANGE());
+    }
+
     public void SendMsg<T>() where T : new()
     {
         SendMsg(new T());

@@ -36,6 +36,8 @@ public partial class PlayerManager : UnitySingleton<PlayerManager>
         net.AddHandler<MSGS2C_ACHIEVE_INFO>(OnAchieveInfo);
         net.AddHandler<MSGS2C_ACHIEVE_REACH>(OnAchieveReach);
         net.AddHandler<MSGS2C_PRE_PRIVILEGEGOODS>(OnPrePrivilegeGoods);
+        net.AddHandler<MSGS2C_RIDES_INFO>(OnRidesInfo);
+        net.AddHandler<MSGS2C_GOODS_LIST>(OnRideGoods);
     }
 
     /// <summary>Puts a goods (or skill) on a hotkey.</summary>
@@ -200,7 +202,7 @@ public partial class Player : Role
     public int SHHP;
     public int SHStairs;
     public int SHStar;
-    public int myRideLevel;
+    public uint myRideLevel;
     public int[] HotKey = new int[16];
     public List<ServerSHSkillInfo> skillList = new List<ServerSHSkillInfo>();
     public TargetQuest tragetquest = new TargetQuest();
@@ -325,22 +327,22 @@ public partial class Player : Role
     }
 
     /// <summary>How many goods of a template name the player has in the bag.</summary>
-    public int GetSameGoodsNum(string orgName)
+    public uint GetSameGoodsNum(string orgName)
     {
-        int n = 0;
+        uint n = 0;
         foreach (Goods g in Package)
             if (!g.IsEquip && g.OrgName == orgName)
-                n += g.Amount;
+                n += (uint)g.Amount;
         return n;
     }
 
     /// <summary>How many goods of a template index the player has in the bag.</summary>
-    public int GetSameGoodsNum(int goodIndex)
+    public uint GetSameGoodsNum(int goodIndex)
     {
-        int n = 0;
+        uint n = 0;
         foreach (Goods g in Package)
             if (!g.IsEquip && g.GoodIndex == goodIndex)
-                n += g.Amount;
+                n += (uint)g.Amount;
         return n;
     }
 
@@ -348,7 +350,7 @@ public partial class Player : Role
     public Goods GetEquipment(EQUIP_POS pos)
     {
         foreach (Goods g in Package)
-            if (g.IsEquip && g.PackegPos == (int)pos)
+            if (g.IsEquip && g.PackegPos == (int)pos && g.GetRideEquipPos() == RIDE_GOODS_POS.RGP_UNKNOW)
                 return g;
         return null;
     }
@@ -386,7 +388,7 @@ public partial class Player : Role
 
     public Goods GetRideEquipmentByPos(RIDE_GOODS_POS pos)
     {
-        return null;
+        return Package.Find(g => g.IsEquip && g.GetRideEquipPos() == pos);
     }
 
     /// <summary>True when the goods would give more power than what is worn in its slot (or the slot is empty).</summary>

@@ -250,7 +250,7 @@ public class UIReForge : MonoBehaviour
             labCurr.text = index.ToString();
             labNext.text = (index + 1).ToString();
 
-            Goods goods_Need = UnitySingleton<GoodsManager>.Instance.GetGoods(rideEquipPosUpInfoList.StuffIndex);
+            GoodsData goods_Need = UnitySingleton<GoodsManager>.Instance.GetGoods(rideEquipPosUpInfoList.StuffIndex);
             item_NeedGood.SetData(goods_Need, 0, false);
 
             uint num = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetSameGoodsNum(rideEquipPosUpInfoList.StuffIndex);

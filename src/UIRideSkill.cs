@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using system.pb;
 
 /// <summary>
 /// Stat row. The "+" value and its sprite appear only when AddV is above 0.

@@ -156,6 +156,8 @@ public class UISocialMail : UIWindow
 public class UIRoleMainCtrl : UIWindow
 {
     public static EMainUIType CurType = EMainUIType.UIRoleProperty;
+    /// <summary>The page to show when the window opens again (set by a window it opened).</summary>
+    public static EMainUIType OpenUIOnShow = EMainUIType.UIRoleProperty;
 
     public static void OpenUIByType(EMainUIType type)
     {

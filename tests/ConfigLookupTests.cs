@@ -145,10 +145,10 @@ public class ConfigLookupTests
         Assert.Null(ride.GetRideLevelInfo(99));
         Assert.Equal(8, ride.GetRideSoulInfo(1).getProValueByIndex(1));
         Assert.Equal(710102, ride.GetRideModelInfo(2).NameIndex);
-        Assert.Equal(50u, ride.GetRideIllusionInfo(101).GetIllusionLevelInfoByLevel(1).UpExp);
-        Assert.Equal(15, ride.GetRideIllusionInfo(101).getProValueByIndex(2));
-        Assert.Equal(2, ride.GetCurRideRankByLevel(11));
-        Assert.Equal("Rank 2 star 1", ride.GetRideRankSlvBylv(11));
+        Assert.Equal(50u, ride.GetRideIllusionInfo(1001).GetIllusionLevelInfoByLevel(1).UpExp);
+        Assert.Equal(15, ride.GetRideIllusionInfo(1001).getProValueByIndex(2));
+        Assert.Equal(2, ride.GetCurRideRankByLevel(3));
+        Assert.Equal("Rank 2 star 1", ride.GetRideRankSlvBylv(3));
         Assert.Equal("Steed", ride.GetNameByRank(2));
         Assert.Equal(new[] { 3, 1, 1, 0 }, data.recommandPointConfig.rpi[0].GetCommandPoindGroup());
     }

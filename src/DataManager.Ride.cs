@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+
+/// <summary>The mount screens' configs (RideConfig of DataManager.cs, RideEquipConfig) and lookups.</summary>
+public partial class DataManager
+{
+    [ConfigFile("RideEquipConfig.xml")] public RideEquipConfig rideEquipConfig;
+
+    public RideLevelInfo GetRideLevelInfo(uint level)
+    {
+        return rideConfig.GetRideLevelInfo(level);
+    }
+
+    public int GetCurRideRankByLevel(int level)
+    {
+        return rideConfig.GetCurRideRankByLevel(level);
+    }
+
+    public string GetNameByRank(int rank)
+    {
+        return rideConfig.GetNameByRank(rank);
+    }
+
+    /// <summary>The fashions: one appearance a rank (RideModel).</summary>
+    public List<RideIllsionInfo> GetRildeFashionList()
+    {
+        return rideConfig.rideFashionList;
+    }
+
+    /// <summary>The fashion of a rank.</summary>
+    public RideIllsionInfo GetRideModelInfo(uint rank)
+    {
+        return rideConfig.GetRideModelInfo(rank);
+    }
+
+    /// <summary>The illusions (RideFashion).</summary>
+    public List<RideIllsionInfo> GetRildeIllusionlist()
+    {
+        return rideConfig.rideIllusionList;
+    }
+
+    public RideIllsionInfo GetRideIllusionInfOnly(uint illusionID)
+    {
+        return rideConfig.GetRideIllusionInfo(illusionID);
+    }
+
+    public List<RideSkill> GetRideSkillList()
+    {
+        return rideConfig.rideSkilllist.rideskill;
+    }
+
+    public RideSkill GetRideSkillByID(uint skillID)
+    {
+        return rideConfig.GetRideSkillbyID(skillID);
+    }
+
+    public RideGenieSoul GetRideSoulBySoulID(uint soulID)
+    {
+        return rideConfig.GetRideSoulInfo(soulID);
+    }
+
+    /// <summary>A pet soul; the pet's config comes with its screens, none here.</summary>
+    public RideGenieSoul GetGenieSoulBySoulID(uint soulID)
+    {
+        return null;
+    }
+
+    /// <summary>A pet evolution's name; the pet's config comes with its screens, none here.</summary>
+    public string GetGenieEvoName(uint evoID)
+    {
+        return string.Empty;
+    }
+
+    public RideEquipPosUpInfo GetRideEquipPosUpInfoByPos(int pos)
+    {
+        return rideEquipConfig.GetPosUpInfo(pos);
+    }
+
+    public RideEquipMingKeInfo GetRideEquipMingKeInfoByQuality(int quality)
+    {
+        return rideEquipConfig.GetMingKeInfo(quality);
+    }
+
+    /// <summary>Gems one of a goods costs when it is short: its price when priced in gems, else 0 (gems cannot buy it).</summary>
+    public uint GetNoGoodPrice(int goodIndex)
+    {
+        GoodsData gd = UnitySingleton<GoodsManager>.Instance.GetGoods(goodIndex);
+        return gd != null && gd.PriceType == (int)EMoneyList.Gem ? (uint)gd.Price : 0u;
+    }
+
+    /// <summary>A property's value as shown.</summary>
+    public string GetAddtionProValue(int type, int value)
+    {
+        return value.ToString();
+    }
+
+    /// <summary>A property as shown: "name +value".</summary>
+    public string GetAddtionProFomatString(int type, int value)
+    {
+        return GetAddtionProName(type) + " +" + GetAddtionProValue(type, value);
+    }
+
+    public string GetAddtionProFomatString(EGOODS_ADDON_PRO type, int value)
+    {
+        return GetAddtionProFomatString((int)type, value);
+    }
+}
