@@ -972,6 +972,8 @@ public class Item_Good : MonoBehaviour
             case GoodsPosType.UIRoom:
             case GoodsPosType.UIPeiShiPackage:
             case GoodsPosType.UIPeiShiEquUI:
+            case GoodsPosType.UIReEquUI:
+            case GoodsPosType.UIRePack:
                 ShowNGoods();
                 break;
             case GoodsPosType.Stone://镶嵌

@@ -4,6 +4,7 @@ public partial class PlayerManager
     void OnRidesInfo(MSGS2C_RIDES_INFO msg)
     {
         uint oldLevel = Main.myRideLevel;
+        uint oldUse = Main.myRideUseFashionID;
         Main.SetRideInfo(msg);
         UIRideSystem.CheckRed();
         UIRideSystem.refreshData = true;
@@ -11,7 +12,8 @@ public partial class PlayerManager
         UIRideSystem.showEffect = Main.myRideLevel > oldLevel;
         UIRideSkill.refreshdata = true;
         UIRideSkill.refreshRedTip = true;
-        UIRideFashion.refreshID = Main.myRideUseFashionID >= 1000 ? (uint)Main.GetMyRideRank() : Main.myRideUseFashionID;
+        if (Main.myRideUseFashionID != oldUse && oldUse != 0)
+            UIRideFashion.refreshID = Main.myRideUseFashionID >= 1000 ? (uint)Main.GetMyRideRank() : Main.myRideUseFashionID;
         UIRideIllusion.bRefresh = true;
         UIRideJP.bRefresh = true;
         UIRideEquipSystem.bRefreshRed = true;

@@ -59,6 +59,33 @@ public static class UIPrefabs
             case "UIMessageTip":
                 Hidden(t, "Toggle_Check");
                 break;
+            case "UIRideSystem":
+                t.Find("UIRideFashion/Panel_Illusion").GetComponent<UIMyWrapContent>().itemSize = 90;
+                Hidden(t, "UIRideJP");
+                Hidden(t, "UIRideFashion");
+                Hidden(t, "UIRideIllusion");
+                break;
+            case "UIRideSkill":
+                t.Find("Right").GetComponent<UIMyWrapContent>().itemSize = 110;
+                for (int r = 1; r <= 3; r++)
+                    for (int c = 1; c <= 3; c++)
+                        t.Find("Right/Item_RideSkillList_" + r + "/Item_SKill_" + c).gameObject.AddComponent<RideSkillButton>();
+                break;
+            case "UIRideEquipSystem":
+                t.Find("UIReEquip/UIMyGoodsPanel").GetComponent<UIMyWrapContent>().itemSize = 90;
+                t.Find("UIReForge/Panel").GetComponent<UIMyWrapContent>().itemSize = 40;
+                t.Find("UIReAddEquip/Panel").GetComponent<UIMyWrapContent>().itemSize = 100;
+                break;
+        }
+    }
+
+    /// <summary>A mount skill cell's button: the prefab wires it to UIRideSkill._OnclickID with the cell's skillID and islock.</summary>
+    public class RideSkillButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            UIRideSkill_Item item = GetComponent<UIRideSkill_Item>();
+            GetComponentInParent<UIRideSkill>()._OnclickID(item.skillID, item.islock);
         }
     }
 
