@@ -34,6 +34,7 @@ public partial class Goods
         SetAddValue(EGOODS_ADDON_PRO.EGAP_BIND_STATE, info.nBind);
         SetAddValue(EGOODS_ADDON_PRO.EGAP_UPGRADE_LEVEL, info.nUpgradeLevel);
         SetAddValue(EGOODS_ADDON_PRO.EGAP_ACTUAL_TIMEOUT, (int)info.nTimeOut);
+        SetAddValue(EGOODS_ADDON_PRO.EGAP_MK_STATE, info.nMkState);
     }
 
     public void SetAddValue(EGOODS_ADDON_PRO type, int value)

@@ -119,6 +119,9 @@ public class GoodsInfo
     /// <summary>Server second at which a timed goods stops working; 0 for none.</summary>
     [Member(8)]
     public uint nTimeOut;
+    /// <summary>1 once a mount equipment piece is engraved.</summary>
+    [Member(9)]
+    public int nMkState;
 }
 
 /// <summary>The player's goods, bag and equipment. bAll replaces all of them; otherwise each entry replaces the goods of its id (an amount of 0 removes it).</summary>
