@@ -30,6 +30,13 @@ public class AssetBundleLoader
         if (onLoaded != null)
             onLoaded(new AssetBundleLoadAssetOperation(string.IsNullOrEmpty(name) ? null : Resources.Load<GameObject>("Effect/" + name)));
     }
+
+    public IEnumerator LoadTexture(string name, LoadedHander onLoaded)
+    {
+        yield return null;
+        if (onLoaded != null)
+            onLoaded(new AssetBundleLoadAssetOperation(string.IsNullOrEmpty(name) ? null : Resources.Load<Texture>("Texture/" + name)));
+    }
 }
 
 public static class AssetBundleManager
@@ -84,7 +91,7 @@ public class PoolManager : UnitySingleton<PoolManager>
 {
     readonly Dictionary<string, Pool> pools = new Dictionary<string, Pool>();
 
-    public void TryGetPoolObjct(string name, AssetType type, Action<Pool> onLoaded)
+    public void TryGetPoolObjct(string name, AssetType type, Action<Pool> onLoaded, bool bCache = false)
     {
         Pool pool;
         if (!pools.TryGetValue(name, out pool))

@@ -458,6 +458,7 @@ public class SkillOne
     [XmlAttribute("ID")] public int ID;
     [XmlAttribute("SkillName")] public int SkillName;
     [XmlAttribute("SkillFName")] public int SkillFName;
+    [XmlAttribute("SkillTypeDesc")] public int SkillTypeDesc;
     [XmlAttribute("IconName")] public string IconName;
     [XmlAttribute("MedalLvStringID")] public int MedalLvStringID;
     [XmlElement("Levels")] public SkillLvSet skilllvSet = new SkillLvSet();

@@ -1,5 +1,4 @@
 using UnityEngine;
-using YBSync;
 
 public class UIYBShow : UIWindow
 {

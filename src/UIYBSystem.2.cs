@@ -1,4 +1,3 @@
-using CodeListenOn;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -10,7 +10,11 @@ public enum UIYB_Type
 
 	YBExercise,				//灵位磨练
 
-	YBShengDian				//灵位圣殿圣殿
+	YBShengDian,				//灵位圣殿圣殿
+
+	YBAchievement,
+
+	NULL
 
 }
 
