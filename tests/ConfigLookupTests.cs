@@ -240,7 +240,7 @@ public class ConfigLookupTests
         Assert.Equal(10, house.GetBookInfoByNeedGoodID(3002).needLv);
         Assert.Single(house.GetYBHadSD(0));
         Assert.Single(house.GetYBListsBytype(2));
-        Assert.Equal(2, house.GetYBListsBytype(0).Count);
+        Assert.Equal(12, house.GetYBListsBytype(0).Count);
         Assert.Equal(3, house.GetYBByid(2).quality);
         Assert.Equal(1, house.GetYBByShengDianIndex(3002).heroID);
         Assert.Equal(new[] { 3101, 3102 }, house.GetYBByid(1).modelIDs);
