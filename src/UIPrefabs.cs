@@ -56,6 +56,11 @@ public static class UIPrefabs
             case "UIQMBuffSHow":
                 t.Find("Panel").GetComponent<UIMyWrapContent>().itemSize = 90;
                 break;
+            case "UIYBSystem":
+                // The all-properties panel's names: health, attack, defence.
+                for (int j = 0; j < 3; j++)
+                    t.Find("UIYBShowAllPro/Panel/Grid/Item_pro" + (j + 1) + "/_Lab").GetComponent<UILabel>().text = UnitySingleton<DataManager>.Instance.GetString(new[] { 20003, 20001, 20002 }[j]) + ":";
+                break;
             case "UIMessageTip":
                 Hidden(t, "Toggle_Check");
                 break;
