@@ -122,12 +122,14 @@ public partial class Player
         return rideEquipPosLevels.TryGetValue(pos, out level) ? level : 0;
     }
 
-    /// <summary>The goods of a special bag: the mount equipment not worn (PackageType.PackageRideEquip).</summary>
+    /// <summary>
+    /// The goods of a special bag: the mount equipment not worn (PackageType.PackageRideEquip), or
+    /// for the other bags the goods whose template is of that type (12: the hero fragments).
+    /// </summary>
     public List<Goods> GetSpecialPackageByType(int type)
     {
-        List<Goods> list = new List<Goods>();
         if (type == (int)PackageType.PackageRideEquip)
-            list.AddRange(Package.FindAll(g => !g.IsEquip && g.GetRideEquipPos() != RIDE_GOODS_POS.RGP_UNKNOW));
-        return list;
+            return Package.FindAll(g => !g.IsEquip && g.GetRideEquipPos() != RIDE_GOODS_POS.RGP_UNKNOW);
+        return Package.FindAll(g => !g.IsEquip && g.Data != null && g.Data.G_Type == type);
     }
 }
