@@ -26,6 +26,7 @@ public class App : UnitySingleton<App>
         _ = UnitySingleton<QuestManager>.Instance;
         _ = UnitySingleton<UIManager>.Instance;
         NetManager net = UnitySingleton<NetManager>.Instance;
+        UnitySingleton<PlayerManager>.Instance.AddHuaShenHandlers(net);
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);

@@ -30,6 +30,14 @@ public class AssetBundleLoader
         if (onLoaded != null)
             onLoaded(new AssetBundleLoadAssetOperation(string.IsNullOrEmpty(name) ? null : Resources.Load<GameObject>("Effect/" + name)));
     }
+
+    /// <summary>A texture by name (a blank placeholder named after it), a frame later.</summary>
+    public IEnumerator LoadTexture(string name, LoadedHander onLoaded)
+    {
+        yield return null;
+        if (onLoaded != null)
+            onLoaded(new AssetBundleLoadAssetOperation(string.IsNullOrEmpty(name) ? null : Resources.Load<Texture>("Texture/" + name)));
+    }
 }
 
 public static class AssetBundleManager

@@ -1,4 +1,3 @@
-using Mobile;
 using System;
 using System.Text;
 using UnityEngine;

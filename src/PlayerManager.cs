@@ -325,22 +325,22 @@ public partial class Player : Role
     }
 
     /// <summary>How many goods of a template name the player has in the bag.</summary>
-    public int GetSameGoodsNum(string orgName)
+    public uint GetSameGoodsNum(string orgName)
     {
-        int n = 0;
+        uint n = 0;
         foreach (Goods g in Package)
             if (!g.IsEquip && g.OrgName == orgName)
-                n += g.Amount;
+                n += (uint)g.Amount;
         return n;
     }
 
     /// <summary>How many goods of a template index the player has in the bag.</summary>
-    public int GetSameGoodsNum(int goodIndex)
+    public uint GetSameGoodsNum(int goodIndex)
     {
-        int n = 0;
+        uint n = 0;
         foreach (Goods g in Package)
             if (!g.IsEquip && g.GoodIndex == goodIndex)
-                n += g.Amount;
+                n += (uint)g.Amount;
         return n;
     }
 

@@ -1,4 +1,3 @@
-using Mobile;
 using System;
 using System.Collections.Generic;
 using System.Text;

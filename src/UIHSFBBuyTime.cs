@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataCenter;
 using System;
 
 public class UIHSFBBuyTime : UIWindow

@@ -59,6 +59,35 @@ public static class UIPrefabs
             case "UIMessageTip":
                 Hidden(t, "Toggle_Check");
                 break;
+            case "UIHuaShen":
+                // The dungeon's monster cells and output goods; the stage button copied for each
+                // stage; the talent tree's 4 rows of 3. Unity gives the cells' serialized config
+                // fields an empty instance, which the code reads on cells left unset.
+                for (int i = 1; i <= 3; i++)
+                {
+                    Add<Item_HuaShenFB>(t, "UIHuaShenFB/Panel/Item_FB_" + i);
+                    t.Find("UIHuaShenFB/Panel/Item_FB_" + i).GetComponent<Item_HuaShenFB>().TheMonsterInfo = new MonsterInfo_HuaShenFuBen();
+                    t.Find("UIHuaShenFB/GoodsList/Item_Goods" + i);
+                }
+                Hidden(t, "UIHuaShenFB/ObjOperaQ/Btn_Q");
+                t.Find("UIHuaShenFB/ObjOperaQ/Panel_SelectGQ");
+                Hidden(t, "UIHuaShenFB/ObjOperaQ");
+                Hidden(t, "UIHuaShenFB/Tips_NoLave");
+                Hidden(t, "UIHuaShenFB/Tips_Help");
+                t.Find("UIHuaShenTF/HSTF_Left/HSTFView").GetComponent<UIMyWrapContent>().itemSize = 110;
+                for (int i = 0; i < 12; i++)
+                {
+                    Transform item = t.Find("UIHuaShenTF/HSTF_Left/HSTFView/ItemHSTF_Grid" + (i / 3 + 1) + "/Item_HSTF" + (i % 3 + 1));
+                    item.gameObject.AddComponent<Item_HuaShenTF>().TheTianFu = new HuaShenTianFu();
+                    item.localPosition = new Vector3(150 * (i % 3), 0, 0);
+                }
+                Hidden(t, "UIHuaShenTF/Tips_Reset");
+                break;
+            case "UIRoleMain":
+                // The equipment page's awaken tab (UIEquipment's "UIToGod", shown by its Btn_HS).
+                Add<UIToGod>(t, "UIToGod");
+                t.Find("UIToGod/Panel_HS").GetComponent<UIMyWrapContent>().itemSize = 100;
+                break;
         }
     }
 

@@ -37,6 +37,12 @@ public class UIWindow : MonoBehaviour
         gameObject.SetActive(false);
     }
 
+    /// <summary>Forgets the window that closing this one would open again.</summary>
+    protected void ClearReOpenInfo()
+    {
+        UnitySingleton<UIManager>.Instance.TakeReOpen(uiID);
+    }
+
     /// <summary>Hides the window and destroys its object; the next Open makes it anew.</summary>
     public virtual void Close()
     {
