@@ -31,21 +31,18 @@ public partial class PlayerManager
                 g.SetAddValue(EGOODS_ADDON_PRO.EGAP_HUASHEN_STATE, info.nState);
                 g.SetAddValue(EGOODS_ADDON_PRO.EGAP_HUASHEN_SKILLID, info.nSkillID);
             }
-        RedrawToGod(false);
+        RedrawToGod();
     }
 
     /// <summary>
-    /// Raises the awaken screen's flags when it is there (its next fixed step redraws it); a screen
-    /// shown later reads the data anew.
+    /// Raises the awaken screen's flags when it is there (its next fixed step rebuilds the list from
+    /// its top); a screen shown later reads the data anew.
     /// </summary>
-    static void RedrawToGod(bool fromTop)
+    static void RedrawToGod()
     {
         if (Object.FindObjectOfType<UIToGod>() == null)
             return;
-        if (fromTop)
-            UIToGod.RefreashData = true;
-        else
-            UIToGod.RefreshRightList = 1;
+        UIToGod.RefreashData = true;
         UIToGod.refreshRedTip = true;
     }
 
@@ -57,7 +54,7 @@ public partial class PlayerManager
         UIToGod god = Object.FindObjectOfType<UIToGod>();
         if (god != null)
             god.ShowResult();
-        RedrawToGod(true);
+        RedrawToGod();
     }
 
     /// <summary>A skill put on the selected piece.</summary>
@@ -65,7 +62,7 @@ public partial class PlayerManager
     {
         if (UIToGod.CurHSGood != null)
             UIToGod.CurHSGood.SetAddValue(EGOODS_ADDON_PRO.EGAP_HUASHEN_SKILLID, msg.HSSkillID);
-        RedrawToGod(false);
+        RedrawToGod();
     }
 
     /// <summary>The selected piece dismantled: back to unawakened, without its skill.</summary>
@@ -76,7 +73,7 @@ public partial class PlayerManager
             UIToGod.CurHSGood.SetAddValue(EGOODS_ADDON_PRO.EGAP_HUASHEN_STATE, 0);
             UIToGod.CurHSGood.SetAddValue(EGOODS_ADDON_PRO.EGAP_HUASHEN_SKILLID, 0);
         }
-        RedrawToGod(true);
+        RedrawToGod();
     }
 
     void OnHuaShenTianFuInfo(MSGS2C_HUASHEN_TIANFU_INFO msg)
@@ -86,14 +83,21 @@ public partial class PlayerManager
         if (msg.data != null)
             foreach (HuaShenTianFuInfo info in msg.data)
                 Main.myHuaShenTianFuData.dictPlayerHuaShenTianFuData[info.nTianfuID] = info.nLevel;
-        UIHuaShenTF.bReset = true;
+        RedrawTalents();
+    }
+
+    /// <summary>Raises the talent screen's reset flag when it is showing; one shown later reads the talents anew.</summary>
+    static void RedrawTalents()
+    {
+        if (Object.FindObjectOfType<UIHuaShenTF>() != null)
+            UIHuaShenTF.bReset = true;
     }
 
     /// <summary>A talent activated: it is the player's, at level 0, to be levelled.</summary>
     void OnHuaShenTianFuActive(MSGS2C_HUASHEN_TIANFU_ACTIVITE msg)
     {
         Main.myHuaShenTianFuData.dictPlayerHuaShenTianFuData[msg.nTianfuID] = 0;
-        UIHuaShenTF.bReset = true;
+        RedrawTalents();
     }
 
     void OnHuaShenTianFuLvUp(MSGS2C_HUASHEN_TIANFU_LVUP msg)
@@ -110,7 +114,7 @@ public partial class PlayerManager
     void OnHuaShenTianFuReset(MSGS2C_HUASHEN_TIANFU_RESET msg)
     {
         Main.myHuaShenTianFuData.dictPlayerHuaShenTianFuData.Clear();
-        UIHuaShenTF.bReset = true;
+        RedrawTalents();
     }
 
     /// <summary>Time bought: the dungeon's time and purchase count come in the player's numbers (MSGS2C_PLAYER_INTDATA).</summary>
