@@ -35,12 +35,12 @@ public partial class PlayerManager
     }
 
     /// <summary>
-    /// Raises the awaken screen's flags when it is there (its next fixed step rebuilds the list from
-    /// its top); a screen shown later reads the data anew.
+    /// Raises the awaken screen's flags when it shows a piece (its next fixed step rebuilds the list
+    /// from its top); a screen shown later reads the data anew.
     /// </summary>
     static void RedrawToGod()
     {
-        if (Object.FindObjectOfType<UIToGod>() == null)
+        if (Object.FindObjectOfType<UIToGod>() == null || UIToGod.CurHSGood == null)
             return;
         UIToGod.RefreashData = true;
         UIToGod.refreshRedTip = true;

@@ -65,12 +65,10 @@ public static class UIPrefabs
                 // fields an empty instance, which the code reads on cells left unset.
                 for (int i = 1; i <= 3; i++)
                 {
-                    Add<Item_HuaShenFB>(t, "UIHuaShenFB/Panel/Item_FB_" + i);
-                    t.Find("UIHuaShenFB/Panel/Item_FB_" + i).GetComponent<Item_HuaShenFB>().TheMonsterInfo = new MonsterInfo_HuaShenFuBen();
+                    t.Find("UIHuaShenFB/Panel/Item_FB_" + i).gameObject.AddComponent<Item_HuaShenFB>().TheMonsterInfo = new MonsterInfo_HuaShenFuBen();
                     t.Find("UIHuaShenFB/GoodsList/Item_Goods" + i);
                 }
                 Hidden(t, "UIHuaShenFB/ObjOperaQ/Btn_Q");
-                t.Find("UIHuaShenFB/ObjOperaQ/Panel_SelectGQ");
                 Hidden(t, "UIHuaShenFB/ObjOperaQ");
                 Hidden(t, "UIHuaShenFB/Tips_NoLave");
                 Hidden(t, "UIHuaShenFB/Tips_Help");
