@@ -27,6 +27,7 @@ public class App : UnitySingleton<App>
         _ = UnitySingleton<UIManager>.Instance;
         UnitySingleton<PlayerManager>.Instance.AddYBHandlers();
         NetManager net = UnitySingleton<NetManager>.Instance;
+        UnitySingleton<PlayerManager>.Instance.AddHuaShenHandlers(net);
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);

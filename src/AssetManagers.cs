@@ -40,6 +40,7 @@ public class AssetBundleLoader
             onLoaded(new AssetBundleLoadAssetOperation(string.IsNullOrEmpty(name) ? null : Resources.Load<GameObject>("Effect/" + name)), useType);
     }
 
+    /// <summary>A texture by name (a blank placeholder named after it), a frame later.</summary>
     public IEnumerator LoadTexture(string name, LoadedHander onLoaded)
     {
         yield return null;

@@ -93,12 +93,6 @@ public partial class DataManager
         return value.ToString();
     }
 
-    /// <summary>A property as shown: "name +value".</summary>
-    public string GetAddtionProFomatString(int type, int value)
-    {
-        return GetAddtionProName(type) + " +" + GetAddtionProValue(type, value);
-    }
-
     public string GetAddtionProFomatString(EGOODS_ADDON_PRO type, int value)
     {
         return GetAddtionProFomatString((int)type, value);

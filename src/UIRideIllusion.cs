@@ -108,7 +108,7 @@ public class UIRideIllusion : MonoBehaviour
             stuffID = 0;
             itemCost.ShowEmpty();
             RideIllsionInfo pre = dm.GetRideIllusionInfOnly(ri.UnLockPreID);
-            strErrorTip = dm.Format(760001, pre == null ? string.Empty : dm.GetString(pre.NameIndex), ri.UnLockPreLv);
+            strErrorTip = dm.Format(760199, pre == null ? string.Empty : dm.GetString(pre.NameIndex), ri.UnLockPreLv);
             labCostNum.text = strErrorTip;
             if (player.GetRideIllusionLevel(ri.UnLockPreID) < ri.UnLockPreLv)
                 errorType = 3;

@@ -37,6 +37,16 @@ public class DataTests
     }
 
     [Fact]
+    public void EachStringAndGoodsIdStandsOnce()
+    {
+        foreach (var (path, row, id) in new[] { (DataManager.StringsPath, "String", "ID"), (GoodsManager.GoodsPath, "GoodAttr", "Index") })
+        {
+            var ids = System.Xml.Linq.XDocument.Load(path).Root.Elements(row).Select(e => (string)e.Attribute(id)).ToList();
+            Assert.Empty(ids.GroupBy(i => i).Where(g => g.Count() > 1).Select(g => g.Key));
+        }
+    }
+
+    [Fact]
     public void StringsAndTheirArguments()
     {
         DataManager data = Data();

@@ -149,7 +149,7 @@ public class RideTests
             Assert.Equal("This skill is not unlocked yet", Ui.UIManager.CurrentTip);
             Ui.Click(Skill + "/Right/Item_RideSkillList_1/Item_SKill_1");
             Ui.Call(Skill, "_Onclick", "btn_study");
-            Assert.Equal("Not enough skill books", Ui.UIManager.CurrentTip);
+            Assert.Equal("Not enough materials", Ui.UIManager.CurrentTip);
 
             game.Server.SendLine(Ride(skill401: 2));
             game.Until(() => Ui.Text(Skill + "/Left/lable_level") == "2/2");
