@@ -51,7 +51,7 @@ public static class Host
             case "call":
                 string[] call = rest.Split(new[] { ' ' }, 3);
                 if (call.Length > 2)
-                    Find(call[0]).SendMessage(call[1], call[2]);
+                    Find(call[0]).SendMessage(call[1], Arg(Find(call[0]), call[1], call[2]));
                 else
                     Find(call[0]).SendMessage(call[1]);
                 break;
@@ -78,6 +78,21 @@ public static class Host
         if (root == null)
             throw new ArgumentException("no root object " + parts[0]);
         return parts.Length > 1 ? root.transform.Find(parts[1]).gameObject : root;
+    }
+
+    /// <summary>A wired argument as the method takes it: an enum value or a number by its name, else the text.</summary>
+    static object Arg(GameObject go, string method, string text)
+    {
+        foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
+            foreach (MethodInfo m in behaviour.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                Type t = m.Name == method && m.GetParameters().Length == 1 ? m.GetParameters()[0].ParameterType : null;
+                if (t != null && t.IsEnum)
+                    return Enum.Parse(t, text);
+                if (t == typeof(int))
+                    return int.Parse(text);
+            }
+        return text;
     }
 
     /// <summary>

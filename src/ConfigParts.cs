@@ -8,6 +8,8 @@ public class GoWayInfo
     public int UIID;
     [XmlAttribute("SpecialType")]
     public int SpecialType;
+    [XmlAttribute("SpecialType2")]
+    public int SpecialType2;
 }
 
 /// <summary>An id and its text (XMLEquipEffect's image list).</summary>

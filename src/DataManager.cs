@@ -247,6 +247,12 @@ public partial class DataManager : UnitySingleton<DataManager>
         return string.Empty;
     }
 
+    /// <summary>A property's value as shown (the number; the last argument is the display mode).</summary>
+    public string GetAddtionProValue(int type, int value, int mode = 0)
+    {
+        return value.ToString();
+    }
+
     public MoYinPosTypeInfo GetMoYinPosConfigInfo(int pos)
     {
         return moYinConfig.GetMoYinPosConfigInfo(pos);

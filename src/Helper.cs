@@ -186,6 +186,11 @@ public static partial class MyColor
         return "[" + GetColorCode(color) + "]" + text + "[-]";
     }
 
+    public static string SetColor(string text, EMyColor color)
+    {
+        return GetColor(text, color);
+    }
+
     /// <summary>A string-table text wrapped in the colour's code.</summary>
     public static string GetColor(int stringID, EMyColor color)
     {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using ProtoBuf;
 
 /// <summary>
 /// Slot for one required material, showing owned count and a selection mark.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 
 /// <summary>
 /// Slot in the wing upgrade material grid. It is empty, locked, or holds one goods item.

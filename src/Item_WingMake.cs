@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using ProtoBuf;
 
 /// <summary>
 /// Slot in a wing crafting recipe. A material slot shows owned against needed. A wing slot waits

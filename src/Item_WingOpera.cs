@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 
 /// <summary>
 /// Row in the picker list. A click applies the item using UIWingOpera's mode and target slot, then

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 
 /// <summary>
 /// Refine target slot. It shows the wing icon with level, occupation and step lines, or a

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using ProtoBuf;
 
 /// <summary>
 /// Selectable cost material for the wing upgrade, showing the owned count.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 
 /// <summary>
 /// Attribute row: name, current value, and an optional increment with an arrow sprite.

@@ -59,6 +59,10 @@ public static class UIPrefabs
             case "UIMessageTip":
                 Hidden(t, "Toggle_Check");
                 break;
+            case "UIWingSystem":
+                foreach (string tab in new[] { "UIWingMake", "UIWingUP", "UIChoseEquip", "UIWingSystemUp", "UIWingSystemJL", "UIWingAdvance" })
+                    Hidden(t, tab);
+                break;
         }
     }
 
