@@ -21,7 +21,8 @@ public class UIWingOpera : MonoBehaviour
 
     public void Show(int type)
     {
-        curShowType = type == 1 && UIWingAdvance.WingAdvOpen ? 4 : type;
+        bool bAdvance = UIWingAdvance.WingAdvOpen && transform.parent.FindChild("UIWingAdvance").gameObject.activeSelf;
+        curShowType = type == 1 && bAdvance ? 4 : type;
         gameObject.SetActive(true);
         for (int i = 0; i < MaxShowNum; i++)
         {
