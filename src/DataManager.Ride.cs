@@ -87,12 +87,6 @@ public partial class DataManager
         return gd != null && gd.PriceType == (int)EMoneyList.Gem ? (uint)gd.Price : 0u;
     }
 
-    /// <summary>A property's value as shown.</summary>
-    public string GetAddtionProValue(int type, int value)
-    {
-        return value.ToString();
-    }
-
     public string GetAddtionProFomatString(EGOODS_ADDON_PRO type, int value)
     {
         return GetAddtionProFomatString((int)type, value);

@@ -254,6 +254,12 @@ public partial class DataManager : UnitySingleton<DataManager>
         return string.IsNullOrEmpty(name) ? string.Empty : name + " +" + value;
     }
 
+    /// <summary>A property's value as shown (the number; the last argument is the display mode).</summary>
+    public string GetAddtionProValue(int type, int value, int mode = 0)
+    {
+        return value.ToString();
+    }
+
     public MoYinPosTypeInfo GetMoYinPosConfigInfo(int pos)
     {
         return moYinConfig.GetMoYinPosConfigInfo(pos);

@@ -38,6 +38,7 @@ public partial class PlayerManager : UnitySingleton<PlayerManager>
         net.AddHandler<MSGS2C_PRE_PRIVILEGEGOODS>(OnPrePrivilegeGoods);
         net.AddHandler<MSGS2C_RIDES_INFO>(OnRidesInfo);
         net.AddHandler<MSGS2C_GOODS_LIST>(OnRideGoods);
+        AddWingHandlers(net);
     }
 
     /// <summary>Puts a goods (or skill) on a hotkey.</summary>

@@ -108,6 +108,10 @@ public static class UIPrefabs
                 Add<UIToGod>(t, "UIToGod");
                 t.Find("UIToGod/Panel_HS").GetComponent<UIMyWrapContent>().itemSize = 100;
                 break;
+            case "UIWingSystem":
+                foreach (string tab in new[] { "UIWingMake", "UIWingUP", "UIChoseEquip", "UIWingSystemUp", "UIWingSystemJL", "UIWingAdvance" })
+                    Hidden(t, tab);
+                break;
         }
     }
 
