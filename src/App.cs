@@ -26,6 +26,8 @@ public class App : UnitySingleton<App>
         _ = UnitySingleton<QuestManager>.Instance;
         _ = UnitySingleton<UIManager>.Instance;
         NetManager net = UnitySingleton<NetManager>.Instance;
+        UIRechargeSyetem.AddHandlers(net);
+        UIRecActives.AddHandlers(net);
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);

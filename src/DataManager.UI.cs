@@ -557,7 +557,7 @@ public class AcheiveRewarInfo
 }
 
 [XmlRoot("Root")]
-public class MiscConfig
+public partial class MiscConfig
 {
     [XmlElement("Magic")] public MagicInfo magicInfo = new MagicInfo();
     [XmlElement("BloodyBattle")] public BloodyBattleInfo bloodyBattleInfo = new BloodyBattleInfo();

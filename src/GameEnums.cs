@@ -206,6 +206,7 @@ public enum UIRecSyetem_Type
     RECHARGE = 0,
     VIP = 1,
     CumulativeRecharge = 2,
+    VIPINVEST = 3,
 }
 
 public enum UIGACITVE_TYPE

@@ -103,7 +103,13 @@ public partial class Helper
     /// <summary>The server's clock as a UTC time.</summary>
     public static DateTime GetServerUTCTime()
     {
-        return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(Global.ServerTime);
+        return GetServerUTCTime((long)Global.ServerTime);
+    }
+
+    /// <summary>A UTC time from server milliseconds.</summary>
+    public static DateTime GetServerUTCTime(long milliseconds)
+    {
+        return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(milliseconds);
     }
 
     /// <summary>A UTC time from server seconds.</summary>
@@ -146,6 +152,21 @@ public partial class Helper
     public string SetLastTimeShow(float seconds)
     {
         return SetLastTimeShow((int)seconds);
+    }
+
+    /// <summary>A time left as hours and minutes, after its days for type 1.</summary>
+    public string SetDayTimeShow(uint seconds, int type)
+    {
+        string hm = IntToString((int)(seconds % 86400 / 3600), 2) + ":" + IntToString((int)(seconds % 3600 / 60), 2);
+        if (type == 1 && seconds >= 86400)
+            return seconds / 86400 + UnitySingleton<DataManager>.Instance.GetString(StringID.Day) + hm;
+        return IntToString((int)(seconds / 3600), 2) + ":" + IntToString((int)(seconds % 3600 / 60), 2);
+    }
+
+    /// <summary>The number with leading zeros to the given width.</summary>
+    public static string IntToString(int value, int width)
+    {
+        return value.ToString().PadLeft(width, '0');
     }
 
     /// <summary>The PK-mode icon of the top-left PK button.</summary>

@@ -99,13 +99,6 @@ public class UIFriendRebate : MonoBehaviour
     public static bool HaveRedTip = false;
 }
 
-/// <summary>UIRecARank.cs (issue 14).</summary>
-public class UIRecARank : MonoBehaviour
-{
-    public static bool haveRechargeRankRed = false;
-    public static bool haveCostRankRed = false;
-}
-
 /// <summary>UILottery.cs (issue 15).</summary>
 public class UILottery : UIWindow
 {

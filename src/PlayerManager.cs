@@ -193,7 +193,7 @@ public partial class Player : Role
     public byte eAttackModel;
     public int vipLevel;
     public int vipRealLevel;
-    public ulong m_VipTime;
+    public uint m_VipTime;
     public uint CarriageID;
     public RoleState RState = RoleState.STATE_PEACE;
     public int SHLevel;
@@ -231,7 +231,7 @@ public partial class Player : Role
         eAttackModel = msg.eAttackModel;
         vipLevel = msg.vipLevel;
         vipRealLevel = msg.vipRealLevel;
-        m_VipTime = msg.vipTime;
+        m_VipTime = (uint)msg.vipTime;
         CarriageID = msg.carriageID;
         SHLevel = msg.SHLevel;
         SHHP = msg.SHHP;

@@ -42,6 +42,7 @@ public partial class UIManager : UnitySingleton<UIManager>
     static readonly Dictionary<UI_ID_NAME, string> prefabNames = new Dictionary<UI_ID_NAME, string>
     {
         { UI_ID_NAME.UIWIngSystem, "UIWingSystem" },
+        { UI_ID_NAME.UIRechargeSystem, "UIRechargeSyetem" },
     };
 
     readonly Dictionary<UI_ID_NAME, GameObject> windows = new Dictionary<UI_ID_NAME, GameObject>();

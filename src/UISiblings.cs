@@ -71,22 +71,10 @@ public class UITopRight : UIWindow
 
 // Windows and panels whose statics the HUD buttons, goods cells and goods tips set or read.
 
-public class UIRechargeSyetem : UIWindow
-{
-    public static UIRecSyetem_Type wantOpenUI = UIRecSyetem_Type.RECHARGE;
-    public static bool HaveRedTip = false;
-}
-
 public class UIFirstRecharge : UIWindow
 {
     /// <summary>0 not recharged, 1 reward to claim, 2 claimed.</summary>
     public static int State = 0;
-}
-
-public class UIRecActives : UIWindow
-{
-    public static bool HaveRecActive = false;
-    public static bool HaveRedTip = false;
 }
 
 public class UIRevelry : UIWindow

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System.Collections.Generic;
-using system.pb;
 /// <summary>
 /// VIP investment panel. The static flags bRefreshItem and bRefreshUI are only acted on in
 /// FixedUpdate, and only after InitComponent has run at least once.

@@ -1,0 +1,109 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+public class VipTests
+{
+    const string Recharge = "UIRoot/UIRechargeSystem";
+    const string Vip = Recharge + "/UIVipSystem";
+    const string Invest = Recharge + "/UIVipInvest";
+    const string Ranks = "UIRoot/UIRecActives/UIRecARank";
+
+    static readonly string[] Lines = File.ReadAllLines(Path.Combine(App.DataPath, "..", "..", "..", "..", "..", "host", "scenarios", "vip.txt"))
+        .Where(l => l.StartsWith("MSGS2C_") && !l.StartsWith("MSGS2C_MAINPLAYER_INFO")).ToArray();
+
+    static Game Open(string tab, params string[] lines)
+    {
+        Game game = Scenario.Start(lines);
+        game.Until(() => UIRechargeSyetem.vipInvestMsg != null || lines.Length == 0);
+        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Recharge");
+        Ui.Click(Recharge + "/" + tab);
+        return game;
+    }
+
+    [Fact]
+    public void TheVipPageShowsTheLevelItsProgressTimeAndPrivilegesAndPages()
+    {
+        using (Game game = Open("Btn_TabVip", Lines))
+        {
+            Assert.Equal("VIP 2", Ui.Text(Vip + "/HaveVip/LabCurrPage"));
+            Assert.Equal("200/400", Ui.Text(Vip + "/HaveVip/Slider/Reduced_value"));
+            Assert.Equal(0.5f, Ui.Get<UISlider>(Vip + "/HaveVip/Slider").value);
+            Assert.Equal("[00ff00]1d 04:21[-]", Ui.Text(Vip + "/HaveVip/LabCountdown"));
+            Assert.Equal("title_baron", Ui.Sprite(Vip + "/HaveVip/TitleIcon"));
+            Ui.Click(Vip + "/HaveVip/btn_PageUp");
+            Assert.Equal("VIP 1", Ui.Text(Vip + "/HaveVip/LabCurrPage"));
+            Assert.Equal("Free revives 2, daily gifts 5", Ui.Text(Vip + "/HaveVip/VipDes/Item_VipDes_2/Label"));
+            Assert.False(Ui.Active(Vip + "/HaveVip/btn_PageUp"));
+        }
+    }
+
+    [Fact]
+    public void ACardIsBoughtWithGemsAndTooFewGemsIsTold()
+    {
+        using (Game game = Open("Btn_TabVip", "MSGS2C_VIP_INFO {\"nVipValue\":0,\"nVipLevel\":0}"))
+        {
+            game.Until(() => MyVip.vipLV == 0);
+            Ui.Click(Recharge + "/Btn_TabVip");
+            Assert.Equal("Month card", Ui.Text(Vip + "/NoVip/Toggles/BtnCard_2/labDes"));
+            Assert.Equal("1000", Ui.Text(Vip + "/NoVip/Toggles/BtnCard_3/labNum"));
+            int before = game.Received().Count;
+            Ui.Click(Vip + "/NoVip/Toggles/BtnCard_2");
+            Ui.Click(Vip + "/Btn_dredge");
+            Assert.Equal(0, game.CountAfter<MSGC2S_VIP_PURCHASE>(before));
+            Assert.True(Ui.Active("UIRoot/UIBatch") || Ui.UIManager.CurrentTip != "");
+            Ui.Click(Vip + "/NoVip/Toggles/BtnCard_1");
+            Ui.Click(Vip + "/Btn_dredge");
+            Assert.Equal(1, game.SentAfter<MSGC2S_VIP_PURCHASE>(before).nType);
+        }
+    }
+
+    [Fact]
+    public void TheInvestmentListsItsDaysByStateAndClaimsAndBuys()
+    {
+        using (Game game = Open("Btn_TabVipInvest", Lines))
+        {
+            // Today (day 2) first, then the days to come, then the past ones.
+            Assert.Equal("Day 2", Ui.Text(Invest + "/PanelReward/item_Reward1/Label_Des"));
+            Assert.True(Ui.Active(Invest + "/PanelReward/item_Reward1/btn_Get"));
+            Assert.Equal("Day 3", Ui.Text(Invest + "/PanelReward/item_Reward2/Label_Des"));
+            Assert.True(Ui.Active(Invest + "/PanelReward/item_Reward2/btn_NoBuy"));
+            Assert.True(Ui.Active(Invest + "/PanelReward/item_Reward3/sprIsGet"));
+            Assert.Equal("2 days left to claim", Ui.Text(Invest + "/Lab_LastGetNum"));
+            int before = game.Received().Count;
+            Ui.Call(Invest + "/PanelReward/item_Reward1", "SendGet");
+            game.SentAfter<MSGC2S_MISC_REWARDVIPINVEST>(before);
+            game.Server.SendLine("MSGS2C_MISC_VIPINVEST {\"curday\":2,\"buylevel\":30,\"days\":[1,2]}");
+            game.Until(() => Ui.Active(Invest + "/PanelReward/item_Reward1/sprIsGet"));
+
+            game.Server.SendLine("MSGS2C_MISC_VIPINVEST {\"curday\":-1}");
+            game.Until(() => Ui.Active(Invest + "/btn_Buy"));
+            Ui.Call(Invest, "TryBuy");
+            game.SentAfter<MSGC2S_MISC_BUYVIPINVEST>(before);
+        }
+    }
+
+    [Fact]
+    public void TheRankActivityShowsItsTiersMyClaimTheCountdownAndTheLiveRanking()
+    {
+        using (Game game = Scenario.Start(Lines))
+        {
+            game.Until(() => UIRecARank.myRechareRankR != null);
+            Ui.Call("UIRoot/UITopRight_Btn", "ShowRecAvtive");
+            Assert.Equal("At least 100 gems to rank", Ui.Text(Ranks + "/LabInfo"));
+            Assert.Equal("Recharge 12/31 to 1/2, ends in 11:41", Ui.Text(Ranks + "/LabActiveInfo"));
+            Assert.Equal("2-5", Ui.Text(Ranks + "/Panel/Item_Recharge2/LabRank"));
+            Assert.False(Ui.Active(Ranks + "/Panel/Item_Recharge1/Btn_Get"));
+            int before = game.Received().Count;
+            Ui.Click(Ranks + "/Panel/Item_Recharge2/Btn_Get");
+            Assert.Equal(0, game.SentAfter<MSGC2S_MC_RANKACTIVE_REWARD>(before).rankType);
+
+            Ui.Click("UIRoot/UIRecActives/Btn_MyRank");
+            game.SentAfter<MSGC2S_MC_RECHARGERANK_QUESTRANK>(before);
+            game.Server.SendLine(Lines.Last());
+            game.Until(() => Ui.Text(Ranks + "/UIRRankS/LabMyNum") == "640");
+            Assert.Equal("Borin", Ui.Text(Ranks + "/UIRRankS/Panel/Item_Rank1/LabName"));
+            Assert.False(Ui.Active(Ranks + "/UIRRankS/Panel/Item_Rank4"));
+        }
+    }
+}
