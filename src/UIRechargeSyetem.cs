@@ -65,7 +65,6 @@ public class UIRechargeSyetem : UIWindow
     void ShowPage(UIRecSyetem_Type type)
     {
         curType = type;
-        wantOpenUI = UIRecSyetem_Type.RECHARGE;
         transform.FindChild("Recharge").gameObject.SetActive(type == UIRecSyetem_Type.RECHARGE || type == UIRecSyetem_Type.CumulativeRecharge);
         if (type == UIRecSyetem_Type.VIP)
             vipSystem.NewShow();
