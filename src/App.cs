@@ -28,6 +28,7 @@ public class App : UnitySingleton<App>
         NetManager net = UnitySingleton<NetManager>.Instance;
         UIRechargeSyetem.AddHandlers(net);
         UIRecActives.AddHandlers(net);
+        UIGameActive.AddHandlers(net);
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);

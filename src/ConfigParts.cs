@@ -8,6 +8,15 @@ public class GoWayInfo
     public int UIID;
     [XmlAttribute("SpecialType")]
     public int SpecialType;
+
+    /// <summary>Opens the window the way leads to; false when it leads nowhere.</summary>
+    public bool GoWay(int from)
+    {
+        if (UIID <= 0)
+            return false;
+        UnitySingleton<UIManager>.Instance.Open((UI_ID_NAME)UIID);
+        return true;
+    }
 }
 
 /// <summary>An id and its text (XMLEquipEffect's image list).</summary>

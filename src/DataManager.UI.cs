@@ -581,7 +581,7 @@ public class XMLActive
 }
 
 /// <summary>A timed event: it lasts LastTime seconds from each of its daily start times.</summary>
-public class ActiveInfo
+public partial class ActiveInfo
 {
     [XmlAttribute("ID")] public int ID;
     [XmlAttribute("LastTime")] public int LastTime;

@@ -106,6 +106,12 @@ public partial class Helper
         return GetServerUTCTime((long)Global.ServerTime);
     }
 
+    /// <summary>The text in NGUI's colour code.</summary>
+    public static string SetColor(string text, string colorCode)
+    {
+        return "[" + colorCode + "]" + text + "[-]";
+    }
+
     /// <summary>A UTC time from server milliseconds.</summary>
     public static DateTime GetServerUTCTime(long milliseconds)
     {
@@ -132,9 +138,10 @@ public partial class Helper
         return level > SupremeLevel ? level - SupremeLevel : level;
     }
 
-    public static bool SupremeLvDaiLv(int level)
+    /// <summary>A level as shown: past the cap, "Supreme" and the supreme level.</summary>
+    public static string SupremeLvDaiLv(uint level)
     {
-        return level > SupremeLevel;
+        return level > SupremeLevel ? UnitySingleton<DataManager>.Instance.Format(100102, SupremeLvNum((int)level)) : level.ToString();
     }
 
     /// <summary>Seconds left as text: "d天hh:mm:ss" from a day on, else "hh:mm:ss"; type 2 always shows hours.</summary>
@@ -179,6 +186,11 @@ public partial class Helper
 /// <summary>Colours of NGUI's text encoding: [rrggbb]text[-].</summary>
 public static partial class MyColor
 {
+    public static string GetColor(EMyColor color)
+    {
+        return GetColorCode(color);
+    }
+
     public static string GetColorCode(EMyColor color)
     {
         switch (color)

@@ -287,3 +287,29 @@ public class MSGS2C_MC_COSTRANK_SELFRANK : MSGS2C_MC
 
     public MSGS2C_MC_COSTRANK_SELFRANK() : base(6) { }
 }
+
+/// <summary>Asks to enter the guild's hall.</summary>
+public class MSGC2S_FAMILY_ENTERREGION : MSGC2S_MISC
+{
+    public MSGC2S_FAMILY_ENTERREGION() : base(66) { }
+}
+
+/// <summary>Asks to join the match of an activity room.</summary>
+public class MSGC2S_CREATEMATCH : MSGC2S_MISC
+{
+    [Member(0)]
+    public int index;
+
+    public MSGC2S_CREATEMATCH() : base(67) { }
+}
+
+/// <summary>The player's progress on the daily vitality tasks.</summary>
+public class MSGS2C_DAYACTIVE_INFO : MSGS2C_VIP
+{
+    [Member(0, "data")]
+    public int num;
+    [Member(1)]
+    public MyDayActiveInfo[] data;
+
+    public MSGS2C_DAYACTIVE_INFO() : base(4) { }
+}

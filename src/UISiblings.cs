@@ -423,6 +423,14 @@ public class KFGHZFightTimeInfo
 /// <summary>The trade league war: its state and the player's league.</summary>
 public class TradeManager : UnitySingleton<TradeManager>
 {
+    public MyTradeInfo myTradeInfo = new MyTradeInfo();
+
+    /// <summary>The player's guild (0 for none).</summary>
+    public uint GetMainTradeID()
+    {
+        return myTradeInfo.familyid;
+    }
+
     public TradeLeagueWarInfo myTradeLWInfo;
     public int LeagueState = 0;
 
@@ -467,6 +475,13 @@ public class ActiveManager : UnitySingleton<ActiveManager>
     }
 
     /// <summary>Seconds until the event's current run ends; 0 when it is not on.</summary>
+    /// <summary>The VIP's extra count for an activity, as the daily list shows it ("" without one).</summary>
+    public string GetVipCountStr(int id)
+    {
+        int add = MyVip.GetVipCountByIndex(id);
+        return add > 0 ? UnitySingleton<DataManager>.Instance.Format(191040, add) : string.Empty;
+    }
+
     public int GetActiveEndTime(int id)
     {
         ActiveInfo info = GetActiveByID(id);

@@ -100,10 +100,37 @@ public class VipTests
 
             Ui.Click("UIRoot/UIRecActives/Btn_MyRank");
             game.SentAfter<MSGC2S_MC_RECHARGERANK_QUESTRANK>(before);
-            game.Server.SendLine(Lines.Last());
+            game.Server.SendLine("MSGS2C_MC_RECHARGERANK_ROLELIST {\"selfGem\":640,\"data\":[{\"rank\":1,\"szName\":\"Borin\",\"nValue\":5000},{\"rank\":2,\"szName\":\"Cyra\",\"nValue\":1200},{\"rank\":3,\"szName\":\"Aria\",\"nValue\":640}]}");
             game.Until(() => Ui.Text(Ranks + "/UIRRankS/LabMyNum") == "640");
             Assert.Equal("Borin", Ui.Text(Ranks + "/UIRRankS/Panel/Item_Rank1/LabName"));
             Assert.False(Ui.Active(Ranks + "/UIRRankS/Panel/Item_Rank4"));
+        }
+    }
+
+    [Fact]
+    public void TheDailyTargetsListTheActivitiesWithProgressAndGoOrAskBeforeHelping()
+    {
+        using (Game game = Scenario.Start("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"wolfhunt\",\"nValue\":1},{\"szName\":\"helprun\",\"nValue\":1}]}"))
+        {
+            game.Until(() => Ui.Main.GetIntData("helprun") == 1);
+            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+            const string Grid = "UIRoot/UIGameActive/DayActive/Grid/";
+            // Open ones first (by id), then the one closed at this hour, then the one above the level.
+            Assert.Equal("Wolf hunt", Ui.Text(Grid + "201/Lab_Name"));
+            Assert.Equal("[00ff00]1/3[-]", Ui.Text(Grid + "201/Lab_Num"));
+            Assert.True(Ui.Active(Grid + "201/btn_GetReward"));
+            Assert.True(Ui.Active(Grid + "204/btn_HelpFight"));
+            Assert.Equal("Help value 500", Ui.Text(Grid + "204/Lab_HFV"));
+            Ui.Click(Grid + "202/btn_GetReward");
+            Assert.Equal("Not open now", Ui.UIManager.CurrentTip);
+            Assert.True(Ui.Active(Grid + "203/SprLock"));
+            Assert.Equal("Unlocks at level 50", Ui.Text(Grid + "203/SprLock/Lab"));
+
+            Ui.Click(Grid + "204/btn_HelpFight");
+            Assert.True(Ui.Active("UIRoot/UIMessageTip"));
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            game.Until(() => Ui.Active("UIRoot/UIAchievement"));
+            Assert.False(Ui.Active("UIRoot/UIGameActive"));
         }
     }
 }
