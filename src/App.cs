@@ -28,6 +28,9 @@ public class App : UnitySingleton<App>
         UnitySingleton<PlayerManager>.Instance.AddYBHandlers();
         NetManager net = UnitySingleton<NetManager>.Instance;
         UnitySingleton<PlayerManager>.Instance.AddHuaShenHandlers(net);
+        UIRechargeSyetem.AddHandlers(net);
+        UIRecActives.AddHandlers(net);
+        UIGameActive.AddHandlers(net);
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);

@@ -10,6 +10,22 @@ public class GoWayInfo
     public int SpecialType;
     [XmlAttribute("SpecialType2")]
     public int SpecialType2;
+
+    /// <summary>
+    /// Opens the window the way leads to, handing this way to its SetGoWayInfo first where it has
+    /// one (the tab to show); false when it leads nowhere.
+    /// </summary>
+    public bool GoWay(int from)
+    {
+        if (UIID <= 0)
+            return false;
+        System.Type window = typeof(GoWayInfo).Assembly.GetType(UIManager.PrefabName((UI_ID_NAME)UIID));
+        System.Reflection.MethodInfo set = window == null ? null : window.GetMethod("SetGoWayInfo", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+        if (set != null)
+            set.Invoke(null, new object[] { this });
+        UnitySingleton<UIManager>.Instance.Open((UI_ID_NAME)UIID);
+        return true;
+    }
 }
 
 /// <summary>An id and its text (XMLEquipEffect's image list).</summary>

@@ -558,7 +558,7 @@ public class AcheiveRewarInfo
 }
 
 [XmlRoot("Root")]
-public class MiscConfig
+public partial class MiscConfig
 {
     [XmlElement("Magic")] public MagicInfo magicInfo = new MagicInfo();
     [XmlElement("BloodyBattle")] public BloodyBattleInfo bloodyBattleInfo = new BloodyBattleInfo();
@@ -582,7 +582,7 @@ public class XMLActive
 }
 
 /// <summary>A timed event: it lasts LastTime seconds from each of its daily start times.</summary>
-public class ActiveInfo
+public partial class ActiveInfo
 {
     [XmlAttribute("ID")] public int ID;
     [XmlAttribute("LastTime")] public int LastTime;

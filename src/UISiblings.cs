@@ -71,22 +71,10 @@ public class UITopRight : UIWindow
 
 // Windows and panels whose statics the HUD buttons, goods cells and goods tips set or read.
 
-public class UIRechargeSyetem : UIWindow
-{
-    public static UIRecSyetem_Type wantOpenUI = UIRecSyetem_Type.RECHARGE;
-    public static bool HaveRedTip = false;
-}
-
 public class UIFirstRecharge : UIWindow
 {
     /// <summary>0 not recharged, 1 reward to claim, 2 claimed.</summary>
     public static int State = 0;
-}
-
-public class UIRecActives : UIWindow
-{
-    public static bool HaveRecActive = false;
-    public static bool HaveRedTip = false;
 }
 
 public class UIRevelry : UIWindow
@@ -437,6 +425,14 @@ public class KFGHZFightTimeInfo
 /// <summary>The trade league war: its state and the player's league.</summary>
 public class TradeManager : UnitySingleton<TradeManager>
 {
+    public MyTradeInfo myTradeInfo = new MyTradeInfo();
+
+    /// <summary>The player's guild (0 for none).</summary>
+    public uint GetMainTradeID()
+    {
+        return myTradeInfo.familyid;
+    }
+
     public TradeLeagueWarInfo myTradeLWInfo;
     public int LeagueState = 0;
 
@@ -481,6 +477,13 @@ public class ActiveManager : UnitySingleton<ActiveManager>
     }
 
     /// <summary>Seconds until the event's current run ends; 0 when it is not on.</summary>
+    /// <summary>The VIP's extra count for an activity, as the daily list shows it ("" without one).</summary>
+    public string GetVipCountStr(int id)
+    {
+        int add = MyVip.GetVipCountByIndex(id);
+        return add > 0 ? UnitySingleton<DataManager>.Instance.Format(191040, add) : string.Empty;
+    }
+
     public int GetActiveEndTime(int id)
     {
         ActiveInfo info = GetActiveByID(id);
