@@ -25,6 +25,7 @@ public class App : UnitySingleton<App>
         _ = UnitySingleton<PlayerManager>.Instance;
         _ = UnitySingleton<QuestManager>.Instance;
         _ = UnitySingleton<UIManager>.Instance;
+        UnitySingleton<PlayerManager>.Instance.AddMeleeHandlers();
         NetManager net = UnitySingleton<NetManager>.Instance;
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);

@@ -97,6 +97,15 @@ public class PoolManager : UnitySingleton<PoolManager>
         onLoaded(pool);
     }
 
+    /// <summary>The pool of a plain object (such as "empobj", the empty object a model is built on).</summary>
+    public Pool GetPool(string name)
+    {
+        Pool pool;
+        if (!pools.TryGetValue(name, out pool))
+            pools[name] = pool = new Pool(name, Resources.Load<GameObject>(name));
+        return pool;
+    }
+
     public void BackPool(string name, GameObject go)
     {
         Pool pool;

@@ -68,12 +68,6 @@ public class Item_PsychicCurrency : MonoBehaviour
     }
 }
 
-/// <summary>UIMelee.cs (issue 11).</summary>
-public class UIMelee : UIWindow
-{
-    public static bool bReadyOpen = false;
-}
-
 /// <summary>UIBattle_TInfo.cs (issue 12).</summary>
 public class UIBattle_TInfo : UIWindow
 {

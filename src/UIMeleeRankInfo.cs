@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Text;
-using Games;
-using GCGame.Table;
-using Games.LogicObj;
 
 /// <summary>
 /// Ranking panel for the arena event. Network code sets the data, the refresh flags and the box

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>The bottom bar of the main screen; the melee's duel bar sets which chat button it shows.</summary>
+public class UIBottom_new : UIWindow
+{
+    public static int ShowChatBtn = 0;
+}
