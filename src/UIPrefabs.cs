@@ -59,6 +59,30 @@ public static class UIPrefabs
             case "UIMessageTip":
                 Hidden(t, "Toggle_Check");
                 break;
+            case "UIMelee":
+                // The brackets: a scrolling name slot per player of each round, and the champion.
+                Transform phase = t.Find("PhaseInfo");
+                int[][] rounds = { new[] { 8, 4, 2 }, new[] { 6, 2 } };
+                for (int page = 0; page < 2; page++)
+                {
+                    Transform info = phase.Find("PagePhase" + (page + 2) + "/RoundInfo");
+                    for (int r = 0; r < rounds[page].Length; r++)
+                        for (int i = 0; i < rounds[page][r]; i++)
+                            ScrollSlot(info.Find("Round" + (r + 1)), "Lab" + i);
+                    ScrollSlot(info, "Champion");
+                }
+                break;
+            case "UIMelee_Top":
+                Hidden(t, "ObjWait");
+                Hidden(t, "ObjWaitEnemy");
+                break;
+            case "UIMeleeReward":
+                Items(t.Find("RewardsInfo"), "Item_Level", 4);
+                for (int i = 0; i < 4; i++)
+                    Items(t.Find("RewardsInfo/Item_Level" + i + "/RewardList"), "Item", 4);
+                for (int i = 0; i < 4; i++)
+                    Add<Item_Good>(t, "UIPreview/RewardList/Item" + i);
+                break;
         }
     }
 
@@ -74,6 +98,17 @@ public static class UIPrefabs
     static void Hidden(Transform root, string path)
     {
         root.Find(path).gameObject.SetActive(false);
+    }
+
+    /// <summary>A name slot that scrolls a long name (ScrollText): its panel, its Label and a hidden "jingji" mark.</summary>
+    static void ScrollSlot(Transform parent, string name)
+    {
+        Transform slot = parent.Find(name);
+        Add<ScrollText>(slot, "");
+        Add<UIPanel>(slot, "");
+        slot.Find("Label").GetComponent<UILabel>();
+        slot.Find("Label").GetComponent<TweenPosition>();
+        Hidden(slot, "jingji");
     }
 
     /// <summary>count item children named prefix0, prefix1 ... under a list.</summary>

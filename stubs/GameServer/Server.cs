@@ -195,6 +195,21 @@ namespace GameServer
             return msg;
         }
 
+        /// <summary>
+        /// A field's value from its JSON; a byte array given as {"lzw":"base64"} is those bytes packed
+        /// as the server packs player data (LZW.lzw_encode).
+        /// </summary>
+        static object Value(JsonElement value, Type type)
+        {
+            JsonElement plain;
+            if (type == typeof(byte[]) && value.ValueKind == JsonValueKind.Object && value.TryGetProperty("lzw", out plain))
+            {
+                byte[] bytes = plain.GetBytesFromBase64();
+                return LZW.Instance.lzw_encode(bytes, (uint)bytes.Length);
+            }
+            return value.Deserialize(type, json);
+        }
+
         static void Fill(object target, JsonElement fields)
         {
             foreach (JsonProperty p in fields.EnumerateObject())
@@ -202,7 +217,7 @@ namespace GameServer
                 FieldInfo f = target.GetType().GetField(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (f == null)
                     throw new ArgumentException("no field " + p.Name);
-                f.SetValue(target, p.Value.Deserialize(f.FieldType, json));
+                f.SetValue(target, Value(p.Value, f.FieldType));
             }
         }
     }
