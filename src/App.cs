@@ -26,6 +26,7 @@ public class App : UnitySingleton<App>
         _ = UnitySingleton<QuestManager>.Instance;
         _ = UnitySingleton<UIManager>.Instance;
         UnitySingleton<PlayerManager>.Instance.AddYBHandlers();
+        UnitySingleton<PlayerManager>.Instance.AddMeleeHandlers();
         NetManager net = UnitySingleton<NetManager>.Instance;
         UnitySingleton<PlayerManager>.Instance.AddHuaShenHandlers(net);
         UIRechargeSyetem.AddHandlers(net);

@@ -138,10 +138,10 @@ public partial class Helper
         return level > SupremeLevel ? level - SupremeLevel : level;
     }
 
-    /// <summary>A level as shown: past the cap, "Supreme" and the supreme level.</summary>
+    /// <summary>The level as shown with its prefix: "Lv." and the (supreme) level number.</summary>
     public static string SupremeLvDaiLv(uint level)
     {
-        return level > SupremeLevel ? UnitySingleton<DataManager>.Instance.Format(100109, SupremeLvNum((int)level)) : level.ToString();
+        return "Lv." + SupremeLvNum((int)level);
     }
 
     /// <summary>Seconds left as text: "d天hh:mm:ss" from a day on, else "hh:mm:ss"; type 2 always shows hours.</summary>

@@ -124,7 +124,7 @@ public class VipTests
             Ui.Click(Grid + "202/btn_GetReward");
             Assert.Equal("Not open now", Ui.UIManager.CurrentTip);
             Assert.True(Ui.Active(Grid + "203/SprLock"));
-            Assert.Equal("Unlocks at level 50", Ui.Text(Grid + "203/SprLock/Lab"));
+            Assert.Equal("Unlocks at Lv.50", Ui.Text(Grid + "203/SprLock/Lab"));
 
             Ui.Click(Grid + "204/btn_HelpFight");
             Assert.True(Ui.Active("UIRoot/UIMessageTip"));
