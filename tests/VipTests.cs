@@ -131,6 +131,13 @@ public class VipTests
             Ui.Click("UIRoot/UIMessageTip/Btn_OK");
             game.Until(() => Ui.Active("UIRoot/UIAchievement"));
             Assert.False(Ui.Active("UIRoot/UIGameActive"));
+
+            // A way names its window's tab: the trial opens the transformation window on its talents.
+            Ui.Frames(1);
+            Ui.UIManager.ShowGameActive(UIGACITVE_TYPE.DAYACTIVE);
+            Ui.Click(Grid + "205/btn_GetReward");
+            Assert.True(Ui.Active("UIRoot/UIHuaShen/UIHuaShenTF"));
+            Assert.False(Ui.Active("UIRoot/UIHuaShen/UIHuaShenFB"));
         }
     }
 }
