@@ -60,6 +60,8 @@ public class XMLMonster
 
 public class MonsterBase
 {
+    [XmlAttribute("ID")]
+    public uint ID;
     [XmlAttribute("OrigName")]
     public string OrgName = string.Empty;
     [XmlAttribute("NameID")]
@@ -77,6 +79,8 @@ public class MonsterBaseProperty
     public int CampName;
     [XmlAttribute("FunctionTag")]
     public int FunctionTag;
+    [XmlAttribute("ModelID")]
+    public uint ModelID;
 }
 
 /// <summary>

@@ -74,16 +74,6 @@ public class UIMelee : UIWindow
     public static bool bReadyOpen = false;
 }
 
-/// <summary>UIBattle_TInfo.cs (issue 12).</summary>
-public class UIBattle_TInfo : UIWindow
-{
-}
-
-/// <summary>UIArena_Top.cs (issue 12).</summary>
-public class UIArena_Top : UIWindow
-{
-}
-
 /// <summary>UIWelfare.cs (issue 13).</summary>
 public class UIWelfare : UIWindow
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using Games.Horde;
 
 /// <summary>
 /// Other code sets these static flags, and FixedUpdate consumes them, so they only take effect

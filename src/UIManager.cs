@@ -258,12 +258,12 @@ public partial class UIManager : UnitySingleton<UIManager>
     }
 
     /// <summary>Remembers that closing window `from` should open `to` again (with its data).</summary>
-    public void SetUIReOpenData(UI_ID_NAME to, UI_ID_NAME from, object data = null)
+    public static void SetUIReOpenData(UI_ID_NAME to, UI_ID_NAME from, object data = null)
     {
-        reOpen[from] = new KeyValuePair<UI_ID_NAME, object>(to, data);
+        Instance.reOpen[from] = new KeyValuePair<UI_ID_NAME, object>(to, data);
     }
 
-    public void SetUIReOpenData(object data)
+    public static void SetUIReOpenData(object data)
     {
     }
 

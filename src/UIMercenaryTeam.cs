@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using protocol.protocommon;
-using protocol.game;
 
 /// <summary>
 /// Mercenary picking screen for a single-player boss room. Up to four slots are shown, and the

@@ -59,7 +59,52 @@ public static class UIPrefabs
             case "UIMessageTip":
                 Hidden(t, "Toggle_Check");
                 break;
+            case "UIGameActive":
+                BuildArenaMercenary(t.Find("UIArena_Mercenary"));
+                break;
+            case "UILeft_new":
+                for (int i = 1; i <= 4; i++)
+                    Add<Item_MerInfo>(t, "Left_Arena_Mercenary/Panel_HeroRoom/Item_MerInfo" + i);
+                Add<Left_Arena_Mercenary>(t, "Left_Arena_Mercenary");
+                Hidden(t, "Left_Arena_Mercenary");
+                break;
+            case "UIPVPActive":
+                for (int i = 1; i <= 10; i++)
+                    Add<Item_ArenaReward>(t, "UIArena_Reward/Reward/Item_Reward" + i);
+                Add<UIArena_Reward>(t, "UIArena_Reward");
+                Hidden(t, "UIArena_Reward");
+                Add<UIArena_Rule>(t, "UIArena_Rule");
+                Hidden(t, "UIArena_Rule");
+                break;
         }
+    }
+
+    /// <summary>
+    /// The hero boss challenge page, hidden: six boss items, the six quick-clear result items (which
+    /// tween in), the drop cell cloned for each drop, and the team panel with its four slots, six hero
+    /// rows and eight fates; its panels and tips start hidden.
+    /// </summary>
+    static void BuildArenaMercenary(Transform page)
+    {
+        Transform c = page.Find("ObjChallenge");
+        for (int i = 1; i <= 6; i++)
+        {
+            Add<Item_MerBoss>(c, "MerBossList/Item_MerBoss_" + i);
+            Add<Item_Good>(c, "UIEnterSD/Result/DL_Container/Item_DL" + i);
+            Add<TweenScale>(c, "UIEnterSD/Result/DL_Container/Item_DL" + i);
+            Add<Item_PlayerMer>(c, "UIMercenaryTeam/Select_Mer/MyArena_List/Item_PlayerMer_" + i);
+        }
+        for (int i = 1; i <= 4; i++)
+            Add<Item_ArenaMer>(c, "UIMercenaryTeam/One/MercenaryList/Item_ArenaMer_" + i);
+        for (int i = 1; i <= 8; i++)
+            Add<Item_MerFate>(c, "UIMercenaryTeam/Fate/Content/Fate_" + i);
+        Add<Item_Good>(c, "UIDrop/Item_Goods");
+        Add<UIMercenaryTeam>(c, "UIMercenaryTeam");
+        Add<UIArena_Mercenary>(page, "");
+        foreach (string path in new[] { "UIDrop/Item_Goods", "UIAttribute", "UIDrop", "BuyInfo", "UIEnterSD", "Tips_Help", "UIMercenaryTeam",
+            "UIMercenaryTeam/Fate", "UIMercenaryTeam/Select_Mer", "UIMercenaryTeam/ObjArenaType", "UIMercenaryTeam/AreYouSure" })
+            Hidden(c, path);
+        page.gameObject.SetActive(false);
     }
 
     static void Add<T>(Transform root, string path) where T : Component

@@ -433,7 +433,7 @@ public class KFGHZFightTimeInfo
 }
 
 /// <summary>The trade league war: its state and the player's league.</summary>
-public class TradeManager : UnitySingleton<TradeManager>
+public partial class TradeManager : UnitySingleton<TradeManager>
 {
     public TradeLeagueWarInfo myTradeLWInfo;
     public int LeagueState = 0;

@@ -11,6 +11,7 @@ public enum UI_ID_NAME
     UIArena_Top,
     UIAuction,
     UIAwakeSystem,
+    UIBattle_ResP,
     UIBattle_TInfo,
     UIBeginActive,
     UIBloodyBattleHelp,

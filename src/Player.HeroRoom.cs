@@ -1,0 +1,40 @@
+/// <summary>The hero boss challenge's player data: proficiency at each boss, the knight rank, the heroes' HP.</summary>
+public partial class MainPlayer
+{
+    public MerProficData myMerProficData = new MerProficData();
+    public int KnightID;
+
+    /// <summary>A hero's HP at its level: the HP property (type EGAP_WING_HP) of its level in the hero config (1 when it has none, so a share stays finite).</summary>
+    public long GetHeroMaxHpByID(int heroID)
+    {
+        YBHeroClientData hero;
+        HeroInfo info = UnitySingleton<DataManager>.Instance.GetYBByID(heroID);
+        if (info == null || !myPlayerYBSystem.dicYBHeros.TryGetValue(heroID, out hero))
+            return 1;
+        HeroLevelInfo lv = info.GetHeroLevelInfoByLv(hero.heroLv);
+        LevelProp hp = lv == null ? null : lv.heroLevelPorps.Find(p => p.PorpType == (int)EGOODS_ADDON_PRO.EGAP_WING_HP);
+        return hp == null || hp.PorpValue <= 0 ? 1 : hp.PorpValue;
+    }
+}
+
+/// <summary>The name shown, and the arena's start of skills and movement.</summary>
+public partial class Player
+{
+    public bool bCanSkill = true;
+    public bool bCanMove = true;
+
+    public string DisName
+    {
+        get { return szName; }
+    }
+
+    public void SetSkill()
+    {
+        bCanSkill = true;
+    }
+
+    public void SetMove()
+    {
+        bCanMove = true;
+    }
+}
