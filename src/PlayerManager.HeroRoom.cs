@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The hero boss challenge, the arena match and the crystal battle: their server messages land where
@@ -80,13 +81,17 @@ public partial class PlayerManager
     void OnHeroRoomEnter(MSGS2C_RGNENTER msg)
     {
         HeroRoom room = Left_Arena_Mercenary.MerBoss_Index == 0 ? null : UnitySingleton<DataManager>.Instance.GetHeroRoomById(Left_Arena_Mercenary.MerBoss_Index);
+        Left_Arena_Mercenary panel = LeftArenaPanel();
         if (room != null && room.RegionID == msg.nRegionID)
-        {
-            UnitySingleton<UIManager>.Instance.AddOpenEvent((int)UI_ID_NAME.UILeft_new, id =>
-                UI.GetUIByID(UI_ID_NAME.UILeft_new).transform.Find("Left_Arena_Mercenary").GetComponent<Left_Arena_Mercenary>().Show());
-        }
-        else
+            UI.AddOpenEvent((int)UI_ID_NAME.UILeft_new, id => LeftArenaPanel().Show());
+        else if (panel != null && panel.gameObject.activeSelf)
             Left_Arena_Mercenary.bClose = true;
+    }
+
+    static Left_Arena_Mercenary LeftArenaPanel()
+    {
+        GameObject left = UI.GetUIByID(UI_ID_NAME.UILeft_new);
+        return left == null ? null : left.transform.Find("Left_Arena_Mercenary").GetComponent<Left_Arena_Mercenary>();
     }
 
     /// <summary>The opponent of a match: the match header shows both fighters and starts its countdown.</summary>

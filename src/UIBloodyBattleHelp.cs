@@ -9,7 +9,7 @@ public class UIBloodyBattleHelp : UIWindow
 
     public override void Show()
     {
-        transform.FindChild("Check").GetComponent<UIToggle>().Set(UnitySingleton<PlayerManager>.Instance.MainPlayer.HotKey[9] == 1);
+        transform.FindChild("Check").GetComponent<UIToggle>().Set(UnitySingleton<PlayerManager>.Instance.MainPlayer.HotKey[10] == 1);
 
         base.Show();
     }
