@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The hero boss challenge's and the arena's configs and lookups: the bosses (XMLHeroRoom), the VIP
-/// privilege of buying counts, property names, monsters by id, the arena (XMLArena) with the player's
+/// privilege of buying counts, property names, the arena (XMLArena) with the player's
 /// arena data from the server.
 /// </summary>
 public partial class DataManager
@@ -90,18 +90,6 @@ public partial class DataManager
                 if (p.Type == type)
                     info.NameIndex = p.NameID;
         return info;
-    }
-
-    /// <summary>A property's value as shown: the number (a rate type shows as it is too).</summary>
-    public string GetAddtionProValue(int type, int value, int mode = 0)
-    {
-        return value.ToString();
-    }
-
-    /// <summary>The monster template with this id, or null.</summary>
-    public MonsterBase GetMonster(uint id)
-    {
-        return monsterConfig == null ? null : monsterConfig.monsters.Find(m => m.ID == id);
     }
 
     /// <summary>The arena level icon of a score: the highest level whose MinScore the score reaches.</summary>

@@ -126,9 +126,10 @@ public partial class Helper
         return level > SupremeLevel ? level - SupremeLevel : level;
     }
 
-    public static bool SupremeLvDaiLv(int level)
+    /// <summary>The level as shown with its prefix: "Lv." and the (supreme) level number.</summary>
+    public static string SupremeLvDaiLv(uint level)
     {
-        return level > SupremeLevel;
+        return "Lv." + SupremeLvNum((int)level);
     }
 
     /// <summary>Seconds left as text: "d天hh:mm:ss" from a day on, else "hh:mm:ss"; type 2 always shows hours.</summary>
@@ -184,6 +185,11 @@ public static partial class MyColor
     public static string GetColor(string text, EMyColor color)
     {
         return "[" + GetColorCode(color) + "]" + text + "[-]";
+    }
+
+    public static string SetColor(string text, EMyColor color)
+    {
+        return GetColor(text, color);
     }
 
     /// <summary>A string-table text wrapped in the colour's code.</summary>

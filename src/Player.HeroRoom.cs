@@ -23,8 +23,8 @@ public partial class MainPlayer
 /// <summary>The name shown, and the arena's start of skills and movement.</summary>
 public partial class Player
 {
-    public bool bCanSkill = true;
-    public bool bCanMove = true;
+    public bool CanUseSkill = true;
+    public bool CanMove = true;
 
     public string DisName
     {
@@ -33,11 +33,11 @@ public partial class Player
 
     public void SetSkill()
     {
-        bCanSkill = true;
+        CanUseSkill = true;
     }
 
     public void SetMove()
     {
-        bCanMove = true;
+        CanMove = true;
     }
 }

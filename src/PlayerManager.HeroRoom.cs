@@ -23,7 +23,7 @@ public partial class PlayerManager
 
     void AddHeroRoomHandlers(NetManager net)
     {
-        net.AddHandler<MSGS2C_HEROHOUSE_HEROLIST>(OnHeroList);
+        net.AddHandler<MSGS2C_HEROHOUSE_INFO>(OnHeroList);
         net.AddHandler<MSGS2C_HEROROOM_PROFIC>(OnProfic);
         net.AddHandler<MSGS2C_HEROROOM_RADISRESULT>(OnRadisResult);
         net.AddHandler<MSGS2C_HEROROOM_BUYCOUNTRESULT>(m => UIArena_Mercenary.bSetSDlave = true);
@@ -39,12 +39,18 @@ public partial class PlayerManager
         net.AddHandler<MSGS2C_CRYSTAL_ROUND>(m => UnitySingleton<TradeManager>.Instance.SetTradeWarRound(m.round, m.lasttime));
     }
 
-    void OnHeroList(MSGS2C_HEROHOUSE_HEROLIST msg)
+    /// <summary>The heroes owned, which the team picks from.</summary>
+    void OnHeroList(MSGS2C_HEROHOUSE_INFO msg)
     {
-        Dictionary<int, YBHeroClientData> heros = Main.myPlayerYBSystem.dicYBHeros;
-        heros.Clear();
-        foreach (YBHeroClientData hero in msg.data ?? new YBHeroClientData[0])
-            heros[hero.heroID] = hero;
+        PlayerYBSystem yb = Main.myPlayerYBSystem;
+        yb.dicYBHeros.Clear();
+        foreach (YBHeroData h in msg.heros ?? new YBHeroData[0])
+        {
+            YBHeroClientData hero = yb.GetHero(h.heroID, true);
+            hero.heroLv = h.level;
+            hero.heroExp = h.lvExp;
+            hero.bookState = h.bookState;
+        }
     }
 
     /// <summary>The proficiency at a boss; the challenge screen's bar redraws when it shows that boss.</summary>

@@ -1,8 +1,11 @@
-/// <summary>A hero (YB) the player owns, as the server keeps it: its id and level.</summary>
+/// <summary>One hero the player owns, as the hero house messages bring it.</summary>
 public class YBHeroClientData
 {
-    [Member(0)]
     public int heroID;
-    [Member(1)]
+    /// <summary>1 from activation on; a hero not owned has no entry.</summary>
     public int heroLv;
+    /// <summary>Experience gathered toward the next level.</summary>
+    public long heroExp;
+    /// <summary>1 once the hero's sanctuary book is active.</summary>
+    public int bookState;
 }

@@ -8,7 +8,7 @@ public class HeroRoomTests
     const string Team = Page + "/UIMercenaryTeam";
     const string Side = "UIRoot/UILeft_new/Left_Arena_Mercenary";
 
-    const string Heroes = "MSGS2C_HEROHOUSE_HEROLIST {\"data\":[{\"heroID\":1,\"heroLv\":2},{\"heroID\":2,\"heroLv\":1}]}";
+    const string Heroes = "MSGS2C_HEROHOUSE_INFO {\"heros\":[{\"heroID\":1,\"level\":2},{\"heroID\":2,\"level\":1}]}";
     const string Profic = "MSGS2C_HEROROOM_PROFIC {\"heroindex\":1,\"profic\":30}";
     const string Ore = "MSGS2C_GOODS_LIST {\"bAll\":1,\"data\":[{\"nID\":21,\"nGoodsIndex\":3001,\"nAmount\":2,\"nPos\":0,\"nQuality\":1}]}";
 
@@ -253,7 +253,7 @@ public class HeroRoomTests
             Assert.Equal("1250", Ui.Text(Top + "/Player/LabScore"));
             Assert.Equal("arena_lv3", Ui.Sprite(Top + "/Player/IconLvl"));
             Assert.Equal("Borin", Ui.Text(Top + "/Other/LabelName"));
-            Assert.Equal("5", Ui.Text(Top + "/Other/LabLvl"));
+            Assert.Equal("Lv.5", Ui.Text(Top + "/Other/LabLvl"));
             Assert.Equal("occ_2", Ui.Sprite(Top + "/Other/IconOcc"));
             Assert.Equal("00:05:00", Ui.Text(Top + "/LabelTime"));
 
