@@ -226,8 +226,8 @@ public class HeroRoomTests
             Assert.Equal("Lv:2", Ui.Text(Side + "/Panel_HeroRoom/Item_MerInfo1/Lab_Lv"));
             Assert.False(Ui.Active(Side + "/Panel_HeroRoom/Item_MerInfo3"));
 
-            // Hero 1 (Health 100 at level 2) has 40 left.
-            game.Server.SendLine("MSGS2C_HEROROOM_CURHP {\"convoyindex\":1,\"hurt\":10,\"curhp\":40}");
+            // Hero 1 (Health 200 at level 2) has 80 left.
+            game.Server.SendLine("MSGS2C_HEROROOM_CURHP {\"convoyindex\":1,\"hurt\":10,\"curhp\":80}");
             game.Until(() => Ui.Get<UISlider>(Side + "/Panel_HeroRoom/Item_MerInfo1/Slider_Hp").value == 0.4f);
 
             Ui.Click(Side + "/Btn_Hurt");
