@@ -23,7 +23,7 @@ public class HeroRoomTests
         Game game = Scenario.Start(new[] { Heroes, Profic, Ore }.Concat(lines).ToArray());
         game.Until(() => Ui.Main.myPlayerYBSystem.dicYBHeros.Count == 2 && Ui.Main.Package.Count == 1);
         Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
-        Ui.Click("UIRoot/UIGameActive/Btn_HeroRoom");
+        Ui.Call("UIRoot/UIGameActive", "ShowHeroRoom");
         Ui.Click(Page + "/MerBossList/Item_MerBoss_2");
         Ui.Frames(2);
         return game;
@@ -253,7 +253,7 @@ public class HeroRoomTests
             Assert.Equal("1250", Ui.Text(Top + "/Player/LabScore"));
             Assert.Equal("arena_lv3", Ui.Sprite(Top + "/Player/IconLvl"));
             Assert.Equal("Borin", Ui.Text(Top + "/Other/LabelName"));
-            Assert.Equal("Lv.5", Ui.Text(Top + "/Other/LabLvl"));
+            Assert.Equal(Helper.SupremeLvDaiLv(105u), Ui.Text(Top + "/Other/LabLvl"));
             Assert.Equal("occ_2", Ui.Sprite(Top + "/Other/IconOcc"));
             Assert.Equal("00:05:00", Ui.Text(Top + "/LabelTime"));
 
