@@ -29,6 +29,7 @@ public class App : UnitySingleton<App>
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);
+        UnitySingleton<PlayerManager>.Instance.AddHeroRoomHandlers(net);
     }
 
     void Start()

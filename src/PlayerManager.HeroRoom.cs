@@ -21,7 +21,8 @@ public partial class PlayerManager
         return list;
     }
 
-    void AddHeroRoomHandlers(NetManager net)
+    /// <summary>Called from App.Awake, so the data lands before the screens open.</summary>
+    public void AddHeroRoomHandlers(NetManager net)
     {
         net.AddHandler<MSGS2C_HEROHOUSE_INFO>(OnHeroList);
         net.AddHandler<MSGS2C_HEROROOM_PROFIC>(OnProfic);

@@ -36,7 +36,6 @@ public partial class PlayerManager : UnitySingleton<PlayerManager>
         net.AddHandler<MSGS2C_ACHIEVE_INFO>(OnAchieveInfo);
         net.AddHandler<MSGS2C_ACHIEVE_REACH>(OnAchieveReach);
         net.AddHandler<MSGS2C_PRE_PRIVILEGEGOODS>(OnPrePrivilegeGoods);
-        AddHeroRoomHandlers(net);
     }
 
     /// <summary>Puts a goods (or skill) on a hotkey.</summary>
