@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The hero boss challenge, the arena match and the crystal battle: their server messages land where
+/// The hero boss challenge, the arena match, the crystal battle and the league war's kill ranking: their server messages land where
 /// the screens read them (the main player's data, the screens' pending statics and flags).
 /// </summary>
 public partial class PlayerManager
@@ -37,6 +37,7 @@ public partial class PlayerManager
         net.AddHandler<MSGS2C_CRYSTAL_SYNC_CRYSTALSTATUS>(m => { UIBattle_ResP.info = m; ShowPanel(UI_ID_NAME.UIBattle_ResP); });
         net.AddHandler<MSGS2C_CRYSTAL_SYNC_TEAMSTATUS>(m => { UIBattle_TInfo.infoMsg = m; ShowPanel(UI_ID_NAME.UIBattle_TInfo); });
         net.AddHandler<MSGS2C_CRYSTAL_KILLRANKLIST>(m => { UIBattle_TInfo.killRank = m; ShowPanel(UI_ID_NAME.UIBattle_TInfo); });
+        net.AddHandler<MSGS2C_LEAGUE_WAR_KILL_RANK>(UITradeBattle.OnKillRank);
         net.AddHandler<MSGS2C_CRYSTAL_ROUND>(m => UnitySingleton<TradeManager>.Instance.SetTradeWarRound(m.round, m.lasttime));
     }
 

@@ -68,6 +68,9 @@ public static class UIPrefabs
                 Add<Left_Arena_Mercenary>(t, "Left_Arena_Mercenary");
                 Hidden(t, "Left_Arena_Mercenary");
                 break;
+            case "UITradeBattle":
+                Hidden(t, "KillRank");
+                break;
             case "UIPVPActive":
                 for (int i = 1; i <= 10; i++)
                     Add<Item_ArenaReward>(t, "UIArena_Reward/Reward/Item_Reward" + i);

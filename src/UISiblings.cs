@@ -99,7 +99,7 @@ public class UIRollover : UIWindow
     public static bool HaveRedTip = false;
 }
 
-public class UITradeBattle : UIWindow
+public partial class UITradeBattle : UIWindow
 {
     public static bool HaveRedTip = false;
 }

@@ -332,6 +332,29 @@ public class HeroRoomTests
     }
 
     [Fact]
+    public void TheLeagueWarKillRankingShowsARowAPlayer()
+    {
+        using (Game game = Scenario.Start())
+        {
+            const string Rank = "UIRoot/UITradeBattle/KillRank";
+            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_TradeBattleCity");
+            Ui.Call("UIRoot/UITradeBattle", "ShowKillRank");
+            Assert.False(Ui.Active(Rank + "/Item_LkftRank_1"));
+
+            // The open page redraws: ranks 1 to 3 by icon, others by number, 0 as unranked.
+            game.Server.SendLine("MSGS2C_LEAGUE_WAR_KILL_RANK {\"data\":[{\"nRank\":1,\"nKillNum\":12,\"cPlayerName\":\"Borin\",\"cFamilyName\":\"Iron\"},{\"nRank\":4,\"nKillNum\":3,\"cPlayerName\":\"Cade\"},{\"nRank\":0,\"cPlayerName\":\"Aria\"}]}");
+            game.Until(() => Ui.Active(Rank + "/Item_LkftRank_3"));
+            Assert.Equal("fst_font", Ui.Sprite(Rank + "/Item_LkftRank_1/IconNum"));
+            Assert.Equal("Iron", Ui.Text(Rank + "/Item_LkftRank_1/LabTrade"));
+            Assert.Equal("12", Ui.Text(Rank + "/Item_LkftRank_1/LabNum"));
+            Assert.Equal("4", Ui.Text(Rank + "/Item_LkftRank_2/LabRank"));
+            Assert.False(Ui.Active(Rank + "/Item_LkftRank_2/IconNum"));
+            Assert.Equal("Unranked", Ui.Text(Rank + "/Item_LkftRank_3/LabRank"));
+            Assert.False(Ui.Active(Rank + "/Item_LkftRank_4"));
+        }
+    }
+
+    [Fact]
     public void TheBloodyBattleHelpKeepsItsDontShowSetting()
     {
         using (Game game = Scenario.Start())
