@@ -161,6 +161,11 @@ public class HeroRoomTests
             Assert.Equal("0/2", Ui.Text(Team + "/One/Lab_MercenaryNum"));
             Assert.Equal("Aria", Ui.Text(Team + "/One/Label_Name"));
             Assert.False(Ui.Active(Team + "/One/MercenaryList/Item_ArenaMer_3"));
+            // The fates panel opens with none of its eight fates set.
+            Ui.Click(Team + "/btn_Fate");
+            Assert.True(Ui.Active(Team + "/Fate"));
+            Assert.False(Ui.Active(Team + "/Fate/Content/Fate_1"));
+            Ui.Call(Team, "HideFate");
 
             // The list: higher level first; a picked hero leaves it.
             Ui.Click(Team + "/One/MercenaryList/Item_ArenaMer_1");
