@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The hero boss challenge, the arena match, the crystal battle and the league war's kill ranking: their server messages land where
-/// the screens read them (the main player's data, the screens' pending statics and flags).
+/// The hero boss challenge, the arena match, the crystal battle and the league war's kill ranking:
+/// their server messages land where the screens read them (the main player's data, the screens'
+/// pending statics and flags).
 /// </summary>
 public partial class PlayerManager
 {
