@@ -94,17 +94,4 @@ public partial class Player
     {
         return Package.Find(g => !g.IsEquip && g.OrgName == orgName);
     }
-
-    /// <summary>The bag's goods of one kind (their template's Type), such as the hero fragments (12).</summary>
-    public List<Goods> GetSpecialPackageByType(int type)
-    {
-        List<Goods> list = new List<Goods>();
-        foreach (Goods g in Package)
-        {
-            GoodsData gd = g.Data;
-            if (!g.IsEquip && gd != null && gd.G_Type == type)
-                list.Add(g);
-        }
-        return list;
-    }
 }

@@ -21,6 +21,26 @@ public static class UIPrefabs
         prefab.AddComponent<Built>();
         switch (name)
         {
+            case "UIGameActive":
+                BuildArenaMercenary(t.Find("UIArena_Mercenary"));
+                break;
+            case "UILeft_new":
+                for (int i = 1; i <= 4; i++)
+                    Add<Item_MerInfo>(t, "Left_Arena_Mercenary/Panel_HeroRoom/Item_MerInfo" + i);
+                Add<Left_Arena_Mercenary>(t, "Left_Arena_Mercenary");
+                Hidden(t, "Left_Arena_Mercenary");
+                break;
+            case "UITradeBattle":
+                Hidden(t, "KillRank");
+                break;
+            case "UIPVPActive":
+                for (int i = 1; i <= 10; i++)
+                    Add<Item_ArenaReward>(t, "UIArena_Reward/Reward/Item_Reward" + i);
+                Add<UIArena_Reward>(t, "UIArena_Reward");
+                Hidden(t, "UIArena_Reward");
+                Add<UIArena_Rule>(t, "UIArena_Rule");
+                Hidden(t, "UIArena_Rule");
+                break;
             case "UIGoodsTips":
                 Add<UIGoodsTipNormal>(t, "objNormal");
                 Add<UIGoodsTipEquip>(t, "objEquip");
@@ -59,27 +79,28 @@ public static class UIPrefabs
             case "UIMessageTip":
                 Hidden(t, "Toggle_Check");
                 break;
-            case "UIGameActive":
-                BuildArenaMercenary(t.Find("UIArena_Mercenary"));
-                break;
-            case "UILeft_new":
-                for (int i = 1; i <= 4; i++)
-                    Add<Item_MerInfo>(t, "Left_Arena_Mercenary/Panel_HeroRoom/Item_MerInfo" + i);
-                Add<Left_Arena_Mercenary>(t, "Left_Arena_Mercenary");
-                Hidden(t, "Left_Arena_Mercenary");
-                break;
-            case "UITradeBattle":
-                Hidden(t, "KillRank");
-                break;
-            case "UIPVPActive":
-                for (int i = 1; i <= 10; i++)
-                    Add<Item_ArenaReward>(t, "UIArena_Reward/Reward/Item_Reward" + i);
-                Add<UIArena_Reward>(t, "UIArena_Reward");
-                Hidden(t, "UIArena_Reward");
-                Add<UIArena_Rule>(t, "UIArena_Rule");
-                Hidden(t, "UIArena_Rule");
-                break;
         }
+    }
+
+    static void Add<T>(Transform root, string path) where T : Component
+    {
+        GameObject go = root.Find(path).gameObject;
+        foreach (T c in go.GetComponents<T>())
+            if (c.GetType() == typeof(T))
+                return;
+        go.AddComponent<T>();
+    }
+
+    static void Hidden(Transform root, string path)
+    {
+        root.Find(path).gameObject.SetActive(false);
+    }
+
+    /// <summary>count item children named prefix0, prefix1 ... under a list.</summary>
+    static void Items(Transform list, string prefix, int count)
+    {
+        for (int i = 0; i < count; i++)
+            list.Find(prefix + i);
     }
 
     /// <summary>
@@ -108,26 +129,5 @@ public static class UIPrefabs
             "UIMercenaryTeam/Fate", "UIMercenaryTeam/Select_Mer", "UIMercenaryTeam/ObjArenaType", "UIMercenaryTeam/AreYouSure" })
             Hidden(c, path);
         page.gameObject.SetActive(false);
-    }
-
-    static void Add<T>(Transform root, string path) where T : Component
-    {
-        GameObject go = root.Find(path).gameObject;
-        foreach (T c in go.GetComponents<T>())
-            if (c.GetType() == typeof(T))
-                return;
-        go.AddComponent<T>();
-    }
-
-    static void Hidden(Transform root, string path)
-    {
-        root.Find(path).gameObject.SetActive(false);
-    }
-
-    /// <summary>count item children named prefix0, prefix1 ... under a list.</summary>
-    static void Items(Transform list, string prefix, int count)
-    {
-        for (int i = 0; i < count; i++)
-            list.Find(prefix + i);
     }
 }
