@@ -43,12 +43,6 @@ public partial class DataManager
         return XMLHeroHouseData.YBAchievement.GetAchievesByType(type);
     }
 
-    /// <summary>The text of a property's value (the third argument, 0 in every call, is not used here).</summary>
-    public string GetAddtionProValue(int type, int value, int other)
-    {
-        return value.ToString();
-    }
-
     /// <summary>The monster template with this id (a hero's model ids), or null.</summary>
     public MonsterBase GetMonster(uint id)
     {

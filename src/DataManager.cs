@@ -247,6 +247,19 @@ public partial class DataManager : UnitySingleton<DataManager>
         return string.Empty;
     }
 
+    /// <summary>A property's name with its value ("Attack +50"), or an empty string for a type without a name.</summary>
+    public string GetAddtionProFomatString(int type, int value)
+    {
+        string name = GetAddtionProName(type);
+        return string.IsNullOrEmpty(name) ? string.Empty : name + " +" + value;
+    }
+
+    /// <summary>A property's value as shown (the number; the last argument is the display mode).</summary>
+    public string GetAddtionProValue(int type, int value, int mode = 0)
+    {
+        return value.ToString();
+    }
+
     public MoYinPosTypeInfo GetMoYinPosConfigInfo(int pos)
     {
         return moYinConfig.GetMoYinPosConfigInfo(pos);

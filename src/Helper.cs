@@ -187,6 +187,7 @@ public static partial class MyColor
         return "[" + GetColorCode(color) + "]" + text + "[-]";
     }
 
+    /// <summary>The text wrapped in the colour's code (as GetColor).</summary>
     public static string SetColor(string text, EMyColor color)
     {
         return GetColor(text, color);
