@@ -103,7 +103,19 @@ public partial class Helper
     /// <summary>The server's clock as a UTC time.</summary>
     public static DateTime GetServerUTCTime()
     {
-        return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(Global.ServerTime);
+        return GetServerUTCTime((long)Global.ServerTime);
+    }
+
+    /// <summary>The text in NGUI's colour code.</summary>
+    public static string SetColor(string text, string colorCode)
+    {
+        return "[" + colorCode + "]" + text + "[-]";
+    }
+
+    /// <summary>A UTC time from server milliseconds.</summary>
+    public static DateTime GetServerUTCTime(long milliseconds)
+    {
+        return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(milliseconds);
     }
 
     /// <summary>A UTC time from server seconds.</summary>
@@ -126,10 +138,10 @@ public partial class Helper
         return level > SupremeLevel ? level - SupremeLevel : level;
     }
 
-    /// <summary>The level as shown with its prefix: "Lv." and the (supreme) level number.</summary>
+    /// <summary>A level as shown: past the cap, "Supreme" and the supreme level.</summary>
     public static string SupremeLvDaiLv(uint level)
     {
-        return "Lv." + SupremeLvNum((int)level);
+        return level > SupremeLevel ? UnitySingleton<DataManager>.Instance.Format(100109, SupremeLvNum((int)level)) : level.ToString();
     }
 
     /// <summary>Seconds left as text: "d天hh:mm:ss" from a day on, else "hh:mm:ss"; type 2 always shows hours.</summary>
@@ -149,6 +161,21 @@ public partial class Helper
         return SetLastTimeShow((int)seconds);
     }
 
+    /// <summary>A time left as hours and minutes, after its days for type 1.</summary>
+    public string SetDayTimeShow(uint seconds, int type)
+    {
+        string hm = IntToString((int)(seconds % 86400 / 3600), 2) + ":" + IntToString((int)(seconds % 3600 / 60), 2);
+        if (type == 1 && seconds >= 86400)
+            return seconds / 86400 + UnitySingleton<DataManager>.Instance.GetString(StringID.Day) + hm;
+        return IntToString((int)(seconds / 3600), 2) + ":" + IntToString((int)(seconds % 3600 / 60), 2);
+    }
+
+    /// <summary>The number with leading zeros to the given width.</summary>
+    public static string IntToString(int value, int width)
+    {
+        return value.ToString().PadLeft(width, '0');
+    }
+
     /// <summary>The PK-mode icon of the top-left PK button.</summary>
     public string _GetPKIcon(byte attackModel)
     {
@@ -159,6 +186,11 @@ public partial class Helper
 /// <summary>Colours of NGUI's text encoding: [rrggbb]text[-].</summary>
 public static partial class MyColor
 {
+    public static string GetColor(EMyColor color)
+    {
+        return GetColorCode(color);
+    }
+
     public static string GetColorCode(EMyColor color)
     {
         switch (color)
