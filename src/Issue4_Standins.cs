@@ -46,16 +46,6 @@ public class Item_PsychicCurrency : MonoBehaviour
     }
 }
 
-/// <summary>UIBattle_TInfo.cs (issue 12).</summary>
-public class UIBattle_TInfo : UIWindow
-{
-}
-
-/// <summary>UIArena_Top.cs (issue 12).</summary>
-public class UIArena_Top : UIWindow
-{
-}
-
 /// <summary>UIWelfare.cs (issue 13).</summary>
 public class UIWelfare : UIWindow
 {

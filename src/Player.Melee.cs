@@ -81,8 +81,8 @@ public partial class Player
     }
 }
 
-/// <summary>What the main player may do in a melee duel: move, use skills, fight by itself.</summary>
-public partial class MainPlayer
+/// <summary>What a player may do in a duel (melee, arena): move, use skills, fight by itself.</summary>
+public partial class Player
 {
     public bool CanMove = true;
     public bool CanUseSkill = true;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// The activity window; its daily page lists the daily activities (Item_DayTargetactive) with the
 /// player's progress, those open now first. It keeps the daily progress the server sends.
 /// </summary>
-public class UIGameActive : UIWindow
+public partial class UIGameActive : UIWindow
 {
     public static UIGACITVE_TYPE wanShowUI = UIGACITVE_TYPE.DAYACTIVE;
     public static UIGACITVE_TYPE curShowUIType = UIGACITVE_TYPE.DAYACTIVE;

@@ -87,7 +87,7 @@ public class UIRollover : UIWindow
     public static bool HaveRedTip = false;
 }
 
-public class UITradeBattle : UIWindow
+public partial class UITradeBattle : UIWindow
 {
     public static bool HaveRedTip = false;
 }
@@ -423,7 +423,7 @@ public class KFGHZFightTimeInfo
 }
 
 /// <summary>The trade league war: its state and the player's league.</summary>
-public class TradeManager : UnitySingleton<TradeManager>
+public partial class TradeManager : UnitySingleton<TradeManager>
 {
     public MyTradeInfo myTradeInfo = new MyTradeInfo();
 
