@@ -23,6 +23,7 @@ public class App : UnitySingleton<App>
         _ = UnitySingleton<SceneManager>.Instance;
         _ = UnitySingleton<ObjectManager>.Instance;
         _ = UnitySingleton<PlayerManager>.Instance;
+        UnitySingleton<PlayerManager>.Instance.AddSealHandlers();
         _ = UnitySingleton<QuestManager>.Instance;
         _ = UnitySingleton<UIManager>.Instance;
         NetManager net = UnitySingleton<NetManager>.Instance;

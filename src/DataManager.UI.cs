@@ -456,6 +456,7 @@ public class XMLSkillConfig
 public class SkillOne
 {
     [XmlAttribute("ID")] public int ID;
+    public int SKILL_ID { get { return ID; } }
     [XmlAttribute("SkillName")] public int SkillName;
     [XmlAttribute("SkillFName")] public int SkillFName;
     [XmlAttribute("IconName")] public string IconName;

@@ -39,35 +39,6 @@ public class UIMoyinSystem : MonoBehaviour
     public static bool bRefreshOpenMyQH = false;
 }
 
-/// <summary>UIPsychicSystem.cs (issue 8).</summary>
-public class UIPsychicSystem : MonoBehaviour
-{
-    public static DevilSealed[] s_arrDvilSealed = new DevilSealed[0];
-}
-
-/// <summary>UIPsychicPackage.cs (issue 8).</summary>
-public class UIPsychicPackage : MonoBehaviour
-{
-    public static bool bCloseUI = false;
-}
-
-/// <summary>UIPsychicDecompose.cs (issue 8).</summary>
-public class UIPsychicDecompose : MonoBehaviour
-{
-    public static int GetSelectCurrencyByType(int nType)
-    {
-        return 0;
-    }
-}
-
-/// <summary>Item_PsychicCurrency.cs (issue 8).</summary>
-public class Item_PsychicCurrency : MonoBehaviour
-{
-    public void SetData(int nCur, int nAdd, string strIconName)
-    {
-    }
-}
-
 /// <summary>UIMelee.cs (issue 11).</summary>
 public class UIMelee : UIWindow
 {

@@ -972,6 +972,8 @@ public class Item_Good : MonoBehaviour
             case GoodsPosType.UIRoom:
             case GoodsPosType.UIPeiShiPackage:
             case GoodsPosType.UIPeiShiEquUI:
+            case GoodsPosType.UILingMeiEquip:
+            case GoodsPosType.UILingMeiPack:
                 ShowNGoods();
                 break;
             case GoodsPosType.Stone://镶嵌

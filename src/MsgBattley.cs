@@ -109,7 +109,7 @@ public class MSGS2C_SEAL_PSYCHIC_UNEQUIP : MSGS2C_SEAL
 
 public class MSGS2C_SEAL_PSYCHIC_UPGRADE : MSGS2C_SEAL
 {
-	public MSGS2C_SEAL_PSYCHIC_UPGRADE() : base(5)
+	public MSGS2C_SEAL_PSYCHIC_UPGRADE() : base(6)
 	{
 		this.nSealID = 0U;
 		this.nPos = 0;

@@ -677,9 +677,9 @@ public class MSGC2S_SEAL_PSYCHIC_UNEQUIP : MSGC2S_SEAL
 public class PsychicDecompose
 {
     [Member(0)]
-    public uint nIndex;
+    public uint nGoodsID;
     [Member(1)]
-    public int nNum;
+    public int nCount;
 
     public PsychicDecompose()
     {
@@ -687,8 +687,8 @@ public class PsychicDecompose
 
     public PsychicDecompose(uint index, int num)
     {
-        nIndex = index;
-        nNum = num;
+        nGoodsID = index;
+        nCount = num;
     }
 }
 

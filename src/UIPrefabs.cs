@@ -40,6 +40,21 @@ public static class UIPrefabs
             case "UITopRight_Btn":
                 Hidden(t, "RoomBtnList");
                 Hidden(t, "RoomBtnList/ObjBloodRecord");
+                t.Find("Btn_DevilSealed").GetComponent<UIButton>().onClick.Add(new EventDelegate(() => UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIDevilSealed)));
+                break;
+            case "UIDevilSealed":
+                // The psychic screen's skill and upgrade panels and drop-downs start hidden; the bag and
+                // the decompose panel start showing (their item rows are taken while showing, on first
+                // fill). Their lists hold rows of eight items, the skill list rows of three, the
+                // decompose preview a row a seal.
+                foreach (string panel in new[] { "UIPsychicSkill", "UIPsychicUpgrade", "UILMPackage/ObjStage", "UIPsychicDecompose/ObjStage", "UIPsychicDecompose/DecomposePreview" })
+                    Hidden(t, "UILingMei/" + panel);
+                foreach (string list in new[] { "UILingMei/UILMPackage/Panel", "UILingMei/UIPsychicDecompose/Panel" })
+                    for (int r = 0; r < 4; r++)
+                        for (int i = 1; i <= 8; i++)
+                            Add<Item_Psychic>(t, list + "/Row" + r + "/Item_" + i);
+                Items(t.Find("UILingMei/UIPsychicSkill/Right"), "Row", 3);
+                Items(t.Find("UILingMei/UIPsychicDecompose/DecomposePreview/Panel"), "Item", 4);
                 break;
             case "UIAchievement":
                 for (int j = 0; j < 7; j++)

@@ -326,18 +326,6 @@ public class UIYsFuShi_Add : MonoBehaviour
     public static GoodsData ThisGD;
 }
 
-public class LingMeiSystem
-{
-    public void OpenLingMeiUpgrade(uint sealID, uint posType)
-    {
-    }
-}
-
-public class UIDevilSealed : UIWindow
-{
-    public static LingMeiSystem m_uiLingMeiSystem = new LingMeiSystem();
-}
-
 public class Item_swGoods : MonoBehaviour
 {
     public static uint goodID;

@@ -28,6 +28,13 @@ public class UIMyWrapContent : UIWrapContent
             InitThis();
         WrapContent();
     }
+
+    /// <summary>Lays the items out again from their places and fills each.</summary>
+    public void WrapContentForce()
+    {
+        SortBasedOnScrollMovement();
+        WrapContent();
+    }
 }
 
 /// <summary>The game's scroll panel helper: back to the top.</summary>

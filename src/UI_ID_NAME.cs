@@ -16,6 +16,7 @@ public enum UI_ID_NAME
     UIBloodyBattleHelp,
     UICloudBuy,
     UIDeityDemon,
+    UIDevilSealed,
     UIDirectPurchase,
     UIEquFoundry,
     UIEquipTip,

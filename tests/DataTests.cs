@@ -32,7 +32,7 @@ public class DataTests
             Assert.True(DataManager.AppConfig.FunctionCanUse(34));
             Assert.False(DataManager.AppConfig.FunctionCanUse(23));
             Assert.Equal("Iron Sword", data.GetString(10001));
-            Assert.Equal(13, UnitySingleton<GoodsManager>.Instance.Count);
+            Assert.Equal(20, UnitySingleton<GoodsManager>.Instance.Count);
         }
     }
 
