@@ -17,6 +17,7 @@ public class UIDevilSealed : UIWindow
     public static UIPsychicSystem m_uiLingMeiSystem;
 
     uint m_nCurSealID = 1;
+    bool m_bPanelsFilled;
     UILabel m_labSeal;
     UILabel m_labAddition;
 
@@ -49,7 +50,23 @@ public class UIDevilSealed : UIWindow
     void ShowSeal()
     {
         m_uiLingMeiSystem.SetData(m_nCurSealID);
+        FillPanels();
         ShowData();
+    }
+
+    /// <summary>
+    /// Once: the bag and the decompose panel take their item rows while showing (as their lists
+    /// are first filled), so the bag is filled with all psychic items and stays beside the slots,
+    /// and the decompose panel is filled, then hidden until asked for.
+    /// </summary>
+    void FillPanels()
+    {
+        if (m_bPanelsFilled || m_uiLingMeiSystem.m_uiPsychicPackage == null)
+            return;
+        m_bPanelsFilled = true;
+        m_uiLingMeiSystem.m_uiPsychicPackage.Show(0);
+        m_uiLingMeiSystem.m_uiPsychicDecompose.Show();
+        m_uiLingMeiSystem.m_uiPsychicDecompose.Hide();
     }
 
     /// <summary>The seal's name and level (or that it is not active) and the bonus totals of its psychic items.</summary>
