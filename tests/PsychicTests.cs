@@ -307,4 +307,19 @@ public class PsychicTests
             Assert.Equal(0, game.CountAfter<MSGC2S_SEAL_PSYCHIC_DECOMPOSE>(before));
         }
     }
+
+    [Fact]
+    public void ASealNotActiveIsSaidAndItsSlotsTakeNoClicks()
+    {
+        using (Game game = Open())
+        {
+            Answer(game, "MSGS2C_SEAL_INFO {\"nUseSealID\":1,\"data\":[{\"nSealID\":1,\"level\":3}]}", () => !UIDevilSealed.SealLevelDic.ContainsKey(2));
+            Ui.Click(Win + "/Seal_2");
+            Assert.Equal("Frost Seal (not active)", Ui.Text(Win + "/LabSeal"));
+            Ui.Click(Slot + "1/Pos");
+            Assert.Equal("All seals", Ui.Text(Pack + "/ItemChoseStage/LabStage"));
+            Ui.Click(LM + "/BtnLMSkill");
+            Assert.False(Ui.Active(Skill));
+        }
+    }
 }
