@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 public class GoWayInfo
 {
     [XmlAttribute("UIID")]
-    public int UIID;
+    public UI_ID_NAME UIID;
     [XmlAttribute("SpecialType")]
     public int SpecialType;
     [XmlAttribute("SpecialType2")]
@@ -17,13 +17,13 @@ public class GoWayInfo
     /// </summary>
     public bool GoWay(int from)
     {
-        if (UIID <= 0)
+        if (UIID == UI_ID_NAME.None)
             return false;
-        System.Type window = typeof(GoWayInfo).Assembly.GetType(UIManager.PrefabName((UI_ID_NAME)UIID));
+        System.Type window = typeof(GoWayInfo).Assembly.GetType(UIManager.PrefabName(UIID));
         System.Reflection.MethodInfo set = window == null ? null : window.GetMethod("SetGoWayInfo", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
         if (set != null)
             set.Invoke(null, new object[] { this });
-        UnitySingleton<UIManager>.Instance.Open((UI_ID_NAME)UIID);
+        UnitySingleton<UIManager>.Instance.Open(UIID);
         return true;
     }
 }

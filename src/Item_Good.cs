@@ -974,6 +974,8 @@ public class Item_Good : MonoBehaviour
             case GoodsPosType.UIPeiShiEquUI:
             case GoodsPosType.UIReEquUI:
             case GoodsPosType.UIRePack:
+            case GoodsPosType.UILingMeiEquip:
+            case GoodsPosType.UILingMeiPack:
                 ShowNGoods();
                 break;
             case GoodsPosType.Stone://镶嵌

@@ -123,13 +123,16 @@ public partial class Player
     }
 
     /// <summary>
-    /// The goods of a special bag: the mount equipment not worn (PackageType.PackageRideEquip), or
-    /// for the other bags the goods whose template is of that type (12: the hero fragments).
+    /// The goods of a special bag, not worn: the mount equipment (PackageType.PackageRideEquip), the
+    /// psychic items (MainPlayer.PsychicPackageType: those of a seal), or for the other bags the goods
+    /// whose template is of that type (12: the hero fragments).
     /// </summary>
     public List<Goods> GetSpecialPackageByType(int type)
     {
         if (type == (int)PackageType.PackageRideEquip)
             return Package.FindAll(g => !g.IsEquip && g.GetRideEquipPos() != RIDE_GOODS_POS.RGP_UNKNOW);
+        if (type == MainPlayer.PsychicPackageType)
+            return Package.FindAll(g => !g.IsEquip && g.Data != null && g.Data.SealID != 0);
         return Package.FindAll(g => !g.IsEquip && g.Data != null && g.Data.G_Type == type);
     }
 }

@@ -216,7 +216,7 @@ public class ConfigLookupTests
         Assert.Equal(new[] { "IronOre" }, rooms.GetHeroRoomById(1).GetDropGoodsByProfic(10).Select(g => g.Name));
 
         ApPartyInfo party = data.apPartyInfo;
-        Assert.Equal(6, party.GetApPartyGoWayByID(1).goInfo.UIID);
+        Assert.Equal(UI_ID_NAME.UIGameActive, party.GetApPartyGoWayByID(1).goInfo.UIID);
         Assert.False(party.GetOpenState(2));
         Assert.True(party.GetOpenState(3));
         party.UpdateRewardState(2, 1);
@@ -270,7 +270,7 @@ public class ConfigLookupTests
         Assert.Equal(102, data.guideSet.skillGuideList[1].SkillID);
         Assert.Equal(100, data.intimacyConfig.intimacyInfoList[1].minPoint);
         Assert.Equal(401, data.kfqyConfig.kfqyConfig.activeID);
-        Assert.Equal(15, data.linkConfig._links[0].goWay.UIID);
+        Assert.Equal(UI_ID_NAME.UIWIngSystem, data.linkConfig._links[0].goWay.UIID);
         Assert.Equal("zh", data.localization.lans[1].type);
         Assert.Equal(180, data.meleeConfig.miscInfo.roundFightTime);
         Assert.Equal(0.8f, data.sagecraftConfig.ReProInfo[0].ReLvInfo[1].winRate);
@@ -283,7 +283,7 @@ public class ConfigLookupTests
         Assert.Equal(20, data.equipActiveConfig.stoneActList.conditionList[0].propertyList[0].value);
         Assert.Equal("UITopRight_Btn", data.gameUIConfig.uiList[1].UIAssetName);
         Assert.Equal(1, data.vitalityConfig.vitalitys[0].IsOneGet);
-        Assert.Equal(11, data.vitalityConfig.vitalitys[0].goInfo.UIID);
+        Assert.Equal(UI_ID_NAME.UIGameActive, data.vitalityConfig.vitalitys[0].goInfo.UIID);
         Assert.Null(data.vitalityConfig.vitalitys[1].goInfo);
 
         Assert.Equal(30001, data.GetMonster("Wolf").NameID);
