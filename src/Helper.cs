@@ -214,7 +214,7 @@ public static partial class MyColor
     }
 
     /// <summary>The text wrapped in the colour's code.</summary>
-    public static string GetColor(string text, EMyColor color)
+    public static string GetColor(this string text, EMyColor color)
     {
         return "[" + GetColorCode(color) + "]" + text + "[-]";
     }

@@ -77,12 +77,6 @@ public class UILottery : UIWindow
     public static bool RedTip = false;
 }
 
-/// <summary>UIAuction.cs (issue 16).</summary>
-public class UIAuction : UIWindow
-{
-    public static bool shortcutSell = false;
-}
-
 /// <summary>UIEquFoundry.cs (issue 17).</summary>
 public class UIEquFoundry : UIWindow
 {

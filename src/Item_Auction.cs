@@ -1,5 +1,4 @@
 using UnityEngine;
-using protocol.game;
 
 /// <summary>
 /// One auction list row. It shows either a live listing (curInfo) or a history entry (logInfo).

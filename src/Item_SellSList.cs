@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using protocol.game;
 
 public class Item_SellSList : MonoBehaviour
 {

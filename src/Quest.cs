@@ -10,6 +10,7 @@ public enum EQuestState
     QUEST_STATE_CANDILIVER,
     QUEST_STATE_DOING,
     QUEST_STATE_NONE,
+    NULL,
 }
 
 public enum EQuestType

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using protocol.game;
 
 /// <summary>
 /// Auction window with buy, sell, selling and record tabs. Server replies arrive through static

@@ -4,4 +4,6 @@ using UnityEngine;
 public class UIBottom_new : UIWindow
 {
     public static int ShowChatBtn = 0;
+    /// <summary>Raised when the guild's red packets change (its red dot).</summary>
+    public static bool _up_hongbao = false;
 }

@@ -53,6 +53,35 @@ public static class UIPrefabs
                 Hidden(t, "SprAutoFight");
                 Hidden(t, "Btn_WantOneHongBao");
                 break;
+            case "UIAuction":
+                // The tab buttons in their order, the buy types' button copied for each type, the
+                // panels and their row templates, the tip.
+                foreach (string tab in new[] { "Btn_Buy", "Btn_Sell", "Btn_Selling", "Btn_Record" })
+                    t.Find("Panel_FBtn/Tabel/" + tab);
+                Hidden(t, "Panel_FBtn/Tabel/Btn_Buy/Item_SecondBtn");
+                Hidden(t, "Checkmark_f");
+                Hidden(t, "Checkmark_s");
+                Add<UIAuctionBuy>(t, "UIBuy");
+                Add<UIAuctionSell>(t, "UISell");
+                Add<UIAuctionTip>(t, "UITip");
+                Hidden(t, "UIBuy/Item_Auction");
+                Hidden(t, "UISell/Item_SellSList");
+                Hidden(t, "UISell");
+                Hidden(t, "UITip");
+                break;
+            case "UIHongBao":
+                Add<UIHongBaoSend>(t, "UISend");
+                Add<UIHongBaoInfo>(t, "UIInfo");
+                Hidden(t, "obj_item");
+                Hidden(t, "UIInfo/item_get");
+                Hidden(t, "UISend");
+                Hidden(t, "UIInfo");
+                break;
+            case "UIXuanShang":
+                Hidden(t, "UIBox");
+                Hidden(t, "UIGoods");
+                Hidden(t, "g1");
+                break;
             case "UIQMBuffSHow":
                 t.Find("Panel").GetComponent<UIMyWrapContent>().itemSize = 90;
                 break;

@@ -227,6 +227,8 @@ public class UI_Package : UIWindow
 {
     /// <summary>1 page up, 2 page down, 0 none.</summary>
     public static int PageType = 0;
+    /// <summary>Asks the open bag to close (the auction closing).</summary>
+    public static bool bCloseThisUI = false;
     public static PackageTYPE wantlockType = PackageTYPE.Package;
     public static int WantUnlockEnd = -1;
 }
@@ -249,11 +251,15 @@ public class UIDrawingCompose : UIWindow
     public static bool bRefreshOut = false;
 }
 
-public class UIAuctionSell : UIWindow
+/// <summary>The guild's member list and the guild window: their red packet dots.</summary>
+public class UITradeMembers : UIWindow
 {
-    public static Goods sellGoods;
-    public static bool bShortcut = false;
-    public static bool bRefreshPut = false;
+    public static bool _up_hongbao = false;
+}
+
+public class UIMyTrade : UIWindow
+{
+    public static bool _up_hongbao = false;
 }
 
 public class UITradeDepot : UIWindow
@@ -347,6 +353,12 @@ public static class TransferManager
     public static void Transfer_Quest(string orgName)
     {
         LastTarget = orgName;
+    }
+
+    /// <summary>A transfer to a quest's target (group, quest; type 1 by the flying item).</summary>
+    public static void Transfer_Quest(int groupID, int questID, int type)
+    {
+        LastTarget = groupID + "/" + questID;
     }
 }
 

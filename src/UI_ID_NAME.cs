@@ -7,6 +7,7 @@ public enum UI_ID_NAME
 {
     None,
     UIAchievement,
+    UIAdventureQuest,
     UIArena_Bottom,
     UIArena_Top,
     UIAuction,
@@ -30,6 +31,7 @@ public enum UI_ID_NAME
     UIHPPool,
     UIHSFBBuyTime,
     UIHeCheng,
+    UIHongBao,
     UIHuaShen,
     UIHuanCai,
     UIKFBoss,
