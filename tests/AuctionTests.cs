@@ -93,6 +93,27 @@ public class AuctionTests
     }
 
     [Fact]
+    public void TheBagTipsAuctionButtonOpensTheSellTabWithTheGoods()
+    {
+        using (Game game = Scenario.Start(Lines))
+        {
+            game.Until(() => Ui.Main.GetGoods(21) != null);
+            Ui.UIManager.ShowGoodsTip(Ui.Main.GetGoods(21), GoodsPosType.Packet);
+            Ui.Call("UIRoot/UIGoodsTips", "_OnClick", "Btn_PM");
+            Ui.Frames(2);
+            Assert.True(Ui.Active(Sell));
+            Assert.False(Ui.Active(Auction + "/UIBuy"));
+            Assert.Equal("[00a2ff]Ruby[-]", Ui.Text(Sell + "/Lab_Name"));
+            Assert.Equal("6", Ui.Text(Sell + "/Lab_Num"));
+            // The buy tab then builds its type buttons and asks for the potions.
+            Ui.Click(Auction + "/Panel_FBtn/Tabel/Btn_Buy");
+            Assert.Equal(2, game.Sent<MSGC2S_QUESTAUCTION>().nType);
+            Assert.Equal("Potions", Ui.Text(Auction + "/Panel_FBtn/Tabel/Btn_Buy/Tween/Item_SecondBtn2/Lab_Name"));
+            Assert.False(Ui.Active(Sell));
+        }
+    }
+
+    [Fact]
     public void MyGoodsOnSaleAndTheLogComeFromTheServersAnswers()
     {
         using (Game game = OpenAuction())
