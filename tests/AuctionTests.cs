@@ -52,6 +52,11 @@ public class AuctionTests
             game.Server.SendLine(Typed("MSGS2C_BUYAUCTION"));
             game.Until(() => !Ui.Active(Rows + "1"));
             Assert.Equal("200", Ui.Text(Rows + "0/Label_totalprice"));
+
+            // Another buy type asks for its goods and empties the list until they come.
+            Ui.Click(Auction + "/Panel_FBtn/Tabel/Btn_Buy/Tween/Item_SecondBtn3");
+            Assert.Equal(3, game.SentAfter<MSGC2S_QUESTAUCTION>(before).nType);
+            Assert.False(Ui.Active(Rows + "0"));
         }
     }
 
@@ -375,6 +380,12 @@ public class AuctionTests
             game.Until(() => Ui.Active(Adventure + "/Rewards/Item_AdventureReward1/sprIsGet"));
             Assert.True(Ui.Active(Hermit + "/State_doing"));
             Assert.False(Ui.Active(Hermit + "/Btn_Go"));
+
+            // Another adventure's row shows its own star rewards.
+            Ui.Click(Adventure + "/Quests/Item_AdQuest2");
+            Ui.Frames(2);
+            Assert.Equal("8", Ui.Text(Adventure + "/Rewards/Item_AdventureReward1/Item_Goods1/Lab_BR"));
+            Assert.False(Ui.Active(Adventure + "/Rewards/Item_AdventureReward3"));
         }
     }
 
