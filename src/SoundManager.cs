@@ -1,11 +1,27 @@
 using UnityEngine;
 
-/// <summary>Plays the game's sounds by id; sounds are blank here, so it logs what it plays.</summary>
+/// <summary>Plays the game's sounds by id (the sounds are blank placeholders here: it keeps the last one and logs it).</summary>
 public class SoundManager : UnitySingleton<SoundManager>
 {
+    public int LastSound;
+
+    public void PlaySound(int id, bool loop)
+    {
+        LastSound = id;
+        Debug.Log("sound: " + id);
+    }
+
     /// <summary>Plays a sound even while sounds of its kind are muted.</summary>
     public void PlaySoundForce(int soundID, bool loop)
     {
-        Debug.Log("sound: " + soundID);
+        PlaySound(soundID, loop);
+    }
+}
+
+public static class PublicEnum
+{
+    public enum AudioSoundID
+    {
+        Open_Reward = 1017,
     }
 }

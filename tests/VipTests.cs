@@ -138,6 +138,7 @@ public class VipTests
             Ui.Click(Grid + "205/btn_GetReward");
             Assert.True(Ui.Active("UIRoot/UIHuaShen/UIHuaShenTF"));
             Assert.False(Ui.Active("UIRoot/UIHuaShen/UIHuaShenFB"));
+            Ui.Get<UIHuaShen>("UIRoot/UIHuaShen").Hide();
         }
     }
 }
