@@ -294,7 +294,19 @@ public static class SDKManager
         public void TryCallFunction(string name, string arg)
         {
         }
+
+        public void sdkOpenCloseWindow(string arg)
+        {
+        }
     }
+
+    /// <summary>The platform account logged in with: none here.</summary>
+    public class LoginAcc
+    {
+        public bool isGuestAcc;
+    }
+
+    public static LoginAcc CurLoginAcc;
 
     public static SDK sdk = new SDK();
 

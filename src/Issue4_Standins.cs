@@ -56,15 +56,6 @@ public class UIArena_Top : UIWindow
 {
 }
 
-/// <summary>UIWelfare.cs (issue 13).</summary>
-public class UIWelfare : UIWindow
-{
-    public static bool HaveRedTip
-    {
-        get { return false; }
-    }
-}
-
 /// <summary>UIFriendRebate.cs (issue 13).</summary>
 public class UIFriendRebate : MonoBehaviour
 {

@@ -15,6 +15,9 @@ public class NetManager : UnitySingleton<NetManager>
     GameNet gameNet = new GameNet();
     Dictionary<Type, List<Delegate>> handlers = new Dictionary<Type, List<Delegate>>();
 
+    /// <summary>The seven-day welfare has a reward waiting (its messages are not in the build).</summary>
+    public static bool HaveSevenDayRedTip = false;
+
     public GameNet GetGameNet()
     {
         return gameNet;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using proto;
-using SG;
 /// <summary>
 /// 开服大礼
 /// </summary>

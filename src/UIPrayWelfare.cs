@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using ProtoBuf;
-using Module.Log;
 
 /// <summary>
 /// Daily pray window. Gold prayer is free once the stored free-time stamp has passed and costs gems

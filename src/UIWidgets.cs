@@ -28,6 +28,13 @@ public class UIMyWrapContent : UIWrapContent
             InitThis();
         WrapContent();
     }
+
+    /// <summary>Lays the items out again and hands each its real index.</summary>
+    public void WrapContentForce()
+    {
+        InitThis();
+        WrapContent();
+    }
 }
 
 /// <summary>The game's scroll panel helper: back to the top.</summary>

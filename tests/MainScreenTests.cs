@@ -54,7 +54,8 @@ public class MainScreenTests
     [Fact]
     public void RedDotsFollowTheirFlags()
     {
-        using (Game game = Scenario.Start())
+        // The day's free prayer (welfare) already taken, so no flag is up at start.
+        using (Game game = Scenario.Start("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"WPrayGF\",\"nValue\":1867400000}]}"))
         {
             Assert.False(Ui.Active(TopRight + "/FunctionBtnList/Btn_Base/Icon_red"));
             UIFirstRecharge.State = 1;

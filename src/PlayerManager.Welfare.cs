@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The welfare window's data from the server: the level and power rewards, the timing rewards, the
+/// prayers and the closed-test rebate, kept in the screens' statics, whose flags make the open screens
+/// redraw and the red tips follow.
+/// </summary>
+public partial class PlayerManager
+{
+    public void AddWelfareHandlers(NetManager net)
+    {
+        net.AddHandler<MSGS2C_MC_LEVEL_QUERY>(OnLevelWelfare);
+        net.AddHandler<MSGS2C_MC_LEVEL_REWARD>(OnLevelWelfareReward);
+        net.AddHandler<MSGS2C_MC_FIGHTPWR_QUERY>(OnPowerWelfare);
+        net.AddHandler<MSGS2C_MC_FIGHTPWR_REWARD>(OnPowerWelfareReward);
+        net.AddHandler<MSGS2C_MC_REFRESH_GETACTIVITY>(msg =>
+        {
+            UITimingWelfare.msg = msg;
+            UITimingWelfare.IsRefreshUI = true;
+            WelfareRedTips();
+        });
+        net.AddHandler<MSGS2C_MISC_WELPRAY>(msg =>
+        {
+            UIPrayWelfare.showEffect = msg.nType + 1;
+            UIPrayWelfare.refreshUI = true;
+        });
+        net.AddHandler<MSGS2C_PLAYER_INTDATA>(msg =>
+        {
+            UIPrayWelfare.refreshUI = true;
+            UITimingWelfare.IsRefreshUI = true;
+            WelfareRedTips();
+        });
+        net.AddHandler<MSGS2C_NEICEFANLI_CONDITION>(msg =>
+        {
+            UINCRebate.msg = msg;
+            UINCRebate.bSend = true;
+            WelfareRedTips();
+        });
+        net.AddHandler<MSGS2C_NEICEFANLI_RECEIVE>(msg =>
+        {
+            if (UINCRebate.msg != null)
+                UINCRebate.msg.nState = 3;
+            UINCRebate.bGet = true;
+            WelfareRedTips();
+        });
+    }
+
+    /// <summary>The welfare flags again, then its tab markers and the HUD's red tips.</summary>
+    static void WelfareRedTips()
+    {
+        UIWelfare.CheckHaveTip();
+        UIWelfare.ReSetRedTipShow = true;
+        UITopRight_Btn.up_red_tip = true;
+    }
+
+    void OnLevelWelfare(MSGS2C_MC_LEVEL_QUERY msg)
+    {
+        msg.showList.AddRange(msg.list ?? new LevelWelfareReward[0]);
+        UILevelWelfare.LevelWelfareMsg = msg;
+        UILevelWelfare.bGetWelfareMsg = true;
+        WelfareRedTips();
+    }
+
+    void OnLevelWelfareReward(MSGS2C_MC_LEVEL_REWARD msg)
+    {
+        if (UILevelWelfare.LevelWelfareMsg != null)
+            foreach (LevelWelfareReward r in UILevelWelfare.LevelWelfareMsg.showList)
+                if (r.nLevel == msg.nLevel)
+                {
+                    r.nState = msg.nState;
+                    r.nAmountLimit = msg.nAmountLimit;
+                }
+        UILevelWelfare.rewardGetLevel = msg.nLevel;
+        WelfareRedTips();
+    }
+
+    void OnPowerWelfare(MSGS2C_MC_FIGHTPWR_QUERY msg)
+    {
+        msg.showList.AddRange(msg.list ?? new PowerWelfareReward[0]);
+        UIPowerWelfare.PowerWelfareMsg = msg;
+        UIPowerWelfare.bGetWelfareMsg = true;
+        WelfareRedTips();
+    }
+
+    void OnPowerWelfareReward(MSGS2C_MC_FIGHTPWR_REWARD msg)
+    {
+        if (UIPowerWelfare.PowerWelfareMsg != null)
+            foreach (PowerWelfareReward r in UIPowerWelfare.PowerWelfareMsg.showList)
+                if (r.nFightpwr == msg.fightpwr)
+                {
+                    r.nState = msg.nState;
+                    r.nAmountLimit = msg.nAmountLimit;
+                }
+        UIPowerWelfare.rewardGetPower = msg.fightpwr;
+        WelfareRedTips();
+    }
+}
