@@ -8,6 +8,10 @@ public class AppConfig
     [XmlElement("Function")]
     public List<AppFunction> functions = new List<AppFunction>();
 
+    /// <summary>The web activity pop-up (UIwangyehuod).</summary>
+    [XmlElement("Popup")]
+    public Popup Popup = new Popup();
+
     /// <summary>Whether function id is open; one not listed is closed.</summary>
     public bool FunctionCanUse(int id)
     {

@@ -107,8 +107,10 @@ public partial class DataManager : UnitySingleton<DataManager>
     {
     }
 
+    /// <summary>The web activity pop-up (its banners in AppConfig's Popup).</summary>
     public void OpenWebAc()
     {
+        UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIwangyehuod);
     }
 
     public void RoomFindRole(bool bFind)

@@ -298,6 +298,10 @@ public static class SDKManager
         public void sdkOpenCloseWindow(string arg)
         {
         }
+
+        public void OpenWebView(string url)
+        {
+        }
     }
 
     /// <summary>The platform account logged in with: none here.</summary>

@@ -56,12 +56,6 @@ public class UIArena_Top : UIWindow
 {
 }
 
-/// <summary>UIFriendRebate.cs (issue 13).</summary>
-public class UIFriendRebate : MonoBehaviour
-{
-    public static bool HaveRedTip = false;
-}
-
 /// <summary>UILottery.cs (issue 15).</summary>
 public class UILottery : UIWindow
 {

@@ -66,6 +66,51 @@ public class MSGC2S_MISC_WELPRAY : MSGC2S_MISC
     public MSGC2S_MISC_WELPRAY() : base(100) { }
 }
 
+/// <summary>Binds the invite code of the friend who invited the player.</summary>
+public class MSGC2S_INVITECODE_BIND : MSGC2S_WELFARE
+{
+    [Member(0, 16)]
+    public string invitecode;
+
+    public MSGC2S_INVITECODE_BIND() : base(6) { }
+}
+
+/// <summary>Claims the rebate of an invited friend's recharge.</summary>
+public class MSGC2S_INVITECODE_GETREWARD : MSGC2S_WELFARE
+{
+    [Member(0)]
+    public int seqid;
+
+    public MSGC2S_INVITECODE_GETREWARD() : base(7) { }
+}
+
+/// <summary>Claims the new-player gift of the online time reached.</summary>
+public class MSGC2S_MISC_GETFIRSTONLINEREWARD : MSGC2S_MISC
+{
+    [Member(0)]
+    public int id;
+
+    public MSGC2S_MISC_GETFIRSTONLINEREWARD() : base(101) { }
+}
+
+/// <summary>The evaluation page was answered: type 2 went to evaluate.</summary>
+public class MSGC2S_MISC_EVALUATE : MSGC2S_MISC
+{
+    [Member(0)]
+    public int type;
+
+    public MSGC2S_MISC_EVALUATE() : base(102) { }
+}
+
+/// <summary>Claims the opening gift of a day.</summary>
+public class MSGC2S_MISC_AREAGIFT_GET : MSGC2S_MISC
+{
+    [Member(0)]
+    public int day;
+
+    public MSGC2S_MISC_AREAGIFT_GET() : base(103) { }
+}
+
 #endregion
 
 #region Server to client
@@ -205,6 +250,125 @@ public class MSGS2C_MISC_WELPRAY : MSGS2C_WELFARE
     public int nType;
 
     public MSGS2C_MISC_WELPRAY() : base(6) { }
+}
+
+/// <summary>
+/// The new-player gift on offer: its id, end 1 when it is the last one, the seconds of online time
+/// still to wait, and its five goods (index 0 for none).
+/// </summary>
+public class MSGS2C_MISC_FIRSTREWARDINFO : MSGS2C_WELFARE
+{
+    [Member(0)]
+    public int id;
+    [Member(1)]
+    public int end;
+    [Member(2)]
+    public int time;
+    [Member(3, 5)]
+    public int[] goodsindex;
+    [Member(4, 5)]
+    public int[] goodscount;
+
+    public MSGS2C_MISC_FIRSTREWARDINFO() : base(7) { }
+}
+
+/// <summary>The server asks the player to evaluate the game (the evaluation page opens).</summary>
+public class MSGS2C_MISC_EVALUATE : MSGS2C_WELFARE
+{
+    public MSGS2C_MISC_EVALUATE() : base(8) { }
+}
+
+/// <summary>A day of the opening gift: state as NewAreaState.</summary>
+public class NewAreaGiftInfo
+{
+    [Member(0)]
+    public int state;
+}
+
+/// <summary>The opening gift's days (the player's day of it is NewAreaStatis of the int data).</summary>
+public class MSGS2C_MISC_NEWAREAGIFT_INFO : MSGS2C_WELFARE
+{
+    [Member(0, "newAreaInfo")]
+    public int num;
+    [Member(1)]
+    public NewAreaGiftInfo[] newAreaInfo;
+
+    public MSGS2C_MISC_NEWAREAGIFT_INFO() : base(9) { }
+}
+
+/// <summary>A player who bound the main player's invite code.</summary>
+public class InvitedRole
+{
+    [Member(0, EnumDef.RoleNameMaxSize + 1)]
+    public string szBeInviteRoleName;
+}
+
+/// <summary>The player's invite code, the code and name of the friend bound (empty for none), the players invited.</summary>
+public class MSGS2C_INVITECODE_INFO : MSGS2C_WELFARE
+{
+    [Member(0, 16)]
+    public string szSelfInviteCode;
+    [Member(1, 16)]
+    public string szBindInviteCode;
+    [Member(2, EnumDef.RoleNameMaxSize + 1)]
+    public string szBindInviteName;
+    [Member(3, "data")]
+    public int num;
+    [Member(4)]
+    public InvitedRole[] data;
+
+    public MSGS2C_INVITECODE_INFO() : base(10) { }
+}
+
+/// <summary>An invite code was bound: its code and the friend's name.</summary>
+public class MSGS2C_INVITECODE_BINDRESULT : MSGS2C_WELFARE
+{
+    [Member(0, 16)]
+    public string szBindInviteCode;
+    [Member(1, EnumDef.RoleNameMaxSize + 1)]
+    public string szBindInviteName;
+
+    public MSGS2C_INVITECODE_BINDRESULT() : base(11) { }
+}
+
+/// <summary>A player bound the main player's invite code.</summary>
+public class MSGS2C_INVITECODE_ADDPLAYER : MSGS2C_WELFARE
+{
+    [Member(0, EnumDef.RoleNameMaxSize + 1)]
+    public string szBeInviteRoleName;
+
+    public MSGS2C_INVITECODE_ADDPLAYER() : base(12) { }
+}
+
+/// <summary>The rebates of invited friends' recharges.</summary>
+public class MSGS2C_INVITECODE_REWARDLIST : MSGS2C_WELFARE
+{
+    [Member(0, "data")]
+    public int num;
+    [Member(1)]
+    public MyFriendsRebateInfo[] data;
+
+    public MSGS2C_INVITECODE_REWARDLIST() : base(13) { }
+}
+
+/// <summary>A new rebate (state 0 to claim).</summary>
+public class MSGS2C_INVITECODE_ADDREWARD : MSGS2C_WELFARE
+{
+    [Member(0)]
+    public int seqid;
+    [Member(1)]
+    public int state;
+
+    public MSGS2C_INVITECODE_ADDREWARD() : base(14) { }
+}
+
+/// <summary>A rebate was claimed.</summary>
+public class MSGS2C_INVITECODE_GETREWARDRESULT : MSGS2C_WELFARE
+{
+    [Member(0)]
+    public int seqid;
+
+    public MSGS2C_INVITECODE_GETREWARDRESULT() : base(15) { }
 }
 
 #endregion

@@ -1,9 +1,10 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The welfare window's data from the server: the level and power rewards, the timing rewards, the
-/// prayers and the closed-test rebate, kept in the screens' statics, whose flags make the open screens
-/// redraw and the red tips follow.
+/// The welfare window's data from the server (the level and power rewards, the timing rewards, the
+/// prayers, the closed-test rebate, the invites and their rebates) and the gifts' (new-player gift,
+/// opening gift), kept in the screens' statics, whose flags make the open screens redraw and the red
+/// tips follow; the evaluation request opens its page.
 /// </summary>
 public partial class PlayerManager
 {
@@ -42,6 +43,57 @@ public partial class PlayerManager
                 UINCRebate.msg.nState = 3;
             UINCRebate.bGet = true;
             WelfareRedTips();
+        });
+        net.AddHandler<MSGS2C_MISC_FIRSTREWARDINFO>(msg =>
+        {
+            UINewPlayerGift.MsgNPlayerGiftInfo = msg;
+            UIManager.TimeForNPG = msg.time;
+            UITopRight_Btn.bHaveNPGift = true;
+            UnitySingleton<UIManager>.Instance.SetNewPlayerGift();
+            UINewPlayerGift.bFlash = true;
+        });
+        net.AddHandler<MSGS2C_MISC_EVALUATE>(msg => UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIFBDianZan));
+        net.AddHandler<MSGS2C_MISC_NEWAREAGIFT_INFO>(msg =>
+        {
+            UIBeginGift.msgBeginGift = msg;
+            UIBeginGift.CheckHaveReword();
+            UIBeginGift.CheckHaveActive();
+            UIBeginGift.bRefreshUI = true;
+            UITopRight_Btn.up_red_tip = true;
+        });
+        net.AddHandler<MSGS2C_INVITECODE_INFO>(msg =>
+        {
+            UINewInviteF.infoMsg = msg;
+            UINewInviteF.IsRefreshUI = true;
+        });
+        net.AddHandler<MSGS2C_INVITECODE_BINDRESULT>(msg =>
+        {
+            UINewInviteF.rMsg = msg;
+            UINewInviteF.IsRefreshUI = true;
+        });
+        net.AddHandler<MSGS2C_INVITECODE_ADDPLAYER>(msg =>
+        {
+            UINewInviteF.aMsg = msg;
+            UINewInviteF.IsRefreshUI = true;
+        });
+        net.AddHandler<MSGS2C_INVITECODE_REWARDLIST>(msg =>
+        {
+            UIFriendRebate.myMsg = msg;
+            UIFriendRebate.showList.Clear();
+            UIFriendRebate.showList.AddRange(msg.data ?? new MyFriendsRebateInfo[0]);
+            UIFriendRebate.CheckRedTip();
+            UITopRight_Btn.up_red_tip = true;
+        });
+        net.AddHandler<MSGS2C_INVITECODE_ADDREWARD>(msg =>
+        {
+            UIFriendRebate.addMsg = msg;
+            UIFriendRebate.IsRefreshList = true;
+            UITopRight_Btn.up_red_tip = true;
+        });
+        net.AddHandler<MSGS2C_INVITECODE_GETREWARDRESULT>(msg =>
+        {
+            UIFriendRebate.rMsg = msg;
+            UIFriendRebate.IsRefreshUI = true;
         });
     }
 

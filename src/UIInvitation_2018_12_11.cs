@@ -1,6 +1,6 @@
 using UnityEngine;
 
-/// <summary>The welfare window's invite-friends tab (its screen is not in the build): the members the window calls.</summary>
+/// <summary>The welfare window's invite-friends tab: it holds the invite code page (UINewInviteF) and the friends' rebates (UIFriendRebate).</summary>
 public class UIInvitation_2018_12_11 : MonoBehaviour
 {
     public static bool RedTip = false;
@@ -10,9 +10,12 @@ public class UIInvitation_2018_12_11 : MonoBehaviour
         RedTip = false;
     }
 
+    /// <summary>Shows the invite code page and the friends' rebates.</summary>
     public void Show()
     {
         gameObject.SetActive(true);
+        transform.FindChild("UINewInviteF").GetComponent<UINewInviteF>().ShowUI(true);
+        transform.FindChild("UIFriendRebate").GetComponent<UIFriendRebate>().ShowUI();
     }
 
     public void Hide()

@@ -386,6 +386,9 @@ public partial class UIManager : UnitySingleton<UIManager>
             tipHideTime = -1f;
             HideUIByID(UI_ID_NAME.UIGTip);
         }
+        // The new-player gift's wait runs down with the time online.
+        if (TimeForNPG > 0f)
+            TimeForNPG = Mathf.Max(0f, TimeForNPG - Time.deltaTime);
     }
 
     /// <summary>Shows a help text (title and body from the string table) in the help window.</summary>
@@ -580,8 +583,12 @@ public partial class UIManager : UnitySingleton<UIManager>
         Open(UI_ID_NAME.UIRechargeSystem);
     }
 
+    /// <summary>Shows the HUD's new-player gift button while a gift is on offer.</summary>
     public void SetNewPlayerGift()
     {
+        UITopRight_Btn hud = GetUI<UITopRight_Btn>(UI_ID_NAME.UITopRight_Btn);
+        if (hud != null)
+            hud.transform.FindChild("FunctionBtnList/Btn_All/Btn_NewPlayerGift").gameObject.SetActive(UITopRight_Btn.bHaveNPGift);
     }
 
     /// <summary>Opens the server-wide event buffs panel with the last list the server sent.</summary>

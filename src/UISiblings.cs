@@ -101,6 +101,13 @@ public class UIBeginActive : UIWindow
 {
     public static bool CheckBeginActive = false;
     public static bool HaveRedTip = false;
+
+    /// <summary>The opening events' window; its page here is the opening gift.</summary>
+    public override void Show()
+    {
+        base.Show();
+        transform.FindChild("UIBeginGift").GetComponent<UIBeginGift>().Show();
+    }
 }
 
 public class UISeckilling : UIWindow
@@ -374,6 +381,7 @@ public static class PlayerBaseData
     public enum PlayerBaseDataType
     {
         REDP_ATYBUF = 1,
+        NewAreaStatis = 2,
     }
 }
 

@@ -97,4 +97,6 @@ public enum UI_ID_NAME
     UIQMBuffSHow,
     UIRank,
     UISocialMail,
+    UIFBDianZan,
+    UIwangyehuod,
 }

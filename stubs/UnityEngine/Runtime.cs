@@ -102,6 +102,27 @@ namespace UnityEngine
         public static string persistentDataPath => dataPath;
     }
 
+    /// <summary>The system clipboard (in memory here).</summary>
+    public static class GUIUtility
+    {
+        public static string systemCopyBuffer = string.Empty;
+    }
+
+    /// <summary>A text being edited; Copy puts the text on the clipboard.</summary>
+    public class TextEditor
+    {
+        public string text = string.Empty;
+
+        public void OnFocus()
+        {
+        }
+
+        public void Copy()
+        {
+            GUIUtility.systemCopyBuffer = text;
+        }
+    }
+
     public static class Screen
     {
         public static int width { get; set; } = 1280;
