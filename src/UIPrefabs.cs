@@ -40,6 +40,20 @@ public static class UIPrefabs
             case "UITopRight_Btn":
                 Hidden(t, "RoomBtnList");
                 Hidden(t, "RoomBtnList/ObjBloodRecord");
+                // Shown while a new-player gift is on offer (UIManager.SetNewPlayerGift).
+                Hidden(t, "FunctionBtnList/Btn_All/Btn_NewPlayerGift");
+                break;
+            case "UIWelfare":
+                t.Find("UILevelWelfare/PanelReward").GetComponent<UIMyWrapContent>().itemSize = 128;
+                t.Find("UIPowerWelfare/PanelReward").GetComponent<UIMyWrapContent>().itemSize = 128;
+                foreach (string tab in new[] { "UIDayWelfare", "UILevelWelfare", "UIPowerWelfare", "UIOnlineWelfare", "UIGiftWelfare", "UI7thTarget", "UIWelfarePray", "UIInviteFriend", "UIShare", "UIBindingID", "UITimingWelfare", "UINCRebate" })
+                    Hidden(t, tab);
+                break;
+            case "UIBeginActive":
+                // The days and the day's goods run across.
+                t.Find("UIBeginGift/Panel_Info").GetComponent<UIScrollView>().movement = UIScrollView.Movement.Horizontal;
+                t.Find("UIBeginGift/GoodsList").GetComponent<UIScrollView>().movement = UIScrollView.Movement.Horizontal;
+                Items(t.Find("UIBeginGift/Panel_Info/drag"), "DayInfo", 4);
                 break;
             case "UIAchievement":
                 for (int j = 0; j < 7; j++)
