@@ -34,6 +34,7 @@ public class App : UnitySingleton<App>
         UIRecActives.AddHandlers(net);
         UIGameActive.AddHandlers(net);
         PlayerManager.AddAuctionHandlers(net);
+        UnitySingleton<PlayerManager>.Instance.AddWelfareHandlers(net);
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);

@@ -17,21 +17,6 @@ public class UIMoyinSystem : MonoBehaviour
     public static bool bRefreshOpenMyQH = false;
 }
 
-/// <summary>UIWelfare.cs (issue 13).</summary>
-public class UIWelfare : UIWindow
-{
-    public static bool HaveRedTip
-    {
-        get { return false; }
-    }
-}
-
-/// <summary>UIFriendRebate.cs (issue 13).</summary>
-public class UIFriendRebate : MonoBehaviour
-{
-    public static bool HaveRedTip = false;
-}
-
 /// <summary>UILottery.cs (issue 15).</summary>
 public class UILottery : UIWindow
 {

@@ -61,6 +61,8 @@ public static class UIPrefabs
                 Hidden(t, "RoomBtnList");
                 Hidden(t, "RoomBtnList/ObjBloodRecord");
                 t.Find("Btn_DevilSealed").GetComponent<UIButton>().onClick.Add(new EventDelegate(() => UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIDevilSealed)));
+                // Shown while a new-player gift is on offer (UIManager.SetNewPlayerGift).
+                Hidden(t, "FunctionBtnList/Btn_All/Btn_NewPlayerGift");
                 break;
             case "UIDevilSealed":
                 // The psychic screen's skill and upgrade panels and drop-downs start hidden; the bag and
@@ -75,6 +77,18 @@ public static class UIPrefabs
                             Add<Item_Psychic>(t, list + "/Row" + r + "/Item_" + i);
                 Items(t.Find("UILingMei/UIPsychicSkill/Right"), "Row", 3);
                 Items(t.Find("UILingMei/UIPsychicDecompose/DecomposePreview/Panel"), "Item", 4);
+                break;
+            case "UIWelfare":
+                t.Find("UILevelWelfare/PanelReward").GetComponent<UIMyWrapContent>().itemSize = 128;
+                t.Find("UIPowerWelfare/PanelReward").GetComponent<UIMyWrapContent>().itemSize = 128;
+                foreach (string tab in new[] { "UIDayWelfare", "UILevelWelfare", "UIPowerWelfare", "UIOnlineWelfare", "UIGiftWelfare", "UI7thTarget", "UIWelfarePray", "UIInviteFriend", "UIShare", "UIBindingID", "UITimingWelfare", "UINCRebate" })
+                    Hidden(t, tab);
+                break;
+            case "UIBeginActive":
+                // The days and the day's goods run across.
+                t.Find("UIBeginGift/Panel_Info").GetComponent<UIScrollView>().movement = UIScrollView.Movement.Horizontal;
+                t.Find("UIBeginGift/GoodsList").GetComponent<UIScrollView>().movement = UIScrollView.Movement.Horizontal;
+                Items(t.Find("UIBeginGift/Panel_Info/drag"), "DayInfo", 4);
                 break;
             case "UIAchievement":
                 for (int j = 0; j < 7; j++)

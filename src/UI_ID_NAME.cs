@@ -101,4 +101,6 @@ public enum UI_ID_NAME
     UIQMBuffSHow,
     UIRank,
     UISocialMail,
+    UIFBDianZan,
+    UIwangyehuod,
 }
