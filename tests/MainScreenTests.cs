@@ -57,6 +57,9 @@ public class MainScreenTests
         // The day's free prayer (welfare) already taken, so no flag is up at start.
         using (Game game = Scenario.Start("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"WPrayGF\",\"nValue\":1867400000}]}"))
         {
+            game.Until(() => Ui.Main.GetIntData("WPrayGF") != 0);
+            Ui.UIManager.ShowAllUIRedTip();
+            Ui.Frames(2);
             Assert.False(Ui.Active(TopRight + "/FunctionBtnList/Btn_Base/Icon_red"));
             UIFirstRecharge.State = 1;
             UIManager.RedTip_RoleMain = true;

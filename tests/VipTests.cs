@@ -2,8 +2,21 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-public class VipTests
+public class VipTests : System.IDisposable
 {
+    /// <summary>The windows keep what the server sent in statics, which outlive each test's program.</summary>
+    public void Dispose()
+    {
+        UIRecARank.rechargeRankMsg = null;
+        UIRecARank.costRankMsg = null;
+        UIRecARank.myRechareRankR = null;
+        UIRecARank.myCostRankRewardM = null;
+        UIRecARank.haveRechargeRankRed = UIRecARank.haveCostRankRed = false;
+        UIRecActives.HaveRecActive = false;
+        UIRechargeSyetem.vipInvestMsg = null;
+        UIVipInvest.HaveRedTip = false;
+    }
+
     const string Recharge = "UIRoot/UIRechargeSystem";
     const string Vip = Recharge + "/UIVipSystem";
     const string Invest = Recharge + "/UIVipInvest";
@@ -15,7 +28,7 @@ public class VipTests
     static Game Open(string tab, params string[] lines)
     {
         Game game = Scenario.Start(lines);
-        game.Until(() => UIRechargeSyetem.vipInvestMsg != null || lines.Length == 0);
+        game.Until(() => UIRechargeSyetem.vipInvestMsg != null || !lines.Any(l => l.StartsWith("MSGS2C_MISC_VIPINVEST")));
         Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Recharge");
         Ui.Click(Recharge + "/" + tab);
         return game;
