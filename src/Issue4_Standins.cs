@@ -33,12 +33,6 @@ public class UIReAddEquip : MonoBehaviour
     public static int ChoisePos = 0;
 }
 
-/// <summary>UIMoyinSystem.cs (issue 7).</summary>
-public class UIMoyinSystem : MonoBehaviour
-{
-    public static bool bRefreshOpenMyQH = false;
-}
-
 /// <summary>UIPsychicSystem.cs (issue 8).</summary>
 public class UIPsychicSystem : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Som.Protocol;
 
 /// <summary>
 /// One row of bag cells. Call InitMaxNum before the first SetData or Hide: InitComponent runs once

@@ -36,6 +36,7 @@ public partial class PlayerManager : UnitySingleton<PlayerManager>
         net.AddHandler<MSGS2C_ACHIEVE_INFO>(OnAchieveInfo);
         net.AddHandler<MSGS2C_ACHIEVE_REACH>(OnAchieveReach);
         net.AddHandler<MSGS2C_PRE_PRIVILEGEGOODS>(OnPrePrivilegeGoods);
+        AddMoYinHandlers(net);
     }
 
     /// <summary>Puts a goods (or skill) on a hotkey.</summary>
@@ -335,13 +336,13 @@ public partial class Player : Role
     }
 
     /// <summary>How many goods of a template index the player has in the bag.</summary>
-    public int GetSameGoodsNum(int goodIndex)
+    public uint GetSameGoodsNum(int goodIndex)
     {
         int n = 0;
         foreach (Goods g in Package)
             if (!g.IsEquip && g.GoodIndex == goodIndex)
                 n += g.Amount;
-        return n;
+        return (uint)n;
     }
 
     /// <summary>The goods worn in an equipment slot, or null.</summary>

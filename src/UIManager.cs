@@ -46,7 +46,7 @@ public partial class UIManager : UnitySingleton<UIManager>
 
     readonly Dictionary<UI_ID_NAME, GameObject> windows = new Dictionary<UI_ID_NAME, GameObject>();
     readonly Dictionary<int, List<Action<int>>> openEvents = new Dictionary<int, List<Action<int>>>();
-    readonly Dictionary<UI_ID_NAME, KeyValuePair<UI_ID_NAME, object>> reOpen = new Dictionary<UI_ID_NAME, KeyValuePair<UI_ID_NAME, object>>();
+    static readonly Dictionary<UI_ID_NAME, KeyValuePair<UI_ID_NAME, object>> reOpen = new Dictionary<UI_ID_NAME, KeyValuePair<UI_ID_NAME, object>>();
     GameObject root;
     float tipHideTime = -1f;
 
@@ -258,7 +258,7 @@ public partial class UIManager : UnitySingleton<UIManager>
     }
 
     /// <summary>Remembers that closing window `from` should open `to` again (with its data).</summary>
-    public void SetUIReOpenData(UI_ID_NAME to, UI_ID_NAME from, object data = null)
+    public static void SetUIReOpenData(UI_ID_NAME to, UI_ID_NAME from, object data = null)
     {
         reOpen[from] = new KeyValuePair<UI_ID_NAME, object>(to, data);
     }

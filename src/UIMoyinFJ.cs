@@ -1,4 +1,3 @@
-using Som.Protocol;
 using System;
 using System.Collections.Generic;
 using System.Linq;

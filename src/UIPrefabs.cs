@@ -59,6 +59,14 @@ public static class UIPrefabs
             case "UIMessageTip":
                 Hidden(t, "Toggle_Check");
                 break;
+            case "UIYinji":
+                Rows(t.Find("UIMoyinSystem/UIMyGoodsPanel"), "Item_MoyinList_", 7);
+                Rows(t.Find("UIMoyinSystem/UIMoyinFJ/Panel"), "Item_MoyinFJList_", 5);
+                Rows(t.Find("UIMoyinSystem/UIMoyinJP/UIPanel_JP"), "Item_MoyinJP_", 5);
+                Rows(t.Find("UIMoyinSystem/UIMoyinTZ/CheckPanel"), "Item_MoYinTZ_", 7);
+                Hidden(t, "UIMoyinSystem/UIMoyinFJ/ObjStage");
+                Hidden(t, "UIMoyinSystem/Fx_FengJie");
+                break;
         }
     }
 
@@ -74,6 +82,13 @@ public static class UIPrefabs
     static void Hidden(Transform root, string path)
     {
         root.Find(path).gameObject.SetActive(false);
+    }
+
+    /// <summary>count rows named prefix1, prefix2 ... under a wrap content.</summary>
+    static void Rows(Transform list, string prefix, int count)
+    {
+        for (int i = 1; i <= count; i++)
+            list.Find(prefix + i);
     }
 
     /// <summary>count item children named prefix0, prefix1 ... under a list.</summary>

@@ -309,11 +309,6 @@ public class UIPeiShiStepUp : UIWindow
     public static uint CurrWantStepUpGoodsID;
 }
 
-public class UIMoyinQH : MonoBehaviour
-{
-    public static int ChoisePos;
-}
-
 public class UIYsSkill : MonoBehaviour
 {
     public static int ShowCurrSkillPos;

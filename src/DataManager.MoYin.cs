@@ -1,0 +1,25 @@
+/// <summary>Lookups of the seal config (moYinConfig, data/config/XMLMoYinConfig.xml) and the property text of the seal screens.</summary>
+public partial class DataManager
+{
+    public MoYinUpgradePosList GetMoYinPosConfigByPos(int pos)
+    {
+        return moYinConfig.moYinUpgradeConfig.GetMoYinPosConfigByPos(pos);
+    }
+
+    public MoYinJinPoConfigList GetMoYinJinPoConfigInfo(int soulID)
+    {
+        return moYinConfig.moYinJinPoConfig.GetMoYinJinPoConfigInfo(soulID);
+    }
+
+    /// <summary>The set of this id, or null.</summary>
+    public MoYinSuitInfo GetMoYinSuitInfoConfig(int suitID)
+    {
+        return moYinConfig.MoYinComposeConfig.GetMoYinSuitInfoConfig(suitID);
+    }
+
+    /// <summary>A property and its value as a line shows it: "Attack+15".</summary>
+    public string GetAddtionProFomatString(int type, int value)
+    {
+        return GetAddtionProName(type) + "+" + value;
+    }
+}
