@@ -52,9 +52,9 @@ public class Item_MoYinTZ : MonoBehaviour
             return;
         }
         int itemNum = 0;
-        // Walks every equip slot from weapon up to, but not including, COUNT. For example, 3
+        // Walks every equip slot from weapon up to COUNT (the kernel, slot 10). For example, 3
         // matching pieces out of a 5-piece set shows 3 and 5.
-        for (EQUIP_MOYINPOS pos = EQUIP_MOYINPOS.MOYIN_POS_WEAPON; pos < EQUIP_MOYINPOS.MOYIN_POS_COUNT; ++pos)
+        for (EQUIP_MOYINPOS pos = EQUIP_MOYINPOS.MOYIN_POS_WEAPON; pos <= EQUIP_MOYINPOS.MOYIN_POS_COUNT; ++pos)
         {
             if (_mainPlayer.HaveMoYinEquipByPos(pos))
             {

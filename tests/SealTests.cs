@@ -238,9 +238,10 @@ public class SealTests
     [Fact]
     public void TheSetsPanelShowsASetsPiecesAndItsTiersByTheWornPieces()
     {
-        using (Game game = Open("MSGS2C_GOODS_LIST {\"bAll\":0,\"data\":[{\"nID\":22,\"nGoodsIndex\":7102,\"nAmount\":1,\"nPos\":2,\"bEquip\":1}]}"))
+        // The flame seal and the core seal (slot 10) of the seal set are worn.
+        using (Game game = Open("MSGS2C_GOODS_LIST {\"bAll\":0,\"data\":[{\"nID\":23,\"nGoodsIndex\":7103,\"nAmount\":1,\"nPos\":3,\"bEquip\":1}]}"))
         {
-            game.Until(() => Ui.Main.HaveMoYinEquipByPos(EQUIP_MOYINPOS.MOYIN_POS_HELM));
+            game.Until(() => Ui.Main.HaveMoYinEquipByPos(EQUIP_MOYINPOS.MOYIN_POS_KERNEL));
             Ui.Click(Seal + "/Btn_TZ");
             Assert.Equal("Seal set\nWorn 2/3", Ui.Text(TZ + "/CheckPanel/Item_MoYinTZ_1/Lab_Des"));
             Assert.Equal("Frost set\nWorn 0/1", Ui.Text(TZ + "/CheckPanel/Item_MoYinTZ_2/Lab_Des"));
