@@ -257,13 +257,13 @@ public class SealTests
                 + "[Ecd6a0]3-piece set[-]\n[Ecd6a0]Set score [ffffff]250[-][-]\nAttack+80\nHealth+300",
                 Ui.Text(TZ + "/LabPanel/Lab"));
 
-            UIMoyinTZ tz = Ui.Get<UIMoyinTZ>(TZ);
-            tz.SetCheck(3);
+            // A row's button (wired by the prefab to SetCheck with the row's set).
+            Ui.Call(TZ, "SetCheck", 3);
             Assert.True(Ui.Active(TZ + "/CheckPanel/Item_MoYinTZ_2/Check"));
             Assert.True(Ui.Active(TZ + "/1/Item_MoyinInfoTZ_2/Null"));
             Assert.Equal("Icon_seal_frost", Ui.Sprite(TZ + "/1/Item_MoyinInfoTZ_1/Item_Good/SprIcon"));
             // An unknown set closes the panel.
-            tz.SetCheck(9);
+            Ui.Call(TZ, "SetCheck", 9);
             Assert.False(Ui.Active(TZ));
         }
     }
