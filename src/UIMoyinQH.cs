@@ -121,7 +121,7 @@ public class UIMoyinQH : MonoBehaviour
                 adds[i].Hide();
             }
         }
-        objMax.SetActive(bMax);
+        objMax.SetActive(bMax && config.pos != 0);
         sprCost.spriteName = GameCurrency.GetCurrencyIcon(curInfo.NeedCoinType);
         string cost = bMax ? string.Empty : curInfo.NeedCoinNum.ToString();
         labCost.text = GameCurrency.GetCurrency((EMoneyList)curInfo.NeedCoinType) < curInfo.NeedCoinNum ? MyColor.GetColor(cost, EMyColor.Red) : cost;

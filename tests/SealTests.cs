@@ -124,6 +124,7 @@ public class SealTests
             game.Until(() => !Ui.Main.HaveMoYinEquipByPos(EQUIP_MOYINPOS.MOYIN_POS_HELM));
             Ui.Click(Seal + "/Btn_QH");
             Assert.False(Ui.Active(QH + "/ItemPanel/Item_MoyinQH_1"));
+            Assert.False(Ui.Active(QH + "/ObjMax"));
             Ui.Click(QH + "/Btn_Up");
             Assert.Equal("Wear a seal first", Ui.UIManager.CurrentTip);
             Assert.Equal(0, game.CountAfter<MSGC2S_MOYIN_STRENGTHENING>(before));
