@@ -11,12 +11,6 @@ public class UIGodTree : UIWindow
     public static XmlGodTree m_godTreeData;
 }
 
-/// <summary>UIMoyinSystem.cs (issue 7).</summary>
-public class UIMoyinSystem : MonoBehaviour
-{
-    public static bool bRefreshOpenMyQH = false;
-}
-
 /// <summary>UILottery.cs (issue 15).</summary>
 public class UILottery : UIWindow
 {

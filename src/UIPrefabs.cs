@@ -214,6 +214,14 @@ public static class UIPrefabs
                 for (int i = 0; i < 4; i++)
                     Add<Item_Good>(t, "UIPreview/RewardList/Item" + i);
                 break;
+            case "UIYinji":
+                Rows(t.Find("UIMoyinSystem/UIMyGoodsPanel"), "Item_MoyinList_", 7);
+                Rows(t.Find("UIMoyinSystem/UIMoyinFJ/Panel"), "Item_MoyinFJList_", 5);
+                Rows(t.Find("UIMoyinSystem/UIMoyinJP/UIPanel_JP"), "Item_MoyinJP_", 5);
+                Rows(t.Find("UIMoyinSystem/UIMoyinTZ/CheckPanel"), "Item_MoYinTZ_", 7);
+                Hidden(t, "UIMoyinSystem/UIMoyinFJ/ObjStage");
+                Hidden(t, "UIMoyinSystem/Fx_FengJie");
+                break;
         }
     }
 
@@ -250,6 +258,13 @@ public static class UIPrefabs
         slot.Find("Label").GetComponent<UILabel>();
         slot.Find("Label").GetComponent<TweenPosition>();
         Hidden(slot, "jingji");
+    }
+
+    /// <summary>count rows named prefix1, prefix2 ... under a wrap content.</summary>
+    static void Rows(Transform list, string prefix, int count)
+    {
+        for (int i = 1; i <= count; i++)
+            list.Find(prefix + i);
     }
 
     /// <summary>count item children named prefix0, prefix1 ... under a list.</summary>

@@ -312,11 +312,6 @@ public class UIPeiShiStepUp : UIWindow
     public static uint CurrWantStepUpGoodsID;
 }
 
-public class UIMoyinQH : MonoBehaviour
-{
-    public static int ChoisePos;
-}
-
 public class UIYsSkill : MonoBehaviour
 {
     public static int ShowCurrSkillPos;
