@@ -90,13 +90,3 @@ public class UIEquFoundry : UIWindow
     {
     }
 }
-
-/// <summary>UIUnrealColor.cs (issue 17).</summary>
-public class UIUnrealColor : UIWindow
-{
-    public static GoodsData goodsData;
-
-    public static void SetData(uint id, GoodsPosType posType)
-    {
-    }
-}

@@ -1,5 +1,3 @@
-using GameClient;
-using Utils;
 using UnityEngine;
 
 /// <summary>

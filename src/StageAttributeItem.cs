@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.GlobeDefine;
 
 /// <summary>
 /// One row of the stage attribute list. It shows the attribute name, the current value and the gain

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.GlobeDefine;
 
 /// <summary>
 /// One selectable cost slot among its siblings. Every sibling under the same parent needs a

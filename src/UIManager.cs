@@ -43,6 +43,7 @@ public partial class UIManager : UnitySingleton<UIManager>
     {
         { UI_ID_NAME.UIWIngSystem, "UIWingSystem" },
         { UI_ID_NAME.UIRechargeSystem, "UIRechargeSyetem" },
+        { UI_ID_NAME.UIHuanCai, "UIUnrealColor" },
     };
 
     readonly Dictionary<UI_ID_NAME, GameObject> windows = new Dictionary<UI_ID_NAME, GameObject>();
@@ -550,7 +551,8 @@ public partial class UIManager : UnitySingleton<UIManager>
 
     public void ShowEquipmentUI(EquipUIType type)
     {
-        Open(UI_ID_NAME.UIRoleMain);
+        UIEquipment.openType = type;
+        Open(UI_ID_NAME.UIEquipment);
     }
 
     public void ShowPlayerUIByEMainUIType(EMainUIType type)

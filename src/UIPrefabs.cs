@@ -103,10 +103,19 @@ public static class UIPrefabs
                 }
                 Hidden(t, "UIHuaShenTF/Tips_Reset");
                 break;
-            case "UIRoleMain":
-                // The equipment page's awaken tab (UIEquipment's "UIToGod", shown by its Btn_HS).
-                Add<UIToGod>(t, "UIToGod");
+            case "UIEquipment":
+                // The tabs' panels start hidden; the tab shown first is opened by Show.
+                foreach (string tab in new[] { "UIUpgrade", "UIInlay", "UIRefine", "UISuit", "UISagecraft", "UIMastery", "UIToGod", "UIEquipHelp" })
+                    Hidden(t, tab);
                 t.Find("UIToGod/Panel_HS").GetComponent<UIMyWrapContent>().itemSize = 100;
+                break;
+            case "UIUnrealColor":
+                // The split preview's three result cells, each with its hidden "random" mark.
+                for (int i = 0; i < 3; i++)
+                {
+                    Add<Item_Good>(t, "Result/Item_Good" + i);
+                    t.Find("Result/Item_Good" + i + "/_Lab");
+                }
                 break;
             case "UIWingSystem":
                 foreach (string tab in new[] { "UIWingMake", "UIWingUP", "UIChoseEquip", "UIWingSystemUp", "UIWingSystemJL", "UIWingAdvance" })

@@ -267,11 +267,6 @@ public class UITradeDepot : UIWindow
     }
 }
 
-public class UIEquipmentList : UIWindow
-{
-    public static uint WantPutInGoodID;
-}
-
 public class UIMolDecompose : UIWindow
 {
     public static void SetMolingNotDecompose(int molID)

@@ -18,6 +18,7 @@ public enum UI_ID_NAME
     UIDeityDemon,
     UIDirectPurchase,
     UIEquFoundry,
+    UIEquipment,
     UIEquipTip,
     UIExpRoomBuy,
     UIExperienceVip,

@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>The transformation (huashen) screens: the awaken screen, the talents and the dungeon.</summary>
 public class HuaShenTests
 {
-    const string God = "UIRoot/UIRoleMain/UIToGod";
+    const string God = "UIRoot/UIEquipment/UIToGod";
     const string HS = "UIRoot/UIHuaShen";
     const string TF = HS + "/UIHuaShenTF";
     const string Tree = TF + "/HSTF_Left/HSTFView";
@@ -26,12 +26,12 @@ public class HuaShenTests
         return game;
     }
 
-    /// <summary>The equipment page (the role window in this build) and its awaken tab, as UIEquipment's Btn_HS shows it.</summary>
+    /// <summary>The equipment window and its awaken tab (Btn_HS).</summary>
     static Game OpenGod(string goods = Goods, string player = Scenario.MainPlayer)
     {
         Game game = Start(player, goods, HelmAwake, Talents);
         Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Forging");
-        Ui.Get<UIToGod>(God).ShowUI();
+        Ui.Call("UIRoot/UIEquipment", "_OnClick", "Btn_HS");
         Ui.Frames(3);
         return game;
     }
