@@ -16,4 +16,24 @@ public partial class DataManager
     public void CheckOneThingCanDo(int type)
     {
     }
+
+    /// <summary>A foundry compose type, or null.</summary>
+    public EquFComposetype GetEuqFComposeBuyType(int type)
+    {
+        return xmlEquFoundry.equFComposetype.Find(t => t.Type == type);
+    }
+
+    /// <summary>A subtype of a foundry compose type, or null.</summary>
+    public EquFUISetting GetEuqUISettingInfo(int type, int subtype)
+    {
+        EquFComposetype t = GetEuqFComposeBuyType(type);
+        return t != null ? t.GetUISettingByType(subtype) : null;
+    }
+
+    /// <summary>The recipes of a subtype the player's level has reached.</summary>
+    public List<int> GetEuqUISettingChildList(int type, int subtype)
+    {
+        EquFUISetting s = GetEuqUISettingInfo(type, subtype);
+        return s != null ? s.curChildType() : null;
+    }
 }

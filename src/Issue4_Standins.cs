@@ -82,11 +82,3 @@ public class UIAuction : UIWindow
 {
     public static bool shortcutSell = false;
 }
-
-/// <summary>UIEquFoundry.cs (issue 17).</summary>
-public class UIEquFoundry : UIWindow
-{
-    public static void SetBigType(int _type)
-    {
-    }
-}

@@ -46,3 +46,18 @@ public class MSGC2S_EQUIP_SPLIT : MSGC2S_MISC
 
     public MSGC2S_EQUIP_SPLIT() : base(160) { }
 }
+
+/// <summary>Composes a foundry recipe's result from the pieces put in and the chosen rate material (0: none).</summary>
+public class MSGC2S_MISC_EQUIP_FOUNDRY : MSGC2S_MISC
+{
+    [Member(0, "nEquipID")]
+    public uint num;
+    [Member(1)]
+    public uint[] nEquipID;
+    [Member(2)]
+    public uint resultItemID;
+    [Member(3)]
+    public uint nMaterialIndex;
+
+    public MSGC2S_MISC_EQUIP_FOUNDRY() : base(161) { }
+}

@@ -45,7 +45,7 @@ public class UIEquipmentList : UIWindow
 
     List<Goods> BagEquipment()
     {
-        return PlayerManager.Instance.MainPlayer.Package.FindAll(g => !g.IsEquip && g.Data != null && g.Data.Type == GOODS_TYPE.GT_EQUIPMENT);
+        return PlayerManager.Instance.MainPlayer.Package.FindAll(g => !g.IsEquip && g.Data != null && g.Data.Type == GOODS_TYPE.GT_EQUIPMENT && g.GetRideEquipPos() == RIDE_GOODS_POS.RGP_UNKNOW);
     }
 
     void PageChange(bool bPageUp)

@@ -109,6 +109,11 @@ public static class UIPrefabs
                     Hidden(t, tab);
                 t.Find("UIToGod/Panel_HS").GetComponent<UIMyWrapContent>().itemSize = 100;
                 break;
+            case "UIEquFoundry":
+                // The list rows' templates (copied by the code), the position button's template, the effect.
+                foreach (string tmpl in new[] { "BtnList/Tabel/btn1", "PanelGoods/b1", "PanelGoods/b2", "PanelPos/Item_Btn", "ef_wingmix" })
+                    Hidden(t, tmpl);
+                break;
             case "UIUnrealColor":
                 // The split preview's three result cells, each with its hidden "random" mark.
                 for (int i = 0; i < 3; i++)

@@ -183,14 +183,14 @@ public class ConfigLookupTests
     public void EquipmentFoundryAndEffects()
     {
         XMLEquFoundry foundry = data.xmlEquFoundry;
-        Assert.Equal(new List<int> { 1 }, foundry.typeList());
+        Assert.Equal(new List<int> { 1, 21 }, foundry.typeList());
         EquFComposetype weapons = foundry.equFComposetype[0];
         Assert.Equal("Axes", weapons.GetLabStringByType(2));
         Assert.Equal(new List<int> { 1 }, weapons.curSubtype());
         EquFUISetting swords = weapons.GetUISettingByType(1);
         Assert.Equal(1001, swords.GetUISettingChildByType(1).needEquipId);
         Assert.Equal("Iron swords", swords.GetLabStringByType(1));
-        Assert.Equal(new List<int> { 1 }, swords.curChildType());
+        Assert.Equal(new List<int> { 1, 2 }, swords.curChildType());
         UISettingChild child = swords.GetUISettingChildByType(1);
         Assert.Equal(new List<int> { 1 }, child.PosList);
         Assert.Equal(40, child.GetEquFComposeByPos(1).GetEquFCompose(1002));
