@@ -33,6 +33,7 @@ public class App : UnitySingleton<App>
         UIRecActives.AddHandlers(net);
         UIGameActive.AddHandlers(net);
         PlayerManager.AddEquipmentHandlers(net);
+        UnitySingleton<PlayerManager>.Instance.AddGenieHandlers(net);
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);

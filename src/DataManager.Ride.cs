@@ -64,10 +64,11 @@ public partial class DataManager
         return null;
     }
 
-    /// <summary>A pet evolution's name; the pet's config comes with its screens, none here.</summary>
+    /// <summary>A pet form's name, or an empty string.</summary>
     public string GetGenieEvoName(uint evoID)
     {
-        return string.Empty;
+        GenieEvo evo = GetGenieEvoInfo(evoID);
+        return evo != null ? GetString(evo.NameIndex) : string.Empty;
     }
 
     public RideEquipPosUpInfo GetRideEquipPosUpInfoByPos(int pos)

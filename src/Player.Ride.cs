@@ -95,10 +95,10 @@ public partial class Player
         return 0;
     }
 
-    /// <summary>Whether the pet has an evolution; the pet's data comes with its screens, none here.</summary>
+    /// <summary>Whether the pet has unlocked a form (Player.Genie.cs).</summary>
     public bool GenieEvoIsUnlock(uint evoID)
     {
-        return false;
+        return GetGenieEvoLv(evoID) > 0;
     }
 
     /// <summary>True when a soul of the kind can be fed now: its rank reached, uses left and its material owned.</summary>

@@ -114,6 +114,13 @@ public static class UIPrefabs
                 foreach (string tmpl in new[] { "BtnList/Tabel/btn1", "PanelGoods/b1", "PanelGoods/b2", "PanelPos/Item_Btn", "ef_wingmix" })
                     Hidden(t, tmpl);
                 break;
+            case "UIGenie":
+                // The evolution tab, the level-up pop-up and the soul panel start hidden; the form list's rows.
+                Hidden(t, "UIGenieEvolution");
+                Hidden(t, "UIGenieUp/UIPetUpInfo");
+                Hidden(t, "UIGenieUp/UIGenieJP");
+                t.Find("UIGenieEvolution/Panels").GetComponent<UIMyWrapContent>().itemSize = 100;
+                break;
             case "UIUnrealColor":
                 // The split preview's three result cells, each with its hidden "random" mark.
                 for (int i = 0; i < 3; i++)

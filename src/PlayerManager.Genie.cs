@@ -1,0 +1,25 @@
+/// <summary>The pet's data: kept on the main player, then its open screens redraw.</summary>
+public partial class PlayerManager
+{
+    public void AddGenieHandlers(NetManager net)
+    {
+        net.AddHandler<MSGS2C_PET_INFO>(OnPetInfo);
+        net.AddHandler<MSGS2C_GOODS_LIST>(msg =>
+        {
+            UIGenieUp.CheckUp();
+            UIGenieUp.refreshUI = true;
+            UIGenieEvolution.refreshUI = true;
+        });
+    }
+
+    void OnPetInfo(MSGS2C_PET_INFO msg)
+    {
+        uint oldLevel = Main.GenieLevel;
+        Main.SetGenieInfo(msg);
+        UIGenieUp.CheckUp();
+        UIGenieEvolution.CheckRed();
+        UIGenieUp.refreshUI = true;
+        UIGenieUp.bGenieUp = oldLevel > 0 && Main.GenieLevel > oldLevel;
+        UIGenieEvolution.refreshUI = true;
+    }
+}
