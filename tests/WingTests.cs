@@ -19,7 +19,7 @@ public class WingTests
         "MSGS2C_WING_PROPERTY {\"nWingID\":21,\"nHp\":400,\"nRaiseRate\":120}",
     };
 
-    /// <summary>The player of the wing scenario; the window opens from the worn wing's tip (forge), as the equipment screen does.</summary>
+    /// <summary>The player of the wing scenario; the window opens from the worn wing's tip (forge) in the equipment window.</summary>
     static Game Open(params string[] more)
     {
         Game game = Scenario.Start(Lines);
@@ -28,7 +28,8 @@ public class WingTests
         game.Until(() => Ui.Main.GetEquipment(EQUIP_POS.EPOS_WINGS) != null && ((MainPlayer)Ui.Main).mySerWIList != null
             && Ui.Main.GetEquipment(EQUIP_POS.EPOS_WINGS).GetAddValue(EGOODS_ADDON_PRO.EGAP_WING_HP) == 400);
         Ui.Frames(2);
-        Ui.UIManager.ShowGoodsTip(Ui.Main.GetEquipment(EQUIP_POS.EPOS_WINGS), GoodsPosType.EquipUI);
+        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Forging");
+        Ui.Click("UIRoot/UIEquipment/UIEquipList/Equip/Item_Equip_11");
         Ui.Click("UIRoot/UIGoodsTips/Bottons/Btn_DZ");
         Ui.Frames(2);
         return game;
