@@ -38,6 +38,26 @@ public class EquipmentTests
     }
 
     [Fact]
+    public void ASwipeOnTheBagPagesIt()
+    {
+        string helms = string.Join(",", Enumerable.Range(100, 21).Select(i => "{\"nID\":" + i + ",\"nGoodsIndex\":1002,\"nAmount\":1,\"nPos\":" + i + "}"));
+        using (Game game = Open(Lines.Select(l => l.Replace("{\"nID\":13,", helms + ",{\"nID\":13,")).ToArray()))
+        {
+            Assert.Equal("1/2", Ui.Text(List + "/Bag/Lab_Page"));
+            Ui.Call(List + "/Bag", "OnDragStart");
+            Ui.Call(List + "/Bag", "OnDrag", new UnityEngine.Vector2(-10, 0));
+            Ui.Call(List + "/Bag", "OnPress", false);
+            Assert.Equal("2/2", Ui.Text(List + "/Bag/Lab_Page"));
+            Assert.Equal("Icon_helm", Ui.Sprite(List + "/Bag/Grid/Item_Good_0/SprIcon"));
+            Assert.False(Ui.Get<UISprite>(List + "/Bag/Grid/Item_Good_4/SprIcon").enabled);
+            Ui.Call(List + "/Bag", "OnDragStart");
+            Ui.Call(List + "/Bag", "OnDrag", new UnityEngine.Vector2(4, 0));
+            Ui.Call(List + "/Bag", "OnPress", false);
+            Assert.Equal("2/2", Ui.Text(List + "/Bag/Lab_Page"));
+        }
+    }
+
+    [Fact]
     public void ABagPiecesTipEquipsAndAWornPiecesTipUnequips()
     {
         using (Game game = Open(Lines))
