@@ -35,6 +35,8 @@ public class App : UnitySingleton<App>
         UIGameActive.AddHandlers(net);
         PlayerManager.AddAuctionHandlers(net);
         UnitySingleton<PlayerManager>.Instance.AddWelfareHandlers(net);
+        PlayerManager.AddEquipmentHandlers(net);
+        UnitySingleton<PlayerManager>.Instance.AddGenieHandlers(net);
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);

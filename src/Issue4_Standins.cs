@@ -16,21 +16,3 @@ public class UILottery : UIWindow
 {
     public static bool RedTip = false;
 }
-
-/// <summary>UIEquFoundry.cs (issue 17).</summary>
-public class UIEquFoundry : UIWindow
-{
-    public static void SetBigType(int _type)
-    {
-    }
-}
-
-/// <summary>UIUnrealColor.cs (issue 17).</summary>
-public class UIUnrealColor : UIWindow
-{
-    public static GoodsData goodsData;
-
-    public static void SetData(uint id, GoodsPosType posType)
-    {
-    }
-}

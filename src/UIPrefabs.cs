@@ -181,10 +181,31 @@ public static class UIPrefabs
                 }
                 Hidden(t, "UIHuaShenTF/Tips_Reset");
                 break;
-            case "UIRoleMain":
-                // The equipment page's awaken tab (UIEquipment's "UIToGod", shown by its Btn_HS).
-                Add<UIToGod>(t, "UIToGod");
+            case "UIEquipment":
+                // The tabs' panels start hidden; the tab shown first is opened by Show.
+                foreach (string tab in new[] { "UIUpgrade", "UIInlay", "UIRefine", "UISuit", "UISagecraft", "UIMastery", "UIToGod", "UIEquipHelp" })
+                    Hidden(t, tab);
                 t.Find("UIToGod/Panel_HS").GetComponent<UIMyWrapContent>().itemSize = 100;
+                break;
+            case "UIEquFoundry":
+                // The list rows' templates (copied by the code), the position button's template, the effect.
+                foreach (string tmpl in new[] { "BtnList/Tabel/btn1", "PanelGoods/b1", "PanelGoods/b2", "PanelPos/Item_Btn", "ef_wingmix" })
+                    Hidden(t, tmpl);
+                break;
+            case "UIGenie":
+                // The evolution tab, the level-up pop-up and the soul panel start hidden; the form list's rows.
+                Hidden(t, "UIGenieEvolution");
+                Hidden(t, "UIGenieUp/UIPetUpInfo");
+                Hidden(t, "UIGenieUp/UIGenieJP");
+                t.Find("UIGenieEvolution/Panels").GetComponent<UIMyWrapContent>().itemSize = 100;
+                break;
+            case "UIUnrealColor":
+                // The split preview's three result cells, each with its hidden "random" mark.
+                for (int i = 0; i < 3; i++)
+                {
+                    Add<Item_Good>(t, "Result/Item_Good" + i);
+                    t.Find("Result/Item_Good" + i + "/_Lab");
+                }
                 break;
             case "UIWingSystem":
                 foreach (string tab in new[] { "UIWingMake", "UIWingUP", "UIChoseEquip", "UIWingSystemUp", "UIWingSystemJL", "UIWingAdvance" })

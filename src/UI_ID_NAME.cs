@@ -21,6 +21,7 @@ public enum UI_ID_NAME
     UIDevilSealed,
     UIDirectPurchase,
     UIEquFoundry,
+    UIEquipment,
     UIEquipTip,
     UIExpRoomBuy,
     UIExperienceVip,
