@@ -23,7 +23,11 @@ public class SealTests
     {
         Game game = Scenario.Start(new[] { Goods, Money, WeaponLv1, "MSGS2C_MOYIN_FEED_SOULING {\"nSoulID\":1,\"num\":3}" }.Concat(more).ToArray());
         game.Until(() => Ui.Main.Package.Count == 7 && Ui.Main.GetMoYinPosLvByPos(1) == 1 && GameCurrency.GetCurrency(EMoneyList.ECOIN_MOYIN_GOLD) > 0);
-        Ui.UIManager.Open(UI_ID_NAME.UIYinji);
+        // The window's page outlives a game (it is reset by the window's Hide, which a game's end skips).
+        UIYinji.curShowUIType = UIYinji.wantOpenUI = UIYinji_Type.NULL;
+        // The seal activity of the daily targets leads to the window (its way: UIYinji, page Moyin).
+        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+        Ui.Click("UIRoot/UIGameActive/DayActive/Grid/206/btn_GetReward");
         Ui.Frames(2);
         return game;
     }
