@@ -37,6 +37,7 @@ public class App : UnitySingleton<App>
         UnitySingleton<PlayerManager>.Instance.AddWelfareHandlers(net);
         PlayerManager.AddEquipmentHandlers(net);
         UnitySingleton<PlayerManager>.Instance.AddGenieHandlers(net);
+        UnitySingleton<PlayerManager>.Instance.AddShenShouHandlers(net);
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);

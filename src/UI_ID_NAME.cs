@@ -104,4 +104,5 @@ public enum UI_ID_NAME
     UISocialMail,
     UIFBDianZan,
     UIwangyehuod,
+    UIShenShou,
 }
