@@ -32,6 +32,8 @@ public class App : UnitySingleton<App>
         UIRechargeSyetem.AddHandlers(net);
         UIRecActives.AddHandlers(net);
         UIGameActive.AddHandlers(net);
+        UILotteryRecord.AddHandlers(net);
+        UIShop.AddHandlers(net);
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);

@@ -141,6 +141,11 @@ public class SZUIRenderQueueToWidget : MonoBehaviour
     public void CHangeWIthNew()
     {
     }
+
+    /// <summary>Plays the effect under it again.</summary>
+    public void RePlay()
+    {
+    }
 }
 
 /// <summary>Plays a model's idle animation in the UI.</summary>

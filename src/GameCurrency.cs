@@ -50,7 +50,7 @@ public static partial class GameCurrency
         get { return GetCurrency(EMoneyList.Gold); }
     }
 
-    public static long Gem
+    public static uint Gem
     {
         get { return GetCurrency(EMoneyList.Gem); }
     }

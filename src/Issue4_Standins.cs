@@ -71,12 +71,6 @@ public class UIFriendRebate : MonoBehaviour
     public static bool HaveRedTip = false;
 }
 
-/// <summary>UILottery.cs (issue 15).</summary>
-public class UILottery : UIWindow
-{
-    public static bool RedTip = false;
-}
-
 /// <summary>UIAuction.cs (issue 16).</summary>
 public class UIAuction : UIWindow
 {

@@ -136,6 +136,27 @@ public static class UIPrefabs
                 for (int i = 0; i < 4; i++)
                     Add<Item_Good>(t, "UIPreview/RewardList/Item" + i);
                 break;
+            case "UILottery":
+                // Each pool's level buttons (3), prize board (8 places around the frame) and ten
+                // reward slots (a grid that counts its hidden slots too); the pools' panels, the result, the record and the log start hidden.
+                string[] pools = { "ObjNormal", "ObjTotem", "ObjRelEquip", "ObjMoLing" };
+                string[] levels = { "BtnLottey_", "BtnTotem_", "BtnRelEquip_", "BtnMoLing_" };
+                for (int p = 0; p < 4; p++)
+                {
+                    for (int i = 0; i < 3; i++)
+                        t.Find(pools[p] + "/Select_Level/" + levels[p] + i).localPosition = new Vector3(0, -60 * i, 0);
+                    for (int i = 0; i < 8; i++)
+                        t.Find(pools[p] + "/Item_Lottery/Item_Lottery" + i).localPosition = new Vector3(100 * (i % 4), i < 4 ? 100 : -100, 0);
+                    Items(t.Find(pools[p] + "/Reward_Container"), "Item_lotteryReward", 10);
+                    t.Find(pools[p] + "/Reward_Container").GetComponent<UIGrid>().hideInactive = false;
+                    Hidden(t, pools[p]);
+                }
+                foreach (string h in new[] { "UIGoods", "UIRecord", "UIXBLog", "effect_start" })
+                    Hidden(t, h);
+                break;
+            case "UIShop":
+                Hidden(t, "Buy");
+                break;
         }
     }
 
