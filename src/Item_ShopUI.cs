@@ -102,9 +102,9 @@ public class Item_ShopUI : MonoBehaviour
 
     public void UpdateData(byte lIdx, uint goodIndex, int amoutNum)
     {
-        // Only the slot whose list index and goods index both match takes the new stock. An
-        // amoutNum of 0 turns on the BuyEnd mark.
-        if (shopGoodData.lIdx == lIdx && shopGoodData.dwGoodsIndex == goodIndex)
+        // Only the slot whose list index and goods index both match takes the new stock (a hidden,
+        // cleared slot none). An amoutNum of 0 turns on the BuyEnd mark.
+        if (shopGoodData != null && shopGoodData.lIdx == lIdx && shopGoodData.dwGoodsIndex == goodIndex)
         {
             shopGoodData.nNum = amoutNum;
             UpdateNum();
