@@ -2,7 +2,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-public class LotteryTests
+public class LotteryTests : System.IDisposable
 {
     const string Lottery = "UIRoot/UILottery";
     const string Normal = Lottery + "/ObjNormal";
@@ -13,6 +13,12 @@ public class LotteryTests
         .Where(l => l.StartsWith("MSGS2C_") && !l.StartsWith("MSGS2C_MAINPLAYER_INFO")).ToArray();
 
     const string Listings = "MSGS2C_SHOPOPEN {\"nShopID\":1,\"data\":[{\"lIdx\":1,\"dwGoodsIndex\":41500,\"buyNum\":1,\"lPriceType\":15,\"dwPrice\":100,\"nNum\":-1},{\"lIdx\":2,\"dwGoodsIndex\":41501,\"buyNum\":5,\"lPriceType\":13,\"dwPrice\":5000,\"nNum\":3},{\"lIdx\":3,\"dwGoodsIndex\":1101,\"buyNum\":1,\"lPriceType\":15,\"dwPrice\":500,\"nNum\":0,\"nArenaRank\":100}]}";
+
+    /// <summary>The draw's red dot is a static the HUD reads; other tests expect it off.</summary>
+    public void Dispose()
+    {
+        UILottery.RedTip = false;
+    }
 
     static string Name(int goodsIndex)
     {
