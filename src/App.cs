@@ -38,6 +38,8 @@ public class App : UnitySingleton<App>
         PlayerManager.AddEquipmentHandlers(net);
         UnitySingleton<PlayerManager>.Instance.AddGenieHandlers(net);
         UnitySingleton<PlayerManager>.Instance.AddShenShouHandlers(net);
+        UILotteryRecord.AddHandlers(net);
+        UIShop.AddHandlers(net);
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);

@@ -10,9 +10,3 @@ public class UIGodTree : UIWindow
     public static int m_nStage = 1;
     public static XmlGodTree m_godTreeData;
 }
-
-/// <summary>UILottery.cs (issue 15).</summary>
-public class UILottery : UIWindow
-{
-    public static bool RedTip = false;
-}
