@@ -27,6 +27,7 @@ public class App : UnitySingleton<App>
         _ = UnitySingleton<UIManager>.Instance;
         UnitySingleton<PlayerManager>.Instance.AddYBHandlers();
         UnitySingleton<PlayerManager>.Instance.AddMeleeHandlers();
+        UnitySingleton<PlayerManager>.Instance.AddGodTreeHandlers(UnitySingleton<NetManager>.Instance);
         NetManager net = UnitySingleton<NetManager>.Instance;
         UnitySingleton<PlayerManager>.Instance.AddHuaShenHandlers(net);
         UIRechargeSyetem.AddHandlers(net);

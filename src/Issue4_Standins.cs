@@ -4,13 +4,6 @@
 // on each names the file and the issue).
 using UnityEngine;
 
-/// <summary>UIGodTree.cs (issue 18).</summary>
-public class UIGodTree : UIWindow
-{
-    public static int m_nStage = 1;
-    public static XmlGodTree m_godTreeData;
-}
-
 /// <summary>UIMoyinSystem.cs (issue 7).</summary>
 public class UIMoyinSystem : MonoBehaviour
 {

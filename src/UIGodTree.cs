@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.GlobeDefine;
 
 /// <summary>
 /// SetGoWayInfo casts GoWayInfo.SpecialType to this enum, so the order is fixed: Null 0, Dengji 1,

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Msg.ClientMessage;
 using System.Collections.Generic;
 
 public class UIGodTreeLevel : MonoBehaviour

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Msg.ClientMessage;
 using UnityEngine;
 
 /// <summary>
@@ -88,7 +87,7 @@ public class UIGodTreeStage : MonoBehaviour
 
         // Replaces the three-element array with one slot per StageUpCost child. The rank
         // breakthrough branch writes slot 1, so at least two children are needed.
-        m_arrStageUpCost = transform.FindChild("ItemCosts").GetComponentsInChildren<StageUpCost>();
+        m_arrStageUpCost = transform.FindChild("ItemCosts").GetComponentsInChildren<StageUpCost>(true);
 
         m_goUpRank = transform.FindChild("Btn_UpRank").gameObject;
         m_goUpStage = transform.FindChild("Btn_UpStage").gameObject;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Msg.ClientMessage;
 
 /// <summary>
 /// 金银岛场景

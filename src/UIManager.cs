@@ -43,6 +43,7 @@ public partial class UIManager : UnitySingleton<UIManager>
     {
         { UI_ID_NAME.UIWIngSystem, "UIWingSystem" },
         { UI_ID_NAME.UIRechargeSystem, "UIRechargeSyetem" },
+        { UI_ID_NAME.UITest, "UIGodTree" },
     };
 
     readonly Dictionary<UI_ID_NAME, GameObject> windows = new Dictionary<UI_ID_NAME, GameObject>();

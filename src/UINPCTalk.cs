@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoBuf;
 using System.Text.RegularExpressions;
 
 /// <summary>

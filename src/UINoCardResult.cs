@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 
 /// <summary>
 /// Result screen for a finished dungeon room. Callers set ShowDataMsg, or ShowHeroRoomMsg and

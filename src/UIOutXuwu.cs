@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 
 /// <summary>
 /// ShowType 0 shows a leave countdown and 1 shows a revive countdown. Any other value hides the

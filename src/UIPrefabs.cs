@@ -136,6 +136,17 @@ public static class UIPrefabs
                 for (int i = 0; i < 4; i++)
                     Add<Item_Good>(t, "UIPreview/RewardList/Item" + i);
                 break;
+            case "UIGodTree":
+                Items(t.Find("UIGodTreeLevel/LevelPanel/GetGoodsListScroll"), "Item", 3);
+                Items(t.Find("UIGodTreeLevel/NextLevelPanel/GetGoodsListScroll"), "Item", 3);
+                Items(t.Find("UIGodTreeStage/Attribute"), "Item", 3);
+                for (int i = 0; i < 3; i++)
+                    Add<StageUpCost>(t, "UIGodTreeStage/ItemCosts/Cost" + i);
+                Hidden(t, "UIGodTreeLevel/LevelMaxTip");
+                Hidden(t, "UIGodTreeStage");
+                Hidden(t, "UIGodTreeStage/Btn_UpRank/Btn_UpRankStopAuto");
+                Hidden(t, "UIGodTreeStage/Panel_RewardList");
+                break;
         }
     }
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 
 /// <summary>
 /// Adds nothing to UIWindow; it exists to be opened as a window.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using ProtoBuf;
 using System.Collections.Generic;
 using System;
 

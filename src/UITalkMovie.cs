@@ -1,8 +1,3 @@
-using Battle;
-using Client;
-using CustomLitJson;
-using MiJingChart_Resouces;
-using MyCustomStructs;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Client;
 
 /// <summary>
 /// Shows a hidden area's boss and normal drops for the current map, and the player's experience
