@@ -104,6 +104,7 @@ public class GodTreeTests
             Assert.True(game.CountAfter<MSGC2S_GODTREE_STAGEUP>(before) > 2);
             Assert.True(Ui.Active(Stage + "/Btn_UpRank/Btn_UpRankStopAuto"));
             Ui.Click(Stage + "/Btn_UpRank/Btn_UpRankStopAuto");
+            game.CountAfter<MSGC2S_GODTREE_STAGEUP>(before);
             before = game.Received().Count;
             Assert.Equal(0, game.CountAfter<MSGC2S_GODTREE_STAGEUP>(before));
             game.Server.SendLine("MSGS2C_GODTREE_STAGEUP {\"stage\":5,\"nCurStageExp\":0}");
