@@ -33,6 +33,7 @@ public class App : UnitySingleton<App>
         UIRechargeSyetem.AddHandlers(net);
         UIRecActives.AddHandlers(net);
         UIGameActive.AddHandlers(net);
+        UIManager.AddNPCTalkHandlers(net);
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);

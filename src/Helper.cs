@@ -241,6 +241,7 @@ public static partial class MyColor
 /// <summary>The server's clock (set by MSGS2C_MAINPLAYER_INFO and run on by the frame clock) and other shared state.</summary>
 public static class Global
 {
+    public static CreateType MainCreateType;
     static ulong serverTimeBase;
     static float serverTimeAt;
 

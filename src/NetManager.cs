@@ -12,6 +12,9 @@ using UnityEngine;
 /// </summary>
 public class NetManager : UnitySingleton<NetManager>
 {
+    /// <summary>The quest handed in at an NPC (UINPCTalk), kept for the server's answer.</summary>
+    public int n_gid, n_qid, n_npcid;
+
     GameNet gameNet = new GameNet();
     Dictionary<Type, List<Delegate>> handlers = new Dictionary<Type, List<Delegate>>();
 

@@ -29,7 +29,7 @@ public partial class UIManager : UnitySingleton<UIManager>
     public static bool RedTip_RoleMain = false;
     public static float TimeForNPG = 0f;
     public static bool talkMovie_showEnd = false;
-    public static int showMainTime = 0;
+    public int showMainTime = 0;
     public static bool bHideHeroRoomSkill = false;
 
     /// <summary>The object the player has selected in the scene, if any.</summary>

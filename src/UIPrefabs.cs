@@ -136,6 +136,10 @@ public static class UIPrefabs
                 for (int i = 0; i < 4; i++)
                     Add<Item_Good>(t, "UIPreview/RewardList/Item" + i);
                 break;
+            case "UINPCTalk":
+                for (int i = 0; i < 5; i++)
+                    Add<TalkButton>(t, "Right/Grid/BtnTalk" + i);
+                break;
             case "UIGodTree":
                 Items(t.Find("UIGodTreeLevel/LevelPanel/GetGoodsListScroll"), "Item", 3);
                 Items(t.Find("UIGodTreeLevel/NextLevelPanel/GetGoodsListScroll"), "Item", 3);
@@ -157,6 +161,15 @@ public static class UIPrefabs
         {
             UIRideSkill_Item item = GetComponent<UIRideSkill_Item>();
             GetComponentInParent<UIRideSkill>()._OnclickID(item.skillID, item.islock);
+        }
+    }
+
+    /// <summary>A talk option: the prefab wires its click to UINPCTalk.OnClick with the option's name.</summary>
+    public class TalkButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            GetComponentInParent<UINPCTalk>().OnClick(name);
         }
     }
 

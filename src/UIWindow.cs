@@ -16,6 +16,12 @@ public class UIWindow : MonoBehaviour
         get { return bInitUI; }
     }
 
+    /// <summary>True while the window shows (UINPCTalk cancels a box still open).</summary>
+    public bool showWindow
+    {
+        get { return gameObject.activeSelf; }
+    }
+
     /// <summary>True while the window's object is active.</summary>
     public bool IsShow
     {
