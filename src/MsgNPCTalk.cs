@@ -118,3 +118,15 @@ public class MSGC2S_QUERYQUESTDETAIL : MSGC2LOGIC
     {
     }
 }
+
+/// <summary>How to revive after death (type 2: where the player fell).</summary>
+public class MSGC2S_RELIVE_SELECT : MSGC2LOGIC
+{
+    [Member(0)]
+    public int type;
+
+    public MSGC2S_RELIVE_SELECT()
+        : base((byte)MessageDefine.MSGCLIENTTOSERVER_RELIVE_SELECT)
+    {
+    }
+}

@@ -97,4 +97,7 @@ public enum UI_ID_NAME
     UIQMBuffSHow,
     UIRank,
     UISocialMail,
+    UIUnchared,
+    UIOutXuwu,
+    UIRoomMatch,
 }

@@ -1,0 +1,48 @@
+using Xunit;
+
+public class RoomScreensTests
+{
+    const string ExpLines = "MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"HideRegionGetExp\",\"nValue\":300},{\"szName\":\"HideRegionMaxExp\",\"nValue\":1200}]}";
+
+    [Fact]
+    public void EnteringAHiddenAreaShowsItsDropsAndTheExperienceAgainstItsCap()
+    {
+        using (Game game = Scenario.Start(ExpLines, "MSGS2C_RGNENTER {\"nMapID\":2,\"nRegionID\":1,\"fX\":5,\"fZ\":5,\"usage\":1}"))
+        {
+            game.Until(() => Ui.Active("UIRoot/UIUnchared"));
+            Assert.Equal("Hidden area: Misty Hollow", Ui.Text("UIRoot/UIUnchared/Lab_MapName"));
+            Assert.Equal("Experience here: 300/1200", Ui.Text("UIRoot/UIUnchared/Lab_MapExp"));
+            Assert.Equal(0.25f, Ui.Get<UISlider>("UIRoot/UIUnchared/ProExp").value);
+            Assert.Equal("Icon_soulstone", Ui.Sprite("UIRoot/UIUnchared/Item_Goods1/SprIcon"));
+            Assert.Equal("Icon_sword", Ui.Sprite("UIRoot/UIUnchared/Item_Goods2/SprIcon"));
+            Assert.Equal("5", Ui.Text("UIRoot/UIUnchared/Item_Goods5/Lab_BR"));
+            game.Server.SendLine("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"HideRegionGetExp\",\"nValue\":600}]}");
+            game.Until(() => Ui.Main.GetIntData("HideRegionGetExp") == 600);
+            Ui.Frames(6, 1f);
+            Assert.Equal("Experience here: 600/1200", Ui.Text("UIRoot/UIUnchared/Lab_MapExp"));
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":1,\"nRegionID\":1,\"fX\":5,\"fZ\":5,\"usage\":1}");
+            game.Until(() => !Ui.Active("UIRoot/UIUnchared"));
+        }
+    }
+
+    [Fact]
+    public void TheLeaveCountdownSendsTheLeaveAndTheReviveCountdownTheRevive()
+    {
+        using (Game game = Scenario.Start())
+        {
+            int before = game.Received().Count;
+            UIOutXuwu.ShowType = 0;
+            Ui.UIManager.Open(UI_ID_NAME.UIOutXuwu);
+            Assert.Equal("OK(9)", Ui.Text("UIRoot/UIOutXuwu/Out/btn_Level/Label"));
+            Assert.False(Ui.Active("UIRoot/UIOutXuwu/Revive"));
+            Ui.Frames(10, 1f);
+            Assert.NotNull(game.SentAfter<MSGC2S_LEAVECOPYROOM>(before));
+            Assert.False(Ui.Active("UIRoot/UIOutXuwu"));
+            UIOutXuwu.ShowType = 1;
+            Ui.UIManager.Open(UI_ID_NAME.UIOutXuwu);
+            Assert.Equal("Revive(9)", Ui.Text("UIRoot/UIOutXuwu/Revive/btn_Revive/Label"));
+            Ui.Frames(10, 1f);
+            Assert.Equal(2, game.SentAfter<MSGC2S_RELIVE_SELECT>(before).type);
+        }
+    }
+}
