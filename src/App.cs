@@ -34,7 +34,7 @@ public class App : UnitySingleton<App>
         UIRecActives.AddHandlers(net);
         UIGameActive.AddHandlers(net);
         UIManager.AddNPCTalkHandlers(net);
-        UIManager.AddUncharedHandlers(net);
+        UIManager.AddRoomHandlers(net);
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);

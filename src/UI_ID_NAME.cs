@@ -100,4 +100,5 @@ public enum UI_ID_NAME
     UIUnchared,
     UIOutXuwu,
     UIRoomMatch,
+    UIGoldIsland,
 }

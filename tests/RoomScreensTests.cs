@@ -7,7 +7,7 @@ public class RoomScreensTests
     [Fact]
     public void EnteringAHiddenAreaShowsItsDropsAndTheExperienceAgainstItsCap()
     {
-        using (Game game = Scenario.Start(ExpLines, "MSGS2C_RGNENTER {\"nMapID\":2,\"nRegionID\":1,\"fX\":5,\"fZ\":5,\"usage\":1}"))
+        using (Game game = Scenario.Start(ExpLines, "MSGS2C_RGNENTER {\"nMapID\":2,\"nRegionID\":1,\"fX\":5,\"fZ\":5,\"usage\":4}"))
         {
             game.Until(() => Ui.Active("UIRoot/UIUnchared"));
             Assert.Equal("Hidden area: Misty Hollow", Ui.Text("UIRoot/UIUnchared/Lab_MapName"));
@@ -43,6 +43,35 @@ public class RoomScreensTests
             Assert.Equal("Revive(9)", Ui.Text("UIRoot/UIOutXuwu/Revive/btn_Revive/Label"));
             Ui.Frames(10, 1f);
             Assert.Equal(2, game.SentAfter<MSGC2S_RELIVE_SELECT>(before).type);
+        }
+    }
+}
+
+public class GoldIslandTests
+{
+    [Fact]
+    public void TheIslandPanelShowsTheTotalsCountsUpAGainAndOpensTheHelp()
+    {
+        using (Game game = Scenario.Start("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"islandexp\",\"nValue\":1200},{\"szName\":\"islandgold\",\"nValue\":300},{\"szName\":\"islandrob\",\"nValue\":5}]}",
+            "MSGS2C_RGNENTER {\"nMapID\":2,\"nRegionID\":1,\"fX\":5,\"fZ\":5,\"usage\":14}"))
+        {
+            const string Island = "UIRoot/UIGoldIsland";
+            game.Until(() => Ui.Active(Island));
+            Assert.Equal("1200", Ui.Text(Island + "/Lab_Exp"));
+            Assert.Equal("300", Ui.Text(Island + "/Lab_Gold"));
+            Assert.Equal(MyColor.GetColor("5/5", EMyColor.Red), Ui.Text(Island + "/Lab_Count"));
+            game.Server.SendLine("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"islandexp\",\"nValue\":1500}]}");
+            game.Until(() => Ui.Text(Island + "/Lab_Exp_") == "+300");
+            Ui.Frames(60);
+            Assert.Equal("1500", Ui.Text(Island + "/Lab_Exp"));
+            Assert.Equal("", Ui.Text(Island + "/Lab_Exp_"));
+            Ui.Click(Island + "/Btn_Help");
+            Assert.True(Ui.Active("UIRoot/UIGoldIslandHelp"));
+            Ui.Get<UIToggle>("UIRoot/UIGoldIslandHelp/Check").value = true;
+            int before = game.Received().Count;
+            Ui.UIManager.HideUIByID(UI_ID_NAME.UIGoldIslandHelp);
+            MSGC2S_MISC_SETHOTKEY key = game.SentAfter<MSGC2S_MISC_SETHOTKEY>(before);
+            Assert.Equal(new uint[] { 9, 1 }, new[] { key.nKey, key.nValue });
         }
     }
 }
