@@ -28,6 +28,7 @@ public class App : UnitySingleton<App>
         _ = UnitySingleton<UIManager>.Instance;
         UnitySingleton<PlayerManager>.Instance.AddYBHandlers();
         UnitySingleton<PlayerManager>.Instance.AddMeleeHandlers();
+        UnitySingleton<PlayerManager>.Instance.AddGodTreeHandlers(UnitySingleton<NetManager>.Instance);
         NetManager net = UnitySingleton<NetManager>.Instance;
         UnitySingleton<PlayerManager>.Instance.AddHuaShenHandlers(net);
         UIRechargeSyetem.AddHandlers(net);
@@ -40,6 +41,8 @@ public class App : UnitySingleton<App>
         UnitySingleton<PlayerManager>.Instance.AddShenShouHandlers(net);
         UILotteryRecord.AddHandlers(net);
         UIShop.AddHandlers(net);
+        UIManager.AddNPCTalkHandlers(net);
+        UIManager.AddRoomHandlers(net);
         net.AddHandler<ReturnClientIP>(OnClientIP);
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);

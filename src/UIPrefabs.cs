@@ -264,6 +264,21 @@ public static class UIPrefabs
             case "UIShop":
                 Hidden(t, "Buy");
                 break;
+            case "UINPCTalk":
+                for (int i = 0; i < 5; i++)
+                    Add<TalkButton>(t, "Right/Grid/BtnTalk" + i);
+                break;
+            case "UIGodTree":
+                Items(t.Find("UIGodTreeLevel/LevelPanel/GetGoodsListScroll"), "Item", 3);
+                Items(t.Find("UIGodTreeLevel/NextLevelPanel/GetGoodsListScroll"), "Item", 3);
+                Items(t.Find("UIGodTreeStage/Attribute"), "Item", 3);
+                for (int i = 0; i < 3; i++)
+                    Add<StageUpCost>(t, "UIGodTreeStage/ItemCosts/Cost" + i);
+                Hidden(t, "UIGodTreeLevel/LevelMaxTip");
+                Hidden(t, "UIGodTreeStage");
+                Hidden(t, "UIGodTreeStage/Btn_UpRank/Btn_UpRankStopAuto");
+                Hidden(t, "UIGodTreeStage/Panel_RewardList");
+                break;
         }
     }
 
@@ -274,6 +289,15 @@ public static class UIPrefabs
         {
             UIRideSkill_Item item = GetComponent<UIRideSkill_Item>();
             GetComponentInParent<UIRideSkill>()._OnclickID(item.skillID, item.islock);
+        }
+    }
+
+    /// <summary>A talk option: the prefab wires its click to UINPCTalk.OnClick with the option's name.</summary>
+    public class TalkButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            GetComponentInParent<UINPCTalk>().OnClick(name);
         }
     }
 

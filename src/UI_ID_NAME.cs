@@ -105,4 +105,8 @@ public enum UI_ID_NAME
     UIFBDianZan,
     UIwangyehuod,
     UIShenShou,
+    UIUnchared,
+    UIOutXuwu,
+    UIRoomMatch,
+    UIGoldIsland,
 }

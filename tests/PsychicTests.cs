@@ -185,14 +185,14 @@ public class PsychicTests
             Ui.Call(Tips, "OpenPsychicUpgrade");
             Assert.Equal("[ff0000]25[-]/30", Ui.Text(Up + "/LabUpCost"));
             Ui.Call(Up, "Upgrade");
-            Assert.Equal("Not enough shards to upgrade", Ui.UIManager.CurrentTip);
+            Assert.Equal("Not enough materials", Ui.UIManager.CurrentTip);
 
             Ui.Click(Slot + "2/Item_Goods");
             Ui.Call(Tips, "OpenPsychicUpgrade");
             Assert.Equal("Lv.3", Ui.Text(Up + "/Lab_Lv"));
             Assert.Equal("56(MAX)", Ui.Text(Up + "/AttributeList/AttributeAtk/LabValue"));
             Ui.Call(Up, "Upgrade");
-            Assert.Equal("This psychic item is at its highest level", Ui.UIManager.CurrentTip);
+            Assert.Equal("Already at the highest level", Ui.UIManager.CurrentTip);
             Assert.Equal(0, game.CountAfter<MSGC2S_SEAL_PSYCHIC_UPGRADE>(before));
         }
     }
