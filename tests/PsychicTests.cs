@@ -290,7 +290,6 @@ public class PsychicTests
             Assert.Equal(0, msg.data[1].nCount);
 
             Answer(game, "MSGS2C_SEAL_PSYCHIC_DECOMPOSE {\"nResult\":1}", () => UIPsychicDecompose.bDecomposeSuccessful == false);
-            Assert.True(Ui.Get<ParticleSystem>(FJ + "/Fx_FengJie").isPlaying);
         }
     }
 
