@@ -146,4 +146,8 @@ public class PropertyName
     public int Type;
     [XmlAttribute("NameID")]
     public int NameID;
+    [XmlAttribute("IsFloat")]
+    public int IsFloat;
+    [XmlAttribute("ShowPercent")]
+    public int ShowPercent;
 }

@@ -88,8 +88,18 @@ public partial class DataManager
         if (propertyConfig != null)
             foreach (PropertyName p in propertyConfig.properties)
                 if (p.Type == type)
+                {
                     info.NameIndex = p.NameID;
+                    info.isFloatData = p.IsFloat;
+                    info.ShowPercent = p.ShowPercent;
+                }
         return info;
+    }
+
+    /// <summary>The shown value of a float property type: its value is kept in hundredths.</summary>
+    public float GetAddtionValueFloat(int type, int value)
+    {
+        return GetAddtionInfo(type).isFloatData == 1 ? value / 100f : value;
     }
 
     /// <summary>The arena level icon of a score: the highest level whose MinScore the score reaches.</summary>
