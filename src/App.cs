@@ -39,6 +39,7 @@ public class App : UnitySingleton<App>
         PlayerManager.AddEquipmentHandlers(net);
         UnitySingleton<PlayerManager>.Instance.AddGenieHandlers(net);
         UnitySingleton<PlayerManager>.Instance.AddShenShouHandlers(net);
+        UnitySingleton<PlayerManager>.Instance.AddElderHandlers(net);
         UILotteryRecord.AddHandlers(net);
         UIShop.AddHandlers(net);
         UIManager.AddNPCTalkHandlers(net);
