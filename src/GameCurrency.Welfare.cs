@@ -6,6 +6,11 @@ public static partial class GameCurrency
         Diamond = EMoneyList.Gem,
     }
 
+    public static int GetCurrencyGoodsIndex(ECoinType type)
+    {
+        return GetCurrencyGoodsIndex((int)type);
+    }
+
     public static int GetCurrencyGoodsIndex(CurrencyIndex type)
     {
         return GetCurrencyGoodsIndex((int)type);

@@ -264,6 +264,8 @@ public static class Global
 
     /// <summary>Seconds the current room has left.</summary>
     public static int LifeTime = 0;
+    /// <summary>Talks waiting for the story movie (UIManager.AddTalkMovie queues them, UITalkMovie plays them).</summary>
+    public static System.Collections.Generic.Queue<System.Collections.Generic.List<TalkChat>> talkMovieList = new System.Collections.Generic.Queue<System.Collections.Generic.List<TalkChat>>();
 }
 
 /// <summary>Which logs are on.</summary>

@@ -167,6 +167,13 @@ public class QuestInfo
     /// <summary>Seconds left on a timed quest; 0 for none.</summary>
     [Member(9)]
     public ulong nTimeRemain;
+    /// <summary>The talks (XMLTalkMovie) an NPC plays for it: on accepting, doing, its conditions met, failing.</summary>
+    [Member(10)]
+    public int nShellTalk;
+    [Member(11)]
+    public int nDoingTalk;
+    [Member(12)]
+    public int nFailedTalk;
 }
 
 /// <summary>The player's quests. bAll replaces all of them; otherwise each entry replaces the quest of its ids (state NONE removes it).</summary>

@@ -12,6 +12,8 @@ public partial class PlayerManager : UnitySingleton<PlayerManager>
 {
     /// <summary>The player of this client; made by the first region enter or player message.</summary>
     public MainPlayer MainPlayer;
+    /// <summary>The logged-on character (its name is the main player's).</summary>
+    public static UserInfo CurUserInfo = new UserInfo();
 
     /// <summary>Makes the main player: the root object "MainPlayer".</summary>
     public MainPlayer CreateMainPlayer()
@@ -223,6 +225,7 @@ public partial class Player : Role
     {
         dwID = msg.dwID;
         szName = msg.szName ?? string.Empty;
+        PlayerManager.CurUserInfo.CharName = szName;
         byLevel = msg.byLevel;
         byOccupation = msg.byOccupation;
         OccStage = msg.OccStage;

@@ -65,6 +65,9 @@ public partial class QuestManager : UnitySingleton<QuestManager>
                 q.m_nQuestName = info.nNameID;
                 q.m_nQuestDest = info.nDestID;
                 q.m_nTimeRemain = info.nTimeRemain;
+                q.m_nQuestCanShellTalk = info.nShellTalk;
+                q.m_nQuestCanDoingTalk = info.nDoingTalk;
+                q.m_nQuestCanFailedTalk = info.nFailedTalk;
                 progress[Key(info.nQuestID, info.nGroupID)] = new[] { info.nCur, info.nMax };
             }
         }

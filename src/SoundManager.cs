@@ -11,6 +11,12 @@ public class SoundManager : UnitySingleton<SoundManager>
         Debug.Log("sound: " + id);
     }
 
+    /// <summary>Stops the sounds that run on (footsteps and the like): none run here.</summary>
+    public void StopAllRun()
+    {
+        Debug.Log("sound: stop all running");
+    }
+
     /// <summary>Plays a sound even while sounds of its kind are muted.</summary>
     public void PlaySoundForce(int soundID, bool loop)
     {

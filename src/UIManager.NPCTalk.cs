@@ -35,18 +35,34 @@ public partial class UIManager
     }
 
     /// <summary>
-    /// Queues a talk's lines for the story movie screen (UITalkMovie, not in the build yet, which
-    /// would also take the quest they belong to; state 1 accepts it); a talk of no lines queues nothing.
+    /// Queues a talk's lines (Global.talkMovieList) and plays them in the story movie (UITalkMovie)
+    /// with the quest they belong to (state 1 accepts it when the talk ends, 2 claims its reward); a
+    /// talk of no lines queues nothing. While a movie plays, the lines wait in the queue.
     /// </summary>
     public void AddTalkMovie(int talkID, int groupID, int questID, int questState, int npcID, bool special)
     {
-        List<TalkChat> lines = UnitySingleton<DataManager>.Instance.GetTalkMovie(talkID);
+        List<TalkChat> lines = new List<TalkChat>(UnitySingleton<DataManager>.Instance.GetTalkMovie(talkID));
         if (lines.Count == 0)
             return;
-        TalkMovies.Enqueue(lines);
+        Global.talkMovieList.Enqueue(lines);
+        GetTalkMovie().ShowTalkMovie(groupID, questID, questState, npcID);
     }
 
-    public static readonly Queue<List<TalkChat>> TalkMovies = new Queue<List<TalkChat>>();
+    /// <summary>The story movie and its skip bar (UITalkMovie_Top), made under the second root once, hidden.</summary>
+    public UITalkMovie GetTalkMovie()
+    {
+        GameObject go = GetUIByID(UI_ID_NAME.UITalkMovie);
+        if (go == null)
+        {
+            GameObject top = Open(UI_ID_NAME.UITalkMovie_Top);
+            top.transform.SetParent(UIRoot2.transform, false);
+            top.SetActive(false);
+            go = Create(UI_ID_NAME.UITalkMovie);
+            go.transform.SetParent(UIRoot2.transform, false);
+            go.GetComponent<UITalkMovie>().InitUI();
+        }
+        return go.GetComponent<UITalkMovie>();
+    }
 
     public static void AddNPCTalkHandlers(NetManager net)
     {

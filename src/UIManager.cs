@@ -28,7 +28,7 @@ public partial class UIManager : UnitySingleton<UIManager>
     public static bool bLogRed_Active = false;
     public static bool RedTip_RoleMain = false;
     public static float TimeForNPG = 0f;
-    public static bool talkMovie_showEnd = false;
+    public bool talkMovie_showEnd = true;
     public int showMainTime = 0;
     public static bool bHideHeroRoomSkill = false;
 

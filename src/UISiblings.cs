@@ -328,6 +328,15 @@ public class Item_swGoods : MonoBehaviour
 public static class MyScriptController
 {
     public static bool startScript = false;
+    /// <summary>How long the script waits for the talk it played (ms) and that it should read it again.</summary>
+    public static int talkTime;
+    public static bool bRefreshTalk;
+
+    /// <summary>Ends the running script (the story movie's skip).</summary>
+    public static void Stop(bool bSkip)
+    {
+        startScript = false;
+    }
 }
 
 public static class TransferManager

@@ -75,7 +75,7 @@ public class UITalkMovie : UIWindow
     private Item_Good[] rewardGoods = new Item_Good[7];
     private int doublereward;
     private int NeedGetGem;
-    private List<Client.TalkChat> msgList = new List<Client.TalkChat>();
+    private List<TalkChat> msgList = new List<TalkChat>();
     private float showtime = 20f;
     private Vector3 openPos = Vector3.zero;
     #region 初始化
@@ -381,7 +381,7 @@ public class UITalkMovie : UIWindow
     /// Order matters. bShowReward, bShowAccept and isLeft must be set before ShowQuestReward and
     /// SetData read them.
     /// </summary>
-    void InitData(Client.TalkChat info)
+    void InitData(TalkChat info)
     {
         bshow = true;
 
@@ -680,7 +680,7 @@ public class UITalkMovie : UIWindow
         info.groupID = (uint)curgID;
         info.questID = (uint)curqID;
         info.npcID = (uint)curNPCid;
-        info.doublereward = doublereward;
+        info.doublereward = (byte)doublereward;
         info.goodsSelect = 0;
         UnitySingleton<NetManager>.Instance.GetGameNet().Send(MySerializer.Serialize(info));
     }

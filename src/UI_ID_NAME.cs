@@ -109,4 +109,5 @@ public enum UI_ID_NAME
     UIOutXuwu,
     UIRoomMatch,
     UIGoldIsland,
+    UITalkMovie,
 }
