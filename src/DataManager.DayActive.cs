@@ -17,6 +17,13 @@ public partial class DataManager
         return dayActives.TryGetValue(vitalityIndex, out info) ? info : new MyDayActiveInfo();
     }
 
+    /// <summary>A dungeon room's name: that of the daily activity leading to it (its RoomIndex); empty for none.</summary>
+    public string GetRoomNameByRoomIndex(int roomIndex)
+    {
+        ActiveInfo act = activeConfig.list.Find(a => a.RoomIndex == roomIndex && a.NameIndex > 0);
+        return act == null ? string.Empty : GetString(act.NameIndex);
+    }
+
     /// <summary>Whether the vitality task gives its points per time done (IsPer) rather than once.</summary>
     public bool GetDayVitalityIsOneGet(int vitalityIndex)
     {

@@ -26,6 +26,11 @@ public partial class DataManager
         return xmlheroroom.HeroRoomLists.GetHeroRoomById(id);
     }
 
+    public HeroRoom GetHeroRoomById(uint id)
+    {
+        return GetHeroRoomById((int)id);
+    }
+
     /// <summary>The gems the next bought count costs, after count bought.</summary>
     public int GetBuyCostByCount(int count)
     {

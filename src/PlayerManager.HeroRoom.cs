@@ -18,6 +18,8 @@ public partial class PlayerManager
         net.AddHandler<MSGS2C_PLAYER_INTDATA>(m => UIArena_Mercenary.bSetSDlave = true);
         net.AddHandler<MSGS2C_HEROROOM_CONVOYINFO>(OnConvoyInfo);
         net.AddHandler<MSGS2C_HEROROOM_CURHP>(OnCurHp);
+        net.AddHandler<MSGS2C_HEROROOM_FIGHTWIN>(m => ShowHeroRoomResult(m, true));
+        net.AddHandler<MSGS2C_HEROROOM_FIGHTLOSE>(m => ShowHeroRoomResult(m, false));
         net.AddHandler<MSGS2C_RGNENTER>(OnHeroRoomEnter);
         net.AddHandler<MSGS2C_NEWARENA_RANKINFO>(m => UnitySingleton<DataManager>.Instance.arenaRankInfo = m);
         net.AddHandler<MSGS2C_NEWARENA_SUFFERINFO>(OnArenaSuffer);
@@ -98,6 +100,15 @@ public partial class PlayerManager
         else
             UI.Open(UI_ID_NAME.UIArena_Top);
         UIArena_Top.bstartCountdown = true;
+    }
+
+    /// <summary>The hero room's fight ended: the dungeon result screen shows the win's goods or the loss's reasons.</summary>
+    static void ShowHeroRoomResult(MSGS2C_HEROROOM msg, bool win)
+    {
+        UINoCardResult.ShowDataMsg = null;
+        UINoCardResult.ShowHeroRoomMsg = msg;
+        UINoCardResult.bHeroRoomWin = win;
+        UI.Open(UI_ID_NAME.UINoCardResult);
     }
 
     /// <summary>Opens a battle panel that is not showing; a showing one draws the pending message itself.</summary>

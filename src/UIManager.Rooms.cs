@@ -14,6 +14,11 @@ public partial class UIManager
             ui.ShowInRegion(UI_ID_NAME.UIGoldIsland, SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_MSERVER_ISLAND);
         });
         net.AddHandler<MSGS2C_PLAYER_INTDATA>(msg => UIGoldIsland.bRefresh = true);
+        net.AddHandler<MSGS2C_ROOMSTATISINFO>(msg =>
+        {
+            UINoCardResult.ShowDataMsg = msg;
+            UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UINoCardResult);
+        });
     }
 
     void ShowInRegion(UI_ID_NAME id, bool show)

@@ -110,4 +110,5 @@ public enum UI_ID_NAME
     UIRoomMatch,
     UIGoldIsland,
     UITalkMovie,
+    UINoCardResult,
 }

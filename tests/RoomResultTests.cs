@@ -73,4 +73,82 @@ public class RoomResultTests
             Assert.True(Ui.Active("UIRoot"));
         }
     }
+
+    const string Result = "UIRoot/UINoCardResult";
+    const string Reward = Result + "/ObjFuben/reward";
+
+    static string ResultLine()
+    {
+        return File.ReadAllLines(Path.Combine(App.DataPath, "..", "..", "..", "..", "..", "host", "scenarios", "roomresult.txt"))
+            .Single(l => l.StartsWith("MSGS2C_"));
+    }
+
+    [Fact]
+    public void TheRoomResultShowsWhatTheRoomGaveAndLeavesTheRoomWhenItsTimeIsUp()
+    {
+        using (Game game = Scenario.Start(ResultLine()))
+        {
+            game.Until(() => Ui.Active(Result));
+            Assert.Equal("Treasure run", Ui.Text(Result + "/Lab_Name"));
+            Assert.True(Ui.Active(Result + "/win"));
+            Assert.False(Ui.Active(Result + "/lose"));
+            Assert.Equal("00:02:05", Ui.Text(Reward + "/Time/LabDes"));
+            Assert.Equal("42", Ui.Text(Reward + "/Monster/LabDes"));
+            Assert.Equal("5000", Ui.Text(Reward + "/Exp/LabDes"));
+            Assert.Equal("1200", Ui.Text(Reward + "/Gold/LabDes"));
+            Assert.False(Ui.Active(Reward + "/Moling"));
+            Assert.Equal("3", Ui.Text(Reward + "/Daoju/Item_Goods1/Lab_BR"));
+            Assert.False(Ui.Active(Reward + "/Daoju/Item_Goods2"));
+            Assert.Equal("jiesuan_s", Ui.Sprite(Result + "/ObjFuben/score/spr_Score"));
+            Assert.True(Ui.Active(Result + "/ObjFuben/Newrecord"));
+            Assert.True(Ui.Active(Result + "/ObjFuben/Elder"));
+            Assert.Equal("OK(14)", Ui.Text(Result + "/btn_Level/Label"));
+            int before = game.Received().Count;
+            Ui.Frames(13, 1f);
+            Assert.Equal(0, game.CountAfter<MSGC2S_LEAVECOPYROOM>(before));
+            Ui.Frames(2, 1f);
+            Assert.Equal(1, game.CountAfter<MSGC2S_LEAVECOPYROOM>(before));
+            Assert.False(Ui.Active(Result));
+        }
+    }
+
+    [Fact]
+    public void ALostRoomShowsOnlyTheLossUnlessItGaveRatingExperience()
+    {
+        using (Game game = Scenario.Start("MSGS2C_ROOMSTATISINFO {\"nRoomIndex\":3,\"ucRet\":0,\"nRewardPlayerExp\":900}"))
+        {
+            game.Until(() => Ui.Active(Result));
+            Assert.True(Ui.Active(Result + "/lose"));
+            Assert.False(Ui.Active(Result + "/ObjFuben"));
+            game.Server.SendLine("MSGS2C_ROOMSTATISINFO {\"nRoomIndex\":3,\"ucRet\":0,\"nRewardPlayerPJExp\":300}");
+            game.Until(() => Ui.Active(Result + "/ObjFuben"));
+            Assert.Equal("300", Ui.Text(Reward + "/PingJiExp/LabDes"));
+            Assert.False(Ui.Active(Reward + "/Exp"));
+            Assert.False(Ui.Active(Result + "/ObjFuben/Newrecord"));
+        }
+    }
+
+    [Fact]
+    public void TheHeroRoomsWinShowsItsGoodsAndItsLossTheReasons()
+    {
+        Left_Arena_Mercenary.MerBoss_Index = 0; // a static the hero room tests leave set: no boss fought here
+        using (Game game = Scenario.Start("MSGS2C_HEROROOM_FIGHTWIN {\"data\":[{\"goodsindex\":2002,\"goodscount\":5}]}"))
+        {
+            game.Until(() => Ui.Active(Result));
+            Assert.True(Ui.Active(Result + "/win"));
+            Assert.False(Ui.Active(Result + "/Lab_Name"));
+            Assert.Equal("5", Ui.Text(Reward + "/Daoju/Item_Goods1/Lab_BR"));
+            Assert.Equal("OK(9)", Ui.Text(Result + "/btn_Level/Label"));
+            game.Server.SendLine("MSGS2C_HEROROOM_FIGHTLOSE {\"data\":[{\"type\":1,\"result\":1},{\"type\":2,\"result\":0},{\"type\":3,\"result\":0}]}");
+            game.Until(() => Ui.Active(Result + "/lose"));
+            Assert.False(Ui.Active(Result + "/win"));
+            Assert.False(Ui.Active(Result + "/ObjFuben"));
+            Assert.Equal("Defeat the boss", Ui.Text(Result + "/lose/Reasons/Reason1"));
+            Assert.True(Ui.Active(Result + "/lose/Reasons/Reason1/Ok"));
+            Assert.Equal("Lose no mercenary", Ui.Text(Result + "/lose/Reasons/Reason2"));
+            Assert.True(Ui.Active(Result + "/lose/Reasons/Reason2/No"));
+            // The boss-kill reason needs the boss fought (none was entered): its row stays hidden.
+            Assert.False(Ui.Active(Result + "/lose/Reasons/Reason3"));
+        }
+    }
 }
