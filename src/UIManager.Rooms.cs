@@ -16,8 +16,22 @@ public partial class UIManager
         net.AddHandler<MSGS2C_PLAYER_INTDATA>(msg => UIGoldIsland.bRefresh = true);
         net.AddHandler<MSGS2C_ROOMSTATISINFO>(msg =>
         {
+            // A room with cards (prices) opens the card picker, another the dungeon result.
+            if (msg.moneyCost.Length > 0)
+            {
+                UIRoomResult.ShowDataMsg = msg;
+                UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIRoomResult);
+                return;
+            }
             UINoCardResult.ShowDataMsg = msg;
             UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UINoCardResult);
+        });
+        net.AddHandler<MSGS2C_ROOMSTATISSELECT>(msg => UIRoomResult.openOneMsg = msg);
+        net.AddHandler<MSGS2C_ROOMSTATISS_ALLGOODS>(msg =>
+        {
+            UIRoomResult result = UnitySingleton<UIManager>.Instance.GetUI<UIRoomResult>(UI_ID_NAME.UIRoomResult);
+            if (result != null && result.showWindow)
+                result.ShowAllReward(msg);
         });
     }
 

@@ -7,7 +7,7 @@ using System;
 /// Card picker. Stage 1 is the first pick, stage 2 is paid extra picks, and stage 3 reveals all
 /// cards and closes when its timer ends.
 /// </summary>
-public class UIRoomResult : UIWindow
+public partial class UIRoomResult : UIWindow
 {
     private bool bInit = false;
     /// <summary>

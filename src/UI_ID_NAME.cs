@@ -111,4 +111,5 @@ public enum UI_ID_NAME
     UIGoldIsland,
     UITalkMovie,
     UINoCardResult,
+    UIRoomResult,
 }

@@ -151,4 +151,80 @@ public class RoomResultTests
             Assert.False(Ui.Active(Result + "/lose/Reasons/Reason3"));
         }
     }
+
+    const string Cards = "UIRoot/UIRoomResult/UI";
+
+    static Game OpenCards()
+    {
+        string[] lines = File.ReadAllLines(Path.Combine(App.DataPath, "..", "..", "..", "..", "..", "host", "scenarios", "roomcards.txt"))
+            .Where(l => l.StartsWith("MSGS2C_")).ToArray();
+        Game game = Scenario.Start(lines);
+        game.Until(() => Ui.Active(Cards + "/Unknown/goods3"));
+        return game;
+    }
+
+    [Fact]
+    public void TheFirstPickIsFreeAndItsCardShowsWithThePriceOfTheNext()
+    {
+        using (Game game = OpenCards())
+        {
+            Assert.False(Ui.Active("UIRoot/UINoCardResult"));
+            Assert.Equal("Pick a card (10)", Ui.Text(Cards + "/Lab_shengyushijian"));
+            Assert.False(Ui.Active(Cards + "/ObjCost"));
+            int before = game.Received().Count;
+            Ui.Click(Cards + "/Unknown/goods1");
+            Assert.Equal(2, game.SentAfter<MSGC2S_ROOMSTATISSELECT>(before).nPos);
+            game.Server.SendLine("MSGS2C_ROOMSTATISSELECT {\"ucPos\":2,\"nGoodsIndex\":2002,\"nGoodsNumber\":3,\"count\":1}");
+            game.Until(() => Ui.Active(Cards + "/ObjCost"));
+            Assert.Equal("20", Ui.Text(Cards + "/ObjCost/LabCost"));
+            Ui.Frames(60);
+            Assert.True(Ui.Active(Cards + "/Reward/Item_Goods1/check"));
+            Assert.Equal("3", Ui.Text(Cards + "/Reward/Item_Goods1/Lab_BR"));
+            Assert.False(Ui.Active(Cards + "/Unknown/goods1"));
+            before = game.Received().Count;
+            Ui.Click(Cards + "/Unknown/goods2");
+            Assert.Equal(3, game.SentAfter<MSGC2S_ROOMSTATISSELECT>(before).nPos);
+        }
+    }
+
+    [Fact]
+    public void ThePaidPicksTimeAsksForTheRevealWhichShowsTheOtherCardsAndCloses()
+    {
+        using (Game game = OpenCards())
+        {
+            int before = game.Received().Count;
+            Ui.Frames(510); // FixedUpdate counts fixed steps of 0.02 s
+            int pos = game.SentAfter<MSGC2S_ROOMSTATISSELECT>(before).nPos;
+            Assert.InRange(pos, 1, 3);
+            game.Server.SendLine("MSGS2C_ROOMSTATISSELECT {\"ucPos\":" + pos + ",\"nGoodsIndex\":2002,\"nGoodsNumber\":3,\"count\":1}");
+            game.Until(() => Ui.Active(Cards + "/ObjCost"));
+            Ui.Frames(760);
+            Assert.Equal(1, game.CountAfter<MSGC2S_ROOMSTATISQUERY>(before));
+            game.Server.SendLine("MSGS2C_ROOMSTATISS_ALLGOODS {\"rewards\":[{\"nPos\":4,\"nGoodsIndex\":3001,\"nNumber\":5}]}");
+            game.Until(() => !Ui.Active(Cards + "/ObjCost"));
+            Ui.Frames(60);
+            Assert.Equal("5", Ui.Text(Cards + "/Reward/Item_Goods3/Lab_BR"));
+            Assert.False(Ui.Active(Cards + "/Reward/Item_Goods3/check"));
+            Ui.Frames(260);
+            Assert.False(Ui.Active("UIRoot/UIRoomResult"));
+        }
+    }
+
+    [Fact]
+    public void AFreeNextCardHidesThePriceAndTheFourthCardEndsThePicking()
+    {
+        using (Game game = OpenCards())
+        {
+            game.Server.SendLine("MSGS2C_ROOMSTATISSELECT {\"ucPos\":2,\"nGoodsIndex\":2002,\"nGoodsNumber\":1,\"count\":1}");
+            game.Until(() => Ui.Active(Cards + "/ObjCost"));
+            game.Server.SendLine("MSGS2C_ROOMSTATISSELECT {\"ucPos\":1,\"nGoodsIndex\":2002,\"nGoodsNumber\":1,\"count\":0}");
+            game.Until(() => Ui.Text(Cards + "/Lab_shengyushijian") == "Free draw now");
+            Assert.False(Ui.Active(Cards + "/ObjCost"));
+            game.Server.SendLine("MSGS2C_ROOMSTATISSELECT {\"ucPos\":4,\"nGoodsIndex\":2002,\"nGoodsNumber\":1,\"count\":4}");
+            game.Until(() => Ui.Active(Cards + "/Reward/Item_Goods3"));
+            Assert.False(Ui.Active(Cards + "/ObjCost"));
+            Ui.Frames(260);
+            Assert.False(Ui.Active("UIRoot/UIRoomResult"));
+        }
+    }
 }

@@ -134,3 +134,14 @@ public class UIPlayTween : MonoBehaviour
 
     void OnTweenFinished() => EventDelegate.Execute(onFinished);
 }
+
+/// <summary>NGUI's example spinner: turns its object by rotationsPerSecond (degrees x360) while enabled.</summary>
+public class Spin : MonoBehaviour
+{
+    public Vector3 rotationsPerSecond = new Vector3(0f, 0.1f, 0f);
+
+    void Update()
+    {
+        transform.Rotate(rotationsPerSecond * (Time.deltaTime * 360f));
+    }
+}
