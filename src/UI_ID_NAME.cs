@@ -110,4 +110,7 @@ public enum UI_ID_NAME
     UIRoomMatch,
     UIGoldIsland,
     UIElderSkillUP,
+    UITalkMovie,
+    UINoCardResult,
+    UIRoomResult,
 }
