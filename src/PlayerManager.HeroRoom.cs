@@ -11,7 +11,6 @@ public partial class PlayerManager
     /// <summary>Called from App.Awake, so the data lands before the screens open.</summary>
     public void AddHeroRoomHandlers(NetManager net)
     {
-        net.AddHandler<MSGS2C_HEROHOUSE_INFO>(OnHeroList);
         net.AddHandler<MSGS2C_HEROROOM_PROFIC>(OnProfic);
         net.AddHandler<MSGS2C_HEROROOM_RADISRESULT>(OnRadisResult);
         net.AddHandler<MSGS2C_HEROROOM_BUYCOUNTRESULT>(m => UIArena_Mercenary.bSetSDlave = true);
@@ -28,20 +27,6 @@ public partial class PlayerManager
         net.AddHandler<MSGS2C_CRYSTAL_KILLRANKLIST>(m => { UIBattle_TInfo.killRank = m; ShowPanel(UI_ID_NAME.UIBattle_TInfo); });
         net.AddHandler<MSGS2C_LEAGUE_WAR_KILL_RANK>(UITradeBattle.OnKillRank);
         net.AddHandler<MSGS2C_CRYSTAL_ROUND>(m => UnitySingleton<TradeManager>.Instance.SetTradeWarRound(m.round, m.lasttime));
-    }
-
-    /// <summary>The heroes owned, which the team picks from.</summary>
-    void OnHeroList(MSGS2C_HEROHOUSE_INFO msg)
-    {
-        PlayerYBSystem yb = Main.myPlayerYBSystem;
-        yb.dicYBHeros.Clear();
-        foreach (YBHeroData h in msg.heros ?? new YBHeroData[0])
-        {
-            YBHeroClientData hero = yb.GetHero(h.heroID, true);
-            hero.heroLv = h.level;
-            hero.heroExp = h.lvExp;
-            hero.bookState = h.bookState;
-        }
     }
 
     /// <summary>The proficiency at a boss; the challenge screen's bar redraws when it shows that boss.</summary>
