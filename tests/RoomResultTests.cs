@@ -227,4 +227,19 @@ public class RoomResultTests
             Assert.False(Ui.Active("UIRoot/UIRoomResult"));
         }
     }
+
+    [Fact]
+    public void SkippingTheFirstPickAsksFirstThenPicksAtRandomAndCloses()
+    {
+        using (Game game = OpenCards())
+        {
+            int before = game.Received().Count;
+            Ui.Call("UIRoot/UIRoomResult", "JumpStageAll");
+            Assert.True(Ui.Active("UIRoot/UIMessageTip"));
+            Assert.True(Ui.Active("UIRoot/UIRoomResult"));
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            Assert.InRange(game.SentAfter<MSGC2S_ROOMSTATISSELECT>(before).nPos, 1, 3);
+            Assert.False(Ui.Active("UIRoot/UIRoomResult"));
+        }
+    }
 }
