@@ -150,6 +150,8 @@ public class RoomResultTests
             // The boss-kill reason needs the boss fought (none was entered): its row stays hidden.
             Assert.False(Ui.Active(Result + "/lose/Reasons/Reason3"));
         }
+        // The result set the side panel's close flag, which only that panel (not open here) clears.
+        Left_Arena_Mercenary.bClose = false;
     }
 
     const string Cards = "UIRoot/UIRoomResult/UI";
