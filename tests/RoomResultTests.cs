@@ -150,6 +150,8 @@ public class RoomResultTests
             // The boss-kill reason needs the boss fought (none was entered): its row stays hidden.
             Assert.False(Ui.Active(Result + "/lose/Reasons/Reason3"));
         }
+        // The result set the side panel's close flag, which only that panel (not open here) clears.
+        Left_Arena_Mercenary.bClose = false;
     }
 
     const string Cards = "UIRoot/UIRoomResult/UI";
@@ -224,6 +226,21 @@ public class RoomResultTests
             game.Until(() => Ui.Active(Cards + "/Reward/Item_Goods3"));
             Assert.False(Ui.Active(Cards + "/ObjCost"));
             Ui.Frames(260);
+            Assert.False(Ui.Active("UIRoot/UIRoomResult"));
+        }
+    }
+
+    [Fact]
+    public void SkippingTheFirstPickAsksFirstThenPicksAtRandomAndCloses()
+    {
+        using (Game game = OpenCards())
+        {
+            int before = game.Received().Count;
+            Ui.Call("UIRoot/UIRoomResult", "JumpStageAll");
+            Assert.True(Ui.Active("UIRoot/UIMessageTip"));
+            Assert.True(Ui.Active("UIRoot/UIRoomResult"));
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            Assert.InRange(game.SentAfter<MSGC2S_ROOMSTATISSELECT>(before).nPos, 1, 3);
             Assert.False(Ui.Active("UIRoot/UIRoomResult"));
         }
     }
