@@ -99,7 +99,7 @@ public static class Host
     /// A click as UICamera delivers it, then, in place of the prefabs' button wiring, the object (or
     /// its name) to the nearest _OnClick above it.
     /// </summary>
-    static void Click(GameObject go)
+    public static void Click(GameObject go)
     {
         UICamera.Click(go);
         for (Transform t = go.transform; t != null; t = t.parent)

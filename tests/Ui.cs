@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -74,20 +73,7 @@ public static class Ui
     {
         GameObject go = FindOrMake(path);
         Assert.True(go.activeInHierarchy, path + " is not showing");
-        UICamera.Click(go);
-        for (Transform t = go.transform; t != null; t = t.parent)
-        {
-            foreach (MonoBehaviour behaviour in t.GetComponents<MonoBehaviour>())
-            {
-                MethodInfo method = behaviour.GetType().GetMethod("_OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (method == null)
-                    continue;
-                ParameterInfo[] ps = method.GetParameters();
-                object[] arg = ps.Length == 0 ? new object[0] : new object[] { ps[0].ParameterType == typeof(string) ? (object)go.name : go };
-                method.Invoke(behaviour, arg);
-                return;
-            }
-        }
+        Host.Click(go);
     }
 
     /// <summary>A button a prefab wired to a method: SendMessage to the object at path.</summary>
