@@ -84,14 +84,16 @@ public partial class DataManager : UnitySingleton<DataManager>
         return string.Empty;
     }
 
+    /// <summary>Whether a goods is a material of a compose recipe (the tip's compose button).</summary>
     public static bool CanHeCheng(int goodsIndex)
     {
-        return false;
+        return Instance.composeConfig.composes.Exists(c => c.goods_materials.Exists(m => m.goodsindex == goodsIndex));
     }
 
+    /// <summary>Whether the split config has rows for a split index.</summary>
     public bool CanSplit(int split)
     {
-        return split > 0;
+        return GetClientShowBySplitIndex(split) != null;
     }
 
     public int GetPeiShiMaxNum(int type)

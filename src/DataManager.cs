@@ -254,10 +254,15 @@ public partial class DataManager : UnitySingleton<DataManager>
         return string.IsNullOrEmpty(name) ? string.Empty : name + " +" + value;
     }
 
-    /// <summary>A property's value as shown (the number; the last argument is the display mode).</summary>
+    /// <summary>
+    /// A property's value as shown: a float type's hundredths with two decimals at most, "%" after a
+    /// percent type (as StageAttributeItem shows them). The display mode changes nothing here.
+    /// </summary>
     public string GetAddtionProValue(int type, int value, int mode = 0)
     {
-        return value.ToString();
+        AddtionCInfo info = GetAddtionInfo(type);
+        string shown = info.isFloatData == 1 ? ((int)(GetAddtionValueFloat(type, value) * 100) / 100f).ToString() : value.ToString();
+        return info.ShowPercent == 1 ? shown + "%" : shown;
     }
 
     public MoYinPosTypeInfo GetMoYinPosConfigInfo(int pos)

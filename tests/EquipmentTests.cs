@@ -77,6 +77,22 @@ public class EquipmentTests
     }
 
     [Fact]
+    public void OnlyAComposeMaterialsTipComposesAndOnlyAKnownSplitIndexSplits()
+    {
+        using (Game game = Open(Lines))
+        {
+            Ui.Click(List + "/Equip/Item_Equip_1");
+            Assert.False(Ui.Active("UIRoot/UIGoodsTips/Bottons/Btn_HC"));
+            Ui.Click(List + "/Equip/Item_Equip_2");
+            Ui.Click("UIRoot/UIGoodsTips/Bottons/Btn_HC");
+            Assert.True(UnitySingleton<UIManager>.Instance.UIisOpen(UI_ID_NAME.UIHeCheng));
+            Assert.Equal(1002, UIHeCheng.WantGoodsIndex);
+            Assert.True(DataManager.Instance.CanSplit(1));
+            Assert.False(DataManager.Instance.CanSplit(2));
+        }
+    }
+
+    [Fact]
     public void TheServersGoodsRedrawTheList()
     {
         using (Game game = Open(Lines))

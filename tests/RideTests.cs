@@ -46,7 +46,9 @@ public class RideTests
             Assert.Equal("10", Ui.Text(W + "/RideUp/Pro/Item_RideUp1/Label_Cur"));
             Assert.Equal("+10", Ui.Text(W + "/RideUp/Pro/Item_RideUp1/Label_Add"));
             Assert.Equal("+30", Ui.Text(W + "/RideUp/Pro/Item_RideUp2/Label_Add"));
-            Assert.False(Ui.Active(W + "/RideUp/Pro/Item_RideUp3"));
+            Assert.Equal("1.5%", Ui.Text(W + "/RideUp/Pro/Item_RideUp3/Label_Cur"));
+            Assert.Equal("+0.75%", Ui.Text(W + "/RideUp/Pro/Item_RideUp3/Label_Add"));
+            Assert.False(Ui.Active(W + "/RideUp/Pro/Item_RideUp4"));
             Assert.Equal(1, Ui.Find(W + "/ModelPos/MPos").transform.childCount);
 
             int before = game.Received().Count;
