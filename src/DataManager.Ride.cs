@@ -58,10 +58,10 @@ public partial class DataManager
         return rideConfig.GetRideSoulInfo(soulID);
     }
 
-    /// <summary>A pet soul; the pet's config comes with its screens, none here.</summary>
+    /// <summary>A pet soul of the pet's config (data/config/XMLGenieConfig.xml), or null.</summary>
     public RideGenieSoul GetGenieSoulBySoulID(uint soulID)
     {
-        return null;
+        return genieConfig.souls.Find(s => s.SoulID == soulID);
     }
 
     /// <summary>A pet form's name, or an empty string.</summary>

@@ -52,9 +52,18 @@ public class PetProData
     public int nValue;
 }
 
+/// <summary>A soul fed to the pet, and how many times.</summary>
+public class PetSoulData
+{
+    [Member(0)]
+    public uint nSoulID;
+    [Member(1)]
+    public int nNum;
+}
+
 /// <summary>
 /// The pet's data: level and its experience, the form shown, the evolution experience, the forms
-/// unlocked and the properties. It replaces all of them.
+/// unlocked, the properties and the souls fed. It replaces all of them.
 /// </summary>
 public class MSGS2C_PET_INFO : MSGS2C_RIDES
 {
@@ -74,6 +83,10 @@ public class MSGS2C_PET_INFO : MSGS2C_RIDES
     public int proNum;
     [Member(7)]
     public PetProData[] pros;
+    [Member(8, "souls")]
+    public int soulNum;
+    [Member(9)]
+    public PetSoulData[] souls;
 
     public MSGS2C_PET_INFO() : base(2) { }
 }

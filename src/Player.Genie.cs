@@ -9,6 +9,7 @@ public partial class Player
     public uint GenieEvoExp;
     readonly Dictionary<uint, uint> genieEvoLevels = new Dictionary<uint, uint>();
     readonly Dictionary<int, int> geniePros = new Dictionary<int, int>();
+    readonly Dictionary<uint, int> genieSoulNums = new Dictionary<uint, int>();
 
     public void SetGenieInfo(MSGS2C_PET_INFO msg)
     {
@@ -24,6 +25,10 @@ public partial class Player
         if (msg.pros != null)
             foreach (PetProData p in msg.pros)
                 geniePros[p.nType] = p.nValue;
+        genieSoulNums.Clear();
+        if (msg.souls != null)
+            foreach (PetSoulData s in msg.souls)
+                genieSoulNums[s.nSoulID] = s.nNum;
     }
 
     /// <summary>A form's level; 0 while it is locked.</summary>

@@ -89,10 +89,11 @@ public partial class Player
         return rideSoulNums.TryGetValue(soulID, out num) ? num : 0;
     }
 
-    /// <summary>How many of a soul were fed to the pet; the pet's data comes with its screens, none here.</summary>
+    /// <summary>How many of a soul were fed to the pet (MSGS2C_PET_INFO, Player.Genie.cs).</summary>
     public int GetGenieSoulNum(uint soulID)
     {
-        return 0;
+        int num;
+        return genieSoulNums.TryGetValue(soulID, out num) ? num : 0;
     }
 
     /// <summary>Whether the pet has unlocked a form (Player.Genie.cs).</summary>

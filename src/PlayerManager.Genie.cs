@@ -21,5 +21,6 @@ public partial class PlayerManager
         UIGenieUp.refreshUI = true;
         UIGenieUp.bGenieUp = oldLevel > 0 && Main.GenieLevel > oldLevel;
         UIGenieEvolution.refreshUI = true;
+        UIRideJP.bRefresh = true;
     }
 }

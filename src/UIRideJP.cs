@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The mount window's soul panel: a row (Item_RideJP) for each soul of the mount config, with the
-/// bonus it gave, the uses spent and its material; a row's button (TryToUse) feeds one.
+/// The soul panel of the mount window (show type 1) and of the pet's level tab (2): a row
+/// (Item_RideJP) for each soul of the mount's or the pet's config, with the bonus it gave, the uses
+/// spent and its material; a row's button (TryToUse) feeds one.
 /// </summary>
 public class UIRideJP : MonoBehaviour
 {
@@ -13,11 +14,15 @@ public class UIRideJP : MonoBehaviour
     int showType;
     readonly List<Item_RideJP> items = new List<Item_RideJP>();
 
-    /// <summary>showType 1 shows the mount's souls (Item_RideJP's other type is the pet's).</summary>
+    List<RideGenieSoul> Souls
+    {
+        get { return showType == 1 ? UnitySingleton<DataManager>.Instance.rideConfig.rideISoul : UnitySingleton<DataManager>.Instance.genieConfig.souls; }
+    }
+
     public void Show(int type)
     {
         showType = type;
-        List<RideGenieSoul> souls = UnitySingleton<DataManager>.Instance.rideConfig.rideISoul;
+        List<RideGenieSoul> souls = Souls;
         Transform grid = transform.FindChild("Grid");
         for (int i = 0; i < souls.Count; i++)
         {
@@ -39,7 +44,7 @@ public class UIRideJP : MonoBehaviour
         if (!bRefresh)
             return;
         bRefresh = false;
-        foreach (RideGenieSoul rs in UnitySingleton<DataManager>.Instance.rideConfig.rideISoul)
+        foreach (RideGenieSoul rs in Souls)
             foreach (Item_RideJP item in items)
                 item.RefreshByID(rs.SoulID);
     }

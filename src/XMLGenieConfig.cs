@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The pet's config: the experience of each level, the skills its level screen shows, its forms
-/// (GenieEvo) and the goods that give level (Type 1) or evolution (Type 2) experience.
+/// (GenieEvo), its souls and the goods that give level (Type 1) or evolution (Type 2) experience.
 /// </summary>
 [XmlRoot("Root")]
 public class XMLGenieConfig : ScriptableObject
@@ -15,6 +15,8 @@ public class XMLGenieConfig : ScriptableObject
     public List<GenieSkill> skills = new List<GenieSkill>();
     [XmlElement("Evo")]
     public List<GenieEvo> evos = new List<GenieEvo>();
+    [XmlElement("Soul")]
+    public List<RideGenieSoul> souls = new List<RideGenieSoul>();
     [XmlElement("ExpGoods")]
     public List<GenieExpGoods> expGoods = new List<GenieExpGoods>();
 }

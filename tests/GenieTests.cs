@@ -51,6 +51,28 @@ public class GenieTests
     }
 
     [Fact]
+    public void TheSoulPanelShowsThePetsSoulsFeedsAndRedrawsOnTheAnswer()
+    {
+        const string JP = Up + "/UIGenieJP/Grid/Item_RideJP_";
+        using (Game game = Open(Lines))
+        {
+            Ui.Call(Up, "ShowRideJP");
+            Assert.Equal("2/3", Ui.Text(JP + "1/LabUseNum"));
+            Assert.Equal("Attack +24 ", Ui.Text(JP + "1/LabProA"));
+            Assert.Equal("Needs the Ice Fox", Ui.Text(JP + "2/LabProA"));
+            int before = game.Received().Count;
+            Ui.Call(JP + "1", "TryToUse");
+            Assert.Equal(1u, game.SentAfter<MSGC2S_PET_FEED_SOUL>(before).nSoulID);
+            Ui.Call(JP + "2", "TryToUse");
+            Assert.Equal("Unlock the Ice Fox first", UnitySingleton<UIManager>.Instance.CurrentTip);
+            game.Server.SendLine(Lines.Last().Replace("\"nNum\":2", "\"nNum\":3"));
+            game.Until(() => Ui.Text(JP + "1/LabUseNum") == "3/3");
+            Ui.Call(JP + "1", "TryToUse");
+            Assert.Equal("No uses left", UnitySingleton<UIManager>.Instance.CurrentTip);
+        }
+    }
+
+    [Fact]
     public void FeedingSendsOnlyWithExperienceGoodsAndANewLevelShowsThePopup()
     {
         using (Game game = Open(Lines))
