@@ -567,6 +567,14 @@ public partial class MiscConfig
 {
     [XmlElement("Magic")] public MagicInfo magicInfo = new MagicInfo();
     [XmlElement("BloodyBattle")] public BloodyBattleInfo bloodyBattleInfo = new BloodyBattleInfo();
+    [XmlElement("GoodsCD")] public List<GoodsCDInfo> goodsCDs = new List<GoodsCDInfo>();
+}
+
+/// <summary>The use cooldown of a goods cooldown type (GoodsData.CoolDownType), in seconds.</summary>
+public class GoodsCDInfo
+{
+    [XmlAttribute("Type")] public int Type;
+    [XmlAttribute("Time")] public float Time;
 }
 
 public class MagicInfo

@@ -76,10 +76,15 @@ public partial class Goods
         return Mathf.CeilToInt(gd.GetGoodsFightPower(0) * (1f + 0.05f * GetAddValue(EGOODS_ADDON_PRO.EGAP_UPGRADE_LEVEL)));
     }
 
-    /// <summary>Seconds of the goods' use cooldown.</summary>
+    /// <summary>Seconds of the goods' use cooldown: its cooldown type's (data/ui_misc.xml, GoodsCD).</summary>
     public float GoodsCDTime
     {
-        get { return 0f; }
+        get
+        {
+            GoodsData gd = Data;
+            GoodsCDInfo cd = gd == null ? null : UnitySingleton<DataManager>.Instance.miscConfig.goodsCDs.Find(c => c.Type == gd.CoolDownType);
+            return cd == null ? 0f : cd.Time;
+        }
     }
 
     /// <summary>1 when the goods may go to the auction: not bound.</summary>

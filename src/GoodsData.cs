@@ -226,7 +226,7 @@ public class GoodsData
 
     [XmlAttribute("GoodsType")]       public int GoodsType = 0;//物品上架分类
     [XmlAttribute("AuxType")]       public int AuxType = 0;//辅助装备类型
-    [XmlAttribute("Cooldowntype")]       public int CoolDownType; // 药水冷却类型 -1 没有  0 生命药水场景 1 回蓝药水（周常）
+    [XmlAttribute("Cooldowntype")]       public int CoolDownType = -1; // 药水冷却类型 -1 没有  0 生命药水场景 1 回蓝药水（周常）
 
     [XmlAttribute("StarEffect")] public int nEffectStar = 0;
     [XmlAttribute("SuitEffect")] public int nEffectSuit = 0;

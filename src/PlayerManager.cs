@@ -297,7 +297,8 @@ public partial class Player : Role
 
     /// <summary>All the player's goods, bag and equipment.</summary>
     public List<Goods> Package = new List<Goods>();
-    readonly Dictionary<uint, float> goodsCD = new Dictionary<uint, float>();
+    /// <summary>When the use cooldown of each goods cooldown type ends (Time.time).</summary>
+    readonly Dictionary<int, float> goodsCD = new Dictionary<int, float>();
 
     public void SetGoods(MSGS2C_GOODS_LIST msg)
     {
@@ -406,22 +407,22 @@ public partial class Player : Role
         return worn == null || worn.GetGoodsFightPower() < g.GetGoodsFightPower();
     }
 
-    /// <summary>Seconds left of the goods' use cooldown (whole seconds).</summary>
+    /// <summary>Seconds left of the goods' use cooldown (whole seconds), shared by its cooldown type.</summary>
     public int GetGoodsCD(Goods g)
     {
         float end;
-        if (g == null || !goodsCD.TryGetValue(g.ID, out end))
+        if (g == null || g.Data == null || !goodsCD.TryGetValue(g.Data.CoolDownType, out end))
             return 0;
         return Mathf.Max(0, Mathf.CeilToInt(end - Time.time));
     }
 
     public void DeleteGoodsCD(Goods g)
     {
-        if (g != null)
-            goodsCD.Remove(g.ID);
+        if (g != null && g.Data != null)
+            goodsCD.Remove(g.Data.CoolDownType);
     }
 
-    /// <summary>Uses num of a goods of the bag: asks the server (MSGC2S_USEGOODS).</summary>
+    /// <summary>Uses num of a goods of the bag: asks the server (MSGC2S_USEGOODS) and starts its cooldown.</summary>
     public void UseGoods(Goods g, int num, bool bQuick)
     {
         if (g == null)
@@ -436,6 +437,8 @@ public partial class Player : Role
         msg.nGoodID = g.ID;
         msg.nNum = num;
         UnitySingleton<NetManager>.Instance.SendMsg(msg);
+        if (g.GoodsCDTime > 0)
+            goodsCD[gd.CoolDownType] = Time.time + g.GoodsCDTime;
     }
 
     #endregion
