@@ -48,6 +48,9 @@ public class App : UnitySingleton<App>
         net.AddHandler<LoginReturnServerListCmd>(OnServerList);
         net.AddHandler<MSGS2C_RGNENTER>(OnRegionEnter);
         UnitySingleton<PlayerManager>.Instance.AddHeroRoomHandlers(net);
+        UnitySingleton<TradeManager>.Instance.AddLeagueWarHandlers(net);
+        // The blood war's drop record counts the player's named numbers.
+        net.AddHandler<MSGS2C_PLAYER_INTDATA>(m => UITopRight_Btn.bDropDes = true);
     }
 
     void Start()

@@ -72,7 +72,9 @@ public partial class DataManager : UnitySingleton<DataManager>
     /// <summary>Where the scene's wandering bosses stand, by kind.</summary>
     public Dictionary<int, List<ShapePos>> mapShapePos = new Dictionary<int, List<ShapePos>>();
 
-    public SHConfig shConfig = new SHConfig();
+    [ConfigFile("SHConfig.xml")] public SHConfig shConfig = new SHConfig();
+
+    [ConfigFile("XMLMapConfig.xml")] public XMLMapConfig mapConfig;
 
     public static bool GetShowSpecialRecBtn()
     {
@@ -117,54 +119,81 @@ public partial class DataManager : UnitySingleton<DataManager>
     {
     }
 
+    /// <summary>The cross-server answer event (kfqyConfig's activity of ui_active.xml).</summary>
     public int KFQY_ActiveID()
     {
-        return 0;
+        return kfqyConfig.kfqyConfig.activeID;
     }
 
+    /// <summary>The buttons of the activity room the player is in (the AcCopy row of ui_misc.xml for the current map); null elsewhere.</summary>
     public AcCopyInfo GetMyActiveRoomInfo()
     {
-        return null;
+        return miscConfig.acCopys.Find(c => c.MapID == SceneManager.CurMapID);
     }
 
+    /// <summary>The maps of the nostalgic guild event (ui_misc.xml's HMGJ).</summary>
     public List<int> GetAllHMGJMapID()
     {
-        return new List<int>();
+        return miscConfig.hmgjMaps;
     }
 
+    /// <summary>The blood war's button (1 gold gun, 2 start, 3 surplus gun, 4 call boss) of ui_misc.xml; null when it has none.</summary>
     public BloodBtnScriptInfo FindBBScriptInfoByIndex(int index)
     {
-        return null;
+        return miscConfig.bloodyBattleInfo.btns.Find(b => b.Index == index);
     }
 
+    /// <summary>The blood war's drops so far, a line "name xN" for each drop the player's named number counts, and their total.</summary>
     public string GetBloodDropDes(out int num)
     {
         num = 0;
-        return string.Empty;
+        List<string> lines = new List<string>();
+        foreach (BloodDropInfo drop in miscConfig.bloodyBattleInfo.drops)
+        {
+            int count = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetIntData(drop.Script);
+            if (count <= 0)
+                continue;
+            num += count;
+            lines.Add(GetString(UnitySingleton<GoodsManager>.Instance.GetGoods(drop.GoodsIndex).TextName) + " x" + count);
+        }
+        return string.Join("\n", lines.ToArray());
     }
 
+    /// <summary>The highest awakening stage (the stages of occstageupConfig).</summary>
     public int GetMaxAwakeStage()
     {
-        return 4;
+        return occstageupConfig.occstageupStageList.Count;
     }
 
     public OccstageupStageInfo GetAwakeStepInfo(int stage)
     {
-        return null;
+        return occstageupConfig.GetNowAwakeStepInfo(stage);
     }
 
+    /// <summary>The guardian's level row of SHConfig; null when it has none.</summary>
     public LevelInfos GetSHLvInfoByLv(int level)
     {
-        return null;
+        return shConfig.levelInfo.Find(l => l.Lv == level);
     }
 
+    /// <summary>The guardian's star row (stairs and star) of SHConfig; null when it has none.</summary>
     public StarInfos GetStarInfoByLv(int stairs, int star)
     {
-        return null;
+        return shConfig.starInfo.Find(s => s.Stairs == stairs && s.Star == star);
     }
 
+    /// <summary>Where a monster stands: its map (the scene's ID) and place in the first scene of data/scenes/ that holds it; an empty PosItem when none does.</summary>
     public PosItem GetMonsterPosInfo(string name)
     {
+        string[] files = Directory.GetFiles(Path.Combine(App.DataPath, "scenes"), "*.xml");
+        Array.Sort(files, StringComparer.Ordinal);
+        foreach (string file in files)
+        {
+            SceneInfo_Clinet scene = LoadXml<SceneInfo_Clinet>(file);
+            MonsterInfo m = scene == null ? null : scene.monsterList.Find(x => x.OrgName == name);
+            if (m != null)
+                return new PosItem { mapid = (uint)scene.ID, x = m.X, z = m.Z };
+        }
         return new PosItem();
     }
 
@@ -565,6 +594,8 @@ public partial class MiscConfig
 {
     [XmlElement("Magic")] public MagicInfo magicInfo = new MagicInfo();
     [XmlElement("BloodyBattle")] public BloodyBattleInfo bloodyBattleInfo = new BloodyBattleInfo();
+    [XmlElement("AcCopy")] public List<AcCopyInfo> acCopys = new List<AcCopyInfo>();
+    [XmlArray("HMGJ"), XmlArrayItem("Map")] public List<int> hmgjMaps = new List<int>();
 }
 
 public class MagicInfo
@@ -576,6 +607,15 @@ public class MagicInfo
 public class BloodyBattleInfo
 {
     [XmlAttribute("MapID")] public uint MapID;
+    [XmlElement("Btn")] public List<BloodBtnScriptInfo> btns = new List<BloodBtnScriptInfo>();
+    [XmlElement("Drop")] public List<BloodDropInfo> drops = new List<BloodDropInfo>();
+}
+
+/// <summary>A goods the blood war drops, and the player's named number that counts it.</summary>
+public class BloodDropInfo
+{
+    [XmlAttribute("GoodsIndex")] public int GoodsIndex;
+    [XmlAttribute("Script")] public string Script = string.Empty;
 }
 
 [XmlRoot("Root")]
@@ -642,51 +682,80 @@ public class PosItem
     public float z;
 }
 
+/// <summary>The maps (data/config/XMLMapConfig.xml).</summary>
+[XmlRoot("Root")]
+public class XMLMapConfig
+{
+    [XmlElement("Map")] public List<MapInfo> maps = new List<MapInfo>();
+}
+
+/// <summary>A map: its type (101: a room, entered after a prompt), the string ids of its name and of its own leave prompt (0: the common one).</summary>
+public class MapInfo
+{
+    [XmlAttribute("ID")] public int ID;
+    [XmlAttribute("Type")] public int Type;
+    [XmlAttribute("Name")] public int Name;
+    [XmlAttribute("RoomOutTipDes")] public int RoomOutTipDes;
+}
+
+/// <summary>The buttons an activity room's map offers (1: shown).</summary>
 public class AcCopyInfo
 {
-    public int bPower;
-    public int bBlessing;
-    public int bGuwu;
+    [XmlAttribute("MapID")] public uint MapID;
+    [XmlAttribute("bPower")] public int bPower;
+    [XmlAttribute("bBlessing")] public int bBlessing;
+    [XmlAttribute("bGuwu")] public int bGuwu;
 }
 
+/// <summary>A blood war button: the region value it follows and its price (BuyType 51 gold, 52 gems, 53 coupons or gems).</summary>
 public class BloodBtnScriptInfo
 {
-    public int Index;
-    public string RegionScript = string.Empty;
-    public int BuyType;
-    public int BuyValue;
+    [XmlAttribute("Index")] public int Index;
+    [XmlAttribute("RegionScript")] public string RegionScript = string.Empty;
+    [XmlAttribute("BuyType")] public int BuyType;
+    [XmlAttribute("BuyValue")] public int BuyValue;
 }
 
+/// <summary>The guardian's HP at a level.</summary>
 public class LevelInfos
 {
-    public int SHp;
+    [XmlAttribute("Lv")] public int Lv;
+    [XmlAttribute("SHp")] public int SHp;
 }
 
 public class SHProInfoItem
 {
-    public int type;
-    public int value;
+    [XmlAttribute("type")] public int type;
+    [XmlAttribute("value")] public int value;
 }
 
+/// <summary>The guardian's properties at a stairs and star (values in ten-thousandths).</summary>
 public class StarInfos
 {
-    public List<SHProInfoItem> SHProInfo = new List<SHProInfoItem>();
+    [XmlAttribute("Stairs")] public int Stairs;
+    [XmlAttribute("Star")] public int Star;
+    [XmlElement("Pro")] public List<SHProInfoItem> SHProInfo = new List<SHProInfoItem>();
 }
 
+/// <summary>The guardian (data/config/SHConfig.xml): its levels, stars and skills.</summary>
+[XmlRoot("Root")]
 public class SHConfig
 {
-    public SHSkillConfig skillCf = new SHSkillConfig();
+    [XmlElement("Level")] public List<LevelInfos> levelInfo = new List<LevelInfos>();
+    [XmlElement("Star")] public List<StarInfos> starInfo = new List<StarInfos>();
+    [XmlElement("Skills")] public SHSkillConfig skillCf = new SHSkillConfig();
 }
 
 public class SHSkillConfig
 {
-    public List<SHSkillInfo> skillInfo = new List<SHSkillInfo>();
+    [XmlElement("Skill")] public List<SHSkillInfo> skillInfo = new List<SHSkillInfo>();
 }
 
+/// <summary>A guardian skill: its property at each skill level (SL, from level 0).</summary>
 public class SHSkillInfo
 {
-    public int id;
-    public List<SHProInfoItem> SLInfo = new List<SHProInfoItem>();
+    [XmlAttribute("id")] public int id;
+    [XmlElement("SL")] public List<SHProInfoItem> SLInfo = new List<SHProInfoItem>();
 }
 
 /// <summary>A moling crystal's config.</summary>

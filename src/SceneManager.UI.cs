@@ -25,21 +25,27 @@ public partial class SceneManager : UnitySingleton<SceneManager>
         return name != null && SceneRegionValues.TryGetValue(name, out v) ? v : 0;
     }
 
+    /// <summary>The map's row of the map config; an empty one for a map it does not list.</summary>
+    static MapInfo GetMap(int mapID)
+    {
+        return UnitySingleton<DataManager>.Instance.mapConfig.maps.Find(m => m.ID == mapID) ?? new MapInfo();
+    }
+
     /// <summary>The map's type; 0 when unknown.</summary>
     public int GetMapType(int mapID)
     {
-        return 0;
+        return GetMap(mapID).Type;
     }
 
     /// <summary>String id of the map's name.</summary>
     public int GetMapName(int mapID)
     {
-        return 0;
+        return GetMap(mapID).Name;
     }
 
     /// <summary>String id of the map's own leave prompt; 0 for the common one.</summary>
     public int GetMapRoomOutTipDes(int mapID)
     {
-        return 0;
+        return GetMap(mapID).RoomOutTipDes;
     }
 }

@@ -63,6 +63,9 @@ public static class UIPrefabs
                 t.Find("Btn_DevilSealed").GetComponent<UIButton>().onClick.Add(new EventDelegate(() => UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIDevilSealed)));
                 // Shown while a new-player gift is on offer (UIManager.SetNewPlayerGift).
                 Hidden(t, "FunctionBtnList/Btn_All/Btn_NewPlayerGift");
+                // The icons of the room, awaken and league war buttons (the prefab's art, named after them).
+                foreach (string b in new[] { "RoomBtnList/Btn_RoomPower", "RoomBtnList/Btn_RoomBlessing", "RoomBtnList/Btn_RoomGuWu", "RoomBtnList/Btn_RoomYanShi", "RoomBtnList/Btn_HSFBYanShi", "RoomBtnList/BloodRoomBtn/Btn_GoldGun", "RoomBtnList/BloodRoomBtn/Btn_StartBlood", "RoomBtnList/BloodRoomBtn/Btn_SurplusGun", "RoomBtnList/BloodRoomBtn/Btn_CallBoss", "FunctionBtnList/Btn_Base/Btn_Awake", "FunctionBtnList/Btn_All/Btn_KFActive/effect_xuanzhuan" })
+                    t.Find(b).GetComponent<UISprite>().spriteName = b.Substring(b.LastIndexOf('/') + 1);
                 break;
             case "UIDevilSealed":
                 // The psychic screen's skill and upgrade panels and drop-downs start hidden; the bag and

@@ -418,17 +418,6 @@ public class BuildingManager : UnitySingleton<BuildingManager>
     public Building MainBuilding;
 }
 
-/// <summary>Fight times of a cross-server guild war grade.</summary>
-public class KFGHZFightTimeInfo
-{
-    public bool CanJoin;
-
-    public bool CheckCanJoin()
-    {
-        return CanJoin;
-    }
-}
-
 /// <summary>The trade league war: its state and the player's league.</summary>
 public partial class TradeManager : UnitySingleton<TradeManager>
 {
@@ -438,24 +427,6 @@ public partial class TradeManager : UnitySingleton<TradeManager>
     public uint GetMainTradeID()
     {
         return myTradeInfo.familyid;
-    }
-
-    public TradeLeagueWarInfo myTradeLWInfo;
-    public int LeagueState = 0;
-
-    public int GetCurrTimeLeagueState()
-    {
-        return LeagueState;
-    }
-
-    public KFGHZFightTimeInfo GetKFZFightTimeInfoByID(int grade)
-    {
-        return null;
-    }
-
-    public TradeLeagueWarInfo GetTradeLeagueInfoByID(uint id)
-    {
-        return null;
     }
 }
 

@@ -96,6 +96,7 @@ public class RoomResultTests
             Assert.Equal("42", Ui.Text(Reward + "/Monster/LabDes"));
             Assert.Equal("5000", Ui.Text(Reward + "/Exp/LabDes"));
             Assert.Equal("1200", Ui.Text(Reward + "/Gold/LabDes"));
+            Assert.Equal("Stone Plateau", Ui.Text(Reward + "/Map/LabDes"));
             Assert.False(Ui.Active(Reward + "/Moling"));
             Assert.Equal("3", Ui.Text(Reward + "/Daoju/Item_Goods1/Lab_BR"));
             Assert.False(Ui.Active(Reward + "/Daoju/Item_Goods2"));

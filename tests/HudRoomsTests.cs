@@ -1,0 +1,137 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+/// <summary>The HUD's answers from the maps, rooms, awakening, guardian and league war data (host/scenarios/rooms.txt, leaguewar.txt).</summary>
+public class HudRoomsTests
+{
+    const string TopRight = "UIRoot/UITopRight_Btn";
+    const string Room = TopRight + "/RoomBtnList";
+
+    static string[] File_(string name)
+    {
+        return File.ReadAllLines(Path.Combine(App.DataPath, "..", "..", "..", "..", "..", "host", "scenarios", name));
+    }
+
+    static readonly string[] Rooms = File_("rooms.txt");
+
+    /// <summary>The rooms scenario's player, then the entering of the map its comments name.</summary>
+    static Game Enter(int mapID)
+    {
+        Game game = Scenario.Start(Rooms.Where(l => l.StartsWith("MSGS2C_")).ToArray());
+        game.Until(() => Ui.Main.SHLevel == 2 && Ui.Main.GetIntData("blooddrop1003") == 1);
+        if (mapID != 0)
+        {
+            string enter = Rooms.Single(l => l.StartsWith("# MSGS2C_RGNENTER {\"nMapID\":" + mapID + ","));
+            game.Server.SendLine(enter.Substring(2, enter.IndexOf('}') - 1));
+            game.Until(() => SceneManager.CurMapID == mapID && Ui.Active(Room));
+        }
+        Ui.Frames(3);
+        return game;
+    }
+
+    [Fact]
+    public void ARoomWithItsOwnLeavePromptAsksWithItAndOthersWithTheCommonOne()
+    {
+        using (Game game = Enter(3001))
+        {
+            Ui.Call(TopRight, "OnClick", "Btn_leave");
+            Assert.Equal("Leave the Wolf Den? The pack will be back at full strength.", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
+            Ui.Click("UIRoot/UIMessageTip/Btn_Cancel");
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":3002,\"usage\":2}");
+            game.Until(() => SceneManager.CurMapID == 3002);
+            Ui.Call(TopRight, "OnClick", "Btn_leave");
+            Assert.Equal("Leave the room?", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
+        }
+    }
+
+    [Fact]
+    public void ActivityRoomsShowTheButtonsTheirMapsOffer()
+    {
+        using (Game game = Enter(4502))
+        {
+            Assert.True(Ui.Active(Room + "/Btn_RoomPower"));
+            Assert.False(Ui.Active(Room + "/Btn_RoomBlessing"));
+            Assert.False(Ui.Active(Room + "/Btn_RoomYanShi"));
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":3201,\"usage\":2}");
+            game.Until(() => Ui.Active(Room + "/Btn_RoomGuWu"));
+            Assert.False(Ui.Active(Room + "/Btn_RoomPower"));
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":5401,\"usage\":15}");
+            game.Until(() => Ui.Active(Room + "/Btn_RoomYanShi"));
+            Assert.True(Ui.Active(Room + "/Btn_HSFBYanShi"));
+            Assert.False(Ui.Active(Room + "/Btn_RoomGuWu"));
+            // A room of no AcCopy row keeps the buttons of the room before (the early return).
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":3202,\"usage\":2}");
+            game.Until(() => SceneManager.CurMapID == 3202);
+            Ui.Frames(3);
+            Assert.True(Ui.Active(Room + "/Btn_RoomYanShi"));
+        }
+    }
+
+    [Fact]
+    public void TheBloodWarShowsItsButtonsAndTheDropsSoFar()
+    {
+        using (Game game = Enter(10002))
+        {
+            Assert.True(Ui.Active(Room + "/BloodRoomBtn/Btn_StartBlood"));
+            Assert.True(Ui.Active(Room + "/BloodRoomBtn/Btn_CallBoss"));
+            Assert.False(Ui.Active(Room + "/BloodRoomBtn/Btn_GoldGun"));
+            Assert.Equal("x4", Ui.Text(Room + "/BloodRoomBtn/Btn_BloodRecord/Lab"));
+            Ui.Call(TopRight, "OnClick", "Btn_BloodRecord");
+            Assert.Equal("Potion of Health x3\nIron Sword x1", Ui.Text(Room + "/ObjBloodRecord/Panel/LabPro"));
+            game.Server.SendLine("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"blooddrop1003\",\"nValue\":0}]}");
+            game.Until(() => Ui.Text(Room + "/BloodRoomBtn/Btn_BloodRecord/Lab") == "x3");
+            Assert.Equal("Potion of Health x3", Ui.Text(Room + "/ObjBloodRecord/Panel/LabPro"));
+        }
+    }
+
+    [Fact]
+    public void TheAnswerEventsRoomCountsDownToTheEventsEnd()
+    {
+        using (Game game = Enter(6101))
+        {
+            Assert.True(Ui.Active(Room + "/KFQYRoomBtn"));
+            Assert.Matches("^00:2[45]:[0-9][0-9]$", Ui.Text(Room + "/KFQYRoomBtn/UIKFQY_Time/lab"));
+        }
+    }
+
+    [Fact]
+    public void TheAwakenButtonShowsFromTheNextStagesLevelUntilTheLastStage()
+    {
+        const string Awake = TopRight + "/FunctionBtnList/Btn_Base/Btn_Awake";
+        using (Game game = Enter(0))
+        {
+            Assert.True(Ui.Active(Awake));
+            game.Server.SendLine(Scenario.MainPlayer.Replace("\"OccStage\":0", "\"OccStage\":1"));
+            game.Until(() => !Ui.Active(Awake)); // stage 2 needs level 50
+            game.Server.SendLine(Scenario.MainPlayer.Replace("\"OccStage\":0", "\"OccStage\":2").Replace("\"byLevel\":32", "\"byLevel\":80"));
+            game.Until(() => Ui.Active(Awake));
+            game.Server.SendLine(Scenario.MainPlayer.Replace("\"OccStage\":0", "\"OccStage\":3").Replace("\"byLevel\":32", "\"byLevel\":80"));
+            game.Until(() => !Ui.Active(Awake));
+        }
+    }
+
+    [Fact]
+    public void TheGuardianBarFillsToItsHpOfTheLevelsHpRaisedByTheStar()
+    {
+        using (Game game = Enter(0))
+        {
+            // Level 2: 1500 HP, star 1 of stairs 1: +5%, so 1200 of 1575.
+            Assert.Equal(1200f / 1575f, Ui.Get<UISprite>("UIRoot/UITopLeft_New/SliderSH/Spr_Bar").fillAmount, 4);
+        }
+    }
+
+    [Fact]
+    public void TheLeagueWarButtonGlowsWhileThePlayersLeagueOrItsUnionFights()
+    {
+        const string Effect = TopRight + "/FunctionBtnList/Btn_All/Btn_KFActive/effect_xuanzhuan";
+        string[] lines = File_("leaguewar.txt");
+        using (Game game = new Game(lines.Where(l => l.StartsWith("MSGS2C_")).ToArray()))
+        {
+            game.Until(() => SceneManager.CurRegionID == 0 && Ui.Active(Effect));
+            foreach (string typed in lines.Where(l => l.StartsWith("# MSGS2C_")))
+                game.Server.SendLine(typed.Substring(2));
+            game.Until(() => !Ui.Active(Effect));
+        }
+    }
+}
