@@ -119,6 +119,23 @@ public class MSGC2S_QUERYQUESTDETAIL : MSGC2LOGIC
     }
 }
 
+/// <summary>
+/// The answer to MSGC2S_QUERYQUESTDETAIL: a quest an NPC hands in or offers, its group and the quest
+/// as Quest.SetData reads it (BinarySerializer writes it).
+/// </summary>
+public class MSGS2C_QUERYQUESTDETAIL : MSGS2C_BASEMSG
+{
+    [Member(0)]
+    public int nGroupID;
+    [Member(1)]
+    public byte[] data;
+
+    public MSGS2C_QUERYQUESTDETAIL()
+        : base((byte)MessageDefine.MSGSERVERTOCLIENT_QUERYQUESTDETAIL)
+    {
+    }
+}
+
 /// <summary>How to revive after death (type 2: where the player fell).</summary>
 public class MSGC2S_RELIVE_SELECT : MSGC2LOGIC
 {

@@ -140,43 +140,23 @@ public class MSGS2C_GOODS_LIST : MSGS2C_BASEMSG
     }
 }
 
-/// <summary>One quest the player has.</summary>
+/// <summary>
+/// One quest: its group, how far it is (current, needed; 0, 0 when it counts nothing) and the quest
+/// itself as Quest.SetData reads it (BinarySerializer writes it).
+/// </summary>
 public class QuestInfo
 {
     [Member(0)]
     public int nGroupID;
     [Member(1)]
-    public int nQuestID;
-    /// <summary>EQuestType.</summary>
-    [Member(2)]
-    public int nType;
-    /// <summary>EQuestState.</summary>
-    [Member(3)]
-    public int nState;
-    [Member(4)]
-    public int nLevel;
-    /// <summary>String ids of the quest's name and of what it asks.</summary>
-    [Member(5)]
-    public int nNameID;
-    [Member(6)]
-    public int nDestID;
-    [Member(7)]
     public int nCur;
-    [Member(8)]
+    [Member(2)]
     public int nMax;
-    /// <summary>Seconds left on a timed quest; 0 for none.</summary>
-    [Member(9)]
-    public ulong nTimeRemain;
-    /// <summary>The talks (XMLTalkMovie) an NPC plays for it: on accepting, doing, its conditions met, failing.</summary>
-    [Member(10)]
-    public int nShellTalk;
-    [Member(11)]
-    public int nDoingTalk;
-    [Member(12)]
-    public int nFailedTalk;
+    [Member(3)]
+    public byte[] data;
 }
 
-/// <summary>The player's quests. bAll replaces all of them; otherwise each entry replaces the quest of its ids (state NONE removes it).</summary>
+/// <summary>The player's quests. bAll replaces all of them; otherwise each entry replaces the quest of its ids (state NONE or FAILED takes it off the player's list; NONE is a quest the player can take).</summary>
 public class MSGS2C_QUEST_LIST : MSGS2C_BASEMSG
 {
     [Member(0)]

@@ -9,8 +9,8 @@ public class QuestCanGet
 }
 
 /// <summary>
-/// The player's quests as MSGS2C_QUEST_LIST brings them, which the quest tracker (UILeft_new)
-/// lists; quests that are done or dropped leave NowQuestList.
+/// The player's quests as MSGS2C_QUEST_LIST brings them, each read by Quest.SetData, which the quest
+/// tracker (UILeft_new) lists; quests that are done, dropped or failed leave NowQuestList.
 /// </summary>
 public partial class QuestManager : UnitySingleton<QuestManager>
 {
@@ -31,6 +31,7 @@ public partial class QuestManager : UnitySingleton<QuestManager>
     void Awake()
     {
         UnitySingleton<NetManager>.Instance.AddHandler<MSGS2C_QUEST_LIST>(OnQuestList);
+        UnitySingleton<NetManager>.Instance.AddHandler<MSGS2C_QUERYQUESTDETAIL>(OnQuestDetail);
     }
 
     void OnQuestList(MSGS2C_QUEST_LIST msg)
@@ -38,40 +39,40 @@ public partial class QuestManager : UnitySingleton<QuestManager>
         if (msg.bAll != 0)
         {
             NowQuestList.Clear();
+            npcQuests.Clear();
             progress.Clear();
         }
         if (msg.data != null)
         {
             foreach (QuestInfo info in msg.data)
             {
-                Quest q = GetQuestByID(info.nQuestID, info.nGroupID);
-                EQuestState state = (EQuestState)info.nState;
-                if (state == EQuestState.QUEST_STATE_NONE)
-                {
-                    if (q != null)
-                        NowQuestList.Remove(q);
-                    progress.Remove(Key(info.nQuestID, info.nGroupID));
-                    continue;
-                }
-                if (q == null)
-                {
-                    q = new Quest(info.nGroupID);
-                    NowQuestList.Add(q);
-                }
-                q.m_nQuestID = info.nQuestID;
-                q.m_nQuestType = (EQuestType)info.nType;
-                q.mQuestState = state;
-                q.m_nQuestLevel = info.nLevel;
-                q.m_nQuestName = info.nNameID;
-                q.m_nQuestDest = info.nDestID;
-                q.m_nTimeRemain = info.nTimeRemain;
-                q.m_nQuestCanShellTalk = info.nShellTalk;
-                q.m_nQuestCanDoingTalk = info.nDoingTalk;
-                q.m_nQuestCanFailedTalk = info.nFailedTalk;
-                progress[Key(info.nQuestID, info.nGroupID)] = new[] { info.nCur, info.nMax };
+                Quest q = ReadQuest(info.nGroupID, info.data);
+                progress[Key(q.m_nQuestID, q.GroupID)] = new[] { info.nCur, info.nMax };
             }
         }
         bQuestChanged = true;
+    }
+
+    /// <summary>
+    /// Reads a quest (as Quest.SetData reads it) into the known quest of its ids, or a new one:
+    /// SetData puts one being done or ready to hand in on NowQuestList; one in state NONE or FAILED
+    /// leaves it, and one in state NONE (the player can take it) is kept with the quests NPCs offer.
+    /// </summary>
+    Quest ReadQuest(int gid, byte[] data)
+    {
+        long key = Key(new BinarySerializer(data).ReadInt(), gid);
+        Quest q = NowQuestList.Find(n => Key(n.m_nQuestID, n.GroupID) == key);
+        if (q == null && !npcQuests.TryGetValue(key, out q))
+            q = new Quest(gid);
+        npcQuests.Remove(key);
+        q.SetData(new BinarySerializer(data));
+        if (q.mQuestState == EQuestState.QUEST_STATE_NONE || q.mQuestState == EQuestState.QUEST_STATE_FAILED)
+        {
+            NowQuestList.Remove(q);
+            if (q.mQuestState == EQuestState.QUEST_STATE_NONE)
+                npcQuests[key] = q;
+        }
+        return q;
     }
 
     /// <summary>The player's quest of these ids, or null.</summary>
@@ -94,9 +95,21 @@ public partial class QuestManager : UnitySingleton<QuestManager>
         return progress.TryGetValue(Key(q.m_nQuestID, q.GroupID), out p) ? p : new[] { 0, 0 };
     }
 
-    /// <summary>Rebuilds QuestCanGetList; the server sends no takeable quests here, so it stays empty.</summary>
+    /// <summary>
+    /// Rebuilds QuestCanGetList from the quests the player can take (state NONE): those of the
+    /// player's occupation (or any) whose least level he has and whose previous quests he no longer holds.
+    /// </summary>
     public void GetCanGetList()
     {
         QuestCanGetList.Clear();
+        Player p = UnitySingleton<PlayerManager>.Instance.MainPlayer;
+        foreach (Quest q in npcQuests.Values)
+        {
+            if (q.mQuestState != EQuestState.QUEST_STATE_NONE || p == null || p.byLevel < q.m_nQuestMinLevelLimit
+                || (q.m_nQuestOccupation != (int)T_questOccuPPlayer.ENUM_CLASS_UNLIMITED && q.m_nQuestOccupation != p.byOccupation)
+                || q.m_vPreQuests.Exists(pre => GetQuestByID(pre.questID, pre.groupID) != null))
+                continue;
+            QuestCanGetList.Add(new QuestCanGet { nGroupID = q.GroupID, nQuestID = q.m_nQuestID, nQuestType = q.m_nQuestType });
+        }
     }
 }

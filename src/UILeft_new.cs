@@ -48,24 +48,14 @@ public class UILeft_new : UIWindow
         ShowQMBuffBtn();
     }
 
-    /// <summary>Main quests first, then by type and id.</summary>
-    static int Order(Quest a, Quest b)
-    {
-        int ta = a.m_nQuestType == EQuestType.QUESTTYPE_MAIN ? -1 : (int)a.m_nQuestType;
-        int tb = b.m_nQuestType == EQuestType.QUESTTYPE_MAIN ? -1 : (int)b.m_nQuestType;
-        if (ta != tb)
-            return ta.CompareTo(tb);
-        return a.m_nQuestID.CompareTo(b.m_nQuestID);
-    }
-
-    /// <summary>A row per quest: "[type] name", what it asks, its count, a mark when it can be handed in.</summary>
+    /// <summary>A row per quest in Quest.SortValue order (ties by id): "[type] name", what it asks, its count, a mark when it can be handed in.</summary>
     public void ShowQuests()
     {
         Init();
         QuestManager qm = UnitySingleton<QuestManager>.Instance;
         DataManager dm = UnitySingleton<DataManager>.Instance;
         List<Quest> list = new List<Quest>(qm.NowQuestList);
-        list.Sort(Order);
+        list.Sort((a, b) => a.SortValue != b.SortValue ? a.SortValue.CompareTo(b.SortValue) : a.m_nQuestID.CompareTo(b.m_nQuestID));
         for (int i = 0; i < MaxQuestShow; i++)
         {
             if (i >= list.Count)

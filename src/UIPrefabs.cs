@@ -264,6 +264,10 @@ public static class UIPrefabs
             case "UIShop":
                 Hidden(t, "Buy");
                 break;
+            case "UITalkMovie":
+                // The accept panel's button (UITalkMovie._OnClick "BtnAccGet").
+                Add<UIButton>(t, "Accept/BtnAccGet");
+                break;
             case "UINPCTalk":
                 for (int i = 0; i < 5; i++)
                     Add<TalkButton>(t, "Right/Grid/BtnTalk" + i);

@@ -288,7 +288,7 @@ public class AuctionTests
 
     static Game OpenXuanShang(int questState)
     {
-        string[] lines = Lines.Select(l => l.StartsWith("MSGS2C_QUEST_LIST") ? l.Replace("\"nState\":2", "\"nState\":" + questState) : l)
+        string[] lines = Lines.Select(l => l.StartsWith("MSGS2C_QUEST_LIST") && questState == 1 ? Typed("MSGS2C_QUEST_LIST") : l)
             .Concat(new[] { Typed("MSGS2C_QUERYREWARDQUESTDETAIL") }).ToArray();
         Game game = Scenario.Start(lines);
         game.Until(() => Ui.Active(XuanShang + "/g0") && Ui.Text(XuanShang + "/g0/lab1") != "");

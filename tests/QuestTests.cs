@@ -1,46 +1,136 @@
+using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
-/// <summary>A quest read from its data: tracked while in progress, an elder quest handed in when ready.</summary>
+/// <summary>The quests of host/scenarios/quests.txt, each carried as Quest.SetData reads it, and the talks they play.</summary>
 public class QuestTests
 {
-    static byte[] QuestData(int id, EQuestType type, EQuestState state)
+    const string Movie = "UIRoot2/UITalkMovie";
+    const string Talk = "UIRoot2/UINPCTalk/Right/Grid/NPCTalk";
+
+    static readonly string[] Lines = File.ReadAllLines(Path.Combine(App.DataPath, "..", "..", "..", "..", "..", "host", "scenarios", "quests.txt"));
+
+    /// <summary>The scenario's quests and talk box (its main player is Scenario.Start's).</summary>
+    static Game Start()
     {
-        BinarySerializer bin = new BinarySerializer();
-        bin.WriteInt(id).WriteInt(30).WriteInt(0).WriteInt(1).WriteInt(1);                // id, level, country, occupation, double reward
-        bin.WriteInt(0).WriteInt(0).WriteInt(0).WriteInt(0).WriteInt(0).WriteInt(0);      // name, dest, four dialogue dists
-        bin.WriteInt((int)type).WriteInt((int)state).WriteInt(0).WriteInt(0);             // type, state, next path
-        bin.WriteInt(0).WriteInt(0).WriteInt(0).WriteInt(0).WriteInt(10);                 // four talks, min level
-        bin.WriteByte(0).WriteULong(0).WriteULong(60).WriteByte(1).WriteByte(0);          // auto hand-in, start, remain, disband, find way
-        bin.WriteInt(1).WriteInt(1).WriteInt(99);                                         // one previous quest
-        bin.WriteByte(1);                                                                 // a reward block:
-        bin.WriteInt(2).WriteInt(3).WriteLong(500).WriteInt(1).WriteLong(100);            // rewards (type 3: 500, type 1: 100)
-        bin.WriteInt(1).WriteString("HealingPotion").WriteInt(2).WriteInt(-1).WriteInt(0); // goods
-        bin.WriteInt(1).WriteString("kills").WriteInt(4);                                 // variables
-        return bin.ToArray();
+        Game game = Scenario.Start(Lines.Where(l => l.StartsWith("MSGS2C_QUEST_LIST") || l.StartsWith("MSGS2C_OPENNEWTALKBOX")).ToArray());
+        game.Until(() => Ui.Active(Talk + "2"));
+        return game;
+    }
+
+    /// <summary>Waits for the story movie's first line.</summary>
+    static void FirstLine(Game game)
+    {
+        game.Until(() => Ui.Active(Movie) && Ui.Text(Movie + "/NPC/Label_Tip") != "");
+    }
+
+    /// <summary>Hands quest 1/2 in at Elder Mira and sends the quest detail answer (0: quest 1/2 ready, 1: quest 1/5 offered).</summary>
+    static int HandIn(Game game, int answer)
+    {
+        int before = game.Received().Count;
+        Ui.Click(Talk + "2");
+        game.SentAfter<MSGC2S_QUERYQUESTDETAIL>(before);
+        game.Server.SendLine(Lines.Where(l => l.StartsWith("# MSGS2C_QUERYQUESTDETAIL")).ElementAt(answer).Substring(2));
+        FirstLine(game);
+        Ui.Call(Movie, "_ShowNext");
+        return game.Received().Count;
     }
 
     [Fact]
-    public void AnElderQuestReadyToHandInIsHandedIn()
+    public void TheListHandsTheElderQuestInKeepsTheCarriageAndTracksBySortValue()
     {
-        using (Game game = new Game())
+        using (Game game = Scenario.Start(Lines.First(l => l.StartsWith("MSGS2C_QUEST_LIST"))))
         {
-            Quest doing = new Quest(2);
-            doing.SetData(new BinarySerializer(QuestData(7, EQuestType.QUESTTYPE_MAIN, EQuestState.QUEST_STATE_DOING)));
-            Assert.Equal(7, doing.m_nQuestID);
-            Assert.Equal(60ul, doing.m_nTimeRemain);
-            Assert.Equal(99, doing.m_vPreQuests.Single().questID);
-            Assert.Equal(4, doing.m_mQuestVariable["kills"].m_nValue);
-            Assert.Equal("HealingPotion", doing.m_pQuestPay.mGoods.Single().strGoodsName);
-            doing.SortReward();
-            Assert.Equal(new[] { 1, 3 }, doing.m_pQuestPay.questReward.Select(r => r.type));
-            Assert.Contains(doing, UnitySingleton<QuestManager>.Instance.NowQuestList);
+            MSGC2S_SHELLOUTQUEST elder = game.Sent<MSGC2S_SHELLOUTQUEST>();
+            Assert.Equal(new uint[] { 2, 7, 0 }, new[] { elder.groupID, elder.questID, elder.npcID });
+            MainPlayer main = UnitySingleton<PlayerManager>.Instance.MainPlayer;
+            Assert.Equal(new[] { 3, 8 }, new[] { main.CarriageQuestGID, main.CarriageQuestQID });
+            Transform rows = Ui.Find("UIRoot/UILeft_new/Quests").transform;
+            game.Until(() => rows.GetChild(0).name != "Item_questLeft0");
+            Assert.Equal(new[] { "Item_questLeft_2_7", "Item_questLeft_1_2", "Item_questLeft_3_8", "Item_questLeft_1_1" },
+                Enumerable.Range(0, 4).Select(i => rows.GetChild(i).name));
+        }
+    }
 
-            Quest elder = new Quest(3);
-            elder.SetData(new BinarySerializer(QuestData(8, EQuestType.QUESTTYPE_ELDER, EQuestState.QUEST_STATE_CANDILIVER)));
-            MSGC2S_SHELLOUTQUEST handIn = game.Sent<MSGC2S_SHELLOUTQUEST>();
-            Assert.Equal(3u, handIn.groupID);
-            Assert.Equal(8u, handIn.questID);
+    [Fact]
+    public void DoingAndFailedTalksShowThePlayerSpeaking()
+    {
+        using (Game game = Start())
+        {
+            Ui.Click(Talk + "0");
+            FirstLine(game);
+            Assert.Equal("Aria", Ui.Text(Movie + "/NPC/Label_Name"));
+            Assert.Equal("The wolves are still out there. I must go on.", Ui.Text(Movie + "/NPC/Label_Tip"));
+            Ui.Click("UIRoot2/UITalkMovie_Top/Button");
+            game.Server.SendLine(Lines.First(l => l.StartsWith("MSGS2C_OPENNEWTALKBOX")));
+            game.Until(() => Ui.Active(Talk + "1"));
+            Ui.Click(Talk + "1");
+            FirstLine(game);
+            Assert.Equal("I have not found the pelts yet.", Ui.Text(Movie + "/NPC/Label_Tip"));
+        }
+    }
+
+    [Fact]
+    public void TheHandInAnswerShowsTheRewardsAndTheDoubledClaimCostsGems()
+    {
+        using (Game game = Start())
+        {
+            int before = HandIn(game, 0);
+            Assert.Equal(new[] { "5000", "20", "3", "" }, Enumerable.Range(0, 4).Select(i => Ui.Text(Movie + "/Reward/Item_Goods" + i + "/Lab_BR")));
+            Assert.True(Ui.Active(Movie + "/BtnGet"));
+            Ui.Click(Movie + "/BtnDouGet");
+            Assert.Equal("Spend 10 gems?", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            MSGC2S_SHELLOUTQUEST claim = game.SentAfter<MSGC2S_SHELLOUTQUEST>(before);
+            Assert.Equal(new uint[] { 1, 2, 1, 1 }, new uint[] { claim.groupID, claim.questID, claim.npcID, claim.doublereward });
+        }
+    }
+
+    [Fact]
+    public void ADoubledClaimWithTooFewGemsSendsNothing()
+    {
+        using (Game game = Start())
+        {
+            game.Server.SendLine(Scenario.MainPlayer.Replace("\"Gem\":80", "\"Gem\":9").Replace("\"Coupons\":20", "\"Coupons\":9"));
+            game.Until(() => GameCurrency.Gem == 9);
+            int before = HandIn(game, 0);
+            Ui.Click(Movie + "/BtnDouGet");
+            Assert.Equal(0, game.CountAfter<MSGC2S_SHELLOUTQUEST>(before));
+            Assert.Equal("[00a2ff]Coupon[-] is not enough", Ui.UIManager.CurrentTip);
+        }
+    }
+
+    [Fact]
+    public void AQuestTheNpcOffersIsPreviewedWithItsRewardsAndAccepted()
+    {
+        using (Game game = Start())
+        {
+            int before = HandIn(game, 1);
+            Assert.Equal("800", Ui.Text(Movie + "/Reward/Item_Goods0/Lab_BR"));
+            Assert.Equal("2", Ui.Text(Movie + "/Reward/Item_Goods1/Lab_BR"));
+            Assert.False(Ui.Active(Movie + "/BtnGet"));
+            Ui.Click(Movie + "/Accept/BtnAccGet");
+            MSGC2S_ACCEPTQUEST accept = game.SentAfter<MSGC2S_ACCEPTQUEST>(before);
+            Assert.Equal(new uint[] { 1, 5, 1 }, new[] { accept.groupID, accept.questID, accept.npcID });
+        }
+    }
+
+    [Fact]
+    public void TheAwakenButtonFindsTheJobQuestThePlayerCanTakeFromItsLevel()
+    {
+        using (Game game = Start())
+        {
+            Ui.Click(Talk + "0");
+            Ui.Click("UIRoot2/UITalkMovie_Top/Button");
+            game.Server.SendLine(Scenario.MainPlayer.Replace("\"byLevel\":32", "\"byLevel\":29"));
+            game.Until(() => Ui.Main.byLevel == 29);
+            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Awake");
+            Assert.False(Ui.UIManager.HasThisUI(UI_ID_NAME.UIAwakeSystem));
+            game.Server.SendLine(Scenario.MainPlayer);
+            game.Until(() => Ui.Main.byLevel == 32);
+            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Awake");
+            Assert.True(Ui.UIManager.HasThisUI(UI_ID_NAME.UIAwakeSystem));
         }
     }
 }

@@ -65,7 +65,7 @@ public class RoomResultTests
             Assert.False(Ui.Active(Movie));
             Assert.Equal(1, game.CountAfter<MSGC2S_ACCEPTQUEST>(before));
         }
-        using (Game game = Scenario.Start(TalkLines[0].Replace("1803", "0"), TalkLines[1]))
+        using (Game game = Scenario.Start(Scenario.Quests, TalkLines[1].Replace("\"_param_5\":3", "\"_param_5\":1")))
         {
             game.Until(() => Ui.Active("UIRoot2/UINPCTalk/Right/Grid/NPCTalk0"));
             Ui.Click("UIRoot2/UINPCTalk/Right/Grid/NPCTalk0");

@@ -10,7 +10,7 @@ public static class Scenario
 
     public const string Goods = "MSGS2C_GOODS_LIST {\"bAll\":1,\"data\":[{\"nID\":11,\"nGoodsIndex\":2002,\"nAmount\":5,\"nPos\":0,\"nQuality\":2},{\"nID\":12,\"nGoodsIndex\":1003,\"nAmount\":1,\"nPos\":1,\"nQuality\":4,\"nUpgradeLevel\":2},{\"nID\":13,\"nGoodsIndex\":1003,\"nAmount\":1,\"nPos\":1,\"bEquip\":1,\"nQuality\":3}]}";
 
-    public const string Quests = "MSGS2C_QUEST_LIST {\"bAll\":1,\"data\":[{\"nGroupID\":1,\"nQuestID\":1,\"nType\":1,\"nState\":2,\"nLevel\":30,\"nNameID\":300001,\"nDestID\":300002,\"nCur\":3,\"nMax\":10},{\"nGroupID\":1,\"nQuestID\":2,\"nType\":2,\"nState\":1,\"nLevel\":30,\"nNameID\":300003,\"nDestID\":300004,\"nTimeRemain\":600}]}";
+    public const string Quests = "MSGS2C_QUEST_LIST {\"bAll\":1,\"data\":[{\"nGroupID\":1,\"nCur\":3,\"nMax\":10,\"data\":\"AQAAAB4AAAAAAAAAAAAAAAAAAADhkwQA4pMEAAAAAAAAAAAAAAAAAAAAAAABAAAAAgAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAA\"},{\"nGroupID\":1,\"nCur\":0,\"nMax\":0,\"data\":\"AgAAAB4AAAAAAAAAAAAAAAAAAADjkwQA5JMEAAAAAAAAAAAAAAAAAAAAAAACAAAAAQAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAABYAgAAAAAAAAAAAAAAAAAAAAAA\"}]}";
 
     public const string Buffs = "MSGS2C_BUFFSHOW {\"buffdatas\":[{\"id\":1,\"Level\":1,\"begintime\":1767297000,\"lastTime\":1767300600,\"OverLayIndex\":-1},{\"id\":9,\"Level\":1,\"begintime\":1767297000,\"lastTime\":1767300600}],\"activebuffs\":[{\"buffID\":2,\"endTime\":1767384300,\"value1\":2,\"value2\":24,\"value3\":0}]}";
 
