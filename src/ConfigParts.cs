@@ -13,7 +13,8 @@ public class GoWayInfo
 
     /// <summary>
     /// Opens the window the way leads to, handing this way to its SetGoWayInfo first where it has
-    /// one (the tab to show); false when it leads nowhere.
+    /// one (the tab to show); closing it opens window `from` again (a UI_ID_NAME; 0 none). False when
+    /// it leads nowhere.
     /// </summary>
     public bool GoWay(int from)
     {
@@ -23,6 +24,8 @@ public class GoWayInfo
         System.Reflection.MethodInfo set = window == null ? null : window.GetMethod("SetGoWayInfo", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
         if (set != null)
             set.Invoke(null, new object[] { this });
+        if (from != (int)UI_ID_NAME.None)
+            UIManager.SetUIReOpenData((UI_ID_NAME)from, UIID);
         UnitySingleton<UIManager>.Instance.Open(UIID);
         return true;
     }

@@ -30,6 +30,7 @@ public partial class UIManager : UnitySingleton<UIManager>
     public static float TimeForNPG = 0f;
     public bool talkMovie_showEnd = true;
     public int showMainTime = 0;
+    float showMainClock;
     public static bool bHideHeroRoomSkill = false;
 
     /// <summary>The object the player has selected in the scene, if any.</summary>
@@ -50,6 +51,7 @@ public partial class UIManager : UnitySingleton<UIManager>
     readonly Dictionary<UI_ID_NAME, GameObject> windows = new Dictionary<UI_ID_NAME, GameObject>();
     readonly Dictionary<int, List<Action<int>>> openEvents = new Dictionary<int, List<Action<int>>>();
     readonly Dictionary<UI_ID_NAME, KeyValuePair<UI_ID_NAME, object>> reOpen = new Dictionary<UI_ID_NAME, KeyValuePair<UI_ID_NAME, object>>();
+    UI_ID_NAME lastReOpenFrom;
     GameObject root;
     float tipHideTime = -1f;
 
@@ -84,12 +86,19 @@ public partial class UIManager : UnitySingleton<UIManager>
 
     #region Open and close
 
-    /// <summary>Makes the window if it is not there yet (running InitUI), then shows it.</summary>
+    /// <summary>Makes the window if it is not showing (running InitUI), then shows it.</summary>
     public GameObject Open(UI_ID_NAME id)
     {
         if (id == UI_ID_NAME.None)
             return null;
         GameObject go = GetUIByID(id);
+        // A closed (hidden) window opens as a fresh copy of its prefab: the windows' Show builds
+        // its lists and hides rows on the prefab's state (UIAuction.SetBtn, UINoCardResult).
+        if (go != null && !go.activeSelf)
+        {
+            CloseUIByID(id);
+            go = null;
+        }
         if (go == null)
         {
             go = Create(id);
@@ -220,6 +229,7 @@ public partial class UIManager : UnitySingleton<UIManager>
         if (go != null)
         {
             go.SetActive(false);
+            go.transform.SetParent(null);
             UnityEngine.Object.Destroy(go);
         }
     }
@@ -260,14 +270,19 @@ public partial class UIManager : UnitySingleton<UIManager>
             a(uiID);
     }
 
-    /// <summary>Remembers that closing window `from` should open `to` again (with its data).</summary>
+    /// <summary>Remembers that closing (hiding) window `from` opens `to` again, with its data (the tab it was on).</summary>
     public static void SetUIReOpenData(UI_ID_NAME to, UI_ID_NAME from, object data = null)
     {
         Instance.reOpen[from] = new KeyValuePair<UI_ID_NAME, object>(to, data);
+        Instance.lastReOpenFrom = from;
     }
 
+    /// <summary>Gives the link set last (a way's, GoWayInfo.GoWay) the data of the window it returns to.</summary>
     public static void SetUIReOpenData(object data)
     {
+        KeyValuePair<UI_ID_NAME, object> link;
+        if (Instance.reOpen.TryGetValue(Instance.lastReOpenFrom, out link))
+            Instance.reOpen[Instance.lastReOpenFrom] = new KeyValuePair<UI_ID_NAME, object>(link.Key, data);
     }
 
     /// <summary>The window that should open again when `from` closes, and forgets it.</summary>
@@ -277,6 +292,9 @@ public partial class UIManager : UnitySingleton<UIManager>
         if (!reOpen.TryGetValue(from, out to))
             return UI_ID_NAME.None;
         reOpen.Remove(from);
+        // The activity window's data is its tab.
+        if (to.Value is UIGACITVE_TYPE)
+            UIGameActive.wanShowUI = (UIGACITVE_TYPE)to.Value;
         return to.Key;
     }
 
@@ -387,6 +405,17 @@ public partial class UIManager : UnitySingleton<UIManager>
         {
             tipHideTime = -1f;
             HideUIByID(UI_ID_NAME.UIGTip);
+        }
+        // After a quest hand-in the main screen comes back showMainTime seconds later, unless a new
+        // talk box or a story movie holds the second root.
+        if (showMainTime > 0 && (showMainClock += Time.deltaTime) >= 1f)
+        {
+            showMainClock = 0f;
+            if (--showMainTime == 0 && talkMovie_showEnd && (npcTalk == null || !npcTalk.showWindow))
+            {
+                ShowUICamera();
+                HideUICamera2();
+            }
         }
         // The new-player gift's wait runs down with the time online.
         if (TimeForNPG > 0f)

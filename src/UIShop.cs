@@ -73,12 +73,6 @@ public class UIShop : UIWindow
         ShowBag();
     }
 
-    public override void Hide()
-    {
-        base.Hide();
-        UnitySingleton<UIManager>.Instance.Open(UnitySingleton<UIManager>.Instance.TakeReOpen(UI_ID_NAME.UIShop));
-    }
-
     void ShowGoods()
     {
         Transform panel = transform.Find("Panel");

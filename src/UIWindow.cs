@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the game's windows. UIManager makes a window's object from its prefab under the UI root,
-/// calls InitUI once and then Show; Hide deactivates it and keeps it for the next Open.
+/// calls InitUI and then Show; Hide deactivates it (closes it: the next Open makes a fresh copy) and
+/// opens again the window that opened it (UIManager.SetUIReOpenData).
 /// </summary>
 public class UIWindow : MonoBehaviour
 {
@@ -41,6 +42,8 @@ public class UIWindow : MonoBehaviour
     public virtual void Hide()
     {
         gameObject.SetActive(false);
+        UIManager ui = UnitySingleton<UIManager>.Instance;
+        ui.Open(ui.TakeReOpen(uiID));
     }
 
     /// <summary>Forgets the window that closing this one would open again.</summary>

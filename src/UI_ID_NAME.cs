@@ -27,7 +27,7 @@ public enum UI_ID_NAME
     UIExperienceVip,
     UIFKSY,
     UIFirstRecharge,
-    UIGameActive,
+    UIGameActive = 62,      // the number a way from the activity window names (Item_DayTargetactive)
     UIGenie,
     UIGoldIslandHelp,
     UIHMGJBuyTiem,

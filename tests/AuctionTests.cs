@@ -57,6 +57,12 @@ public class AuctionTests
             Ui.Click(Auction + "/Panel_FBtn/Tabel/Btn_Buy/Tween/Item_SecondBtn3");
             Assert.Equal(3, game.SentAfter<MSGC2S_QUESTAUCTION>(before).nType);
             Assert.False(Ui.Active(Rows + "0"));
+
+            // Closed and opened again: the buy types are listed once.
+            int types = Ui.Find(Auction + "/Panel_FBtn/Tabel/Btn_Buy/Tween").transform.childCount;
+            Ui.Call(Auction, "_OnClick", "Btn_Close");
+            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Auction");
+            Assert.Equal(types, Ui.Find(Auction + "/Panel_FBtn/Tabel/Btn_Buy/Tween").transform.childCount);
         }
     }
 

@@ -104,6 +104,9 @@ public class HeroTests
             Assert.False(Ui.Active(Show + "/btnComplate"));
             Assert.False(Ui.Active(Show + "/Goods"));
             game.SentAfter<MSGC2S_HEROHOUSE_REFRESH_ACHIEVEMENT>(before);
+            // Closing the show brings the hero window back, redrawn: the archer owned, first.
+            Ui.Call(Show, "_Onclick", "Btn_CloseUI");
+            Assert.Equal("Archer", Ui.Text(Cards + "/Item_YBList_1/Item_YB_1/lab_Name"));
         }
     }
 

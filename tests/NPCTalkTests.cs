@@ -52,6 +52,11 @@ public class NPCTalkTests
             Assert.Equal(1, query.nType);
             Assert.Equal(4, game.SentAfter<MSGC2S_TALKBOXSELECT>(before).cmd);
             Assert.Equal(2, UnitySingleton<NetManager>.Instance.n_qid);
+            // The main screen comes back two seconds after the hand-in.
+            Ui.Frames(1, 1f);
+            Assert.False(Ui.Active("UIRoot"));
+            Ui.Frames(1, 1f);
+            Assert.True(Ui.Active("UIRoot/UITopLeft_New/Fuction/LabelLV"));
             game.Server.SendLine(Lines[1]);
             game.Until(() => Ui.Active(Talk));
             before = game.Received().Count;

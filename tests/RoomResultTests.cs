@@ -149,6 +149,11 @@ public class RoomResultTests
             Assert.True(Ui.Active(Result + "/lose/Reasons/Reason2/No"));
             // The boss-kill reason needs the boss fought (none was entered): its row stays hidden.
             Assert.False(Ui.Active(Result + "/lose/Reasons/Reason3"));
+            // Once it is closed, a room's result shows its name and rows again.
+            Ui.Call(Result, "SendLevelRoom");
+            game.Server.SendLine(ResultLine());
+            game.Until(() => Ui.Active(Result + "/Lab_Name"));
+            Assert.Equal("00:02:05", Ui.Text(Reward + "/Time/LabDes"));
         }
         // The result set the side panel's close flag, which only that panel (not open here) clears.
         Left_Arena_Mercenary.bClose = false;

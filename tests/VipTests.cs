@@ -151,7 +151,10 @@ public class VipTests : System.IDisposable
             Ui.Click(Grid + "205/btn_GetReward");
             Assert.True(Ui.Active("UIRoot/UIHuaShen/UIHuaShenTF"));
             Assert.False(Ui.Active("UIRoot/UIHuaShen/UIHuaShenFB"));
-            Ui.Get<UIHuaShen>("UIRoot/UIHuaShen").Hide();
+            // Closing the window the way opened returns to the activity window.
+            Ui.Call("UIRoot/UIHuaShen", "_Onclick", "Btn_Close");
+            Assert.False(Ui.Active("UIRoot/UIHuaShen"));
+            Assert.Equal("Transformation trial", Ui.Text(Grid + "205/Lab_Name"));
         }
     }
 }
