@@ -26,6 +26,12 @@ public class UIGenie : UIWindow
         uiUp.Show();
     }
 
+    /// <summary>A way to the pet: SpecialType2 1 opens the level tab's soul panel.</summary>
+    internal static void SetGoWayInfo(GoWayInfo gwInfo)
+    {
+        SpecialID2 = gwInfo.SpecialType2;
+    }
+
     public void _OnClick(string btnName)
     {
         switch (btnName)

@@ -70,9 +70,41 @@ public class UIGoodsTipBase : MonoBehaviour
         labCount.text = gs != null && gs.Amount > 1 ? dm.Format(StringID.GoodsCount, gs.Amount) : string.Empty;
         if (bMain)
         {
+            ShowWays(gd);
             uiTips.SetUIPos();
             uiTips.SetBtnState(0);
         }
+    }
+
+    /// <summary>
+    /// The ways to the goods: a row (`Ways/Item_Way_N`: icon, name, description) for each link of
+    /// XMLLinkConfig that GoodsData.LinkListStr names (ids split by ','); a click closes the tip and
+    /// follows the link's way.
+    /// </summary>
+    void ShowWays(GoodsData gd)
+    {
+        DataManager dm = UnitySingleton<DataManager>.Instance;
+        Transform ways = transform.Find("Ways");
+        int n = 0;
+        foreach (string id in (gd.LinkListStr ?? string.Empty).Split(','))
+        {
+            LinkConfig link = dm.linkConfig._links.Find(l => l.ID.ToString() == id.Trim());
+            if (link == null)
+                continue;
+            GameObject row = ways.Find("Item_Way_" + n++).gameObject;
+            row.SetActive(true);
+            row.transform.Find("Icon").GetComponent<UISprite>().spriteName = link.IconName;
+            row.transform.Find("Lab_Name").GetComponent<UILabel>().text = dm.GetString(link.LanguageID);
+            row.transform.Find("Lab_Desc").GetComponent<UILabel>().text = dm.GetString(link.DescID);
+            row.GetComponent<UIEventListener>().onClick = go =>
+            {
+                uiTips.Hide();
+                link.goWay.GoWay(0);
+            };
+        }
+        ways.gameObject.SetActive(n > 0);
+        for (int i = n; i < ways.childCount; i++)
+            ways.GetChild(i).gameObject.SetActive(false);
     }
 
     /// <summary>The slot of an equipment; the kind of any other goods.</summary>

@@ -86,15 +86,16 @@ public partial class UIManager : UnitySingleton<UIManager>
 
     #region Open and close
 
-    /// <summary>Makes the window if it is not showing (running InitUI), then shows it.</summary>
+    /// <summary>Makes a fresh copy of the window (running InitUI; the main screen is made once), then shows it.</summary>
     public GameObject Open(UI_ID_NAME id)
     {
         if (id == UI_ID_NAME.None)
             return null;
         GameObject go = GetUIByID(id);
-        // A closed (hidden) window opens as a fresh copy of its prefab: the windows' Show builds
-        // its lists and hides rows on the prefab's state (UIAuction.SetBtn, UINoCardResult).
-        if (go != null && !go.activeSelf)
+        // A window opens as a fresh copy of its prefab: the windows' Show builds its lists, hides
+        // rows and tabs on the prefab's state (UIAuction.SetBtn, UINoCardResult, UIWingSystem's
+        // tabs). The main screen stays.
+        if (go != null && !IsMainScreen(id))
         {
             CloseUIByID(id);
             go = null;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class UIRideSystem : UIWindow
+public partial class UIRideSystem : UIWindow
 {
     /// <summary>
     /// Sub-page to open on the next Show: 1 opens the JP panel, 2 the fashion panel, 3 the illusion

@@ -6,7 +6,7 @@ using Xunit;
 public class FrameTests
 {
     [Fact]
-    public void UIManagerOpensAWindowOnceAndRunsItsOpenEventsOnce()
+    public void UIManagerOpensAFreshCopyOfAWindowEachTimeAndRunsItsOpenEventsOnce()
     {
         using (Game game = Scenario.Start())
         {
@@ -14,8 +14,10 @@ public class FrameTests
             int opened = 0;
             Ui.UIManager.AddOpenEvent((int)UI_ID_NAME.UISkillPreview, id => opened++);
             UnityEngine.GameObject first = Ui.UIManager.Open(UI_ID_NAME.UISkillPreview);
-            Assert.Same(first, Ui.UIManager.Open(UI_ID_NAME.UISkillPreview));
+            Assert.NotSame(first, Ui.UIManager.Open(UI_ID_NAME.UISkillPreview));
+            Assert.False(first.activeSelf);
             Assert.Equal(1, opened);
+            first = Ui.UIManager.GetUIByID(UI_ID_NAME.UISkillPreview);
             Assert.Equal(UI_ID_NAME.UISkillPreview, first.GetComponent<UISkillPreview>().uiID);
             Assert.Same(Ui.UIManager.UIRoot.transform, first.transform.parent);
             Ui.UIManager.CloseAllCommon(false);

@@ -63,27 +63,24 @@ public class RideTests
     }
 
     [Fact]
-    public void TheSubPageAskedForOpensInPlaceOfTheModel()
+    public void AGoodsTipsWayOpensTheMountsSoulPanelOrThePetsSoulPage()
     {
         using (Game game = Open(Goods(), Ride()))
         {
-            UIRideSystem.sub_type_id = 1;
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Ride");
+            const string Way = "UIRoot/UIGoodsTips/objNormal/Ways/Item_Way_0";
+            Ui.Click(W + "/RideUp/ItemCost");
+            Assert.Equal("Mounts", Ui.Text(Way + "/Lab_Name"));
+            Ui.Click(Way);
+            Assert.False(Ui.Active("UIRoot/UIGoodsTips"));
             Assert.True(Ui.Active(W + "/UIRideJP"));
             Assert.False(Ui.Active(W + "/ModelPos/MPos"));
             Assert.Equal(0, UIRideSystem.sub_type_id);
-            Ui.Call(W, "CloseRideJP");
-            Assert.True(Ui.Active(W + "/ModelPos/MPos"));
-
-            UIRideSystem.sub_type_id = 2;
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Ride");
-            Assert.True(Ui.Active(W + "/UIRideFashion"));
-            Ui.Call(W, "CloseRideIllsuion");
-
-            UIRideSystem.sub_type_id = 3;
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Ride");
-            Assert.True(Ui.Active(W + "/UIRideIllusion"));
-            Assert.False(Ui.Active(W + "/UIRideFashion"));
+            // The spirit jade's way: the pet's window on its soul page.
+            Ui.Click(W + "/UIRideJP/Grid/Item_RideJP_1/ItemMyGoods");
+            Assert.Equal("Feed the pet's souls", Ui.Text(Way + "/Lab_Desc"));
+            Ui.Click(Way);
+            Assert.True(Ui.Active("UIRoot/UIGenie/UIGenieUp/UIGenieJP"));
+            Assert.Equal(0, UIGenie.SpecialID2);
         }
     }
 

@@ -65,10 +65,11 @@ public class WingTests
             Ui.Click(Win + "/Toggles/ToggleAdvance");
             Assert.Equal(-360f, CheckY());
 
-            Ui.UIManager.CloseUIByID(UI_ID_NAME.UIWIngSystem);
-            Ui.Frames(1);
-            Queue(2, 0);
-            Ui.UIManager.Open(UI_ID_NAME.UIWIngSystem);
+            // The way of the bag wing's tip (its link of XMLLinkConfig) asks for the refine tab.
+            Ui.Click("UIRoot/UIEquipment/UIEquipList/Bag/Grid/Item_Good_0");
+            Assert.Equal("Wing workshop", Ui.Text("UIRoot/UIGoodsTips/objEquip/Ways/Item_Way_0/Lab_Name"));
+            Ui.Click("UIRoot/UIGoodsTips/objEquip/Ways/Item_Way_0");
+            Assert.False(Ui.Active("UIRoot/UIGoodsTips"));
             Assert.True(Ui.Active(Refine));
             Assert.False(Ui.Active(Adv));
             Assert.Equal(-90f, CheckY());
