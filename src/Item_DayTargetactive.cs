@@ -471,6 +471,8 @@ public class Item_DayTargetactive : MonoBehaviour
                     MSGC2S_CREATEMATCH msg = new MSGC2S_CREATEMATCH();
                     msg.index = 403;
                     UnitySingleton<NetManager>.Instance.SendMsg(msg);
+                    // The match window shows until the matched room is entered.
+                    UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIRoomMatch);
                 }
             }
             else if (itemIndex == (int)EMyActive.OneTask)//商会护送

@@ -130,3 +130,18 @@ public class MSGC2S_RELIVE_SELECT : MSGC2LOGIC
     {
     }
 }
+
+/// <summary>
+/// The main player fell: type is the revive the server allows (2: where the player fell, after
+/// UIOutXuwu's countdown; 0: none, UIOutXuwu counts down to leaving the room).
+/// </summary>
+public class MSGS2C_RELIVE : MSGS2C_BASEMSG
+{
+    [Member(0)]
+    public int type;
+
+    public MSGS2C_RELIVE()
+        : base((byte)MessageDefine.MSGSERVERTOCLIENT_RELIVE)
+    {
+    }
+}

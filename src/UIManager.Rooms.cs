@@ -12,6 +12,7 @@ public partial class UIManager
             UIManager ui = UnitySingleton<UIManager>.Instance;
             ui.ShowInRegion(UI_ID_NAME.UIUnchared, SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_UNCHARTED);
             ui.ShowInRegion(UI_ID_NAME.UIGoldIsland, SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_MSERVER_ISLAND);
+            ui.HideUIByID(UI_ID_NAME.UIRoomMatch);
         });
         net.AddHandler<MSGS2C_PLAYER_INTDATA>(msg => UIGoldIsland.bRefresh = true);
         net.AddHandler<MSGS2C_ROOMSTATISINFO>(msg =>
@@ -27,6 +28,12 @@ public partial class UIManager
             UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UINoCardResult);
         });
         net.AddHandler<MSGS2C_ROOMSTATISSELECT>(msg => UIRoomResult.openOneMsg = msg);
+        // A fall: the revive countdown where a revive in place is allowed, else the leave countdown.
+        net.AddHandler<MSGS2C_RELIVE>(msg =>
+        {
+            UIOutXuwu.ShowType = msg.type == 2 ? 1 : 0;
+            UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIOutXuwu);
+        });
         net.AddHandler<MSGS2C_ROOMSTATISS_ALLGOODS>(msg =>
         {
             UIRoomResult result = UnitySingleton<UIManager>.Instance.GetUI<UIRoomResult>(UI_ID_NAME.UIRoomResult);

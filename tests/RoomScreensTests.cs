@@ -26,23 +26,42 @@ public class RoomScreensTests
     }
 
     [Fact]
-    public void TheLeaveCountdownSendsTheLeaveAndTheReviveCountdownTheRevive()
+    public void AFallWithNoReviveCountsDownToLeavingAndARevivableOneToReviving()
     {
-        using (Game game = Scenario.Start())
+        using (Game game = Scenario.Start("MSGS2C_RELIVE {\"type\":0}"))
         {
             int before = game.Received().Count;
-            UIOutXuwu.ShowType = 0;
-            Ui.UIManager.Open(UI_ID_NAME.UIOutXuwu);
+            game.Until(() => Ui.Active("UIRoot/UIOutXuwu"));
             Assert.Equal("OK(9)", Ui.Text("UIRoot/UIOutXuwu/Out/btn_Level/Label"));
             Assert.False(Ui.Active("UIRoot/UIOutXuwu/Revive"));
             Ui.Frames(10, 1f);
             Assert.NotNull(game.SentAfter<MSGC2S_LEAVECOPYROOM>(before));
             Assert.False(Ui.Active("UIRoot/UIOutXuwu"));
-            UIOutXuwu.ShowType = 1;
-            Ui.UIManager.Open(UI_ID_NAME.UIOutXuwu);
+            // In the arena (map 904) a revive in place is counted down with the arena's text.
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":904,\"usage\":7}");
+            game.Until(() => SceneManager.CurMapID == 904);
+            game.Server.SendLine("MSGS2C_RELIVE {\"type\":2}");
+            game.Until(() => Ui.Active("UIRoot/UIOutXuwu/Revive"));
             Assert.Equal("Revive(9)", Ui.Text("UIRoot/UIOutXuwu/Revive/btn_Revive/Label"));
+            Assert.Equal("You fell in the arena.", Ui.Text("UIRoot/UIOutXuwu/Revive/_lab4"));
             Ui.Frames(10, 1f);
             Assert.Equal(2, game.SentAfter<MSGC2S_RELIVE_SELECT>(before).type);
+        }
+    }
+
+    [Fact]
+    public void TheGuildHeroRoomAsksForAMatchAndItsWindowShowsUntilTheRoomIsEntered()
+    {
+        using (Game game = Scenario.Start("MSGS2C_MYTRADEINFO {\"familyid\":3}"))
+        {
+            game.Until(() => UnitySingleton<TradeManager>.Instance.myTradeInfo.familyid == 3);
+            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+            int before = game.Received().Count;
+            Ui.Click("UIRoot/UIGameActive/DayActive/Grid/103/btn_GetReward");
+            Assert.Equal(403, game.SentAfter<MSGC2S_CREATEMATCH>(before).index);
+            Assert.True(Ui.Active("UIRoot/UIRoomMatch"));
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":2,\"usage\":2}");
+            game.Until(() => !Ui.Active("UIRoot/UIRoomMatch"));
         }
     }
 }
