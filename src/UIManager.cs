@@ -235,9 +235,10 @@ public partial class UIManager : UnitySingleton<UIManager>
         }
     }
 
-    /// <summary>Hides every open window except the main screen.</summary>
+    /// <summary>Hides every open window except the main screen; none opens again (the links are dropped).</summary>
     public void CloseAllCommon(bool bAll)
     {
+        reOpen.Clear();
         foreach (KeyValuePair<UI_ID_NAME, GameObject> w in new List<KeyValuePair<UI_ID_NAME, GameObject>>(windows))
         {
             if (w.Value == null || IsMainScreen(w.Key))

@@ -20,8 +20,10 @@ public class FrameTests
             first = Ui.UIManager.GetUIByID(UI_ID_NAME.UISkillPreview);
             Assert.Equal(UI_ID_NAME.UISkillPreview, first.GetComponent<UISkillPreview>().uiID);
             Assert.Same(Ui.UIManager.UIRoot.transform, first.transform.parent);
+            UIManager.SetUIReOpenData(UI_ID_NAME.UIAchievement, UI_ID_NAME.UISkillPreview);
             Ui.UIManager.CloseAllCommon(false);
             Assert.False(Ui.UIManager.HasThisUI(UI_ID_NAME.UISkillPreview));
+            Assert.False(Ui.UIManager.HasThisUI(UI_ID_NAME.UIAchievement));
             Assert.True(Ui.UIManager.HasThisUI(UI_ID_NAME.UITopLeft_New));
         }
     }
