@@ -106,6 +106,9 @@ public class App : UnitySingleton<App>
     void OnRegionEnter(MSGS2C_RGNENTER msg)
     {
         Debug.Log("game: entered map " + msg.nMapID + " region " + msg.nRegionID + " at " + msg.fX + "," + msg.fZ);
+        // The VIP button's red dot of a logon, until the VIP window is opened.
+        if (!InGame)
+            UIManager.bLogRed_Vip = true;
         InGame = true;
         UnitySingleton<UIManager>.Instance.ShowMainUI(msg);
     }

@@ -629,9 +629,13 @@ public class CloudBuyServerInfo
 
 public class ShapePos
 {
+    [Member(0)]
     public int type;
+    [Member(1)]
     public uint mapid;
+    [Member(2)]
     public float x;
+    [Member(3)]
     public float z;
 }
 

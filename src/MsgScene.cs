@@ -120,3 +120,34 @@ public class MSGS2C_MC_REALMONEYBUY_INFO : MSGS2C_BASEMSG
         rewardgood = new RechargeGoodI[0];
     }
 }
+
+/// <summary>
+/// The room's times: the seconds it has left (Global.LifeTime, sent before entering it) and, when
+/// above 0, the seconds until the player is taken out of it (the HUD's exit countdown).
+/// </summary>
+public class MSGS2C_ROOMTIME : MSGS2C_BASEMSG
+{
+    [Member(0)]
+    public int lifetime;
+    [Member(1)]
+    public int exitcountdown;
+
+    public MSGS2C_ROOMTIME()
+        : base((byte)MessageDefine.MSGSERVERTOCLIENT_ROOMTIME)
+    {
+    }
+}
+
+/// <summary>Where the scene's wandering bosses stand now, each with its kind (DataManager.mapShapePos).</summary>
+public class MSGS2C_SHAPEPOS : MSGS2C_BASEMSG
+{
+    [Member(0, "data")]
+    public int num;
+    [Member(1)]
+    public ShapePos[] data;
+
+    public MSGS2C_SHAPEPOS()
+        : base((byte)MessageDefine.MSGSERVERTOCLIENT_SHAPEPOS)
+    {
+    }
+}

@@ -288,6 +288,15 @@ public class MSGS2C_MC_COSTRANK_SELFRANK : MSGS2C_MC
     public MSGS2C_MC_COSTRANK_SELFRANK() : base(6) { }
 }
 
+/// <summary>The first recharge's state (UIFirstRecharge.State: 0 none, 1 reward to claim, 2 claimed); the answer to MSGC2S_MC_FSTCHARGE_QUERY.</summary>
+public class MSGS2C_MC_FSTCHARGE_INFO : MSGS2C_MC
+{
+    [Member(0)]
+    public int state;
+
+    public MSGS2C_MC_FSTCHARGE_INFO() : base(7) { }
+}
+
 /// <summary>Asks to enter the guild's hall.</summary>
 public class MSGC2S_FAMILY_ENTERREGION : MSGC2S_MISC
 {

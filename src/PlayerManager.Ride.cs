@@ -7,6 +7,9 @@ public partial class PlayerManager
         uint oldUse = Main.myRideUseFashionID;
         Main.SetRideInfo(msg);
         UIRideSystem.CheckRed();
+        // The role window's red dot: its mount page has something to do.
+        UIManager.RedTip_RoleMain = UIRideSystem.HaveRedTip;
+        UI.ShowAllUIRedTip();
         UIRideSystem.refreshData = true;
         UIRideSystem.refreshBtn = true;
         UIRideSystem.showEffect = Main.myRideLevel > oldLevel;

@@ -60,6 +60,9 @@ public partial class PlayerManager
             UIBeginGift.CheckHaveActive();
             UIBeginGift.bRefreshUI = true;
             UITopRight_Btn.up_red_tip = true;
+            UITopRight_Btn top = UI.GetUI<UITopRight_Btn>(UI_ID_NAME.UITopRight_Btn);
+            if (top != null && top.gameObject.activeSelf)
+                top.UpdateBeginActiveObj();
         });
         net.AddHandler<MSGS2C_INVITECODE_INFO>(msg =>
         {

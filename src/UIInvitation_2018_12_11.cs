@@ -5,9 +5,11 @@ public class UIInvitation_2018_12_11 : MonoBehaviour
 {
     public static bool RedTip = false;
 
+    /// <summary>The tab's red dot: a friend's rebate to claim.</summary>
     public static void CheckRedTip()
     {
-        RedTip = false;
+        UIFriendRebate.CheckRedTip();
+        RedTip = UIFriendRebate.HaveRedTip;
     }
 
     /// <summary>Shows the invite code page and the friends' rebates.</summary>

@@ -1,7 +1,10 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// The HUD panels of the region types: a hidden area (uncharted, usage 4) shows UIUnchared, the gold
 /// island (usage 14) UIGoldIsland; another region hides them. The island's totals redraw when the
-/// player's named numbers come.
+/// player's named numbers come. MSGS2C_ROOMTIME brings the room's time and exit countdown,
+/// MSGS2C_SHAPEPOS the magic gate lords' places (UIMagicTip).
 /// </summary>
 public partial class UIManager
 {
@@ -14,6 +17,27 @@ public partial class UIManager
             ui.ShowInRegion(UI_ID_NAME.UIGoldIsland, SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_MSERVER_ISLAND);
         });
         net.AddHandler<MSGS2C_PLAYER_INTDATA>(msg => UIGoldIsland.bRefresh = true);
+        net.AddHandler<MSGS2C_ROOMTIME>(msg =>
+        {
+            Global.LifeTime = msg.lifetime;
+            if (msg.exitcountdown > 0)
+            {
+                UITopRight_Btn.ExitCountdown = msg.exitcountdown;
+                UITopRight_Btn.bStartCountDown = true;
+            }
+        });
+        net.AddHandler<MSGS2C_SHAPEPOS>(msg =>
+        {
+            Dictionary<int, List<ShapePos>> map = UnitySingleton<DataManager>.Instance.mapShapePos;
+            map.Clear();
+            foreach (ShapePos pos in msg.data ?? new ShapePos[0])
+            {
+                if (!map.ContainsKey(pos.type))
+                    map[pos.type] = new List<ShapePos>();
+                map[pos.type].Add(pos);
+            }
+            UIMagicTip.bRefresh = true;
+        });
         net.AddHandler<MSGS2C_ROOMSTATISINFO>(msg =>
         {
             // A room with cards (prices) opens the card picker, another the dungeon result.

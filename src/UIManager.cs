@@ -318,7 +318,8 @@ public partial class UIManager : UnitySingleton<UIManager>
     {
         pendingRegion = null;
         SceneManager.CurClientSceneType = ClientSceneType.SCENE_MAP;
-        Open(UI_ID_NAME.UITopLeft_New);
+        // The top-right panel takes the region's type in its Show; the top-left panel here.
+        Open(UI_ID_NAME.UITopLeft_New).GetComponent<UITopLeft_New>().ShowServerTypeUI();
         Open(UI_ID_NAME.UILeft_new);
         Open(UI_ID_NAME.UITopRight_Btn);
         Open(UI_ID_NAME.UIEffect);
@@ -327,6 +328,7 @@ public partial class UIManager : UnitySingleton<UIManager>
             Open(UI_ID_NAME.UIMagicTip);
         else
             HideUIByID(UI_ID_NAME.UIMagicTip);
+        ShowAllUIRedTip();
     }
 
     /// <summary>Asks every HUD panel to redraw its red dots.</summary>

@@ -24,6 +24,11 @@ public class UIRechargeSyetem : UIWindow
             UIVipSystem.bGetReward = true;
         });
         net.AddHandler<MSGS2C_MISC_VIPINVEST>(OnVipInvest);
+        net.AddHandler<MSGS2C_MC_FSTCHARGE_INFO>(msg =>
+        {
+            UIFirstRecharge.State = msg.state;
+            UITopRight_Btn.up_red_tip = true;
+        });
     }
 
     static void OnVipInfo(MSGS2C_VIP_INFO msg)

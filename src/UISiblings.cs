@@ -99,8 +99,17 @@ public class UIRankTitle : UIWindow
 
 public class UIBeginActive : UIWindow
 {
-    public static bool CheckBeginActive = false;
-    public static bool HaveRedTip = false;
+    /// <summary>The opening gift (its page here) still has a day to claim, now or later.</summary>
+    public static bool CheckBeginActive
+    {
+        get { return UIBeginGift.bHaveActive; }
+    }
+
+    /// <summary>A day of the opening gift is ready to claim.</summary>
+    public static bool HaveRedTip
+    {
+        get { return UIBeginGift.bHaveReword; }
+    }
 
     /// <summary>The opening events' window; its page here is the opening gift.</summary>
     public override void Show()

@@ -1784,6 +1784,8 @@ public class UITopRight_Btn : MonoBehaviour
 
     public void UpdateBeginActiveObj()
     {
+        SetAllBtnPos();
+        SortFBtn();
     }
 
     public bool CheckHaveBeginActive()

@@ -52,32 +52,57 @@ public class MainScreenTests
     }
 
     [Fact]
-    public void RedDotsFollowTheirFlags()
+    public void ARoomsExitCountdownTakesThePlayerOutAndANewRegionStopsIt()
     {
-        // The day's free prayer (welfare) already taken, so no flag is up at start.
+        using (Game game = Scenario.Start("MSGS2C_RGNENTER {\"nMapID\":3001,\"usage\":2}"))
+        {
+            game.Until(() => Ui.Active(TopRight + "/RoomBtnList") && SceneManager.CurMapID == 3001);
+            game.Server.SendLine("MSGS2C_ROOMTIME {\"exitcountdown\":3}");
+            game.Until(() => Ui.Text(TopRight + "/RoomBtnList/Time") == "Leaving in 2 s");
+            game.Sent<MSGC2S_LEAVECOPYROOM>();
+            Assert.False(Ui.Active(TopRight + "/RoomBtnList/Time"));
+
+            game.Server.SendLine("MSGS2C_ROOMTIME {\"exitcountdown\":30}");
+            game.Until(() => Ui.Active(TopRight + "/RoomBtnList/Time"));
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":3002,\"usage\":2}");
+            game.Until(() => SceneManager.CurMapID == 3002 && Ui.UIManager.MainUIShown);
+            Ui.Frames(60);
+            Assert.False(Ui.Active(TopRight + "/RoomBtnList/Time"));
+        }
+    }
+
+    [Fact]
+    public void AnArenaHidesThePlayersBarAndACrossServerBattlefieldItsPkButton()
+    {
+        using (Game game = Scenario.Start("MSGS2C_RGNENTER {\"nMapID\":1,\"usage\":11}"))
+        {
+            game.Until(() => SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_NEWARENA && !Ui.Active(TopLeft));
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":1,\"usage\":16}");
+            game.Until(() => Ui.Active(TopLeft));
+            Assert.False(Ui.Active(TopLeft + "/Btns/Btn_PK"));
+        }
+    }
+
+    [Fact]
+    public void RedDotsFollowTheirMessages()
+    {
+        // The day's free prayer (welfare) already taken, so no flag is up at start; a VIP 2 player has no logon dot.
         using (Game game = Scenario.Start("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"WPrayGF\",\"nValue\":1867400000}]}"))
         {
             game.Until(() => Ui.Main.GetIntData("WPrayGF") != 0);
             Ui.UIManager.ShowAllUIRedTip();
             Ui.Frames(2);
             Assert.False(Ui.Active(TopRight + "/FunctionBtnList/Btn_Base/Icon_red"));
-            UIFirstRecharge.State = 1;
-            UIManager.RedTip_RoleMain = true;
-            try
-            {
-                Ui.UIManager.ShowAllUIRedTip();
-                Ui.Frames(2);
-                Assert.True(Ui.Active(TopRight + "/FunctionBtnList/Btn_Base/Btn_FirstRecharge/Icon_red"));
-                Assert.True(Ui.Active(TopRight + "/FunctionBtnList/Btn_Base/Icon_red"));
-                Assert.True(Ui.Active(TopLeft + "/Frame/Icon_red"));
-            }
-            finally
-            {
-                UIFirstRecharge.State = 0;
-                UIManager.RedTip_RoleMain = false;
-            }
-            Ui.UIManager.ShowAllUIRedTip();
-            Ui.Frames(2);
+            Assert.False(Ui.Active(TopLeft + "/Btns/Btn_VIP/Icon_red"));
+            game.Server.SendLine("MSGS2C_MC_FSTCHARGE_INFO {\"state\":1}");
+            // Three soul stones raise the mount's level 1: the role window's mount page has a dot.
+            game.Server.SendLine("MSGS2C_GOODS_LIST {\"bAll\":1,\"data\":[{\"nID\":21,\"nGoodsIndex\":3002,\"nAmount\":3}]}");
+            game.Server.SendLine("MSGS2C_RIDES_INFO {\"nLevel\":1,\"nUseModelID\":1}");
+            game.Until(() => Ui.Active(TopLeft + "/Frame/Icon_red") && Ui.Active(TopRight + "/FunctionBtnList/Btn_Base/Btn_FirstRecharge/Icon_red"));
+            Assert.True(Ui.Active(TopRight + "/FunctionBtnList/Btn_Base/Icon_red"));
+
+            game.Server.SendLine("MSGS2C_MC_FSTCHARGE_INFO {\"state\":2}");
+            game.Until(() => !Ui.Active(TopRight + "/FunctionBtnList/Btn_Base/Btn_FirstRecharge"));
             Assert.False(Ui.Active(TopRight + "/FunctionBtnList/Btn_Base/Icon_red"));
         }
     }

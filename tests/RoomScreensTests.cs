@@ -53,13 +53,14 @@ public class GoldIslandTests
     public void TheIslandPanelShowsTheTotalsCountsUpAGainAndOpensTheHelp()
     {
         using (Game game = Scenario.Start("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"islandexp\",\"nValue\":1200},{\"szName\":\"islandgold\",\"nValue\":300},{\"szName\":\"islandrob\",\"nValue\":5}]}",
-            "MSGS2C_RGNENTER {\"nMapID\":2,\"nRegionID\":1,\"fX\":5,\"fZ\":5,\"usage\":14}"))
+            "MSGS2C_ROOMTIME {\"lifetime\":1800}", "MSGS2C_RGNENTER {\"nMapID\":2,\"nRegionID\":1,\"fX\":5,\"fZ\":5,\"usage\":14}"))
         {
             const string Island = "UIRoot/UIGoldIsland";
             game.Until(() => Ui.Active(Island));
             Assert.Equal("1200", Ui.Text(Island + "/Lab_Exp"));
             Assert.Equal("300", Ui.Text(Island + "/Lab_Gold"));
             Assert.Equal(MyColor.GetColor("5/5", EMyColor.Red), Ui.Text(Island + "/Lab_Count"));
+            Assert.Matches(@"^00:(30:00|29:5\d)$", Ui.Text(Island + "/Lab_Time"));
             game.Server.SendLine("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"islandexp\",\"nValue\":1500}]}");
             game.Until(() => Ui.Text(Island + "/Lab_Exp_") == "+300");
             Ui.Frames(60);

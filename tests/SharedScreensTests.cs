@@ -97,6 +97,9 @@ public class SharedScreensTests
             string before = Ui.Text("UIRoot/UIMagicTip/LabTime");
             Ui.Frames(60);
             Assert.NotEqual(before, Ui.Text("UIRoot/UIMagicTip/LabTime"));
+            // The lords' places, from the server.
+            game.Server.SendLine("MSGS2C_SHAPEPOS {\"data\":[{\"type\":2,\"mapid\":5,\"x\":12.5,\"z\":30}]}");
+            game.Until(() => Ui.Text("UIRoot/UIMagicTip/Grid/Item_Maigc0/Lab_Pos") == "12,30");
 
             // Leaving the gate's region takes the tip away.
             game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":1,\"usage\":0}");

@@ -59,6 +59,8 @@ public class WelfareTests : IDisposable
     {
         using (Game game = OpenWelfare(null))
         {
+            // The player came before entering: the HUD laid its buttons out for level 32.
+            Assert.True(Ui.Active("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_Welfare"));
             // Sign-in is locked (level 200) and no online reward came: the level rewards open.
             Assert.True(Ui.Active(W + "/UILevelWelfare"));
             game.SentAfter<MSGC2S_MC_LEVEL_QUERY>(0);
@@ -252,8 +254,9 @@ public class WelfareTests : IDisposable
     [Fact]
     public void InvitesBindACodeAndFriendsRebatesAreClaimed()
     {
-        using (Game game = OpenWelfare("Toggle_Invite"))
+        using (Game game = OpenWelfare("Toggle_Invite", Scenario.MainPlayer.Replace("\"byLevel\":32", "\"byLevel\":100")))
         {
+            Assert.True(Ui.Active(W + "/Toggles/Toggle_Invite/sprRedTip"));
             Assert.Equal("A1B2", Ui.Text(Invite + "/UINewInviteF/Lab_mI"));
             Assert.Equal("Cyra Dain", Ui.Text(Invite + "/UINewInviteF/Lab_mF"));
             Assert.True(Ui.Active(Invite + "/UINewInviteF/objInput"));
@@ -313,6 +316,8 @@ public class WelfareTests : IDisposable
         using (Game game = Start())
         {
             const string G = "UIRoot/UIBeginActive/UIBeginGift";
+            const string Hud = "UIRoot/UITopRight_Btn/FunctionBtnList/Btn_Base/Btn_BeginActive";
+            game.Until(() => Ui.Active(Hud + "/Icon_red"));
             Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_BeginActive");
             Ui.Frames(2);
             Assert.Equal("1/3", Ui.Text(G + "/Slider/Reduced_value"));
@@ -331,6 +336,10 @@ public class WelfareTests : IDisposable
             Assert.Equal("Icon_potion", Ui.Sprite(G + "/GoodsList/Item_Goods0/SprIcon"));
             Assert.False(Ui.Active(G + "/Btn_Get"));
             Assert.True(Ui.Active(G + "/labtomor"));
+
+            game.Server.SendLine("MSGS2C_MISC_NEWAREAGIFT_INFO {\"newAreaInfo\":[{\"state\":2},{\"state\":2},{\"state\":0}]}");
+            game.Until(() => !Ui.Active(Hud + "/Icon_red"));
+            Assert.True(Ui.Active(Hud));
         }
     }
 

@@ -121,6 +121,9 @@ namespace GameServer
             }
             else if (msg is SelectServerQuestCmd)
             {
+                // As a game server: the player's data, then the region enter, then the rest.
+                foreach (string line in scenario.Where(IsPlayer))
+                    SendLine(stream, line);
                 MSGS2C_RGNENTER enter = new MSGS2C_RGNENTER();
                 enter.nMapID = MapID;
                 enter.nMapResID = MapID;
@@ -129,9 +132,14 @@ namespace GameServer
                 enter.fX = 10;
                 enter.fZ = 10;
                 Send(stream, enter);
-                foreach (string line in scenario)
+                foreach (string line in scenario.Where(l => !IsPlayer(l)))
                     SendLine(stream, line);
             }
+        }
+
+        static bool IsPlayer(string line)
+        {
+            return line.TrimStart().StartsWith(typeof(MSGS2C_MAINPLAYER_INFO).Name + " ");
         }
 
         static ServerInfo Zone(int id, string name)
