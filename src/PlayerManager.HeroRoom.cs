@@ -60,15 +60,27 @@ public partial class PlayerManager
         Left_Arena_Mercenary.bChangeHp = true;
     }
 
-    /// <summary>Entering the region of the boss entered last shows the side panel beside the quest tracker; leaving it closes the panel.</summary>
+    /// <summary>
+    /// Entering the region of the boss entered last shows the side panel beside the quest tracker and,
+    /// after a challenge sent, the start countdown (UITop); leaving it closes them.
+    /// </summary>
     void OnHeroRoomEnter(MSGS2C_RGNENTER msg)
     {
         HeroRoom room = Left_Arena_Mercenary.MerBoss_Index == 0 ? null : UnitySingleton<DataManager>.Instance.GetHeroRoomById(Left_Arena_Mercenary.MerBoss_Index);
         Left_Arena_Mercenary panel = LeftArenaPanel();
         if (room != null && room.RegionID == msg.nRegionID)
+        {
             UI.AddOpenEvent((int)UI_ID_NAME.UILeft_new, id => LeftArenaPanel().Show());
-        else if (panel != null && panel.gameObject.activeSelf)
+            // The challenge just sent: no skills until the top bar has counted the fight in.
+            if (UIManager.bHideHeroRoomSkill)
+                Main.SetBanSkill();
+            if (UITop.bHeroRoomCountDown)
+                UI.Open(UI_ID_NAME.UITop);
+            return;
+        }
+        if (panel != null && panel.gameObject.activeSelf)
             Left_Arena_Mercenary.bClose = true;
+        UI.HideUIByID(UI_ID_NAME.UITop);
     }
 
     static Left_Arena_Mercenary LeftArenaPanel()

@@ -85,6 +85,7 @@ public enum UI_ID_NAME
     UIYBShow,
     UIYBSystem,
     UIYinji,
+    UITop,
     UITopLeft_New,
     UITopRight_Btn,
     UILeft_new,

@@ -226,6 +226,12 @@ public class HeroRoomTests
 
             game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":1,\"nMapResID\":1,\"nRegionID\":101,\"usage\":2}");
             game.Until(() => Ui.Active(Side));
+            // The fight is counted in; no skills until it ends.
+            Assert.Equal("three_font", Ui.Sprite("UIRoot/UITop/bg_Countdown"));
+            Assert.False(Ui.Main.CanUseSkill);
+            Ui.Frames(260);
+            Assert.Equal("", Ui.Sprite("UIRoot/UITop/bg_Countdown"));
+            Assert.True(Ui.Main.CanUseSkill);
             Assert.Equal("Defeat the boss\nWin within 180 s", Ui.Text(Side + "/Lab_Aims"));
             Assert.Equal("Knight", Ui.Text(Side + "/Panel_HeroRoom/Item_MerInfo1/Lab_Name"));
             Assert.Equal("Lv:2", Ui.Text(Side + "/Panel_HeroRoom/Item_MerInfo1/Lab_Lv"));
