@@ -112,5 +112,9 @@ public partial class Player
     public void SetAutoFight(bool bAuto, bool bShowTip)
     {
         AutoFight = bAuto;
+        // The main screen's auto-fight sign is the main player's.
+        UIEffect effect = UnitySingleton<UIManager>.Instance.GetUI<UIEffect>(UI_ID_NAME.UIEffect);
+        if (effect != null && this == UnitySingleton<PlayerManager>.Instance.MainPlayer)
+            effect.ShowAutoFight(bAuto);
     }
 }

@@ -63,11 +63,33 @@ public partial class PlayerManager : UnitySingleton<PlayerManager>
 
     void OnMainPlayer(MSGS2C_MAINPLAYER_INFO msg)
     {
+        int oldLevel = Main.byLevel;
+        int oldPower = Main.PowerValue;
         Main.SetData(msg);
         Global.ServerTime = msg.serverTime;
         RefreshTopLeft();
+        ShowPlayerChange(oldLevel, oldPower);
         UITopRight_Btn.up_red_tip = true;
         UITopRight_Btn.up_occ_step = true;
+    }
+
+    /// <summary>
+    /// A new level plays the level-up effect (464) on the main screen's effect layer; a new power
+    /// floats its change (UIProShow). The first player message has nothing to compare.
+    /// </summary>
+    void ShowPlayerChange(int oldLevel, int oldPower)
+    {
+        if (oldLevel == 0)
+            return;
+        UIEffect effect = UI.GetUI<UIEffect>(UI_ID_NAME.UIEffect);
+        if (effect != null && Main.byLevel > oldLevel)
+            effect.ShowEffect(464, new Vector3(0f, 270f, 0f), 3.0f);
+        if (Main.PowerValue != oldPower)
+        {
+            int change = Main.PowerValue - oldPower;
+            string text = string.Format(UnitySingleton<DataManager>.Instance.GetString(100610), (change > 0 ? "+" : string.Empty) + change);
+            UI.Open(UI_ID_NAME.UIProShow).GetComponent<UIProShow>().ShowProChange(text);
+        }
     }
 
     /// <summary>Redraws the player's bar of the main screen when it is showing.</summary>

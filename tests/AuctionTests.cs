@@ -347,6 +347,21 @@ public class AuctionTests
         }
     }
 
+    [Fact]
+    public void ClosingTheRewardsTakesThePlayerToTheMonstersToFightByItself()
+    {
+        using (Game game = OpenXuanShang(2))
+        {
+            Ui.Call(XuanShang, "_GetRandom");
+            Ui.Frames(200);
+            Assert.False(Ui.Active("UIRoot/UIEffect/SprAutoFight"));
+            Ui.Call(XuanShang, "GoodsHide");
+            game.Until(() => Ui.Active("UIRoot/UIEffect/SprAutoFight"));
+            Assert.True(Ui.Main.AutoFight);
+            Assert.False(Ui.Active("UIRoot/UIEffect/SprFindWay"));
+        }
+    }
+
     static Game OpenAdventure(params string[] more)
     {
         Game game = Scenario.Start(Lines.Concat(more).ToArray());

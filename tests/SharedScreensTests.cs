@@ -121,6 +121,18 @@ public class SharedScreensTests
     }
 
     [Fact]
+    public void ANewLevelPlaysItsEffectAndANewPowerFloats()
+    {
+        using (Game game = Scenario.Start())
+        {
+            game.Server.SendLine(Scenario.MainPlayer.Replace("\"byLevel\":32", "\"byLevel\":33").Replace("12345", "12500"));
+            game.Until(() => Ui.Find("UIRoot/UIEffect/effect").transform.childCount == 1);
+            Assert.Equal("effect_464(Clone)", Ui.Find("UIRoot/UIEffect/effect").transform.GetChild(0).name);
+            Assert.Equal(new List<string> { "Power +155" }, Ui.Get<HUDText>("UIRoot/UIProShow/showtip").Lines);
+        }
+    }
+
+    [Fact]
     public void FloatingPropertyTextShowsAndGoes()
     {
         using (Game game = Scenario.Start())
