@@ -34,6 +34,8 @@ public class WelfareTests : IDisposable
         UINewPlayerGift.MsgNPlayerGiftInfo = null;
         UITopRight_Btn.bHaveNPGift = false;
         UIManager.TimeForNPG = 0f;
+        UIBeginGift.ClearData();
+        UIBeginGift.bHaveActive = false;
         UIWelfare.CheckHaveTip();
     }
 
