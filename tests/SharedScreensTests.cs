@@ -97,6 +97,9 @@ public class SharedScreensTests
             string before = Ui.Text("UIRoot/UIMagicTip/LabTime");
             Ui.Frames(60);
             Assert.NotEqual(before, Ui.Text("UIRoot/UIMagicTip/LabTime"));
+            // The lords' places, from the server.
+            game.Server.SendLine("MSGS2C_SHAPEPOS {\"data\":[{\"type\":2,\"mapid\":5,\"x\":12.5,\"z\":30}]}");
+            game.Until(() => Ui.Text("UIRoot/UIMagicTip/Grid/Item_Maigc0/Lab_Pos") == "12,30");
 
             // Leaving the gate's region takes the tip away.
             game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":1,\"usage\":0}");
@@ -114,6 +117,18 @@ public class SharedScreensTests
             Ui.UIManager.Open(UI_ID_NAME.UIMagicTip);
             Ui.Frames(60);
             Assert.False(Ui.UIManager.HasThisUI(UI_ID_NAME.UIMagicTip));
+        }
+    }
+
+    [Fact]
+    public void ANewLevelPlaysItsEffectAndANewPowerFloats()
+    {
+        using (Game game = Scenario.Start())
+        {
+            game.Server.SendLine(Scenario.MainPlayer.Replace("\"byLevel\":32", "\"byLevel\":33").Replace("12345", "12500"));
+            game.Until(() => Ui.Find("UIRoot/UIEffect/effect").transform.childCount == 1);
+            Assert.Equal("effect_464(Clone)", Ui.Find("UIRoot/UIEffect/effect").transform.GetChild(0).name);
+            Assert.Equal(new List<string> { "Power +155" }, Ui.Get<HUDText>("UIRoot/UIProShow/showtip").Lines);
         }
     }
 
