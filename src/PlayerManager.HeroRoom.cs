@@ -12,7 +12,6 @@ public partial class PlayerManager
     public void AddHeroRoomHandlers(NetManager net)
     {
         net.AddHandler<MSGS2C_HEROROOM_PROFIC>(OnProfic);
-        net.AddHandler<MSGS2C_KNIGHT_INFO>(m => { Main.KnightID = m.knightid; UIKnightList.bRefresh = true; });
         net.AddHandler<MSGS2C_HEROROOM_RADISRESULT>(OnRadisResult);
         net.AddHandler<MSGS2C_HEROROOM_BUYCOUNTRESULT>(m => UIArena_Mercenary.bSetSDlave = true);
         net.AddHandler<MSGS2C_PLAYER_INTDATA>(m => UIArena_Mercenary.bSetSDlave = true);

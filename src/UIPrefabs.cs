@@ -60,7 +60,6 @@ public static class UIPrefabs
             case "UITopRight_Btn":
                 Hidden(t, "RoomBtnList");
                 Hidden(t, "RoomBtnList/ObjBloodRecord");
-                t.Find("Btn_DevilSealed").GetComponent<UIButton>().onClick.Add(new EventDelegate(() => UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIDevilSealed)));
                 // Shown while a new-player gift is on offer (UIManager.SetNewPlayerGift).
                 Hidden(t, "FunctionBtnList/Btn_All/Btn_NewPlayerGift");
                 break;
@@ -343,7 +342,7 @@ public static class UIPrefabs
     /// <summary>
     /// The hero boss challenge page, hidden: six boss items, the six quick-clear result items (which
     /// tween in), the drop cell cloned for each drop, and the team panel with its four slots, six hero
-    /// rows and eight fates, the knight ranks' list with its row; its panels and tips start hidden.
+    /// rows and eight fates; its panels and tips start hidden.
     /// </summary>
     static void BuildArenaMercenary(Transform page)
     {
@@ -361,11 +360,9 @@ public static class UIPrefabs
             Add<Item_MerFate>(c, "UIMercenaryTeam/Fate/Content/Fate_" + i);
         Add<Item_Good>(c, "UIDrop/Item_Goods");
         Add<UIMercenaryTeam>(c, "UIMercenaryTeam");
-        Add<Item_Knight>(c, "Knight/UIKnight/Item_Knight");
-        Add<UIKnightList>(c, "Knight");
         Add<UIArena_Mercenary>(page, "");
         foreach (string path in new[] { "UIDrop/Item_Goods", "UIAttribute", "UIDrop", "BuyInfo", "UIEnterSD", "Tips_Help", "UIMercenaryTeam",
-            "UIMercenaryTeam/Fate", "UIMercenaryTeam/Select_Mer", "UIMercenaryTeam/ObjArenaType", "UIMercenaryTeam/AreYouSure", "Knight/UIKnight" })
+            "UIMercenaryTeam/Fate", "UIMercenaryTeam/Select_Mer", "UIMercenaryTeam/ObjArenaType", "UIMercenaryTeam/AreYouSure" })
             Hidden(c, path);
         page.gameObject.SetActive(false);
     }

@@ -22,12 +22,12 @@ public class PsychicTests
     const string Slots = "MSGS2C_SEAL_PSYCHIC_INFO {\"data\":[{\"nSealID\":1,\"nPos\":1,\"nPsychicIndex\":8101,\"nLevel\":2},{\"nSealID\":1,\"nPos\":2,\"nPsychicIndex\":8102,\"nLevel\":1}]}";
     const string Money = "MSGS2C_SEAL_PSYCHIC_MONEY {\"data\":[{\"nType\":28,\"nValue\":25},{\"nType\":29,\"nValue\":5}]}";
 
-    /// <summary>The player's seals, psychic items and shards; the window opened from its HUD button.</summary>
+    /// <summary>The player's seals, psychic items and shards; the window opened as `call UIManager Open UIDevilSealed` does.</summary>
     static Game Open(string slots = Slots, string money = Money)
     {
         Game game = Scenario.Start(Bag, Seals, slots, money);
         game.Until(() => Ui.Main.GetCurrency(28) != 0 && Player.m_dictEquipPsychic.Count > 0);
-        Ui.Click("UIRoot/UITopRight_Btn/Btn_DevilSealed");
+        Ui.UIManager.Open(UI_ID_NAME.UIDevilSealed);
         Ui.Frames(2);
         return game;
     }
