@@ -46,22 +46,31 @@ public static class Host
                     Engine.Step();
                 break;
             case "click":
-                Click(Find(rest));
+                GameObject clicked = Find(rest);
+                if (clicked != null)
+                    Click(clicked);
                 break;
             case "call":
                 string[] call = rest.Split(new[] { ' ' }, 3);
-                if (call.Length > 2)
-                    Find(call[0]).SendMessage(call[1], Arg(Find(call[0]), call[1], call[2]));
-                else
-                    Find(call[0]).SendMessage(call[1]);
+                GameObject called = Find(call[0]);
+                if (called != null && call.Length > 2)
+                    called.SendMessage(call[1], Arg(called, call[1], call[2]));
+                else if (called != null)
+                    called.SendMessage(call[1]);
                 break;
             case "type":
                 string[] typed = rest.Split(new[] { ' ' }, 2);
-                Find(typed[0]).GetComponent<UIInput>().value = typed.Length > 1 ? typed[1] : string.Empty;
+                GameObject box = Find(typed[0]);
+                UIInput input = box?.GetComponents<UIInput>().FirstOrDefault();
+                if (input != null)
+                    input.value = typed.Length > 1 ? typed[1] : string.Empty;
+                else if (box != null)
+                    Console.WriteLine("no input at " + typed[0]);
                 break;
             case "screen":
                 foreach (GameObject root in rest.Length > 0 ? new List<GameObject> { Find(rest) } : Engine.Roots.ToList())
-                    Print(root.transform, rest.Length > 0 ? rest : root.name);
+                    if (root != null)
+                        Print(root.transform, rest.Length > 0 ? rest : root.name);
                 break;
             default:
                 Console.WriteLine("commands: frames N, click PATH, call PATH METHOD [ARG], type PATH TEXT, screen [PATH], quit");
@@ -70,14 +79,25 @@ public static class Host
         return true;
     }
 
-    /// <summary>The object at a path from a scene root, as Transform.Find takes it.</summary>
+    /// <summary>
+    /// The object at a path from a scene root, as Transform.Find takes it, but making nothing (unlike
+    /// the engine stand-in's Find): a missing path prints "no object PATH" and gives null.
+    /// </summary>
     static GameObject Find(string path)
     {
-        string[] parts = path.Split(new[] { '/' }, 2);
-        GameObject root = Engine.Roots.FirstOrDefault(r => r.name == parts[0]);
-        if (root == null)
-            throw new ArgumentException("no root object " + parts[0]);
-        return parts.Length > 1 ? root.transform.Find(parts[1]).gameObject : root;
+        string[] parts = path.Split('/');
+        Transform t = Engine.Roots.FirstOrDefault(r => r.name == parts[0])?.transform;
+        for (int i = 1; i < parts.Length && t != null; i++)
+        {
+            Transform next = null;
+            for (int c = 0; c < t.childCount && next == null; c++)
+                if (t.GetChild(c) != null && t.GetChild(c).name == parts[i])
+                    next = t.GetChild(c);
+            t = next;
+        }
+        if (t == null)
+            Console.WriteLine("no object " + path);
+        return t == null ? null : t.gameObject;
     }
 
     /// <summary>A wired argument as the method takes it: an enum value or a number by its name, else the text.</summary>
@@ -91,16 +111,27 @@ public static class Host
                     return Enum.Parse(t, text);
                 if (t == typeof(int))
                     return int.Parse(text);
+                if (t == typeof(Vector2))
+                {
+                    string[] xy = text.Split(',');
+                    return new Vector2(float.Parse(xy[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xy[1], System.Globalization.CultureInfo.InvariantCulture));
+                }
             }
         return text;
     }
 
     /// <summary>
     /// A click as UICamera delivers it, then, in place of the prefabs' button wiring, the object (or
-    /// its name) to the nearest _OnClick above it.
+    /// its name) to the nearest _OnClick above it. An object not active in the hierarchy takes no
+    /// click, as in NGUI.
     /// </summary>
     public static void Click(GameObject go)
     {
+        if (!go.activeInHierarchy)
+        {
+            Console.WriteLine(go.name + " is not active: no click");
+            return;
+        }
         UICamera.Click(go);
         for (Transform t = go.transform; t != null; t = t.parent)
         {
@@ -133,6 +164,7 @@ public static class Host
         var parts = new List<string>();
         foreach (Component c in go.GetComponents<Component>())
         {
+            if (c is Behaviour b && !b.enabled) continue;
             if (c is UILabel label) parts.Add("\"" + label.text + "\"");
             else if (c is UISprite sprite && !string.IsNullOrEmpty(sprite.spriteName)) parts.Add("sprite " + sprite.spriteName);
             else if (c is UITexture texture && texture.mainTexture != null) parts.Add("texture " + texture.mainTexture.name);

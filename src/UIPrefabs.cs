@@ -13,12 +13,47 @@ public static class UIPrefabs
     {
     }
 
+    /// <summary>
+    /// The buttons a prefab held that its window's code handles by name (its _OnClick) but never finds,
+    /// by prefab: the host and the tests find them and make nothing.
+    /// </summary>
+    static readonly System.Collections.Generic.Dictionary<string, string> Buttons = new System.Collections.Generic.Dictionary<string, string>
+    {
+        { "UIAuction", "UISell/Btn_Search UISell/Btn_SellGoods UISell/Btn_SubNum UITip/Btn_OK" },
+        { "UIBatch", "Btn_OK Btn_Sub" },
+        { "UIDevilSealed", "Seal_1 Seal_2 UILingMei/BtnLMSkill" },
+        { "UIElderSkillUP", "Btn_Up" },
+        { "UIEquipment", "UIToGod/Tog/Btn_HS_3" },
+        { "UIGameActive", "UIArena_Mercenary/ObjChallenge/Btn_AddNum UIArena_Mercenary/ObjChallenge/Btn_Enter UIArena_Mercenary/ObjChallenge/BuyInfo/btn_buy UIArena_Mercenary/ObjChallenge/UIEnterSD/BtnEnterSD UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/AreYouSure/btn_Sure UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/btn_Fate UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/btn_IntoFuben" },
+        { "UIGoldIsland", "Btn_Help" },
+        { "UIGoodsTips", "CloseTip" },
+        { "UIHongBao", "btnSend UISend/btnSend UISend/btnClose UISend/Item_Num/btnAddNum UISend/Item_Num/btnSubNum UISend/Item_Value/btnSubValue" },
+        { "UIHuaShen", "UIHuaShenFB/Tips_NoLave/Btn_Buy UIHuaShenTF/Btn_Reset UIHuaShenTF/Tips_Reset/Btn_OK" },
+        { "UILottery", "BtnList/Btn_Record UIGoods/Btn_CloseUI UIRecord/Btn_CloseRecord" },
+        { "UIMessageTip", "Btn_Close" },
+        { "UIOfflineExp", "Item_Active_N/Btn_Get_N Item_Active_G/Btn_Get_G Item_Active_C/Btn_Get_C" },
+        { "UIPVPActive", "Btn_ArenaReward Btn_ArenaRule UIArena_Reward/Btn_Close UIArena_Reward/Btn_Reward UIArena_Reward/Btn_Score" },
+        { "UIRecActives", "Btn_MyRank" },
+        { "UIRechargeSyetem", "Btn_TabVip Btn_TabVipInvest UIVipSystem/Btn_dredge" },
+        { "UIRideEquipSystem", "UIReEquip/Btn_ZZ" },
+        { "UIShop", "Btn_Close Buy/Btn_Add Buy/Btn_Buy" },
+        { "UIGodTree", "UIGodTreeLevel/Btn_up" },
+        { "UITopLeft_New", "UIBuffs/CloseBuffShow" },
+        { "UIWingSystem", "Toggles/ToggleMake Toggles/ToggleRefine UIWingMake/Btn_Make UIWingSystemJL/Btn_JL UIWingSystemJL/Btn_Line2 UIWingSystemUp/Upgrade/Btn_Up" },
+        { "UIYBSystem", "UIYBPackage/BtnClose" },
+        { "UIYinji", "UIMoyinSystem/Btn_FJ UIMoyinSystem/Btn_TZ UIMoyinSystem/UIMoyinFJ/Btn_Up UIMoyinSystem/UIMoyinFJ/ObjStage/Btn_S4 UIMoyinSystem/UIMoyinQH/BtnClose UIMoyinSystem/UIMoyinQH/Btn_Up" },
+    };
+
     public static void Build(string name, GameObject prefab)
     {
         Transform t = prefab.transform;
         if (prefab.GetComponents<Built>().Length > 0)
             return;
         prefab.AddComponent<Built>();
+        string held;
+        if (Buttons.TryGetValue(name, out held))
+            foreach (string path in held.Split(' '))
+                t.Find(path);
         switch (name)
         {
             case "UIGameActive":

@@ -60,18 +60,9 @@ public static class Ui
         return go != null && go.activeInHierarchy;
     }
 
-    /// <summary>The object at the path as the host finds it: a button only the prefab held is made empty, as the engine stand-in does.</summary>
-    public static GameObject FindOrMake(string path)
-    {
-        string[] parts = path.Split(new[] { '/' }, 2);
-        GameObject root = Engine.Roots.FirstOrDefault(r => r.name == parts[0]);
-        Assert.True(root != null, "no root object " + parts[0]);
-        return parts.Length > 1 ? root.transform.Find(parts[1]).gameObject : root;
-    }
-
     public static void Click(string path)
     {
-        GameObject go = FindOrMake(path);
+        GameObject go = Find(path);
         Assert.True(go.activeInHierarchy, path + " is not showing");
         Host.Click(go);
     }
