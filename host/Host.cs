@@ -53,6 +53,11 @@ public static class Host
             case "call":
                 string[] call = rest.Split(new[] { ' ' }, 3);
                 GameObject called = Find(call[0]);
+                if (called != null && !called.activeInHierarchy)
+                {
+                    Console.WriteLine(call[0] + " is not active: no call");
+                    called = null;
+                }
                 if (called != null && call.Length > 2)
                     called.SendMessage(call[1], Arg(called, call[1], call[2]));
                 else if (called != null)
@@ -100,7 +105,7 @@ public static class Host
         return t == null ? null : t.gameObject;
     }
 
-    /// <summary>A wired argument as the method takes it: an enum value or a number by its name, else the text.</summary>
+    /// <summary>A wired argument as the method takes it: an enum value by its name, a number, true/false, a Vector2 as X,Y, else the text.</summary>
     static object Arg(GameObject go, string method, string text)
     {
         foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
@@ -111,6 +116,8 @@ public static class Host
                     return Enum.Parse(t, text);
                 if (t == typeof(int))
                     return int.Parse(text);
+                if (t == typeof(bool))
+                    return bool.Parse(text);
                 if (t == typeof(Vector2))
                 {
                     string[] xy = text.Split(',');

@@ -19,7 +19,7 @@ public static class UIPrefabs
     /// </summary>
     static readonly System.Collections.Generic.Dictionary<string, string> Buttons = new System.Collections.Generic.Dictionary<string, string>
     {
-        { "UIAuction", "UISell/Btn_Search UISell/Btn_SellGoods UISell/Btn_SubNum UITip/Btn_OK" },
+        { "UIAuction", "UISell/Btn_Search UISell/Btn_SellGoods UISell/Btn_SubNum UISell/Btn_AddNum UISell/Btn_SubPrice UISell/Btn_AddPrice UITip/Btn_OK" },
         { "UIBatch", "Btn_OK Btn_Sub" },
         { "UIDevilSealed", "Seal_1 Seal_2 UILingMei/BtnLMSkill" },
         { "UIElderSkillUP", "Btn_Up" },

@@ -238,4 +238,19 @@ public class LotteryTests : System.IDisposable
             Assert.Equal(5u, sell.nGoodsNum);
         }
     }
+
+    [Fact]
+    public void AGoodsThatCannotBeSoldHidesSaleAndAClickOnTheHiddenButtonSendsNothing()
+    {
+        using (Game game = OpenShop())
+        {
+            Ui.Click(Shop + "/Bag/Item_Good0");
+            Assert.False(Ui.Active("UIRoot/UIGoodsTips/Bottons/Btn_Sale"));
+            int before = game.Received().Count;
+            Host.Click(Ui.Find("UIRoot/UIGoodsTips/Bottons/Btn_Sale"));
+            Ui.Frames(5);
+            Assert.False(Ui.Active("UIRoot/UIMessageTip"));
+            Assert.Equal(0, game.CountAfter<MSGC2S_SHOPSELL>(before));
+        }
+    }
 }

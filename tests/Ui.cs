@@ -67,9 +67,10 @@ public static class Ui
         Host.Click(go);
     }
 
-    /// <summary>A button a prefab wired to a method: SendMessage to the object at path.</summary>
+    /// <summary>A showing button a prefab wired to a method: SendMessage to the object at path.</summary>
     public static void Call(string path, string method, object arg = null)
     {
+        Assert.True(Find(path).activeInHierarchy, path + " is not showing");
         if (arg == null)
             Find(path).SendMessage(method);
         else
