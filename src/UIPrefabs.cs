@@ -27,7 +27,7 @@ public static class UIPrefabs
         { "UIGameActive", "UIArena_Mercenary/ObjChallenge/Btn_AddNum UIArena_Mercenary/ObjChallenge/Btn_Enter UIArena_Mercenary/ObjChallenge/BuyInfo/btn_buy UIArena_Mercenary/ObjChallenge/UIEnterSD/BtnEnterSD UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/AreYouSure/btn_Sure UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/btn_Fate UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/btn_IntoFuben" },
         { "UIGoldIsland", "Btn_Help" },
         { "UIGoodsTips", "CloseTip" },
-        { "UIHongBao", "btnSend UISend/btnSend UISend/btnClose UISend/Item_Num/btnAddNum UISend/Item_Num/btnSubNum UISend/Item_Value/btnSubValue" },
+        { "UIHongBao", "btnSend UISend/btnSend UISend/btnClose UISend/Item_Num/btnAddNum UISend/Item_Num/btnSubNum UISend/Item_Value/btnSubValue UISend/Item_Value/btnAddValue" },
         { "UIHuaShen", "UIHuaShenFB/Tips_NoLave/Btn_Buy UIHuaShenTF/Btn_Reset UIHuaShenTF/Tips_Reset/Btn_OK" },
         { "UILottery", "BtnList/Btn_Record UIGoods/Btn_CloseUI UIRecord/Btn_CloseRecord" },
         { "UIMessageTip", "Btn_Close" },
