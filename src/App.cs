@@ -38,6 +38,7 @@ public class App : UnitySingleton<App>
         UnitySingleton<PlayerManager>.Instance.AddWelfareHandlers(net);
         PlayerManager.AddEquipmentHandlers(net);
         UnitySingleton<PlayerManager>.Instance.AddGenieHandlers(net);
+        UnitySingleton<PlayerManager>.Instance.AddMolingHandlers(net);
         UnitySingleton<PlayerManager>.Instance.AddShenShouHandlers(net);
         UnitySingleton<PlayerManager>.Instance.AddElderHandlers(net);
         UILotteryRecord.AddHandlers(net);

@@ -199,19 +199,24 @@ public partial class DataManager : UnitySingleton<DataManager>
         return new PosItem();
     }
 
+    [ConfigFile("XMLMolingConfig.xml")] public XMLMolingConfig molingConfig = new XMLMolingConfig();
+
+    /// <summary>A moling's config by its index (its goods index); a blank one for an index the config lacks.</summary>
     public MolDInfo GetMyMolInfoByID(int index)
     {
-        return new MolDInfo { Index = index };
+        return molingConfig.molings.Find(m => m.Index == index) ?? new MolDInfo { Index = index };
     }
 
     public string GetMyMolNameByID(int index)
     {
-        return string.Empty;
+        MolDInfo mol = molingConfig.molings.Find(m => m.Index == index);
+        return mol == null ? string.Empty : GetString(mol.Name);
     }
 
+    /// <summary>A make recipe (a moling's ComListID): the molings and currencies it takes.</summary>
     public MolMakeInfo GetMolMakeInfoByID(int id)
     {
-        return null;
+        return molingConfig.makes.Find(m => m.ID == id);
     }
 
     public OnePetInfo GetPetInfoByIndex(int index)
@@ -768,57 +773,85 @@ public class SHSkillInfo
     [XmlElement("SL")] public List<SHProInfoItem> SLInfo = new List<SHProInfoItem>();
 }
 
-/// <summary>A moling crystal's config.</summary>
+/// <summary>The molings (data/config/XMLMolingConfig.xml): each moling, and the make recipes.</summary>
+[XmlRoot("Root")]
+public class XMLMolingConfig
+{
+    [XmlElement("Moling")] public List<MolDInfo> molings = new List<MolDInfo>();
+    [XmlElement("Make")] public List<MolMakeInfo> makes = new List<MolMakeInfo>();
+}
+
+/// <summary>
+/// A moling crystal's config: its index (the goods index of its Type 10 template), name (string id),
+/// icon, quality, the recipe it is used for and the one that makes it (ComListID), its decompose
+/// (FJType 1) or recast (2) button, the experience a decompose gives at each level, its max level.
+/// </summary>
 public class MolDInfo
 {
-    public int Index;
-    public string IconName = string.Empty;
-    public int Quality;
-    public int UseForMakeID;
-    public int isSafteLock;
-    public int ComListID;
-    public int MolingType;
-    public int MakeType;
-    public int FJType;
+    [XmlAttribute("Index")] public int Index;
+    [XmlAttribute("Name")] public int Name;
+    [XmlAttribute("Icon")] public string IconName = string.Empty;
+    [XmlAttribute("Quality")] public int Quality;
+    [XmlAttribute("UseForMakeID")] public int UseForMakeID;
+    [XmlAttribute("isSafteLock")] public int isSafteLock;
+    [XmlAttribute("ComListID")] public int ComListID;
+    [XmlAttribute("MolingType")] public int MolingType;
+    [XmlAttribute("MakeType")] public int MakeType;
+    [XmlAttribute("FJType")] public int FJType;
+    [XmlAttribute("MaxLevel")] public int MaxLevel;
+    [XmlElement("Level")] public List<MolLevelInfo> levels = new List<MolLevelInfo>();
 
     public string GetNameWithQuality()
     {
-        return string.Empty;
+        return MyColor.GetColor(Name, (EMyColor)Quality);
     }
 
+    /// <summary>The experience decomposing this moling at that level gives.</summary>
     public int GetLevelFJExp(int level)
     {
-        return 0;
+        MolLevelInfo l = levels.Find(x => x.Level == level);
+        return l == null ? 0 : l.FJExp;
     }
 
+    /// <summary>Whether that level is the moling's last.</summary>
     public bool MolIsEquipMax(int level)
     {
-        return false;
+        return level >= MaxLevel;
     }
+}
+
+public class MolLevelInfo
+{
+    [XmlAttribute("Lv")] public int Level;
+    [XmlAttribute("FJExp")] public int FJExp;
 }
 
 public class MolMakeItem
 {
-    public int MolIndex;
+    [XmlAttribute("MolIndex")] public int MolIndex;
 }
 
+/// <summary>A currency a recipe takes: 13 gold, 14 bound gold, 21 coins.</summary>
 public class MolCost
 {
-    public int CostType;
-    public int CostValue;
+    [XmlAttribute("CostType")] public int CostType;
+    [XmlAttribute("CostValue")] public int CostValue;
 }
 
 public class MolMakeInfo
 {
-    public List<MolMakeItem> needMoling = new List<MolMakeItem>();
-    public List<MolCost> needCurrency = new List<MolCost>();
+    [XmlAttribute("ID")] public int ID;
+    [XmlElement("Need")] public List<MolMakeItem> needMoling = new List<MolMakeItem>();
+    [XmlElement("Cost")] public List<MolCost> needCurrency = new List<MolCost>();
 }
 
+/// <summary>A moling the player holds (MSGS2C_MOLING_INFO): its id, config index, level, whether it is equipped.</summary>
 public class MyMolServerInfo
 {
     public int molID;
     public int MolLevel;
     public int MolIndex;
+    public bool IsEquip;
 }
 
 public class PetBaseInfo

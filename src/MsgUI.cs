@@ -633,6 +633,42 @@ public class MSGC2S_MOLING_SPLIT : MSGC2S_MOLING
     public MSGC2S_MOLING_SPLIT() : base(3) { }
 }
 
+public class MSGS2C_MOLING : MSGLOGIC2C
+{
+    [Member(0)]
+    public byte msgtype;
+
+    public MSGS2C_MOLING(byte type)
+        : base((byte)MessageDefine.MSGCLIENTTOSERVER_MOLING)
+    {
+        msgtype = type;
+    }
+}
+
+/// <summary>A moling of the player: its id, config index, level, and bEquip 1 when it is equipped.</summary>
+public class MolingData
+{
+    [Member(0)]
+    public int nID;
+    [Member(1)]
+    public int nIndex;
+    [Member(2)]
+    public int nLevel;
+    [Member(3)]
+    public byte bEquip;
+}
+
+/// <summary>The player's molings, all of them (after an equip, decompose or recast too).</summary>
+public class MSGS2C_MOLING_INFO : MSGS2C_MOLING
+{
+    [Member(0, "data")]
+    public int num;
+    [Member(1)]
+    public MolingData[] data;
+
+    public MSGS2C_MOLING_INFO() : base(1) { }
+}
+
 public class MSGC2S_MOYIN_EQUIP : MSGC2S_MOYIN
 {
     [Member(0)]

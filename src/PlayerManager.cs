@@ -447,12 +447,14 @@ public partial class Player : Role
 
     public bool MolingIsEquipOnMol(int molID)
     {
-        return false;
+        return Molings.Exists(m => m.molID == molID && m.IsEquip);
     }
 
+    /// <summary>The level of one of the player's molings; 0 for an id he does not hold.</summary>
     public int GetMolLevelByID(int molID)
     {
-        return 1;
+        MyMolServerInfo mol = Molings.Find(m => m.molID == molID);
+        return mol == null ? 0 : mol.MolLevel;
     }
 
     public PlayerYsSkillInfo GetmyYsSkillInfoByID(uint skillID)

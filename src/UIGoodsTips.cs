@@ -956,8 +956,6 @@ public class UIGoodsTips : UIWindow
         // The lookup must succeed, because MolIsEquipMax is called on the result.
         myMolInfo = UnitySingleton<DataManager>.Instance.GetMyMolInfoByID(molingIndex);
         ((UIGoodsTipMoling)tipMoling).SetMolingData(myMolInfo, molingLv, molID);
-        tipMoling.SetMoling();
-        tipMoling.transform.localPosition = Vector3.zero;
         myMolID = molID;
         molIsLevelMax = myMolInfo.MolIsEquipMax(molingLv);
         // molID 0 means a template-only view, which is never equipped.
@@ -965,6 +963,9 @@ public class UIGoodsTips : UIWindow
             molingIsEquip = false;
         else
             molingIsEquip = UnitySingleton<PlayerManager>.Instance.MainPlayer.MolingIsEquipOnMol(molID);
+        // The buttons are laid out from the state above.
+        tipMoling.SetMoling();
+        tipMoling.transform.localPosition = Vector3.zero;
         gameObject.SetActive(true);
     }
 

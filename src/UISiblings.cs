@@ -287,11 +287,6 @@ public class UIMolDecompose : UIWindow
     }
 }
 
-public class UIMol : UIWindow
-{
-    public static int WantShowMakeID;
-}
-
 public class UIMolInfo : UIWindow
 {
     public static int ShowMolUpID;

@@ -113,4 +113,5 @@ public enum UI_ID_NAME
     UITalkMovie,
     UINoCardResult,
     UIRoomResult,
+    UIMol,
 }

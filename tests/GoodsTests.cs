@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -203,6 +205,37 @@ public class GoodsTests
         {
             Ui.UIManager.ShowNoGoodTip(GameCurrency.GetCurrencyGoodsIndex((int)EMoneyList.Gem), 0, null);
             Assert.Equal("[d200ff]Gem[-] is not enough", Ui.UIManager.CurrentTip);
+        }
+    }
+
+    [Fact]
+    public void AMolingsTipShowsLevelAndEquipStateRecastsWithItsRecipeAndDecomposes()
+    {
+        string[] lines = File.ReadAllLines(Path.Combine(App.DataPath, "..", "..", "..", "..", "..", "host", "scenarios", "moling.txt"))
+            .Where(l => l.StartsWith("MSGS2C_") && !l.StartsWith("MSGS2C_MAINPLAYER_INFO")).ToArray();
+        using (Game game = Scenario.Start(lines))
+        {
+            const string Mol = "UIRoot/UIMol/Grid/Item_Good_";
+            game.Until(() => Ui.Main.Molings.Count == 4);
+            Ui.UIManager.Open(UI_ID_NAME.UIMol);
+            Ui.Click(Mol + "1");    // the Frost, equipped, at its last level
+            Assert.Equal("Lv.5", Ui.Text(Tips + "/objMolling/Lab_Level"));
+            Assert.True(Ui.Active(Buttons + "/Btn_MolUnEquip"));
+            Assert.False(Ui.Active(Buttons + "/Btn_MolEquip") || Ui.Active(Buttons + "/Btn_MolUp"));
+            Ui.Click(Mol + "3");    // the Thunder at level 2: its recast gives its recipe back
+            Ui.Click(Buttons + "/Btn_MolCF");
+            Assert.Equal("Recast " + "Thunder Moling".GetColor(EMyColor.MC_GOLD) + " into Frost Moling and Storm Moling, 20000 gold, 5000 bound gold, 640 experience and 30 coins?", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
+            int before = game.Received().Count;
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            Assert.Equal(504, game.SentAfter<MSGC2S_MOLING_SPLIT>(before).nID);
+            Ui.Click(Mol + "2");    // the Storm, quality 4: asks first
+            Ui.Click(Buttons + "/Btn_MolFJ");
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            Assert.Equal(new[] { 503 }, game.SentAfter<MSGC2S_MOLING_DECOMPOSE>(before).nOtherID);
+            game.Server.SendLine("MSGS2C_MOLING_INFO {\"data\":[{\"nID\":501,\"nIndex\":10201,\"nLevel\":3,\"bEquip\":1}]}");
+            game.Until(() => !Ui.Active(Mol + "1"));
+            Ui.Click(Mol + "0");
+            Assert.True(Ui.Active(Buttons + "/Btn_MolUnEquip"));
         }
     }
 }

@@ -238,4 +238,20 @@ public class LotteryTests : System.IDisposable
             Assert.Equal(5u, sell.nGoodsNum);
         }
     }
+
+    [Fact]
+    public void TheSpiritBoardsMolingsShowIconQualityAndATipOfNameAtLevelOne()
+    {
+        using (Game game = Open())
+        {
+            const string Cell = Lottery + "/ObjMoLing/Item_Lottery/Item_Lottery1/Item_Goods";
+            Ui.Click(Lottery + "/BtnList/BtnMoLing");
+            Assert.Equal("Icon_mol_thunder", Ui.Sprite(Cell + "/SprIcon"));
+            Assert.Equal("quality_5", Ui.Sprite(Cell + "/sprQuan"));
+            Ui.Click(Cell);
+            Assert.Equal("Thunder Moling".GetColor(EMyColor.MC_GOLD), Ui.Text("UIRoot/UIGoodsTips/objMolling/Lab_Name"));
+            Assert.Equal("Lv.1", Ui.Text("UIRoot/UIGoodsTips/objMolling/Lab_Level"));
+            Assert.False(Ui.Active("UIRoot/UIGoodsTips/Bottons/Btn_MolEquip"));
+        }
+    }
 }
