@@ -114,4 +114,5 @@ public enum UI_ID_NAME
     UITalkMovie,
     UINoCardResult,
     UIRoomResult,
+    UIMol,
 }
