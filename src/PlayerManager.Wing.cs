@@ -9,6 +9,19 @@ public partial class PlayerManager
         net.AddHandler<MSGS2C_WING_INFO>(OnWingInfo);
         net.AddHandler<MSGS2C_WING_PROPERTY>(OnWingProperty);
         net.AddHandler<MSGS2C_WING_RESULT>(OnWingResult);
+        net.AddHandler<MSGS2C_GOODS_LIST>(OnWingGoods);
+    }
+
+    /// <summary>Goods came or went: the open tabs redraw what they count of the bag, and the red dots.</summary>
+    void OnWingGoods(MSGS2C_GOODS_LIST msg)
+    {
+        UIWingSystem.CheckRed();
+        UIWingSystem.bRefreshRed = true;
+        UIWingMake.bRefreshGoods = true;
+        UIWingRefine.wingRefineResult = 1;
+        UIWingSystemUpgrade.bRefreshNum = true;
+        UIWingSystemJL.bRefreshNum = true;
+        UIWingSystemJP.bRefresh = true;
     }
 
     void OnWingInfo(MSGS2C_WING_INFO msg)

@@ -15,6 +15,8 @@ public class UIWingMake : MonoBehaviour
     public static bool bRefreshRatio = false;
     /// <summary>Raised by an answer to making; the next FixedUpdate redraws the recipe.</summary>
     public static bool bRefresh = false;
+    /// <summary>Raised when goods came or went; the next FixedUpdate recounts the recipe's material.</summary>
+    public static bool bRefreshGoods = false;
     /// <summary>The equipment put into the recipe.</summary>
     public static List<Goods> UpGoodList = new List<Goods>();
 
@@ -24,6 +26,7 @@ public class UIWingMake : MonoBehaviour
     Item_WingMake[] needItems = new Item_WingMake[MaxNeedNum];
     Item_WingMUp[] upItems = new Item_WingMUp[MaxUpNum];
     Item_Good itemResult;
+    int stuffSlot = -1;
     UILabel labName;
     UILabel labRatio;
 
@@ -85,7 +88,8 @@ public class UIWingMake : MonoBehaviour
             needItems[n].ShowWingInfo(gd == null ? 0 : gd.WingGenerationByStepLv(), new List<int> { wing });
             needItems[n++].AutoPutIn();
         }
-        if (info.StuffID > 0 && n < MaxNeedNum)
+        stuffSlot = info.StuffID > 0 && n < MaxNeedNum ? n : -1;
+        if (stuffSlot >= 0)
             needItems[n++].ShowGoodStuff(info.StuffID, info.StuffCount);
         for (; n < MaxNeedNum; n++)
             needItems[n].ShowLock();
@@ -175,6 +179,12 @@ public class UIWingMake : MonoBehaviour
         {
             bRefresh = false;
             SelectWing(curInfo);
+        }
+        if (bRefreshGoods)
+        {
+            bRefreshGoods = false;
+            if (curInfo != null && stuffSlot >= 0)
+                needItems[stuffSlot].ShowGoodStuff(curInfo.StuffID, curInfo.StuffCount);
         }
         if (bRefreshRatio)
         {

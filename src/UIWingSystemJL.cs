@@ -9,6 +9,8 @@ public class UIWingSystemJL : MonoBehaviour
     public static bool HaveRedTip = false;
     /// <summary>Raised when the wing data changes; the next FixedUpdate redraws the tab.</summary>
     public static bool bRefresh = false;
+    /// <summary>Raised when goods came or went; the next FixedUpdate recounts the goods cells.</summary>
+    public static bool bRefreshNum = false;
 
     bool bInit = false;
     int curLine = 0;
@@ -139,6 +141,12 @@ public class UIWingSystemJL : MonoBehaviour
 
     void FixedUpdate()
     {
+        if (bRefreshNum)
+        {
+            bRefreshNum = false;
+            foreach (Item_WingJLGood c in goodItems)
+                c.ShowMyHaveNum();
+        }
         if (bRefresh)
         {
             bRefresh = false;

@@ -13,6 +13,8 @@ public class UIWingSystemUpgrade : MonoBehaviour
     public static bool HaveUpRedTip = false;
     /// <summary>Raised when the wing data changes; the next FixedUpdate redraws the level page.</summary>
     public static bool bRefresh = false;
+    /// <summary>Raised when goods came or went; the next FixedUpdate recounts the goods cells.</summary>
+    public static bool bRefreshNum = false;
 
     bool bInit = false;
     Transform tranUp;
@@ -167,6 +169,12 @@ public class UIWingSystemUpgrade : MonoBehaviour
 
     void FixedUpdate()
     {
+        if (bRefreshNum)
+        {
+            bRefreshNum = false;
+            foreach (Item_WingSUpCost c in costItems)
+                c.ShowMyHaveNum();
+        }
         if (bRefresh)
         {
             bRefresh = false;

@@ -156,6 +156,20 @@ public class WingTests
     }
 
     [Fact]
+    public void NewGoodsRedrawTheOpenTabsCounts()
+    {
+        using (Game game = Open())
+        {
+            Ui.Click(Make + "/WingList/Item_Wing1");
+            game.Server.SendLine("MSGS2C_GOODS_LIST {\"bAll\":0,\"data\":[{\"nID\":24,\"nGoodsIndex\":3101,\"nAmount\":12,\"nPos\":2}]}");
+            game.Until(() => Ui.Text(Make + "/ItemNeed2/Lab_Num") == "12/10");
+            Ui.Click(Win + "/Toggles/ToggleWingJL");
+            game.Server.SendLine("MSGS2C_GOODS_LIST {\"bAll\":0,\"data\":[{\"nID\":33,\"nGoodsIndex\":3109,\"nAmount\":1,\"nPos\":11}]}");
+            game.Until(() => Ui.Text(JL + "/Item_WingJLGood0/Label_CostNum") == "1");
+        }
+    }
+
+    [Fact]
     public void RefineShowsTheWornWingsLevelPropertiesAndCostAndSendsTheRequest()
     {
         using (Game game = Open())
