@@ -21,6 +21,8 @@ public partial class PlayerManager
         net.AddHandler<MSGS2C_SEAL_PSYCHIC_UNEQUIP>(OnPsychicUnEquip);
         net.AddHandler<MSGS2C_SEAL_PSYCHIC_UPGRADE>(OnPsychicUpgrade);
         net.AddHandler<MSGS2C_SEAL_PSYCHIC_DECOMPOSE>(OnPsychicDecompose);
+        // Goods came or went: the psychic bag is read again (and decomposed when full and so set).
+        net.AddHandler<MSGS2C_GOODS_LIST>(msg => UIPsychicSystem.bRefreshAllPsychic = true);
     }
 
     void OnSealInfo(MSGS2C_SEAL_INFO msg)
