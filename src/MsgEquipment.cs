@@ -38,6 +38,15 @@ public class MSGS2C_UPGRADEINFO : MSGS2C_EQUIP_BASE
     public MSGS2C_UPGRADEINFO() : base(1) { }
 }
 
+/// <summary>The answer to a foundry compose (MSGC2S_MISC_EQUIP_FOUNDRY): byResult 1 made, 0 failed.</summary>
+public class MSGS2C_EQUIP_FOUNDRY : MSGS2C_EQUIP_BASE
+{
+    [Member(0)]
+    public byte byResult;
+
+    public MSGS2C_EQUIP_FOUNDRY() : base(2) { }
+}
+
 /// <summary>Splits an equipment piece of the bag into what UIUnrealColor previews.</summary>
 public class MSGC2S_EQUIP_SPLIT : MSGC2S_MISC
 {
