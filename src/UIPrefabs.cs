@@ -120,6 +120,10 @@ public static class UIPrefabs
                 break;
             case "UIHongBao":
                 Add<UIHongBaoSend>(t, "UISend");
+                // The send panel's inputs: each shows on its Label and hands a change to UIHongBaoSend.
+                HongBaoInput(t, "UISend/Item_Num/InputNum", s => s.OnNumChange());
+                HongBaoInput(t, "UISend/Item_Value/InputValue", s => s.OnValueChange());
+                HongBaoInput(t, "UISend/InputTips", s => s.OnTipsChange());
                 Add<UIHongBaoInfo>(t, "UIInfo");
                 Hidden(t, "obj_item");
                 Hidden(t, "UIInfo/item_get");
@@ -158,6 +162,8 @@ public static class UIPrefabs
                 t.Find("UIReEquip/UIMyGoodsPanel").GetComponent<UIMyWrapContent>().itemSize = 90;
                 t.Find("UIReForge/Panel").GetComponent<UIMyWrapContent>().itemSize = 40;
                 t.Find("UIReAddEquip/Panel").GetComponent<UIMyWrapContent>().itemSize = 100;
+                for (int i = 1; i <= 6; i++)
+                    Add<ReAddEquipButton>(t, "UIReAddEquip/Panel/Item_ReAddEquip_" + i);
                 break;
             case "UIHuaShen":
                 // The dungeon's monster cells and output goods; the stage button copied for each
@@ -292,6 +298,15 @@ public static class UIPrefabs
         }
     }
 
+    /// <summary>A mount equipment row's button: the prefab wires it to UIReAddEquip.SetCheck with the row's CurrPos.</summary>
+    public class ReAddEquipButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            GetComponentInParent<UIReAddEquip>().SetCheck(GetComponent<Item_ReAddEquip>().CurrPos);
+        }
+    }
+
     /// <summary>A talk option: the prefab wires its click to UINPCTalk.OnClick with the option's name.</summary>
     public class TalkButton : MonoBehaviour
     {
@@ -308,6 +323,13 @@ public static class UIPrefabs
             if (c.GetType() == typeof(T))
                 return;
         go.AddComponent<T>();
+    }
+
+    static void HongBaoInput(Transform root, string path, System.Action<UIHongBaoSend> onChange)
+    {
+        UIInput input = root.Find(path).GetComponent<UIInput>();
+        input.label = root.Find(path + "/Label").GetComponent<UILabel>();
+        input.onChange.Add(new EventDelegate(() => onChange(UIInput.current.GetComponentInParent<UIHongBaoSend>())));
     }
 
     static void Hidden(Transform root, string path)

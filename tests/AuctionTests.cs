@@ -230,25 +230,24 @@ public class AuctionTests
             Ui.Click(Send + "/Item_Value/btnSubValue");
             Assert.Equal("2", Ui.Text(Send + "/Item_Num/InputNum/Label"));
             // Beyond today's limit (100 - 30 used) or 30 packets: refused and told.
-            Ui.Find(Send + "/Item_Value/InputValue/Label").GetComponent<UILabel>().text = "71";
-            Ui.Call(Send, "OnValueChange");
+            Ui.Get<UIInput>(Send + "/Item_Value/InputValue").value = "71";
             Assert.Equal("Today's red packet limit is used up", Ui.UIManager.CurrentTip);
             Assert.Equal("2", Ui.Text(Send + "/Item_Value/InputValue/Label"));
-            Ui.Find(Send + "/Item_Value/InputValue/Label").GetComponent<UILabel>().text = "70";
-            Ui.Call(Send, "OnValueChange");
-            Ui.Find(Send + "/Item_Num/InputNum/Label").GetComponent<UILabel>().text = "31";
-            Ui.Call(Send, "OnNumChange");
+            Ui.Get<UIInput>(Send + "/Item_Value/InputValue").value = "70";
+            Ui.Get<UIInput>(Send + "/Item_Num/InputNum").value = "31";
             Assert.Equal("At most 30 packets", Ui.UIManager.CurrentTip);
             Assert.Equal("2", Ui.Text(Send + "/Item_Num/InputNum/Label"));
 
-            // An empty wish is told; with a wish the packet goes out.
+            // An empty wish or a blocked word is told; with a wish the packet goes out.
             int before = game.Received().Count;
-            Ui.Find(Send + "/InputTips/Label").GetComponent<UILabel>().text = "";
-            Ui.Call(Send, "OnTipsChange");
+            Ui.Get<UIInput>(Send + "/InputTips").value = "";
             Ui.Click(Send + "/btnSend");
             Assert.Equal("Write a wish first", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
-            Ui.Find(Send + "/InputTips/Label").GetComponent<UILabel>().text = "Cheers";
-            Ui.Call(Send, "OnTipsChange");
+            Ui.Get<UIInput>(Send + "/InputTips").value = "swindle";
+            Ui.Click(Send + "/btnSend");
+            Assert.Equal("The wish holds a word that is not allowed", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            Ui.Get<UIInput>(Send + "/InputTips").value = "Cheers";
             Ui.Click(Send + "/btnSend");
             MSGC2S_REDPACKET_GETINFO msg = game.SentAfter<MSGC2S_REDPACKET_GETINFO>(before);
             Assert.Equal(new object[] { 0u, 2, 70, "Cheers" }, new object[] { msg.Index, msg.nCount, msg.nMoney, msg.congratulations });
