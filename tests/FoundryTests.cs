@@ -87,6 +87,22 @@ public class FoundryTests
     }
 
     [Fact]
+    public void TheAnswerRecountsTheMaterialAndTellsAFailureOrPlaysTheEffect()
+    {
+        using (Game game = OpenMount(Lines))
+        {
+            ChooseSaddle();
+            game.Server.SendLine("MSGS2C_GOODS_LIST {\"bAll\":0,\"data\":[{\"nID\":17,\"nGoodsIndex\":3001,\"nAmount\":1,\"nPos\":2}]}");
+            game.Server.SendLine("MSGS2C_EQUIP_FOUNDRY {\"byResult\":0}");
+            game.Until(() => Ui.UIManager.CurrentTip == "The forge failed");
+            Assert.Equal("[ff0000]1/2[-]", Ui.Text(F + "/MustNeedGoods/Lab_BR"));
+            Assert.False(Ui.Active(F + "/ef_wingmix"));
+            game.Server.SendLine("MSGS2C_EQUIP_FOUNDRY {\"byResult\":1}");
+            game.Until(() => Ui.Active(F + "/ef_wingmix"));
+        }
+    }
+
+    [Fact]
     public void EquipmentPutInByOneKeyOrThePickerAreForged()
     {
         using (Game game = OpenMount(Lines))

@@ -251,6 +251,22 @@ public class PsychicTests
     }
 
     [Fact]
+    public void NewGoodsShowInTheBagAndAFullBagIsDecomposedWhenSoSet()
+    {
+        using (Game game = Open())
+        {
+            game.Server.SendLine("MSGS2C_GOODS_LIST {\"bAll\":0,\"data\":[{\"nID\":105,\"nGoodsIndex\":8104,\"nAmount\":1,\"nPos\":4,\"nQuality\":3}]}");
+            game.Until(() => Icons(Pack + "/Panel").Length == 5);
+            Ui.Call(LM, "OpenLingMeiFJ");
+            Ui.Call(FJ, "SelectAutoDecomposeWhenFull");
+            int before = game.Received().Count;
+            // The sixth item fills the bag (Max 6): what the chosen quality takes is decomposed.
+            game.Server.SendLine("MSGS2C_GOODS_LIST {\"bAll\":0,\"data\":[{\"nID\":106,\"nGoodsIndex\":8201,\"nAmount\":1,\"nPos\":5,\"nQuality\":3}]}");
+            Assert.Equal(new[] { 2, 2, 1 }, game.SentAfter<MSGC2S_SEAL_PSYCHIC_DECOMPOSE>(before).data.Select(d => d.nCount).ToArray());
+        }
+    }
+
+    [Fact]
     public void ChoosingItemsFillsTheSelectionAndThePreviewAndDecomposingSendsIt()
     {
         using (Game game = Open())

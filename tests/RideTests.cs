@@ -358,6 +358,24 @@ public class RideTests
     }
 
     [Fact]
+    public void ARowOfTheListPicksThePieceToForge()
+    {
+        using (Game game = Open(Goods(), Ride()))
+        {
+            Ui.Click(W + "/Btn_RideEquip");
+            Ui.Click(Equip + "/Toggles/ToggleForge");
+            Ui.Click(Equip + "/UIReAddEquip/Panel/Item_ReAddEquip_2");
+            Ui.Frames(2);
+            Assert.True(Ui.Active(Equip + "/UIReAddEquip/Panel/Item_ReAddEquip_2/check"));
+            Assert.False(Ui.Active(Equip + "/UIReAddEquip/Panel/Item_ReAddEquip_1/check"));
+            Assert.Equal("Defence +0", Ui.Text(Equip + "/UIReForge/Panel/Item_ReForgeAdd1/Lab_Des"));
+            int before = game.Received().Count;
+            Ui.Click(Equip + "/UIReForge/Btn_QH");
+            Assert.Equal(32u, game.SentAfter<MSGC2S_RIDES_UPGRADE_EQUIP>(before).nEquipID);
+        }
+    }
+
+    [Fact]
     public void ALowRateIsConfirmedShortMaterialAndTheTopLevelAreTold()
     {
         const string F = Equip + "/UIReForge";
