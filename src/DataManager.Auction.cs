@@ -16,11 +16,28 @@ public partial class DataManager
     public List<AuctionInfo> AuctionSellingList = new List<AuctionInfo>();
     public List<AuctionLogInfo> AuctionLogList = new List<AuctionLogInfo>();
 
-    /// <summary>Where the bounty's monsters are sought: no config of recommended places here, so where the player stands.</summary>
+    /// <summary>
+    /// Where the bounty's monsters are sought: no config of recommended places here, so the monster of
+    /// the current map whose level is nearest the player's; where the player stands when the map has none.
+    /// </summary>
     public UnityEngine.Vector3 GetPlayerCurrRecommendPos()
     {
         MainPlayer main = UnitySingleton<PlayerManager>.Instance.MainPlayer;
-        return main == null ? UnityEngine.Vector3.zero : main.GetPosition();
+        if (main == null)
+            return UnityEngine.Vector3.zero;
+        UnityEngine.Vector3 pos = main.GetPosition();
+        int gap = int.MaxValue;
+        if (SceneManager.CurSceneInfo.Monster_Info != null)
+            foreach (MonsterInfo m in SceneManager.CurSceneInfo.Monster_Info.Values)
+            {
+                MonsterBase mb = GetMonster(m.OrgName);
+                if (mb != null && System.Math.Abs(mb.Level - main.byLevel) < gap)
+                {
+                    gap = System.Math.Abs(mb.Level - main.byLevel);
+                    pos = SceneManager.CurSceneInfo.GetRealVec(m.X, m.Z);
+                }
+            }
+        return pos;
     }
 }
 

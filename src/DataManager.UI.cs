@@ -163,8 +163,13 @@ public partial class DataManager : UnitySingleton<DataManager>
         return null;
     }
 
+    /// <summary>Where the monster of this name stands on the current map (an empty place, map 0, when it is not there).</summary>
     public PosItem GetMonsterPosInfo(string name)
     {
+        if (SceneManager.CurSceneInfo.Monster_Info != null)
+            foreach (MonsterInfo m in SceneManager.CurSceneInfo.Monster_Info.Values)
+                if (m.OrgName == name)
+                    return new PosItem { mapid = SceneManager.CurMapID, x = m.X, z = m.Z };
         return new PosItem();
     }
 

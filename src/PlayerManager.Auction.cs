@@ -61,6 +61,7 @@ public partial class PlayerManager
         net.AddHandler<MSGS2C_REDPACKET_NOTICE>(UIHongBao.OnLogs);
         net.AddHandler<MSGS2C_REDPACKET_SENDCOUNT>(UIHongBao.OnLimitMoney);
 
+        net.AddHandler<MSGS2C_QUERYREWARDQUESTDETAIL>(QuestManager.SetBountyMonster);
         net.AddHandler<MSGS2C_QUERYREWARDQUESTDETAIL>(UIXuanShang.Open);
         net.AddHandler<MSGS2C_REFRESHSTARREWARDQUEST>(UIXuanShang.SetData);
         net.AddHandler<MSGS2C_AUTO_UPDATE_STAR>(msg =>

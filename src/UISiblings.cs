@@ -339,20 +339,23 @@ public static class MyScriptController
     }
 }
 
+/// <summary>Transfers: the main player is put at a target of this map at once, to fight there.</summary>
 public static class TransferManager
 {
-    /// <summary>The last target a quest transfer was asked for.</summary>
-    public static string LastTarget = string.Empty;
-
+    /// <summary>A transfer to the scene monster of this name (the find-way mark's move button).</summary>
     public static void Transfer_Quest(string orgName)
     {
-        LastTarget = orgName;
+        PosItem pos = UnitySingleton<DataManager>.Instance.GetMonsterPosInfo(orgName);
+        if (pos.mapid == SceneManager.CurMapID)
+            UnitySingleton<PlayerManager>.Instance.MainPlayer.TransferTo(pos.x, pos.z);
     }
 
     /// <summary>A transfer to a quest's target (group, quest; type 1 by the flying item).</summary>
     public static void Transfer_Quest(int groupID, int questID, int type)
     {
-        LastTarget = groupID + "/" + questID;
+        MonsterInfo target = QuestManager.QuestTarget(groupID, questID);
+        if (target != null)
+            UnitySingleton<PlayerManager>.Instance.MainPlayer.TransferTo(target.X, target.Z);
     }
 }
 

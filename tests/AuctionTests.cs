@@ -294,6 +294,49 @@ public class AuctionTests
         return game;
     }
 
+    static float[] Place()
+    {
+        UnityEngine.Vector3 p = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetPosition();
+        return new[] { p.x, p.z };
+    }
+
+    [Fact]
+    public void FindWayWalksToTheBountysMonsterAndATransferPutsThePlayerThere()
+    {
+        using (Game game = OpenXuanShang(2))
+        {
+            // The Grey Wolf King (WolfKing) stands at (4, 16) of map 1; the player at (10, 10).
+            Ui.Call(XuanShang, "_FindWay");
+            Ui.Frames(1);
+            Assert.True(Ui.Active("UIRoot/UIEffect/SprFindWay/Move_Btn"));
+            Assert.NotEqual(new[] { 4f, 16f }, Place());
+            game.Until(() => Ui.Active("UIRoot/UIEffect/SprAutoFight"));
+            Assert.Equal(new[] { 4f, 16f }, Place());
+
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":1,\"nMapResID\":1,\"nRegionID\":1,\"fX\":10,\"fZ\":10}");
+            game.Server.SendLine(Typed("MSGS2C_QUERYREWARDQUESTDETAIL"));
+            game.Until(() => Ui.Active(XuanShang + "/g0") && Place()[0] == 10f);
+            Ui.Call(XuanShang, "_TransferTo");
+            Assert.Equal(new[] { 4f, 16f }, Place());
+        }
+    }
+
+    [Fact]
+    public void ClosingTheRewardWalksToTheMonsterNearestThePlayersLevel()
+    {
+        using (Game game = OpenXuanShang(2))
+        {
+            // A level 12 player: the Wolf (level 10) at (15, 5) rather than the Wolf King (30).
+            game.Server.SendLine(Scenario.MainPlayer.Replace("\"byLevel\":32", "\"byLevel\":12"));
+            game.Until(() => Ui.Main.byLevel == 12);
+            Ui.Call(XuanShang, "_GetRandom");
+            game.Until(() => Ui.Active(XuanShang + "/UIGoods"));
+            Ui.Call(XuanShang, "GoodsHide");
+            game.Until(() => Ui.Active("UIRoot/UIEffect/SprAutoFight"));
+            Assert.Equal(new[] { 15f, 5f }, Place());
+        }
+    }
+
     [Fact]
     public void TheBountyDetailOpensItsWindowAndRefreshFinishAndAutoSendTheirRequests()
     {
