@@ -236,25 +236,24 @@ public class AuctionTests
             Ui.Click(Send + "/Item_Value/btnSubValue");
             Assert.Equal("2", Ui.Text(Send + "/Item_Num/InputNum/Label"));
             // Beyond today's limit (100 - 30 used) or 30 packets: refused and told.
-            Ui.Find(Send + "/Item_Value/InputValue/Label").GetComponent<UILabel>().text = "71";
-            Ui.Call(Send, "OnValueChange");
+            Ui.Get<UIInput>(Send + "/Item_Value/InputValue").value = "71";
             Assert.Equal("Today's red packet limit is used up", Ui.UIManager.CurrentTip);
             Assert.Equal("2", Ui.Text(Send + "/Item_Value/InputValue/Label"));
-            Ui.Find(Send + "/Item_Value/InputValue/Label").GetComponent<UILabel>().text = "70";
-            Ui.Call(Send, "OnValueChange");
-            Ui.Find(Send + "/Item_Num/InputNum/Label").GetComponent<UILabel>().text = "31";
-            Ui.Call(Send, "OnNumChange");
+            Ui.Get<UIInput>(Send + "/Item_Value/InputValue").value = "70";
+            Ui.Get<UIInput>(Send + "/Item_Num/InputNum").value = "31";
             Assert.Equal("At most 30 packets", Ui.UIManager.CurrentTip);
             Assert.Equal("2", Ui.Text(Send + "/Item_Num/InputNum/Label"));
 
-            // An empty wish is told; with a wish the packet goes out.
+            // An empty wish or a blocked word is told; with a wish the packet goes out.
             int before = game.Received().Count;
-            Ui.Find(Send + "/InputTips/Label").GetComponent<UILabel>().text = "";
-            Ui.Call(Send, "OnTipsChange");
+            Ui.Get<UIInput>(Send + "/InputTips").value = "";
             Ui.Click(Send + "/btnSend");
             Assert.Equal("Write a wish first", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
-            Ui.Find(Send + "/InputTips/Label").GetComponent<UILabel>().text = "Cheers";
-            Ui.Call(Send, "OnTipsChange");
+            Ui.Get<UIInput>(Send + "/InputTips").value = "swindle";
+            Ui.Click(Send + "/btnSend");
+            Assert.Equal("The wish holds a word that is not allowed", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            Ui.Get<UIInput>(Send + "/InputTips").value = "Cheers";
             Ui.Click(Send + "/btnSend");
             MSGC2S_REDPACKET_GETINFO msg = game.SentAfter<MSGC2S_REDPACKET_GETINFO>(before);
             Assert.Equal(new object[] { 0u, 2, 70, "Cheers" }, new object[] { msg.Index, msg.nCount, msg.nMoney, msg.congratulations });
@@ -299,6 +298,49 @@ public class AuctionTests
         Game game = Scenario.Start(lines);
         game.Until(() => Ui.Active(XuanShang + "/g0") && Ui.Text(XuanShang + "/g0/lab1") != "");
         return game;
+    }
+
+    static float[] Place()
+    {
+        UnityEngine.Vector3 p = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetPosition();
+        return new[] { p.x, p.z };
+    }
+
+    [Fact]
+    public void FindWayWalksToTheBountysMonsterAndATransferPutsThePlayerThere()
+    {
+        using (Game game = OpenXuanShang(2))
+        {
+            // The Grey Wolf King (WolfKing) stands at (4, 16) of map 1; the player at (10, 10).
+            Ui.Call(XuanShang, "_FindWay");
+            Ui.Frames(1);
+            Assert.True(Ui.Active("UIRoot/UIEffect/SprFindWay/Move_Btn"));
+            Assert.NotEqual(new[] { 4f, 16f }, Place());
+            game.Until(() => Ui.Active("UIRoot/UIEffect/SprAutoFight"));
+            Assert.Equal(new[] { 4f, 16f }, Place());
+
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":1,\"nMapResID\":1,\"nRegionID\":1,\"fX\":10,\"fZ\":10}");
+            game.Server.SendLine(Typed("MSGS2C_QUERYREWARDQUESTDETAIL"));
+            game.Until(() => Ui.Active(XuanShang + "/g0") && Place()[0] == 10f);
+            Ui.Call(XuanShang, "_TransferTo");
+            Assert.Equal(new[] { 4f, 16f }, Place());
+        }
+    }
+
+    [Fact]
+    public void ClosingTheRewardWalksToTheMonsterNearestThePlayersLevel()
+    {
+        using (Game game = OpenXuanShang(2))
+        {
+            // A level 12 player: the Wolf (level 10) at (15, 5) rather than the Wolf King (30).
+            game.Server.SendLine(Scenario.MainPlayer.Replace("\"byLevel\":32", "\"byLevel\":12"));
+            game.Until(() => Ui.Main.byLevel == 12);
+            Ui.Call(XuanShang, "_GetRandom");
+            game.Until(() => Ui.Active(XuanShang + "/UIGoods"));
+            Ui.Call(XuanShang, "GoodsHide");
+            game.Until(() => Ui.Active("UIRoot/UIEffect/SprAutoFight"));
+            Assert.Equal(new[] { 15f, 5f }, Place());
+        }
     }
 
     [Fact]
