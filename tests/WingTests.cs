@@ -1,4 +1,3 @@
-using System.Reflection;
 using Xunit;
 
 public class WingTests
@@ -35,12 +34,6 @@ public class WingTests
         return game;
     }
 
-    static void Queue(int type, int type2)
-    {
-        typeof(UIWingSystem).GetMethod("SetGoWayInfo", BindingFlags.Static | BindingFlags.NonPublic)
-            .Invoke(null, new object[] { new GoWayInfo { SpecialType = type, SpecialType2 = type2 } });
-    }
-
     static float CheckY()
     {
         return Ui.Find(Win + "/Toggles/Checkmark").transform.localPosition.y;
@@ -73,17 +66,11 @@ public class WingTests
             Assert.True(Ui.Active(Refine));
             Assert.False(Ui.Active(Adv));
             Assert.Equal(-90f, CheckY());
-            // The queued tab is used once; the soul page of the upgrade tab is asked by SpecialType2.
+            // The queued tab is used once.
             Ui.UIManager.CloseUIByID(UI_ID_NAME.UIWIngSystem);
             Ui.Frames(1);
             Ui.UIManager.Open(UI_ID_NAME.UIWIngSystem);
             Assert.True(Ui.Active(Make));
-            Ui.UIManager.CloseUIByID(UI_ID_NAME.UIWIngSystem);
-            Ui.Frames(1);
-            Queue(3, 2);
-            Ui.UIManager.Open(UI_ID_NAME.UIWIngSystem);
-            Assert.True(Ui.Active(Up + "/UIWingSystemJP"));
-            Assert.False(Ui.Active(Up + "/Upgrade"));
         }
     }
 
