@@ -223,7 +223,7 @@ public partial class Player : Role
 
     public void SetData(MSGS2C_MAINPLAYER_INFO msg)
     {
-        dwID = msg.dwID;
+        ID = dwID = msg.dwID;
         szName = msg.szName ?? string.Empty;
         PlayerManager.CurUserInfo.CharName = szName;
         byLevel = msg.byLevel;

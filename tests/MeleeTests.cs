@@ -239,7 +239,7 @@ public class MeleeTests
             game.Until(() => Ui.Active(Rank) && Ui.Text(Rank + "/Lab_name") == "Ranking");
             Assert.Equal("No ranking yet", Ui.Text(Rank + "/Lab_Top"));
             game.Server.SendLine("MSGS2C_OCCUPATION_MELEE_RANK {\"data\":[{\"strRoleName\":\"Brutus\",\"nPlayerID\":501,\"nRank\":1,\"nScore\":90}," +
-                "{\"strRoleName\":\"Aria\",\"nPlayerID\":1000,\"nRank\":2,\"nScore\":75},{\"strRoleName\":\"Cato\",\"nPlayerID\":502,\"nRank\":3,\"nScore\":60}," +
+                "{\"strRoleName\":\"Aria\",\"nPlayerID\":7,\"nRank\":2,\"nScore\":75},{\"strRoleName\":\"Cato\",\"nPlayerID\":502,\"nRank\":3,\"nScore\":60}," +
                 "{\"strRoleName\":\"Dido\",\"nPlayerID\":503,\"nRank\":4,\"nScore\":50}]}");
             game.Until(() => Ui.Text(Rank + "/Lab_Top") != "No ranking yet");
             Assert.Equal("1. Brutus  90 points\n2. Aria  75 points\n3. Cato  60 points", Ui.Text(Rank + "/Lab_Top"));
