@@ -131,7 +131,7 @@ public partial class Helper
     }
 
     /// <summary>Levels past the cap (SupremeLevel) count again from 1 as supreme levels.</summary>
-    public const int SupremeLevel = 100;
+    public const int SupremeLevel = 370;
 
     public static int SupremeLvNum(int level)
     {

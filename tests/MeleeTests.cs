@@ -23,7 +23,7 @@ public class MeleeTests
     const string Schedule2 = "MSGS2C_MELEE_SCHEDULE {\"stage\":2,\"type\":2,\"data\":[{\"strName\":\"Marcus\",\"groupid\":1,\"column\":1,\"result\":1}]}";
     const string Duel = "MSGS2C_RGNENTER {\"nMapID\":6002,\"nMapResID\":1,\"nRegionID\":6002,\"fX\":10,\"fZ\":10,\"usage\":23}";
     const string Opponent = "MSGS2C_ADDPLAYER {\"dwID\":501,\"szName\":\"Brutus\",\"byLevel\":45,\"byOccupation\":1,\"Hp\":5000,\"MaxHP\":5000,\"fX\":12,\"fZ\":10}";
-    const string Suffer = "MSGS2C_MELEE_ROUNDBATTLE_SUFFERINFO {\"rolename\":\"Brutus\",\"level\":45,\"occ\":2,\"direction\":0}";
+    const string Suffer = "MSGS2C_MELEE_ROUNDBATTLE_SUFFERINFO {\"rolename\":\"Brutus\",\"level\":150,\"occ\":2,\"direction\":0}";
 
     /// <summary>A section of packed player data: id, length, bytes.</summary>
     static void Section(BinaryWriter w, ECBINARYDATAWITHCLIENT id, BinarySerializer data)
@@ -277,7 +277,7 @@ public class MeleeTests
             Assert.Equal("[00ff00]Aria[-]", Ui.Text(Top + "/Player/LabelName"));
             Assert.Equal("[00ff00]Lv.32[-]", Ui.Text(Top + "/Player/LabLvl"));
             Assert.Equal("[ff0000]Brutus[-]", Ui.Text(Top + "/Other/LabelName"));
-            Assert.Equal("[ff0000]Lv.45[-]", Ui.Text(Top + "/Other/LabLvl"));
+            Assert.Equal("[ff0000]Lv.150[-]", Ui.Text(Top + "/Other/LabLvl"));
             Assert.Equal("occ_2", Ui.Sprite(Top + "/Other/IconOcc"));
             Assert.False(main.CanMove || main.CanUseSkill);
             Assert.True(Ui.Active("effect_pingzhang"));
