@@ -120,7 +120,7 @@ public class UIShop : UIWindow
             Item_Good cell = bag.Find("Item_Good" + i).GetComponent<Item_Good>();
             cell.gameObject.SetActive(true);
             cell.Init(GoodsPosType.Packet);
-            cell.SetData(goods[i]);
+            cell.SetData(goods[i], goods[i].Amount);
         }
         for (int i = goods.Count; i < bag.childCount; i++)
             bag.GetChild(i).gameObject.SetActive(false);
@@ -154,7 +154,9 @@ public class UIShop : UIWindow
         switch (btnName)
         {
             case "Btn_Add":
-                buyCount++;
+                // A listing with a stock (nNum above 0) sells no more than it holds.
+                if (curGood != null && (curGood.nNum <= 0 || buyCount < curGood.nNum))
+                    buyCount++;
                 ShowChosen();
                 break;
             case "Btn_Sub":

@@ -194,12 +194,14 @@ public class LotteryTests : System.IDisposable
             Ui.Frames(1);
             Assert.True(Ui.Active(Shop + "/Panel/Item_ShopB0/ItemShop2/sprCheckItem"));
             Assert.Equal("Stock 3", Ui.Text(Shop + "/Buy/Item_Shop/LabLastNum"));
-            Ui.Click(Shop + "/Buy/Btn_Add");
-            Assert.Equal("10000", Ui.Text(Shop + "/Buy/Lab_Total"));
+            // The count stops at the stock.
+            for (int i = 0; i < 3; i++)
+                Ui.Click(Shop + "/Buy/Btn_Add");
+            Assert.Equal("15000", Ui.Text(Shop + "/Buy/Lab_Total"));
             int before = game.Received().Count;
             Ui.Click(Shop + "/Buy/Btn_Buy");
             MSGC2S_SHOPBUY buy = game.SentAfter<MSGC2S_SHOPBUY>(before);
-            Assert.Equal(new[] { 1, 2, 41501, 2 }, new[] { buy.nShopID, buy.lIdx, (int)buy.dwGoodsIndex, buy.nNum });
+            Assert.Equal(new[] { 1, 2, 41501, 3 }, new[] { buy.nShopID, buy.lIdx, (int)buy.dwGoodsIndex, buy.nNum });
             game.Server.SendLine("MSGS2C_SHOPBUY {\"lIdx\":2,\"dwGoodsIndex\":41501,\"nNum\":0}");
             game.Until(() => Ui.Active(Shop + "/Panel/Item_ShopB0/ItemShop2/BuyEnd"));
             Assert.Equal("", Ui.Text(Shop + "/Buy/Item_Shop/LabLastNum"));
@@ -229,6 +231,7 @@ public class LotteryTests : System.IDisposable
     {
         using (Game game = OpenShop())
         {
+            Assert.Equal("12", Ui.Text(Shop + "/Bag/Item_Good1/Lab_BR"));
             Ui.Click(Shop + "/Bag/Item_Good2");
             Ui.Click("UIRoot/UIGoodsTips/Bottons/Btn_Sale");
             int before = game.Received().Count;
