@@ -18,8 +18,11 @@ public partial class PlayerManager
         Main.SetGenieInfo(msg);
         UIGenieUp.CheckUp();
         UIGenieEvolution.CheckRed();
-        UIGenieUp.refreshUI = true;
-        UIGenieUp.bGenieUp = oldLevel > 0 && Main.GenieLevel > oldLevel;
+        // A level-up redraws through the pop-up, which shows the old values against the new.
+        if (oldLevel > 0 && Main.GenieLevel > oldLevel)
+            UIGenieUp.bGenieUp = true;
+        else
+            UIGenieUp.refreshUI = true;
         UIGenieEvolution.refreshUI = true;
     }
 }

@@ -63,6 +63,7 @@ public class GenieTests
             Ui.Frames(2);
             Assert.Equal("Lv.3", Ui.Text(Up + "/Label_LV"));
             Assert.True(Ui.Active(Up + "/UIPetUpInfo"));
+            Assert.Equal("2", Ui.Text(Up + "/UIPetUpInfo/LabLv"));
             Assert.Equal("3", Ui.Text(Up + "/UIPetUpInfo/LabNextLv"));
             Assert.Equal("0/0", Ui.Text(Up + "/LabUpExp"));
         }
