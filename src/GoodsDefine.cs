@@ -23,7 +23,7 @@ public enum EGOODS_ADDON_PRO
     EGAP_NONE = 0,
     EGAP_BASE_MIN_ATK = 1,
     EGAP_BASE_ATK_ADD_CLIENT = 2,
-    EGAP_PET_ATK = 3,
+    EGAP_PET_ATK = 2516,
     EGAP_PET_ESSE = 4,
     EGAP_PET_EXP = 5,
     EGAP_WING_HP = 6,

@@ -87,6 +87,7 @@ public class GenieTests
             Assert.Equal("[Common] Fox Cub", Ui.Text(Evo + "/Label_Name"));
             Assert.Equal("2", Ui.Text(Evo + "/ObjUnLock/Lab_CurStage"));
             Assert.Equal("3", Ui.Text(Evo + "/ObjUnLock/Lab_NextStage"));
+            Assert.Equal("Pet attack +35", Ui.Text(Evo + "/ObjUnLock/Lab_CurFight"));
             Assert.Equal("[ff0000]60[-]/80", Ui.Text(Evo + "/ObjEvoExpInfo/LabUpExp"));
             Assert.Equal("Score 200", Ui.Text(Evo + "/LabPetSocre"));
             Assert.Equal("Opens at level 3", Ui.Text(Evo + "/Skills/ItemGenieSkill2/Lock/LabNeed"));
