@@ -108,7 +108,7 @@ public class UIArena_Top : UIWindow
     }
     private void UpdateHP()
     {
-        // other starts as a new Player, so this search runs only after other has been set to null.
+        // other starts as a new Player, which (on no GameObject) counts as null, so the search runs until an opponent is found.
         // If several players exist, the last non-main one in the list wins.
         if (other == null)
         {

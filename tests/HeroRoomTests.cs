@@ -250,7 +250,8 @@ public class HeroRoomTests
     [Fact]
     public void TheMatchHeaderShowsBothFightersCountsDownAndStartsTheFight()
     {
-        using (Game game = Scenario.Start("MSGS2C_NEWARENA_RANKINFO {\"score\":1250,\"rank\":12}", "MSGS2C_NEWARENA_SUFFERINFO {\"name\":\"Borin\",\"lvl\":105,\"occ\":2,\"score\":1650,\"rank\":5}"))
+        using (Game game = Scenario.Start("MSGS2C_NEWARENA_RANKINFO {\"score\":1250,\"rank\":12}", "MSGS2C_NEWARENA_SUFFERINFO {\"name\":\"Borin\",\"lvl\":105,\"occ\":2,\"score\":1650,\"rank\":5}",
+            "MSGS2C_ADDPLAYER {\"dwID\":501,\"szName\":\"Borin\",\"byLevel\":105,\"byOccupation\":2,\"Hp\":1000,\"MaxHP\":4000,\"fX\":12,\"fZ\":10}"))
         {
             const string Top = "UIRoot/UIArena_Top";
             game.Until(() => Ui.Active(Top));
@@ -275,6 +276,7 @@ public class HeroRoomTests
             Ui.Frames(51);
             Assert.Equal("00:04:59", Ui.Text(Top + "/LabelTime"));
             Assert.Equal(0.75f, Ui.Get<UISprite>(Top + "/Player/hp").fillAmount);
+            Assert.Equal(0.25f, Ui.Get<UISprite>(Top + "/Other/hp").fillAmount);
         }
     }
 

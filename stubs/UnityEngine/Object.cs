@@ -26,7 +26,8 @@ namespace UnityEngine
         public override int GetHashCode() => id;
         public override bool Equals(object o) => o is Object ob ? this == ob : o == null && !this;
 
-        static bool Dead(Object o) => o is null || o.destroyed;
+        // As in Unity, a MonoBehaviour made with `new` (on no GameObject) is null too.
+        static bool Dead(Object o) => o is null || o.destroyed || (o is MonoBehaviour m && m.gameObject is null);
         public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !Dead(o);
