@@ -272,6 +272,12 @@ public static class UIPrefabs
                 Items(t.Find("UIGodTreeLevel/LevelPanel/GetGoodsListScroll"), "Item", 3);
                 Items(t.Find("UIGodTreeLevel/NextLevelPanel/GetGoodsListScroll"), "Item", 3);
                 Items(t.Find("UIGodTreeStage/Attribute"), "Item", 3);
+                foreach (string list in new[] { "CurStageReward", "NextStageReward" })
+                {
+                    Transform rewards = t.Find("UIGodTreeStage/Panel_RewardList/" + list);
+                    rewards.GetComponent<UIScrollView>().movement = UIScrollView.Movement.Horizontal;
+                    Items(rewards, "Item", 3);
+                }
                 for (int i = 0; i < 3; i++)
                     Add<StageUpCost>(t, "UIGodTreeStage/ItemCosts/Cost" + i);
                 Hidden(t, "UIGodTreeLevel/LevelMaxTip");

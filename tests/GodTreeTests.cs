@@ -93,6 +93,23 @@ public class GodTreeTests
     }
 
     [Fact]
+    public void TheRewardPreviewListsThisRanksAndTheNextRanksRewards()
+    {
+        using (Game game = Open(Lines.Select(l => l.Replace("\"stage\":2,", "\"stage\":3,")).ToArray()))
+        {
+            Ui.Click(Tree + "/Toggles/ToggleStage");
+            game.Until(() => Ui.Text(Stage + "/_LabStage") == "Rank 0");
+            Ui.Click(Stage + "/Btn_RewardList");
+            const string Preview = Stage + "/Panel_RewardList";
+            Assert.Equal("Icon_potion", Ui.Sprite(Preview + "/CurStageReward/Item0/SprIcon"));
+            Assert.False(Ui.Active(Preview + "/CurStageReward/Item1"));
+            Assert.Equal("Icon_sword", Ui.Sprite(Preview + "/NextStageReward/Item0/SprIcon"));
+            Assert.Equal("Icon_ore", Ui.Sprite(Preview + "/NextStageReward/Item1/SprIcon"));
+            Assert.False(Ui.Active(Preview + "/NextStageReward/Item2"));
+        }
+    }
+
+    [Fact]
     public void AutomaticStageUpRepeatsUntilStoppedAndABreakthroughWithoutItsMaterialIsTold()
     {
         using (Game game = Open(Lines))

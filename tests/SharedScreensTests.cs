@@ -158,31 +158,6 @@ public class SharedScreensTests
     }
 
     [Fact]
-    public void TheRewardPreviewListsThisStagesAndTheNextRanksRewards()
-    {
-        using (Game game = Scenario.Start())
-        {
-            // The god tree window's stage page holds the preview with its reward cells.
-            GameObject page = new GameObject("RewardPreview");
-            foreach (string list in new[] { "CurStageReward", "NextStageReward" })
-            {
-                page.transform.Find(list).gameObject.AddComponent<UIScrollView>().movement = UIScrollView.Movement.Horizontal;
-                for (int i = 0; i < 3; i++)
-                    page.transform.Find(list + "/Item" + i);
-            }
-            UIGodTree.m_godTreeData = UnitySingleton<DataManager>.Instance.godTreeData;
-            UIGodTree.m_nStage = 5;
-            UIRewardPreview preview = page.AddComponent<UIRewardPreview>();
-            preview.Show();
-            Assert.Equal("Icon_potion", Ui.Sprite("RewardPreview/CurStageReward/Item0/SprIcon"));
-            Assert.Equal("Icon_sword", Ui.Sprite("RewardPreview/CurStageReward/Item1/SprIcon"));
-            Assert.False(Ui.Active("RewardPreview/CurStageReward/Item2"));
-            Assert.Equal("Icon_sword", Ui.Sprite("RewardPreview/NextStageReward/Item0/SprIcon"));
-            Assert.Equal("Icon_ore", Ui.Sprite("RewardPreview/NextStageReward/Item1/SprIcon"));
-        }
-    }
-
-    [Fact]
     public void TheNewFunctionPreviewShowsTheFunctionAndItsClaimSendsTheRequest()
     {
         using (Game game = Scenario.Start("MSGS2C_NEWFUNCTION {\"nID\":20}"))
