@@ -30,7 +30,7 @@ public class UIMeleeReward : UIWindow
 
         m_tfPreview = transform.FindChild("UIPreview");
         m_labTitle = m_tfPreview.FindChild("LabTitle").GetComponent<UILabel>();
-        m_arrItemReward = m_tfPreview.FindChild("RewardList").GetComponentsInChildren<Item_Good>();
+        m_arrItemReward = m_tfPreview.FindChild("RewardList").GetComponentsInChildren<Item_Good>(true);
         m_grid = m_tfPreview.FindChild("RewardList").GetComponent<UIGrid>();
     }
 

@@ -234,6 +234,7 @@ public static class UIPrefabs
                     Items(t.Find("RewardsInfo/Item_Level" + i + "/RewardList"), "Item", 4);
                 for (int i = 0; i < 4; i++)
                     Add<Item_Good>(t, "UIPreview/RewardList/Item" + i);
+                Hidden(t, "UIPreview");
                 break;
             case "UIYinji":
                 Rows(t.Find("UIMoyinSystem/UIMyGoodsPanel"), "Item_MoyinList_", 7);

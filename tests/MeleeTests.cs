@@ -361,8 +361,9 @@ public class MeleeTests
             Assert.Equal("Best eight", Ui.Text(rows + "Item_Level2/Lab_Condition"));
             Assert.False(Ui.Active(rows + "Item_Level3"));
 
-            Ui.UIManager.GetUI<UIMeleeReward>(UI_ID_NAME.UIMeleeReward).ShowRewardPreview(2);
             const string preview = "UIRoot/UIMeleeReward/UIPreview/";
+            Assert.False(Ui.Active("UIRoot/UIMeleeReward/UIPreview"));
+            Ui.Call("UIRoot/UIMeleeReward", "ShowRewardPreview", 2);
             Assert.Equal("Finalist", Ui.Text(preview + "LabTitle"));
             Assert.Equal("Icon_ore", Ui.Sprite(preview + "RewardList/Item0/SprIcon"));
             Assert.Equal("10", Ui.Text(preview + "RewardList/Item0/Lab_BR"));
