@@ -56,6 +56,7 @@ public static class UIPrefabs
                 Hidden(t, "UIBuffs");
                 Hidden(t, "ExperienceVIP");
                 Hidden(t, "Btn_PreGift");
+                Hidden(t, "Btns/Btn_VIP/Icon_red");
                 break;
             case "UITopRight_Btn":
                 Hidden(t, "RoomBtnList");

@@ -21,6 +21,7 @@ public class MainScreenTests
             Assert.Equal("75%", Ui.Text(TopLeft + "/RoleBar/SliderHp/LabProNum"));
             Assert.Equal("50%", Ui.Text(TopLeft + "/RoleBar/SliderMp/LabProNum"));
             Assert.Equal("2", Ui.Text(TopLeft + "/Btns/Btn_VIP/LvL"));
+            Assert.False(Ui.Active(TopLeft + "/Btns/Btn_VIP/Icon_red"));
 
             game.Until(() => Ui.Active(Left + "/Quests/Item_questLeft_1_1"));
             Assert.Equal("[Main]Kill the wolves", Ui.Text(Left + "/Quests/Item_questLeft_1_1/Label_TypeLvName"));
