@@ -37,7 +37,7 @@ public static class UIPrefabs
         { "UIRechargeSyetem", "Btn_TabVip Btn_TabVipInvest UIVipSystem/Btn_dredge" },
         { "UIRideEquipSystem", "UIReEquip/Btn_ZZ" },
         { "UIShop", "Btn_Close Buy/Btn_Add Buy/Btn_Buy" },
-        { "UIGodTree", "UIGodTreeLevel/Btn_up" },
+        { "UIGodTree", "UIGodTreeLevel/Btn_up UIGodTreeStage/Btn_RewardList" },
         { "UITopLeft_New", "UIBuffs/CloseBuffShow" },
         { "UIWingSystem", "Toggles/ToggleMake Toggles/ToggleRefine UIWingMake/Btn_Make UIWingSystemJL/Btn_JL UIWingSystemJL/Btn_Line2 UIWingSystemUp/Upgrade/Btn_Up" },
         { "UIYBSystem", "UIYBPackage/BtnClose" },
@@ -91,6 +91,7 @@ public static class UIPrefabs
                 Hidden(t, "UIBuffs");
                 Hidden(t, "ExperienceVIP");
                 Hidden(t, "Btn_PreGift");
+                Hidden(t, "Btns/Btn_VIP/Icon_red");
                 break;
             case "UITopRight_Btn":
                 Hidden(t, "RoomBtnList");
@@ -277,6 +278,7 @@ public static class UIPrefabs
                     Items(t.Find("RewardsInfo/Item_Level" + i + "/RewardList"), "Item", 4);
                 for (int i = 0; i < 4; i++)
                     Add<Item_Good>(t, "UIPreview/RewardList/Item" + i);
+                Hidden(t, "UIPreview");
                 break;
             case "UIYinji":
                 Rows(t.Find("UIMoyinSystem/UIMyGoodsPanel"), "Item_MoyinList_", 7);
@@ -319,6 +321,12 @@ public static class UIPrefabs
                 Items(t.Find("UIGodTreeLevel/LevelPanel/GetGoodsListScroll"), "Item", 3);
                 Items(t.Find("UIGodTreeLevel/NextLevelPanel/GetGoodsListScroll"), "Item", 3);
                 Items(t.Find("UIGodTreeStage/Attribute"), "Item", 3);
+                foreach (string list in new[] { "CurStageReward", "NextStageReward" })
+                {
+                    Transform rewards = t.Find("UIGodTreeStage/Panel_RewardList/" + list);
+                    rewards.GetComponent<UIScrollView>().movement = UIScrollView.Movement.Horizontal;
+                    Items(rewards, "Item", 3);
+                }
                 for (int i = 0; i < 3; i++)
                     Add<StageUpCost>(t, "UIGodTreeStage/ItemCosts/Cost" + i);
                 Hidden(t, "UIGodTreeLevel/LevelMaxTip");

@@ -85,6 +85,7 @@ public class GenieTests
             Ui.Frames(2);
             Assert.Equal("Lv.3", Ui.Text(Up + "/Label_LV"));
             Assert.True(Ui.Active(Up + "/UIPetUpInfo"));
+            Assert.Equal("2", Ui.Text(Up + "/UIPetUpInfo/LabLv"));
             Assert.Equal("3", Ui.Text(Up + "/UIPetUpInfo/LabNextLv"));
             Assert.Equal("0/0", Ui.Text(Up + "/LabUpExp"));
         }
@@ -108,6 +109,7 @@ public class GenieTests
             Assert.Equal("[Common] Fox Cub", Ui.Text(Evo + "/Label_Name"));
             Assert.Equal("2", Ui.Text(Evo + "/ObjUnLock/Lab_CurStage"));
             Assert.Equal("3", Ui.Text(Evo + "/ObjUnLock/Lab_NextStage"));
+            Assert.Equal("Pet attack +35", Ui.Text(Evo + "/ObjUnLock/Lab_CurFight"));
             Assert.Equal("[ff0000]60[-]/80", Ui.Text(Evo + "/ObjEvoExpInfo/LabUpExp"));
             Assert.Equal("Score 200", Ui.Text(Evo + "/LabPetSocre"));
             Assert.Equal("Opens at level 3", Ui.Text(Evo + "/Skills/ItemGenieSkill2/Lock/LabNeed"));

@@ -23,7 +23,7 @@ public class MeleeTests
     const string Schedule2 = "MSGS2C_MELEE_SCHEDULE {\"stage\":2,\"type\":2,\"data\":[{\"strName\":\"Marcus\",\"groupid\":1,\"column\":1,\"result\":1}]}";
     const string Duel = "MSGS2C_RGNENTER {\"nMapID\":6002,\"nMapResID\":1,\"nRegionID\":6002,\"fX\":10,\"fZ\":10,\"usage\":23}";
     const string Opponent = "MSGS2C_ADDPLAYER {\"dwID\":501,\"szName\":\"Brutus\",\"byLevel\":45,\"byOccupation\":1,\"Hp\":5000,\"MaxHP\":5000,\"fX\":12,\"fZ\":10}";
-    const string Suffer = "MSGS2C_MELEE_ROUNDBATTLE_SUFFERINFO {\"rolename\":\"Brutus\",\"level\":45,\"occ\":2,\"direction\":0}";
+    const string Suffer = "MSGS2C_MELEE_ROUNDBATTLE_SUFFERINFO {\"rolename\":\"Brutus\",\"level\":150,\"occ\":2,\"direction\":0}";
 
     /// <summary>A section of packed player data: id, length, bytes.</summary>
     static void Section(BinaryWriter w, ECBINARYDATAWITHCLIENT id, BinarySerializer data)
@@ -239,7 +239,7 @@ public class MeleeTests
             game.Until(() => Ui.Active(Rank) && Ui.Text(Rank + "/Lab_name") == "Ranking");
             Assert.Equal("No ranking yet", Ui.Text(Rank + "/Lab_Top"));
             game.Server.SendLine("MSGS2C_OCCUPATION_MELEE_RANK {\"data\":[{\"strRoleName\":\"Brutus\",\"nPlayerID\":501,\"nRank\":1,\"nScore\":90}," +
-                "{\"strRoleName\":\"Aria\",\"nPlayerID\":1000,\"nRank\":2,\"nScore\":75},{\"strRoleName\":\"Cato\",\"nPlayerID\":502,\"nRank\":3,\"nScore\":60}," +
+                "{\"strRoleName\":\"Aria\",\"nPlayerID\":7,\"nRank\":2,\"nScore\":75},{\"strRoleName\":\"Cato\",\"nPlayerID\":502,\"nRank\":3,\"nScore\":60}," +
                 "{\"strRoleName\":\"Dido\",\"nPlayerID\":503,\"nRank\":4,\"nScore\":50}]}");
             game.Until(() => Ui.Text(Rank + "/Lab_Top") != "No ranking yet");
             Assert.Equal("1. Brutus  90 points\n2. Aria  75 points\n3. Cato  60 points", Ui.Text(Rank + "/Lab_Top"));
@@ -277,7 +277,7 @@ public class MeleeTests
             Assert.Equal("[00ff00]Aria[-]", Ui.Text(Top + "/Player/LabelName"));
             Assert.Equal("[00ff00]Lv.32[-]", Ui.Text(Top + "/Player/LabLvl"));
             Assert.Equal("[ff0000]Brutus[-]", Ui.Text(Top + "/Other/LabelName"));
-            Assert.Equal("[ff0000]Lv.45[-]", Ui.Text(Top + "/Other/LabLvl"));
+            Assert.Equal("[ff0000]Lv.150[-]", Ui.Text(Top + "/Other/LabLvl"));
             Assert.Equal("occ_2", Ui.Sprite(Top + "/Other/IconOcc"));
             Assert.False(main.CanMove || main.CanUseSkill);
             Assert.True(Ui.Active("effect_pingzhang"));
@@ -361,8 +361,9 @@ public class MeleeTests
             Assert.Equal("Best eight", Ui.Text(rows + "Item_Level2/Lab_Condition"));
             Assert.False(Ui.Active(rows + "Item_Level3"));
 
-            Ui.UIManager.GetUI<UIMeleeReward>(UI_ID_NAME.UIMeleeReward).ShowRewardPreview(2);
             const string preview = "UIRoot/UIMeleeReward/UIPreview/";
+            Assert.False(Ui.Active("UIRoot/UIMeleeReward/UIPreview"));
+            Ui.Call("UIRoot/UIMeleeReward", "ShowRewardPreview", 2);
             Assert.Equal("Finalist", Ui.Text(preview + "LabTitle"));
             Assert.Equal("Icon_ore", Ui.Sprite(preview + "RewardList/Item0/SprIcon"));
             Assert.Equal("10", Ui.Text(preview + "RewardList/Item0/Lab_BR"));
