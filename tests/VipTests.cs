@@ -81,8 +81,9 @@ public class VipTests : System.IDisposable
             Assert.True(Ui.Active(Invest + "/PanelReward/item_Reward1/btn_Get"));
             Assert.Equal("Day 3", Ui.Text(Invest + "/PanelReward/item_Reward2/Label_Des"));
             Assert.True(Ui.Active(Invest + "/PanelReward/item_Reward2/btn_NoBuy"));
-            Assert.True(Ui.Active(Invest + "/PanelReward/item_Reward3/sprIsGet"));
-            Assert.Equal("2 days left to claim", Ui.Text(Invest + "/Lab_LastGetNum"));
+            Assert.Equal("Day 1", Ui.Text(Invest + "/PanelReward/item_Reward4/Label_Des"));
+            Assert.True(Ui.Active(Invest + "/PanelReward/item_Reward4/sprIsGet"));
+            Assert.Equal("3 days left to claim", Ui.Text(Invest + "/Lab_LastGetNum"));
             int before = game.Received().Count;
             Ui.Call(Invest + "/PanelReward/item_Reward1", "SendGet");
             game.SentAfter<MSGC2S_MISC_REWARDVIPINVEST>(before);
