@@ -155,4 +155,31 @@ public class VipTests : System.IDisposable
             Ui.Get<UIHuaShen>("UIRoot/UIHuaShen").Hide();
         }
     }
+
+    [Fact]
+    public void TheCodesOwnActivitiesShowVitalityAndCooldownAndEnterTheGuildHallMatchOrEscort()
+    {
+        string[] lines = File.ReadAllLines(Path.Combine(App.DataPath, "..", "..", "..", "..", "..", "host", "scenarios", "dayactive.txt"))
+            .Where(l => l.StartsWith("MSGS2C_")).ToArray();
+        using (Game game = Scenario.Start(lines))
+        {
+            game.Until(() => Ui.Main.byLevel == 170 && UnitySingleton<DataManager>.Instance.GetMyDayActiveInfo(2).state == 1);
+            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+            const string Grid = "UIRoot/UIGameActive/DayActive/Grid/";
+            Assert.Equal("[00ff00]2/4[-]", Ui.Text(Grid + "101/Lab_Num"));
+            Assert.Equal("20/30", Ui.Text(Grid + "101/Lab_HYD"));
+            Assert.StartsWith("Ready in 00:0", Ui.Text(Grid + "104/Lab_CDT"));
+            Assert.True(Ui.Active(Grid + "104/Lab_VitalityS"));
+            Assert.True(Ui.Active(Grid + "105/btn_GetReward"));
+            int before = game.Received().Count;
+            Ui.Click(Grid + "101/btn_GetReward");
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            game.SentAfter<MSGC2S_FAMILY_ENTERREGION>(before);
+            Ui.Click(Grid + "103/btn_GetReward");
+            Assert.Equal(403, game.SentAfter<MSGC2S_CREATEMATCH>(before).index);
+            Ui.Click(Grid + "104/btn_GetReward");
+            Assert.True(Ui.Active("UIRoot/UIFKSY"));
+            Assert.False(Ui.Active("UIRoot/UIGameActive"));
+        }
+    }
 }
