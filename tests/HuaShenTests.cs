@@ -213,6 +213,20 @@ public class HuaShenTests
     }
 
     [Fact]
+    public void AnotherOccupationsTalentsShow()
+    {
+        using (Game game = Scenario.Start(Scenario.MainPlayer.Replace("\"byOccupation\":1", "\"byOccupation\":3")))
+        {
+            game.Until(() => Ui.Main.byOccupation == 3);
+            Ui.UIManager.Open(UI_ID_NAME.UIHuaShen);
+            Ui.Call(HS, "_Onclick", "ToggleHSTF");
+            Ui.Frames(2);
+            Assert.Equal("Mana Surge", Ui.Text(TF + "/HSTF_right/Lab_HSTF_Name"));
+            Assert.Equal("Attack +6%", Ui.Text(TF + "/HSTF_right/HSTF_Detail/Scroll View/Tabel/Item_NextIntroduction/Lab_NextIntroduction"));
+        }
+    }
+
+    [Fact]
     public void ALockedTalentIsActivatedAndTheTreeIsReset()
     {
         using (Game game = OpenHuaShen())
@@ -337,6 +351,12 @@ public class HuaShenTests
             Ui.Call(Buy, "_SendMsg");
             game.SentAfter<MSGC2S_HUASHEN_BUY_ROOM_TIME>(before);
             Assert.False(Ui.Active(Buy));
+
+            // The third purchase costs three.
+            game.Server.SendLine("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"huashengroombuycount\",\"nValue\":2}]}");
+            game.Until(() => Ui.Main.GetIntData("huashengroombuycount") == 2);
+            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_HSFBYanShi");
+            Assert.Equal("1/3", Ui.Text(Buy + "/Lab_num"));
 
             // Every purchase made: told, and nothing sent.
             game.Server.SendLine("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"huashengroombuycount\",\"nValue\":3}]}");
