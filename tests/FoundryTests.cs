@@ -12,7 +12,7 @@ public class FoundryTests
         .Where(l => l.StartsWith("MSGS2C_") && !l.StartsWith("MSGS2C_UPGRADEINFO")).ToArray();
 
     /// <summary>The foundry as the mount equipment window's Btn_ZZ opens it (mount recipes), with a recipe chosen.</summary>
-    static Game OpenMount(params string[] lines)
+    static Game Start(params string[] lines)
     {
         Game game = Scenario.Start(lines);
         // The foundry keeps its choice in statics until it is hidden: the last test's window is hidden first.
@@ -20,6 +20,12 @@ public class FoundryTests
         Ui.Call(F, "_OnClick", "Btn_CloseUI");
         Ui.UIManager.CloseUIByID(UI_ID_NAME.UIEquFoundry);
         Ui.Frames(1);
+        return game;
+    }
+
+    static Game OpenMount(params string[] lines)
+    {
+        Game game = Start(lines);
         game.Until(() => Ui.Main.GetIntData("MaxPackegItem_N") > 0);
         Ui.UIManager.Open(UI_ID_NAME.UIRideEquipSystem);
         Ui.Click("UIRoot/UIRideEquipSystem/UIReEquip/Btn_ZZ");
@@ -132,6 +138,54 @@ public class FoundryTests
             ChooseHelms();
             Ui.Click(F + "/Btn_DZ");
             Assert.Equal("Put in all the equipment the recipe takes", Ui.UIManager.CurrentTip);
+        }
+    }
+
+    [Fact]
+    public void ARateMaterialPickedSetsTheRateAndIsSent()
+    {
+        using (Game game = OpenMount(Lines))
+        {
+            Ui.Click(F + "/PanelGoods/Tabel/UIEqu_Item_SubType_0");
+            Ui.Frames(2);
+            Ui.Click(F + "/PanelGoods/Tabel/UIEqu_Item_SubType_0/Tween/UIEqu_Item_Goods_1");
+            Ui.Frames(2);
+            Ui.Click(F + "/objProbability");
+            Ui.Click(F + "/UIEqufouProbability/Grid/Item_Good_0");
+            Ui.Frames(2);
+            Assert.Equal("Success rate 90%", Ui.Text(F + "/LabSuccess"));
+            int before = game.Received().Count;
+            Ui.Click(F + "/Btn_DZ");
+            Assert.Equal(3003u, game.SentAfter<MSGC2S_MISC_EQUIP_FOUNDRY>(before).nMaterialIndex);
+        }
+    }
+
+    [Fact]
+    public void ASealRecipeTakesTheBagsSealAndAsksAtItsLowRate()
+    {
+        string[] seals = File.ReadAllLines(Path.Combine(App.DataPath, "..", "..", "..", "..", "..", "host", "scenarios", "seals.txt"))
+            .Where(l => l.StartsWith("MSGS2C_GOODS_LIST")).ToArray();
+        using (Game game = Start(seals))
+        {
+            game.Until(() => Ui.Main.Package.Count == 7);
+            UIYinji.curShowUIType = UIYinji.wantOpenUI = UIYinji_Type.NULL;
+            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+            Ui.Click("UIRoot/UIGameActive/DayActive/Grid/206/btn_GetReward");
+            Ui.Frames(2);
+            Ui.Click("UIRoot/UIYinji/UIMoyinSystem/Btn_HC");
+            Ui.Frames(2);
+            Assert.Equal("Seal recipes", Ui.Text(F + "/LabList"));
+            Ui.Click(F + "/PanelGoods/Tabel/UIEqu_Item_SubType_0");
+            Ui.Frames(2);
+            Ui.Click(F + "/PanelGoods/Tabel/UIEqu_Item_SubType_0/Tween/UIEqu_Item_Goods_0");
+            Ui.Frames(2);
+            Assert.Equal("1/1", Ui.Text(F + "/MoYinGoods/Lab_BR"));
+            int before = game.Received().Count;
+            Ui.Click(F + "/Btn_DZ");
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            MSGC2S_MISC_EQUIP_FOUNDRY msg = game.SentAfter<MSGC2S_MISC_EQUIP_FOUNDRY>(before);
+            Assert.Equal(new uint[] { 25 }, msg.nEquipID);
+            Assert.Equal(7103u, msg.resultItemID);
         }
     }
 }
