@@ -183,7 +183,7 @@ public class ConfigLookupTests
     public void EquipmentFoundryAndEffects()
     {
         XMLEquFoundry foundry = data.xmlEquFoundry;
-        Assert.Equal(new List<int> { 1, 21 }, foundry.typeList());
+        Assert.Equal(new List<int> { 1, 21, 81 }, foundry.typeList());
         EquFComposetype weapons = foundry.equFComposetype[0];
         Assert.Equal("Axes", weapons.GetLabStringByType(2));
         Assert.Equal(new List<int> { 1 }, weapons.curSubtype());
