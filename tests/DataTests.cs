@@ -47,6 +47,17 @@ public class DataTests
     }
 
     [Fact]
+    public void APsychicItemsHighestLevelIsItsSlotsLastRow()
+    {
+        DataManager data = Data();
+        foreach (var e in System.Xml.Linq.XDocument.Load(GoodsManager.GoodsPath).Root.Elements("GoodAttr").Where(e => e.Attribute("SealID") != null))
+        {
+            GoodsData gd = UnitySingleton<GoodsManager>.Instance.GetGoods((int)e.Attribute("Index"));
+            Assert.Equal(data.GetPsychicUpInfo(gd.SealID, gd.PsychicPosType).Count - 1, gd.PsychicMaxLevel);
+        }
+    }
+
+    [Fact]
     public void StringsAndTheirArguments()
     {
         DataManager data = Data();
