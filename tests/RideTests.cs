@@ -230,6 +230,18 @@ public class RideTests
     }
 
     [Fact]
+    public void BelowItsLevelTheIllusionIsLockedAndSaysWhenItOpens()
+    {
+        using (Game game = Open(Scenario.MainPlayer.Replace("\"byLevel\":32", "\"byLevel\":25"), Goods(), Ride()))
+        {
+            Assert.True(Ui.Active(W + "/Btn_RidePF/sprLock"));
+            Ui.Call(W, "ShowIllsuion");
+            Assert.Equal("Opens at level 30: Mount illusion", Ui.UIManager.CurrentTip);
+            Assert.False(Ui.Active(W + "/UIRideIllusion"));
+        }
+    }
+
+    [Fact]
     public void AnIllusionShortOfMaterialOrItsEarlierIllusionIsTold()
     {
         const string I = W + "/UIRideIllusion";
