@@ -58,7 +58,7 @@ public class GoodsTests
             Cell(12, GoodsPosType.Packet);
             Ui.Click("Cell");
             Assert.True(Ui.UIManager.HasThisUI(UI_ID_NAME.UIGoodsTips));
-            Assert.Equal("[d200ff]Iron Sword[-]", Ui.Text(Tips + "/objEquip/Lab_Name"));
+            Assert.Equal("[d200ff]Sturdy Sword[-]", Ui.Text(Tips + "/objEquip/Lab_Name"));
             Assert.Equal("Weapon", Ui.Text(Tips + "/objEquip/Lab_Type"));
             Assert.Equal("Level 10", Ui.Text(Tips + "/objEquip/Lab_Level"));
             Assert.Equal("Attack +132\nAttack bonus +17", Ui.Text(Tips + "/objEquip/Lab_Pro"));

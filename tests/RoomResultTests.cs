@@ -179,6 +179,7 @@ public class RoomResultTests
             game.Server.SendLine("MSGS2C_ROOMSTATISSELECT {\"ucPos\":2,\"nGoodsIndex\":2002,\"nGoodsNumber\":3,\"count\":1}");
             game.Until(() => Ui.Active(Cards + "/ObjCost"));
             Assert.Equal("20", Ui.Text(Cards + "/ObjCost/LabCost"));
+            Assert.Equal("Pick more for a price (15)", Ui.Text(Cards + "/Lab_shengyushijian"));
             Ui.Frames(60);
             Assert.True(Ui.Active(Cards + "/Reward/Item_Goods1/check"));
             Assert.Equal("3", Ui.Text(Cards + "/Reward/Item_Goods1/Lab_BR"));
@@ -204,6 +205,7 @@ public class RoomResultTests
             Assert.Equal(1, game.CountAfter<MSGC2S_ROOMSTATISQUERY>(before));
             game.Server.SendLine("MSGS2C_ROOMSTATISS_ALLGOODS {\"rewards\":[{\"nPos\":4,\"nGoodsIndex\":3001,\"nNumber\":5}]}");
             game.Until(() => !Ui.Active(Cards + "/ObjCost"));
+            Assert.Equal("All cards shown (5)", Ui.Text(Cards + "/Lab_shengyushijian"));
             Ui.Frames(60);
             Assert.Equal("5", Ui.Text(Cards + "/Reward/Item_Goods3/Lab_BR"));
             Assert.False(Ui.Active(Cards + "/Reward/Item_Goods3/check"));
@@ -237,7 +239,7 @@ public class RoomResultTests
         {
             int before = game.Received().Count;
             Ui.Call("UIRoot/UIRoomResult", "JumpStageAll");
-            Assert.True(Ui.Active("UIRoot/UIMessageTip"));
+            Assert.Equal("Skip? A random card will be picked.", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
             Assert.True(Ui.Active("UIRoot/UIRoomResult"));
             Ui.Click("UIRoot/UIMessageTip/Btn_OK");
             Assert.InRange(game.SentAfter<MSGC2S_ROOMSTATISSELECT>(before).nPos, 1, 3);

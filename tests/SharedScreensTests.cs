@@ -46,7 +46,7 @@ public class SharedScreensTests
             Ui.Click("UIRoot/UILeft_new/Btn_QMBuff");
             const string panel = "UIRoot/UIQMBuffSHow/Panel";
             Assert.Equal("Double experience", Ui.Text(panel + "/Item_Buff1/labName"));
-            Assert.Equal("Experience x2 until 24, 0", Ui.Text(panel + "/Item_Buff1/labDesc"));
+            Assert.Equal("Experience x2", Ui.Text(panel + "/Item_Buff1/labDesc"));
             Assert.Matches(@"^(24:00:00|23:59:5\d)$", Ui.Text(panel + "/Item_Buff1/labTime"));
             Assert.False(Ui.Active(panel + "/Item_Buff2"));
             Assert.Equal((int)REDPOINT_DATA.REDP_ATYBUF, game.SentAfter<MSGC2S_MISC_CLIENT_REDPOINT>(before).nID);

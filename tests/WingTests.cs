@@ -141,7 +141,7 @@ public class WingTests
             Assert.True(Ui.Active(Make + "/ItemUp3/sprLock"));
             Ui.Click(Make + "/ItemUp1");
             Ui.Frames(2);
-            Assert.Equal("[d200ff]Iron Sword[-]", Ui.Text(Picker + "/Grid/Item_WingOpera0/LabName"));
+            Assert.Equal("[d200ff]Sturdy Sword[-]", Ui.Text(Picker + "/Grid/Item_WingOpera0/LabName"));
             Ui.Click(Picker + "/Grid/Item_WingOpera0");
             Ui.Frames(2);
             Assert.Equal("Success rate: 75%", Ui.Text(Make + "/LabRatio"));
