@@ -41,7 +41,7 @@ public static class UIPrefabs
         { "UITopLeft_New", "UIBuffs/CloseBuffShow" },
         { "UIWingSystem", "Toggles/ToggleMake Toggles/ToggleRefine UIWingMake/Btn_Make UIWingSystemJL/Btn_JL UIWingSystemJL/Btn_Line2 UIWingSystemUp/Upgrade/Btn_Up" },
         { "UIYBSystem", "UIYBPackage/BtnClose" },
-        { "UIYinji", "UIMoyinSystem/Btn_FJ UIMoyinSystem/Btn_TZ UIMoyinSystem/UIMoyinFJ/Btn_Up UIMoyinSystem/UIMoyinFJ/ObjStage/Btn_S4 UIMoyinSystem/UIMoyinQH/BtnClose UIMoyinSystem/UIMoyinQH/Btn_Up" },
+        { "UIYinji", "UIMoyinSystem/Btn_HC UIMoyinSystem/Btn_FJ UIMoyinSystem/Btn_TZ UIMoyinSystem/UIMoyinFJ/Btn_Up UIMoyinSystem/UIMoyinFJ/ObjStage/Btn_S4 UIMoyinSystem/UIMoyinQH/BtnClose UIMoyinSystem/UIMoyinQH/Btn_Up" },
     };
 
     public static void Build(string name, GameObject prefab)

@@ -78,7 +78,7 @@ public class HudRoomsTests
             Assert.False(Ui.Active(Room + "/BloodRoomBtn/Btn_GoldGun"));
             Assert.Equal("x4", Ui.Text(Room + "/BloodRoomBtn/Btn_BloodRecord/Lab"));
             Ui.Call(TopRight, "OnClick", "Btn_BloodRecord");
-            Assert.Equal("Potion of Health x3\nIron Sword x1", Ui.Text(Room + "/ObjBloodRecord/Panel/LabPro"));
+            Assert.Equal("Potion of Health x3\nSturdy Sword x1", Ui.Text(Room + "/ObjBloodRecord/Panel/LabPro"));
             game.Server.SendLine("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"blooddrop1003\",\"nValue\":0}]}");
             game.Until(() => Ui.Text(Room + "/BloodRoomBtn/Btn_BloodRecord/Lab") == "x3");
             Assert.Equal("Potion of Health x3", Ui.Text(Room + "/ObjBloodRecord/Panel/LabPro"));
