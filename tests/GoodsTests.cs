@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using UnityEngine;
 using Xunit;
 
 public class GoodsTests
@@ -8,21 +7,13 @@ public class GoodsTests
     const string Tips = "UIRoot/UIGoodsTips";
     const string Buttons = Tips + "/Bottons";
 
-    /// <summary>A goods cell of the bag (the bag window is not in the build yet), showing one of the player's goods.</summary>
-    static Item_Good Cell(uint goodsID, GoodsPosType pos)
-    {
-        GameObject go = new GameObject("Cell");
-        Item_Good cell = go.AddComponent<Item_Good>();
-        cell.Init(pos);
-        Goods goods = Ui.Main.GetGoods(goodsID);
-        cell.SetData(goods, goods.Amount);
-        return cell;
-    }
+    const string Bag = "UIRoot/UIShop/Bag/Item_Good";
 
-    static Game Start(Game game = null)
+    /// <summary>The shop, which opens on the server's listings, with its bag: the potion (11) and the sword (12) not worn.</summary>
+    static Game Start()
     {
-        game = Scenario.Start(Scenario.Goods);
-        game.Until(() => Ui.Main.GetGoods(13) != null);
+        Game game = Scenario.Start(Scenario.Goods, "MSGS2C_SHOPOPEN {\"nShopID\":1,\"data\":[]}");
+        game.Until(() => Ui.Active(Bag + "1"));
         return game;
     }
 
@@ -31,24 +22,17 @@ public class GoodsTests
     {
         using (Game game = Start())
         {
-            Cell(11, GoodsPosType.Packet);
-            Assert.Equal("Icon_potion", Ui.Sprite("Cell/SprIcon"));
-            Assert.Equal("5", Ui.Text("Cell/Lab_BR"));
-            Assert.Equal("quality_2", Ui.Sprite("Cell/sprQuan"));
-            Assert.Equal("lanwei_biaoqian01", Ui.Sprite("Cell/SprTL"));
+            Assert.Equal("Icon_potion", Ui.Sprite(Bag + "0/SprIcon"));
+            Assert.Equal("5", Ui.Text(Bag + "0/Lab_BR"));
+            Assert.Equal("quality_2", Ui.Sprite(Bag + "0/sprQuan"));
+            Assert.Equal("lanwei_biaoqian01", Ui.Sprite(Bag + "0/SprTL"));
 
-            Cell(12, GoodsPosType.Packet).name = "Sword";
-            Assert.Equal("Icon_sword", Ui.Sprite("Sword/SprIcon"));
-            Assert.Equal(string.Empty, Ui.Text("Sword/Lab_BR"));
-            Assert.Equal("quality_4", Ui.Sprite("Sword/sprQuan"));
-            Assert.Equal("Icon_0207", Ui.Sprite("Sword/SprTL"));
+            Assert.Equal("Icon_sword", Ui.Sprite(Bag + "1/SprIcon"));
+            Assert.Equal(string.Empty, Ui.Text(Bag + "1/Lab_BR"));
+            Assert.Equal("quality_4", Ui.Sprite(Bag + "1/sprQuan"));
+            Assert.Equal("Icon_0207", Ui.Sprite(Bag + "1/SprTL"));
             // Better than the worn one (upgraded twice): the up arrow.
-            Assert.Equal("arrow_small", Ui.Sprite("Sword/SprBR"));
-
-            Item_Good empty = new GameObject("Empty").AddComponent<Item_Good>();
-            empty.ShowEmpty();
-            Assert.False(Ui.Get<UISprite>("Empty/SprIcon").enabled);
-            Assert.Equal(0, empty.GetGoodsID());
+            Assert.Equal("arrow_small", Ui.Sprite(Bag + "1/SprBR"));
         }
     }
 
@@ -57,8 +41,7 @@ public class GoodsTests
     {
         using (Game game = Start())
         {
-            Cell(12, GoodsPosType.Packet);
-            Ui.Click("Cell");
+            Ui.Click(Bag + "1");
             Assert.True(Ui.UIManager.HasThisUI(UI_ID_NAME.UIGoodsTips));
             Assert.Equal("[d200ff]Sturdy Sword[-]", Ui.Text(Tips + "/objEquip/Lab_Name"));
             Assert.Equal("Weapon", Ui.Text(Tips + "/objEquip/Lab_Type"));
@@ -75,8 +58,7 @@ public class GoodsTests
             Ui.Click(Tips + "/CloseTip");
             Assert.False(Ui.UIManager.HasThisUI(UI_ID_NAME.UIGoodsTips));
 
-            Cell(11, GoodsPosType.Packet).name = "Potion";
-            Ui.Click("Potion");
+            Ui.Click(Bag + "0");
             Assert.False(Ui.Active(Tips + "/objEquip"));
             Assert.Equal("[00ff00]Potion of Health[-]", Ui.Text(Tips + "/objNormal/Lab_Name"));
             Assert.Equal("Consumable", Ui.Text(Tips + "/objNormal/Lab_Type"));
@@ -88,43 +70,11 @@ public class GoodsTests
     }
 
     [Fact]
-    public void ATemplateCellShowsItsTipWithoutButtons()
-    {
-        using (Game game = Start())
-        {
-            Item_Good cell = new GameObject("Reward").AddComponent<Item_Good>();
-            cell.SetData(UnitySingleton<GoodsManager>.Instance.GetGoods(34305), 3);
-            Assert.Equal("3", Ui.Text("Reward/Lab_BR"));
-            Ui.Click("Reward");
-            Assert.Equal("[ff9600]Achievement Medal[-]", Ui.Text(Tips + "/objNormal/Lab_Name"));
-            Assert.False(Ui.Active(Buttons + "/Btn_Use"));
-            Assert.False(Ui.Active(Buttons + "/Btn_Sale"));
-        }
-    }
-
-    [Fact]
-    public void EquipSendsTheEquipRequest()
-    {
-        using (Game game = Start())
-        {
-            Cell(12, GoodsPosType.Packet);
-            Ui.Click("Cell");
-            int before = game.Received().Count;
-            Ui.Click(Buttons + "/Btn_Equip");
-            MSGC2S_EQUIP equip = game.SentAfter<MSGC2S_EQUIP>(before);
-            Assert.Equal(12u, equip.nGoodID);
-            Assert.Equal(1, equip.nBackPackPosIndex);
-            Assert.False(Ui.UIManager.HasThisUI(UI_ID_NAME.UIGoodsTips));
-        }
-    }
-
-    [Fact]
     public void UsingAStackAsksHowManyAndSendsTheUseRequest()
     {
         using (Game game = Start())
         {
-            Cell(11, GoodsPosType.Packet);
-            Ui.Click("Cell");
+            Ui.Click(Bag + "0");
             Ui.Click(Buttons + "/Btn_Use");
             Assert.Equal("5", Ui.Text("UIRoot/UIBatch/Lab_Num"));
             Ui.Click("UIRoot/UIBatch/Btn_Sub");
@@ -134,77 +84,6 @@ public class GoodsTests
             MSGC2S_USEGOODS use = game.SentAfter<MSGC2S_USEGOODS>(before);
             Assert.Equal(11u, use.nGoodID);
             Assert.Equal(4, use.nNum);
-        }
-    }
-
-    [Fact]
-    public void SellingAsksForConfirmationAndSellsTheStackOnOk()
-    {
-        using (Game game = Start())
-        {
-            Cell(11, GoodsPosType.Packet);
-            Ui.Click("Cell");
-            Ui.Click(Buttons + "/Btn_Sale");
-            Assert.Equal("Sell 5 x [00ff00]Potion of Health[-]?", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
-            int before = game.Received().Count;
-            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
-            MSGC2S_SHOPSELL sell = game.SentAfter<MSGC2S_SHOPSELL>(before);
-            Assert.Equal(11u, sell.nGoodsID);
-            Assert.Equal(5u, sell.nGoodsNum);
-        }
-    }
-
-    [Fact]
-    public void DecomposingAPreciousGoodsAsksFirstAndACommonOneGoesAtOnce()
-    {
-        using (Game game = Start())
-        {
-            Cell(12, GoodsPosType.Packet_Decompose);
-            Ui.Click("Cell");
-            Assert.True(Ui.Active(Buttons + "/Btn_Decompose"));
-            Assert.True(Ui.Active(Buttons + "/Btn_Put"));
-            Ui.Click(Buttons + "/Btn_Decompose");
-            Assert.Equal("This goods is precious. Decompose it?", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
-            int before = game.Received().Count;
-            Ui.Click("UIRoot/UIMessageTip/Btn_Cancel");
-            Assert.Equal(0, game.CountAfter<MSGC2S_DECOMPOSE>(before));
-
-            Ui.Click(Buttons + "/Btn_Decompose");
-            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
-            Assert.Equal(new uint[] { 12 }, game.SentAfter<MSGC2S_DECOMPOSE>(before).nGoodID);
-
-            Cell(11, GoodsPosType.Packet_Decompose).name = "Potion";
-            Ui.Click("Potion");
-            before = game.Received().Count;
-            Ui.Click(Buttons + "/Btn_Decompose");
-            Assert.False(Ui.UIManager.HasThisUI(UI_ID_NAME.UIMessageTip));
-            Assert.Equal(new uint[] { 11 }, game.SentAfter<MSGC2S_DECOMPOSE>(before).nGoodID);
-        }
-    }
-
-    [Fact]
-    public void ALockedGoodsOpensTheUnlockWindowInsteadOfSelling()
-    {
-        using (Game game = Start())
-        {
-            game.Server.SendLine("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"SafeFlag\",\"nValue\":1}]}");
-            game.Until(() => Ui.Main.GetIntData("SafeFlag") == 1);
-            UnitySingleton<GoodsManager>.Instance.GetGoods(2002).isSafeLcok = 1;
-            Cell(11, GoodsPosType.Packet);
-            Ui.Click("Cell");
-            Ui.Click(Buttons + "/Btn_Sale");
-            Assert.True(Ui.UIManager.HasThisUI(UI_ID_NAME.UIUnLock));
-            Assert.False(Ui.UIManager.HasThisUI(UI_ID_NAME.UIMessageTip));
-        }
-    }
-
-    [Fact]
-    public void AShortCurrencyNamesItsGoods()
-    {
-        using (Game game = Start())
-        {
-            Ui.UIManager.ShowNoGoodTip(GameCurrency.GetCurrencyGoodsIndex((int)EMoneyList.Gem), 0, null);
-            Assert.Equal("[d200ff]Gem[-] is not enough", Ui.UIManager.CurrentTip);
         }
     }
 

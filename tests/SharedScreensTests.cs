@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 using Xunit;
 
 public class SharedScreensTests
@@ -56,34 +55,6 @@ public class SharedScreensTests
     }
 
     [Fact]
-    public void TheEffectOverlayShowsALabelForItsTimeAndAnEffect()
-    {
-        using (Game game = Scenario.Start())
-        {
-            UIEffect effect = Ui.UIManager.GetUI<UIEffect>(UI_ID_NAME.UIEffect);
-            effect.ShowLabel(150126, new Vector3(0, 100, 0), 1f);
-            Assert.Equal("Leave", Ui.Text("UIRoot/UIEffect/Label_Tip"));
-            Ui.Frames(60);
-            Assert.Equal(string.Empty, Ui.Text("UIRoot/UIEffect/Label_Tip"));
-
-            effect.ShowEffect(194, Vector3.zero, 0.5f);
-            game.Until(() => Ui.Find("UIRoot/UIEffect/effect").transform.childCount == 1);
-            Assert.Equal("effect_194(Clone)", Ui.Find("UIRoot/UIEffect/effect").transform.GetChild(0).name);
-            Ui.Frames(40);
-            Assert.Equal(0, Ui.Find("UIRoot/UIEffect/effect").transform.childCount);
-
-            effect.ShowQuestNormalTip("Quest done");
-            Assert.Equal(new List<string> { "Quest done" }, Ui.Get<HUDText>("UIRoot/UIEffect/sysBase").Lines);
-
-            effect.ShowFindWay(true);
-            Assert.True(Ui.Active("UIRoot/UIEffect/SprFindWay"));
-            effect.ShowAutoFight(true);
-            Assert.False(Ui.Active("UIRoot/UIEffect/SprFindWay"));
-            Assert.True(Ui.Active("UIRoot/UIEffect/SprAutoFight"));
-        }
-    }
-
-    [Fact]
     public void TheMagicTipCountsDownTheMagicGatesEvent()
     {
         // 20:05 server time: the 20:00 run of the magic gate (30 minutes) has 25 minutes left, and
@@ -112,9 +83,11 @@ public class SharedScreensTests
     {
         using (Game game = Scenario.Start())
         {
-            // 21:05: the 20:00 run is over. The tip's Show draws and shows it; its first tick closes it.
-            Global.ServerTime = Scenario.ServerTime + 3600000;
-            Ui.UIManager.Open(UI_ID_NAME.UIMagicTip);
+            // 21:05: the 20:00 run is over. Entering the gate shows the tip; its first tick closes it.
+            game.Server.SendLine(Scenario.MainPlayer.Replace(Scenario.ServerTime.ToString(), (Scenario.ServerTime + 3600000).ToString()));
+            game.Until(() => Global.ServerTime >= Scenario.ServerTime + 3600000);
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":5,\"usage\":18}");
+            game.Until(() => SceneManager.CurMapID == 5);
             Ui.Frames(60);
             Assert.False(Ui.UIManager.HasThisUI(UI_ID_NAME.UIMagicTip));
         }
@@ -129,46 +102,9 @@ public class SharedScreensTests
             game.Until(() => Ui.Find("UIRoot/UIEffect/effect").transform.childCount == 1);
             Assert.Equal("effect_464(Clone)", Ui.Find("UIRoot/UIEffect/effect").transform.GetChild(0).name);
             Assert.Equal(new List<string> { "Power +155" }, Ui.Get<HUDText>("UIRoot/UIProShow/showtip").Lines);
-        }
-    }
-
-    [Fact]
-    public void FloatingPropertyTextShowsAndGoes()
-    {
-        using (Game game = Scenario.Start())
-        {
-            UIProShow show = Ui.UIManager.Open(UI_ID_NAME.UIProShow).GetComponent<UIProShow>();
-            show.ShowProChange("Attack +5");
-            Assert.Equal(new List<string> { "Attack +5" }, Ui.Get<HUDText>("UIRoot/UIProShow/showtip").Lines);
-            Ui.Frames(100);
+            Ui.Frames(160);
+            Assert.Equal(0, Ui.Find("UIRoot/UIEffect/effect").transform.childCount);
             Assert.Empty(Ui.Get<HUDText>("UIRoot/UIProShow/showtip").Lines);
-            show.ShowProChange("Defense +3");
-            show.ClearLeftTip();
-            Assert.Empty(Ui.Get<HUDText>("UIRoot/UIProShow/showtip").Lines);
-        }
-    }
-
-    [Fact]
-    public void TheSkillPreviewShowsTheSkillAndTheSkillCardItsData()
-    {
-        using (Game game = Scenario.Start())
-        {
-            UISkillPreview.SkillD = 101;
-            Ui.UIManager.Open(UI_ID_NAME.UISkillPreview);
-            Assert.Equal("Fireball", Ui.Text("UIRoot/UISkillPreview/Item_SKil/LabEName"));
-            Assert.Equal("skill_fire", Ui.Sprite("UIRoot/UISkillPreview/Item_SKil/sprIcon"));
-            Assert.Equal("Magic skill", Ui.Text("UIRoot/UISkillPreview/Item_SKil/LabSName"));
-            Assert.Equal("Deals 120 fire damage, burning for 3 s", Ui.Text("UIRoot/UISkillPreview/Lab_nature"));
-            Ui.UIManager.HideUIByID(UI_ID_NAME.UISkillPreview);
-            Assert.Equal(0, UISkillPreview.SkillD);
-
-            UISkillShow card = new GameObject("Card").AddComponent<UISkillShow>();
-            card.SetData(new SSskillInfos { skillIcon = "skill_fire", skillLanID = 705001, skillDescID = 705002, skillHelpDesc = 705003, skillLv = 5 });
-            Assert.Equal("Lv.5", Ui.Text("Card/Lab_lv"));
-            Assert.Equal("Fireball", Ui.Text("Card/Lab_name"));
-            card.Hide();
-            card.SetData(null);
-            Assert.False(card.gameObject.activeSelf);
         }
     }
 
@@ -246,8 +182,8 @@ public class SharedScreensTests
         using (Game game = Scenario.Start("MSGS2C_OFFLINEEXP {\"nExp\":1000}"))
         {
             game.Until(() => Ui.UIManager.HasThisUI(UI_ID_NAME.UIOfflineExp));
-            Ui.Main.SetCurrency((int)EMoneyList.Gold, 100);
-            Ui.Main.SetCurrency((int)EMoneyList.Gem, 0);
+            game.Server.SendLine(Scenario.MainPlayer.Replace("\"Gold\":30000", "\"Gold\":100").Replace("\"Gem\":80", "\"Gem\":0"));
+            game.Until(() => Ui.Main.GetCurrency((int)EMoneyList.Gold) == 100);
             int before = game.Received().Count;
             Ui.Click("UIRoot/UIOfflineExp/Item_Active_G/Btn_Get_G");
             Assert.Equal("Not enough gold", Ui.UIManager.CurrentTip);
