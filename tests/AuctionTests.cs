@@ -75,7 +75,7 @@ public class AuctionTests
             Ui.Frames(2);
             Assert.Equal("On sale: 1/5", Ui.Text(Sell + "/Lab_Count"));
             Ui.Click(Sell + "/Panel/Grid/Item_SellSList0/Item_Goods21");
-            Ui.Call("UIRoot/UIGoodsTips", "_OnClick", "Btn_JS");
+            Ui.Click("UIRoot/UIGoodsTips/Bottons/Btn_JS");
             Ui.Frames(2);
             Assert.Equal("6", Ui.Text(Sell + "/Lab_Num"));
             Assert.Equal("120", Ui.Text(Sell + "/Lab_Price"));
@@ -95,7 +95,7 @@ public class AuctionTests
             game.Server.SendLine("MSGS2C_PERSONALAUCTIONCOUNT {\"nCount\":5,\"nMaxCount\":5}");
             game.Until(() => Ui.Text(Sell + "/Lab_Count") == "On sale: 5/5");
             Ui.Click(Sell + "/Panel/Grid/Item_SellSList0/Item_Goods11");
-            Ui.Call("UIRoot/UIGoodsTips", "_OnClick", "Btn_JS");
+            Ui.Click("UIRoot/UIGoodsTips/Bottons/Btn_JS");
             Ui.Frames(2);
             Ui.Click(Sell + "/Btn_SellGoods");
             Assert.Equal("You have as many goods on sale as you may", Ui.UIManager.CurrentTip);
@@ -106,11 +106,12 @@ public class AuctionTests
     [Fact]
     public void TheBagTipsAuctionButtonOpensTheSellTabWithTheGoods()
     {
-        using (Game game = Scenario.Start(Lines))
+        // The shop's bag (the shop opens on the server's listings): the ruby is its second goods.
+        using (Game game = Scenario.Start(Lines.Concat(new[] { "MSGS2C_SHOPOPEN {\"nShopID\":1,\"data\":[]}" }).ToArray()))
         {
-            game.Until(() => Ui.Main.GetGoods(21) != null);
-            Ui.UIManager.ShowGoodsTip(Ui.Main.GetGoods(21), GoodsPosType.Packet);
-            Ui.Call("UIRoot/UIGoodsTips", "_OnClick", "Btn_PM");
+            game.Until(() => Ui.Active("UIRoot/UIShop/Bag/Item_Good1"));
+            Ui.Click("UIRoot/UIShop/Bag/Item_Good1");
+            Ui.Click("UIRoot/UIGoodsTips/Bottons/Btn_PM");
             Ui.Frames(2);
             Assert.True(Ui.Active(Sell));
             Assert.False(Ui.Active(Auction + "/UIBuy"));
@@ -170,7 +171,7 @@ public class AuctionTests
 
             Ui.Click(Auction + "/Panel_FBtn/Tabel/Btn_Sell");
             Ui.Click(Sell + "/Panel/Grid/Item_SellSList0/Item_Goods21");
-            Ui.Call("UIRoot/UIGoodsTips", "_OnClick", "Btn_JS");
+            Ui.Click("UIRoot/UIGoodsTips/Bottons/Btn_JS");
             Ui.Frames(2);
             Ui.Click(Sell + "/Btn_Search");
             Assert.Equal(-1, game.SentAfter<MSGC2S_QUESTAUCTION>(before).nType);

@@ -64,12 +64,12 @@ public class EquipmentTests
         {
             int before = game.Received().Count;
             Ui.Click(List + "/Bag/Grid/Item_Good_1");
-            Ui.Call("UIRoot/UIGoodsTips", "_OnClick", "Btn_Equip");
+            Ui.Click("UIRoot/UIGoodsTips/Bottons/Btn_Equip");
             MSGC2S_EQUIP equip = game.SentAfter<MSGC2S_EQUIP>(before);
             Assert.Equal(16u, equip.nGoodID);
             Assert.Equal(1, equip.nBackPackPosIndex);
             Ui.Click(List + "/Equip/Item_Equip_2");
-            Ui.Call("UIRoot/UIGoodsTips", "_OnClick", "Btn_Equip");
+            Ui.Click("UIRoot/UIGoodsTips/Bottons/Btn_Equip");
             MSGC2S_UNEQUIP off = game.SentAfter<MSGC2S_UNEQUIP>(before);
             Assert.Equal(14u, off.nGoodID);
             Assert.Equal(2u, off.nPos);
@@ -128,7 +128,7 @@ public class EquipmentTests
         {
             int before = game.Received().Count;
             Ui.Click(List + "/Bag/Grid/Item_Good_0");
-            Ui.Call("UIRoot/UIGoodsTips", "_OnClick", "Btn_HCFJ");
+            Ui.Click("UIRoot/UIGoodsTips/Bottons/Btn_HCFJ");
             Assert.Equal("Icon_ore", Ui.Sprite(Split + "/Result/Item_Good0/SprIcon"));
             Assert.False(Ui.Active(Split + "/Result/Item_Good0/_Lab"));
             Assert.Equal("Icon_soulstone", Ui.Sprite(Split + "/Result/Item_Good1/SprIcon"));
@@ -144,16 +144,16 @@ public class EquipmentTests
     {
         using (Game game = Open(Lines.Select(l => l.Replace("{\"nID\":15,\"nGoodsIndex\":41700,\"nAmount\":1,\"nPos\":0,\"nQuality\":7}", "{\"nID\":15,\"nGoodsIndex\":41700,\"nAmount\":1,\"nPos\":0,\"nQuality\":7,\"nUpgradeLevel\":1}")).ToArray()))
         {
-            UIUnrealColor.SetData(15, GoodsPosType.Packet);
-            Ui.UIManager.Open(UI_ID_NAME.UIHuanCai);
+            Ui.Click(List + "/Bag/Grid/Item_Good_0");
+            Ui.Click("UIRoot/UIGoodsTips/Bottons/Btn_HCFJ");
             Assert.Equal("Upgraded, set, inlaid or recast equipment cannot be split", Ui.UIManager.CurrentTip);
             Assert.False(Ui.Active(Split));
         }
         using (Game game = Open(Lines.Select(l => l.Replace("\"nValue\":60", "\"nValue\":5")).ToArray()))
         {
             int before = game.Received().Count;
-            UIUnrealColor.SetData(15, GoodsPosType.Packet);
-            Ui.UIManager.Open(UI_ID_NAME.UIHuanCai);
+            Ui.Click(List + "/Bag/Grid/Item_Good_0");
+            Ui.Click("UIRoot/UIGoodsTips/Bottons/Btn_HCFJ");
             Ui.Call(Split, "_OnClick", "Btn_Confirm");
             Assert.Equal("The bag is too full", Ui.UIManager.CurrentTip);
             Assert.Equal(0, game.CountAfter<MSGC2S_EQUIP_SPLIT>(before));

@@ -370,17 +370,21 @@ public class HeroRoomTests
     [Fact]
     public void TheBloodyBattleHelpKeepsItsDontShowSetting()
     {
-        using (Game game = Scenario.Start())
+        // Entering the bloody battle's copy opens its help; ticked and closed, it stays shut the next time.
+        using (Game game = Scenario.Start("MSGS2C_RGNENTER {\"nMapID\":10002,\"usage\":2}"))
         {
-            // The player chose not to see it again (hotkey 10); the gold island's hotkey 9 is off.
-            Ui.Main.HotKey[10] = 1;
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "BtnRoomHelp");
-            Assert.True(Ui.Get<UIToggle>("UIRoot/UIBloodyBattleHelp/Check").value);
+            game.Until(() => Ui.Active("UIRoot/UIBloodyBattleHelp"));
+            Ui.Click("UIRoot/UIBloodyBattleHelp/Check");
             int before = game.Received().Count;
-            Ui.UIManager.HideUIByID(UI_ID_NAME.UIBloodyBattleHelp);
+            Ui.Call("UIRoot/UIBloodyBattleHelp", "Hide");
             MSGC2S_MISC_SETHOTKEY key = game.SentAfter<MSGC2S_MISC_SETHOTKEY>(before);
-            Assert.Equal(10u, key.nKey);
-            Assert.Equal(1u, key.nValue);
+            Assert.Equal(new uint[] { 10, 1 }, new[] { key.nKey, key.nValue });
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":10002,\"usage\":2}");
+            game.Until(() => Ui.Active("UIRoot/UITopRight_Btn/RoomBtnList/BtnRoomHelp"));
+            Ui.Frames(2);
+            Assert.False(Ui.Active("UIRoot/UIBloodyBattleHelp"));
+            Ui.Click("UIRoot/UITopRight_Btn/RoomBtnList/BtnRoomHelp");
+            Assert.True(Ui.Get<UIToggle>("UIRoot/UIBloodyBattleHelp/Check").value);
         }
     }
 }

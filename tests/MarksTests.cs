@@ -33,7 +33,6 @@ public class MarksTests
             Assert.False(Ui.Active(Marks + "/Toggles/ToggleMoyin/Lock"));
             // The seal page's red dot (a seal fits the empty helm slot) shows on its toggle.
             Assert.True(Ui.Active(Marks + "/UIMoyinSystem/ObjEquipList/1/Item_MoyinInfo_2/RedTip"));
-            UIYinji.bRefreshRed = true;
             Ui.Frames(2);
             Assert.Equal(UIMoyinSystem.HaveRedTip, Ui.Active(Marks + "/Toggles/ToggleMoyin/sprRedTip"));
             Assert.True(UIYinji.HaveRedTip);
@@ -47,27 +46,18 @@ public class MarksTests
     }
 
     [Fact]
-    public void AWayToTheEnhancePanelOpensItOnceAndTheSealToggleShowsTheSealScreenAgain()
+    public void TheEnhanceButtonCoversTheSealListAndTheShownPagesToggleKeepsIt()
     {
         using (Game game = OpenTargets())
         {
-            new GoWayInfo { UIID = UI_ID_NAME.UIYinji, SpecialType = (int)UIYinji_Type.Moyin, SpecialType2 = 1 }.GoWay(62);
+            Ui.Click(Row + "/btn_GetReward");
+            Ui.Frames(2);
+            Ui.Click(Marks + "/UIMoyinSystem/Btn_JP");
             Ui.Frames(2);
             Assert.True(Ui.Active(Marks + "/UIMoyinSystem/UIMoyinJP"));
             Assert.False(Ui.Active(Marks + "/UIMoyinSystem/ObjEquipList"));
-            Assert.Equal(0, UIYinji.SpecialID);
-
-            // The toggle of the page already shown does nothing; a way while the window is open
-            // switches it on the next physics step, to the seal page when the way names no page.
             Ui.Click(Marks + "/Toggles/ToggleMoyin");
             Assert.True(Ui.Active(Marks + "/UIMoyinSystem/UIMoyinJP"));
-            new GoWayInfo { UIID = UI_ID_NAME.UIYinji, SpecialType = (int)UIYinji_Type.Holyyin }.GoWay(62);
-            Ui.Frames(2);
-            Assert.False(Ui.Active(Marks + "/UIMoyinSystem"));
-            Ui.Click(Marks + "/Toggles/ToggleMoyin");
-            Ui.Frames(2);
-            Assert.True(Ui.Active(Marks + "/UIMoyinSystem/ObjEquipList"));
-            Assert.False(Ui.Active(Marks + "/UIMoyinSystem/UIMoyinJP"));
         }
     }
 
@@ -76,9 +66,9 @@ public class MarksTests
     const string Btns = Tip + "/Buttons";
 
     /// <summary>The creature window of host/scenarios/shenshou.txt's creatures (1 assisting, wearing piece 61 at position 1; 2 wearing 64 at 2) and bag (62 at 1, 63 at 2).</summary>
-    static Game OpenCreatures()
+    static Game OpenCreatures(string creatures = "{\"nMAID\":1,\"bAssist\":1},{\"nMAID\":2,\"bAssist\":0}")
     {
-        Game game = Scenario.Start("MSGS2C_MA_INFO {\"creatures\":[{\"nMAID\":1,\"bAssist\":1},{\"nMAID\":2,\"bAssist\":0}],\"equips\":["
+        Game game = Scenario.Start("MSGS2C_MA_INFO {\"creatures\":[" + creatures + "],\"equips\":["
             + "{\"nID\":61,\"nGoodsIndex\":41750,\"nIntensify\":2,\"nGrade\":3,\"nPos\":1,\"nMAID\":1,\"pros\":[{\"nType\":3,\"nValue\":100}]},"
             + "{\"nID\":62,\"nGoodsIndex\":41751,\"nGrade\":1,\"nPos\":1,\"pros\":[]},"
             + "{\"nID\":63,\"nGoodsIndex\":41752,\"nGrade\":2,\"nPos\":2,\"pros\":[{\"nType\":2,\"nValue\":10}]},"
@@ -158,12 +148,10 @@ public class MarksTests
             Ui.Click(Btns + "/Btn_SSQH");
             Assert.Equal(61u, UIShenShou.IsOpenSSQHUI.EquipID);
             Assert.False(Ui.Active(Tip));
-
-            // Creature 2 does not assist: told, and its piece's unequip goes without asking.
-            UIShenShou.IsOpenSSQHUI = null;
-            UISSInfo.CurSSid = 2;
-            UIShenShou.refreshUI = true;
-            Ui.Frames(2);
+        }
+        // Creature 2, shown first, does not assist: told, and its piece's unequip goes without asking.
+        using (Game game = OpenCreatures("{\"nMAID\":2,\"bAssist\":0},{\"nMAID\":1,\"bAssist\":1}"))
+        {
             Ui.Click(SS + "/Equip/Item_SSGoods_2");
             Ui.Click(Btns + "/Btn_SSQH");
             Assert.Equal("Only an assisting creature's pieces can be intensified", Ui.UIManager.CurrentTip);

@@ -87,9 +87,9 @@ public class GoldIslandTests
             Assert.Equal("", Ui.Text(Island + "/Lab_Exp_"));
             Ui.Click(Island + "/Btn_Help");
             Assert.True(Ui.Active("UIRoot/UIGoldIslandHelp"));
-            Ui.Get<UIToggle>("UIRoot/UIGoldIslandHelp/Check").value = true;
+            Ui.Click("UIRoot/UIGoldIslandHelp/Check");
             int before = game.Received().Count;
-            Ui.UIManager.HideUIByID(UI_ID_NAME.UIGoldIslandHelp);
+            Ui.Call("UIRoot/UIGoldIslandHelp", "Hide");
             MSGC2S_MISC_SETHOTKEY key = game.SentAfter<MSGC2S_MISC_SETHOTKEY>(before);
             Assert.Equal(new uint[] { 9, 1 }, new[] { key.nKey, key.nValue });
         }
