@@ -25,12 +25,13 @@ public class FoundryTests
 
     static Game OpenMount(params string[] lines)
     {
-        Game game = Start(lines);
-        game.Until(() => Ui.Main.GetIntData("MaxPackegItem_N") > 0);
-        Ui.UIManager.Open(UI_ID_NAME.UIRideEquipSystem);
+        Game game = Start(lines.Concat(new[] { "MSGS2C_RIDES_INFO {\"nLevel\":1,\"nUseModelID\":1}" }).ToArray());
+        game.Until(() => Ui.Main.GetIntData("MaxPackegItem_N") > 0 && Ui.Main.myRideLevel > 0);
+        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Ride");
+        Ui.Click("UIRoot/UIRideSystem/Btn_RideEquip");
         Ui.Click("UIRoot/UIRideEquipSystem/UIReEquip/Btn_ZZ");
         // Closed as the player would (its tab is a static the next test's window would keep).
-        Ui.UIManager.GetUI<UIRideEquipSystem>(UI_ID_NAME.UIRideEquipSystem).Hide();
+        Ui.Call("UIRoot/UIRideEquipSystem", "Hide");
         Ui.Frames(2);
         return game;
     }

@@ -40,9 +40,17 @@ public class HuaShenTests
     {
         Game game = Start(Goods, HelmAwake, points, time);
         game.Until(() => Ui.Main.GetIntData("huashengroombuycount") == 1);
-        Ui.UIManager.Open(UI_ID_NAME.UIHuaShen);
+        OpenByTrial();
+        Ui.Call(HS, "_Onclick", "ToggleHSFB");
         Ui.Frames(3);
         return game;
+    }
+
+    /// <summary>The window as the daily targets' transformation trial opens it: on its talents.</summary>
+    static void OpenByTrial()
+    {
+        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+        Ui.Click("UIRoot/UIGameActive/DayActive/Grid/205/btn_GetReward");
     }
 
     [Fact]
@@ -218,8 +226,7 @@ public class HuaShenTests
         using (Game game = Scenario.Start(Scenario.MainPlayer.Replace("\"byOccupation\":1", "\"byOccupation\":3")))
         {
             game.Until(() => Ui.Main.byOccupation == 3);
-            Ui.UIManager.Open(UI_ID_NAME.UIHuaShen);
-            Ui.Call(HS, "_Onclick", "ToggleHSTF");
+            OpenByTrial();
             Ui.Frames(2);
             Assert.Equal("Mana Surge", Ui.Text(TF + "/HSTF_right/Lab_HSTF_Name"));
             Assert.Equal("Attack +6%", Ui.Text(TF + "/HSTF_right/HSTF_Detail/Scroll View/Tabel/Item_NextIntroduction/Lab_NextIntroduction"));

@@ -91,7 +91,6 @@ public class MainScreenTests
         using (Game game = Scenario.Start("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"WPrayGF\",\"nValue\":1867400000}]}"))
         {
             game.Until(() => Ui.Main.GetIntData("WPrayGF") != 0);
-            Ui.UIManager.ShowAllUIRedTip();
             Ui.Frames(2);
             Assert.False(Ui.Active(TopRight + "/FunctionBtnList/Btn_Base/Icon_red"));
             Assert.False(Ui.Active(TopLeft + "/Btns/Btn_VIP/Icon_red"));

@@ -148,7 +148,7 @@ public class VipTests : System.IDisposable
 
             // A way names its window's tab: the trial opens the transformation window on its talents.
             Ui.Frames(1);
-            Ui.UIManager.ShowGameActive(UIGACITVE_TYPE.DAYACTIVE);
+            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
             Ui.Click(Grid + "205/btn_GetReward");
             Assert.True(Ui.Active("UIRoot/UIHuaShen/UIHuaShenTF"));
             Assert.False(Ui.Active("UIRoot/UIHuaShen/UIHuaShenFB"));

@@ -67,9 +67,10 @@ public class WingTests
             Assert.False(Ui.Active(Adv));
             Assert.Equal(-90f, CheckY());
             // The queued tab is used once.
-            Ui.UIManager.CloseUIByID(UI_ID_NAME.UIWIngSystem);
+            Ui.Call(Win, "Hide");
             Ui.Frames(1);
-            Ui.UIManager.Open(UI_ID_NAME.UIWIngSystem);
+            Ui.Click("UIRoot/UIEquipment/UIEquipList/Equip/Item_Equip_11");
+            Ui.Click("UIRoot/UIGoodsTips/Bottons/Btn_DZ");
             Assert.True(Ui.Active(Make));
         }
     }
