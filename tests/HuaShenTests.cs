@@ -349,6 +349,9 @@ public class HuaShenTests
         {
             game.Server.SendLine("MSGS2C_GOODS_LIST {\"bAll\":0,\"data\":[{\"nID\":32,\"nGoodsIndex\":3002,\"nAmount\":1,\"nPos\":1}]}");
             game.Until(() => Ui.Main.GetSameGoodsNum(3002) == 1 && Ui.Main.GetIntData("huashengroombuycount") == 1);
+            // The button shows in the dungeon's room.
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":5401,\"usage\":15}");
+            game.Until(() => Ui.Active("UIRoot/UITopRight_Btn/RoomBtnList/Btn_HSFBYanShi"));
             Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_HSFBYanShi");
             const string Buy = "UIRoot/UIHSFBBuyTime";
             Assert.Equal("Buy 10 minutes of dungeon time?", Ui.Text(Buy + "/Lab_Info"));

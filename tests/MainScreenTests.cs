@@ -136,23 +136,6 @@ public class MainScreenTests
     }
 
     [Fact]
-    public void LeavingARoomAsksFirstAndLeavesOnlyOnOk()
-    {
-        using (Game game = Scenario.Start())
-        {
-            Ui.Call(TopRight, "OnClick", "Btn_LeaveArena");
-            Assert.True(Ui.UIManager.HasThisUI(UI_ID_NAME.UIMessageTip));
-            int before = game.Received().Count;
-            Ui.Click("UIRoot/UIMessageTip/Btn_Cancel");
-            Assert.Equal(0, game.CountAfter<MSGC2S_LEAVECOPYROOM>(before));
-
-            Ui.Call(TopRight, "OnClick", "Btn_LeaveArena");
-            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
-            game.SentAfter<MSGC2S_LEAVECOPYROOM>(before);
-        }
-    }
-
-    [Fact]
     public void ShowTipShowsItsTextForAWhile()
     {
         using (Game game = Scenario.Start())

@@ -125,10 +125,11 @@ public class QuestTests
             Ui.Click("UIRoot2/UITalkMovie_Top/Button");
             game.Server.SendLine(Scenario.MainPlayer.Replace("\"byLevel\":32", "\"byLevel\":29"));
             game.Until(() => Ui.Main.byLevel == 29);
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Awake");
-            Assert.False(Ui.UIManager.HasThisUI(UI_ID_NAME.UIAwakeSystem));
+            Ui.Frames(2);
+            Assert.False(Ui.Active("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_Base/Btn_Awake"));
             game.Server.SendLine(Scenario.MainPlayer);
             game.Until(() => Ui.Main.byLevel == 32);
+            Ui.Frames(2);
             Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Awake");
             Assert.True(Ui.UIManager.HasThisUI(UI_ID_NAME.UIAwakeSystem));
         }

@@ -71,6 +71,9 @@ public static class Ui
     public static void Call(string path, string method, object arg = null)
     {
         Assert.True(Find(path).activeInHierarchy, path + " is not showing");
+        // A button named by the argument (the HUD's OnClick, a window's _OnClick) must show too.
+        Transform button = arg is string ? Find(path).GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == (string)arg) : null;
+        Assert.True(button == null || button.gameObject.activeInHierarchy, arg + " is not showing");
         if (arg == null)
             Find(path).SendMessage(method);
         else

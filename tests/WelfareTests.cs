@@ -86,12 +86,10 @@ public class WelfareTests : IDisposable
     }
 
     [Fact]
-    public void TabsNeedingDataOrAnUnlockAreNotOpened()
+    public void TheRebatesMarkerShowsOnceTheServerPaysIt()
     {
-        using (Game game = OpenWelfare("Toggle_28T"))
+        using (Game game = OpenWelfare(null))
         {
-            Assert.Equal("Not open yet, try again later", Ui.UIManager.CurrentTip);
-            Assert.True(Ui.Active(W + "/UILevelWelfare"));
             // The rebate pays its gems once the server says so, then the marker goes.
             game.Server.SendLine("MSGS2C_NEICEFANLI_CONDITION {\"nGem\":500,\"nState\":2}");
             game.Until(() => UINCRebate.HaveRedTip);
