@@ -27,8 +27,10 @@ public class VipTests : System.IDisposable
 
     static Game Open(string tab, params string[] lines)
     {
-        Game game = Scenario.Start(lines);
-        game.Until(() => UIRechargeSyetem.vipInvestMsg != null || !lines.Any(l => l.StartsWith("MSGS2C_MISC_VIPINVEST")));
+        // The first recharge done: the HUD of the next region shows the recharge button in its place.
+        Game game = Scenario.Start(lines.Concat(new[] { "MSGS2C_MC_FSTCHARGE_INFO {\"state\":2}", "MSGS2C_RGNENTER {\"nMapID\":1,\"usage\":0}" }).ToArray());
+        game.Until(() => (UIRechargeSyetem.vipInvestMsg != null || !lines.Any(l => l.StartsWith("MSGS2C_MISC_VIPINVEST")))
+            && Ui.Active("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_Base/Btn_Recharge"));
         Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Recharge");
         Ui.Click(Recharge + "/" + tab);
         return game;
