@@ -115,8 +115,10 @@ public class HeroRoomTests
             Assert.StartsWith("A higher VIP buys more challenges (3)", Ui.Text(Page + "/BuyInfo/Lab_Buy"));
             Ui.Click(Page + "/BuyInfo/btn_buy");
             Assert.Equal(UIRecSyetem_Type.VIP, UIRechargeSyetem.wantOpenUI);
-            Assert.Equal(UI_ID_NAME.UIGameActive, Ui.UIManager.TakeReOpen(UI_ID_NAME.UIRechargeSystem));
             Assert.Equal(0, game.CountAfter<MSGC2S_HEROROOM_BUYCOUNT>(before));
+            // Closing the VIP page brings the activity window back.
+            Ui.Click("UIRoot/UIRechargeSystem/Btn_CloseRecharge");
+            Assert.True(Ui.Active("UIRoot/UIGameActive"));
 
             game.Server.SendLine(Scenario.MainPlayer.Replace("\"vipLevel\":2", "\"vipLevel\":0"));
             game.Until(() => MyVip.vipLV == 0);
