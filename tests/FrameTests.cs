@@ -12,18 +12,18 @@ public class FrameTests
         {
             Assert.Null(Ui.UIManager.Open(UI_ID_NAME.None));
             int opened = 0;
-            Ui.UIManager.AddOpenEvent((int)UI_ID_NAME.UISkillPreview, id => opened++);
-            UnityEngine.GameObject first = Ui.UIManager.Open(UI_ID_NAME.UISkillPreview);
-            Assert.NotSame(first, Ui.UIManager.Open(UI_ID_NAME.UISkillPreview));
+            Ui.UIManager.AddOpenEvent((int)UI_ID_NAME.UIAchievement, id => opened++);
+            UnityEngine.GameObject first = Ui.UIManager.Open(UI_ID_NAME.UIAchievement);
+            Assert.NotSame(first, Ui.UIManager.Open(UI_ID_NAME.UIAchievement));
             Assert.False(first.activeSelf);
             Assert.Equal(1, opened);
-            first = Ui.UIManager.GetUIByID(UI_ID_NAME.UISkillPreview);
-            Assert.Equal(UI_ID_NAME.UISkillPreview, first.GetComponent<UISkillPreview>().uiID);
+            first = Ui.UIManager.GetUIByID(UI_ID_NAME.UIAchievement);
+            Assert.Equal(UI_ID_NAME.UIAchievement, first.GetComponent<UIAchievement>().uiID);
             Assert.Same(Ui.UIManager.UIRoot.transform, first.transform.parent);
-            UIManager.SetUIReOpenData(UI_ID_NAME.UIAchievement, UI_ID_NAME.UISkillPreview);
+            UIManager.SetUIReOpenData(UI_ID_NAME.UIMall, UI_ID_NAME.UIAchievement);
             Ui.UIManager.CloseAllCommon(false);
-            Assert.False(Ui.UIManager.HasThisUI(UI_ID_NAME.UISkillPreview));
             Assert.False(Ui.UIManager.HasThisUI(UI_ID_NAME.UIAchievement));
+            Assert.False(Ui.UIManager.HasThisUI(UI_ID_NAME.UIMall));
             Assert.True(Ui.UIManager.HasThisUI(UI_ID_NAME.UITopLeft_New));
         }
     }
