@@ -115,8 +115,10 @@ public class HeroRoomTests
             Assert.StartsWith("A higher VIP buys more challenges (3)", Ui.Text(Page + "/BuyInfo/Lab_Buy"));
             Ui.Click(Page + "/BuyInfo/btn_buy");
             Assert.Equal(UIRecSyetem_Type.VIP, UIRechargeSyetem.wantOpenUI);
-            Assert.Equal(UI_ID_NAME.UIGameActive, Ui.UIManager.TakeReOpen(UI_ID_NAME.UIRechargeSystem));
             Assert.Equal(0, game.CountAfter<MSGC2S_HEROROOM_BUYCOUNT>(before));
+            // Closing the VIP page brings the activity window back.
+            Ui.Click("UIRoot/UIRechargeSystem/Btn_CloseRecharge");
+            Assert.True(Ui.Active("UIRoot/UIGameActive"));
 
             game.Server.SendLine(Scenario.MainPlayer.Replace("\"vipLevel\":2", "\"vipLevel\":0"));
             game.Until(() => MyVip.vipLV == 0);
@@ -370,17 +372,21 @@ public class HeroRoomTests
     [Fact]
     public void TheBloodyBattleHelpKeepsItsDontShowSetting()
     {
-        using (Game game = Scenario.Start())
+        // Entering the bloody battle's copy opens its help; ticked and closed, it stays shut the next time.
+        using (Game game = Scenario.Start("MSGS2C_RGNENTER {\"nMapID\":10002,\"usage\":2}"))
         {
-            // The player chose not to see it again (hotkey 10); the gold island's hotkey 9 is off.
-            Ui.Main.HotKey[10] = 1;
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "BtnRoomHelp");
-            Assert.True(Ui.Get<UIToggle>("UIRoot/UIBloodyBattleHelp/Check").value);
+            game.Until(() => Ui.Active("UIRoot/UIBloodyBattleHelp"));
+            Ui.Click("UIRoot/UIBloodyBattleHelp/Check");
             int before = game.Received().Count;
-            Ui.UIManager.HideUIByID(UI_ID_NAME.UIBloodyBattleHelp);
+            Ui.Call("UIRoot/UIBloodyBattleHelp", "Hide");
             MSGC2S_MISC_SETHOTKEY key = game.SentAfter<MSGC2S_MISC_SETHOTKEY>(before);
-            Assert.Equal(10u, key.nKey);
-            Assert.Equal(1u, key.nValue);
+            Assert.Equal(new uint[] { 10, 1 }, new[] { key.nKey, key.nValue });
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":10002,\"usage\":2}");
+            game.Until(() => Ui.Active("UIRoot/UITopRight_Btn/RoomBtnList/BtnRoomHelp"));
+            Ui.Frames(2);
+            Assert.False(Ui.Active("UIRoot/UIBloodyBattleHelp"));
+            Ui.Click("UIRoot/UITopRight_Btn/RoomBtnList/BtnRoomHelp");
+            Assert.True(Ui.Get<UIToggle>("UIRoot/UIBloodyBattleHelp/Check").value);
         }
     }
 }

@@ -40,9 +40,17 @@ public class HuaShenTests
     {
         Game game = Start(Goods, HelmAwake, points, time);
         game.Until(() => Ui.Main.GetIntData("huashengroombuycount") == 1);
-        Ui.UIManager.Open(UI_ID_NAME.UIHuaShen);
+        OpenByTrial();
+        Ui.Call(HS, "_Onclick", "ToggleHSFB");
         Ui.Frames(3);
         return game;
+    }
+
+    /// <summary>The window as the daily targets' transformation trial opens it: on its talents.</summary>
+    static void OpenByTrial()
+    {
+        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+        Ui.Click("UIRoot/UIGameActive/DayActive/Grid/205/btn_GetReward");
     }
 
     [Fact]
@@ -218,8 +226,7 @@ public class HuaShenTests
         using (Game game = Scenario.Start(Scenario.MainPlayer.Replace("\"byOccupation\":1", "\"byOccupation\":3")))
         {
             game.Until(() => Ui.Main.byOccupation == 3);
-            Ui.UIManager.Open(UI_ID_NAME.UIHuaShen);
-            Ui.Call(HS, "_Onclick", "ToggleHSTF");
+            OpenByTrial();
             Ui.Frames(2);
             Assert.Equal("Mana Surge", Ui.Text(TF + "/HSTF_right/Lab_HSTF_Name"));
             Assert.Equal("Attack +6%", Ui.Text(TF + "/HSTF_right/HSTF_Detail/Scroll View/Tabel/Item_NextIntroduction/Lab_NextIntroduction"));
@@ -342,6 +349,9 @@ public class HuaShenTests
         {
             game.Server.SendLine("MSGS2C_GOODS_LIST {\"bAll\":0,\"data\":[{\"nID\":32,\"nGoodsIndex\":3002,\"nAmount\":1,\"nPos\":1}]}");
             game.Until(() => Ui.Main.GetSameGoodsNum(3002) == 1 && Ui.Main.GetIntData("huashengroombuycount") == 1);
+            // The button shows in the dungeon's room.
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":5401,\"usage\":15}");
+            game.Until(() => Ui.Active("UIRoot/UITopRight_Btn/RoomBtnList/Btn_HSFBYanShi"));
             Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_HSFBYanShi");
             const string Buy = "UIRoot/UIHSFBBuyTime";
             Assert.Equal("Buy 10 minutes of dungeon time?", Ui.Text(Buy + "/Lab_Info"));

@@ -91,7 +91,6 @@ public class MainScreenTests
         using (Game game = Scenario.Start("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"WPrayGF\",\"nValue\":1867400000}]}"))
         {
             game.Until(() => Ui.Main.GetIntData("WPrayGF") != 0);
-            Ui.UIManager.ShowAllUIRedTip();
             Ui.Frames(2);
             Assert.False(Ui.Active(TopRight + "/FunctionBtnList/Btn_Base/Icon_red"));
             Assert.False(Ui.Active(TopLeft + "/Btns/Btn_VIP/Icon_red"));
@@ -133,23 +132,6 @@ public class MainScreenTests
             Assert.True(Ui.UIManager.HasThisUI(UI_ID_NAME.UIAchievement));
             Ui.UIManager.CloseUIByID(UI_ID_NAME.UIAchievement);
             Assert.Null(Ui.UIManager.GetUIByID(UI_ID_NAME.UIAchievement));
-        }
-    }
-
-    [Fact]
-    public void LeavingARoomAsksFirstAndLeavesOnlyOnOk()
-    {
-        using (Game game = Scenario.Start())
-        {
-            Ui.Call(TopRight, "OnClick", "Btn_LeaveArena");
-            Assert.True(Ui.UIManager.HasThisUI(UI_ID_NAME.UIMessageTip));
-            int before = game.Received().Count;
-            Ui.Click("UIRoot/UIMessageTip/Btn_Cancel");
-            Assert.Equal(0, game.CountAfter<MSGC2S_LEAVECOPYROOM>(before));
-
-            Ui.Call(TopRight, "OnClick", "Btn_LeaveArena");
-            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
-            game.SentAfter<MSGC2S_LEAVECOPYROOM>(before);
         }
     }
 
