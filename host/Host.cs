@@ -58,6 +58,13 @@ public static class Host
                     Console.WriteLine(call[0] + " is not active: no call");
                     called = null;
                 }
+                // A button named by the argument (the HUD's OnClick, a window's _OnClick) must show too.
+                Transform named = called != null && call.Length > 2 ? called.GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == call[2]) : null;
+                if (named != null && !named.gameObject.activeInHierarchy)
+                {
+                    Console.WriteLine(call[2] + " is not active: no call");
+                    called = null;
+                }
                 if (called != null && call.Length > 2)
                     called.SendMessage(call[1], Arg(called, call[1], call[2]));
                 else if (called != null)
