@@ -43,7 +43,12 @@ public class UIWindow : MonoBehaviour
     {
         gameObject.SetActive(false);
         UIManager ui = UnitySingleton<UIManager>.Instance;
-        ui.Open(ui.TakeReOpen(uiID));
+        // A window still showing underneath is shown again as it is; a closed one opens anew.
+        UI_ID_NAME back = ui.TakeReOpen(uiID);
+        if (ui.HasThisUI(back))
+            ui.ShowUIByID(back);
+        else
+            ui.Open(back);
     }
 
     /// <summary>Forgets the window that closing this one would open again.</summary>

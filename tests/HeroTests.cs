@@ -107,6 +107,7 @@ public class HeroTests
             // Closing the show brings the hero window back, redrawn: the archer owned, first.
             Ui.Call(Show, "_Onclick", "Btn_CloseUI");
             Assert.Equal("Archer", Ui.Text(Cards + "/Item_YBList_1/Item_YB_1/lab_Name"));
+            Assert.False(Ui.Active(YB + "/UIAchievement"));
         }
     }
 
