@@ -84,6 +84,8 @@ public static class UIPrefabs
                 Add<UIGoodsTipTherion>(t, "objTherion");
                 Add<UIGoodsTipNormal>(t, "objMoYin");
                 Add<UIGoodsTipFuShi>(t, "objFuShi");
+                foreach (string panel in new[] { "ObjCompare", "objMolling", "objTherion", "objMoYin", "objFuShi" })
+                    Hidden(t, panel);
                 break;
             case "UITopLeft_New":
                 Items(t.Find("UIBuffs/List/Wrap"), "Item_Buff", 6);

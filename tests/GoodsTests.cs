@@ -78,6 +78,7 @@ public class GoodsTests
             Cell(11, GoodsPosType.Packet).name = "Potion";
             Ui.Click("Potion");
             Assert.False(Ui.Active(Tips + "/objEquip"));
+            Assert.False(Ui.Active(Tips + "/ObjCompare") || Ui.Active(Tips + "/objMolling"));
             Assert.Equal("[00ff00]Potion of Health[-]", Ui.Text(Tips + "/objNormal/Lab_Name"));
             Assert.Equal("Consumable", Ui.Text(Tips + "/objNormal/Lab_Type"));
             Assert.Equal("Restores health", Ui.Text(Tips + "/objNormal/Lab_Desc"));
