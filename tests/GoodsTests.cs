@@ -60,6 +60,7 @@ public class GoodsTests
 
             Ui.Click(Bag + "0");
             Assert.False(Ui.Active(Tips + "/objEquip"));
+            Assert.False(Ui.Active(Tips + "/ObjCompare") || Ui.Active(Tips + "/objMolling"));
             Assert.Equal("[00ff00]Potion of Health[-]", Ui.Text(Tips + "/objNormal/Lab_Name"));
             Assert.Equal("Consumable", Ui.Text(Tips + "/objNormal/Lab_Type"));
             Assert.Equal("Restores health", Ui.Text(Tips + "/objNormal/Lab_Desc"));
