@@ -58,9 +58,7 @@ public static class Host
                     Console.WriteLine(call[0] + " is not active: no call");
                     called = null;
                 }
-                // A button named by the argument (the HUD's OnClick, a window's _OnClick) must show too.
-                Transform named = called != null && call.Length > 2 ? called.GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == call[2]) : null;
-                if (named != null && !named.gameObject.activeInHierarchy)
+                if (called != null && call.Length > 2 && !NamedButtonShows(called, call[2]))
                 {
                     Console.WriteLine(call[2] + " is not active: no call");
                     called = null;
@@ -91,11 +89,20 @@ public static class Host
         return true;
     }
 
+    /// <summary>A missing path prints "no object PATH" and gives null.</summary>
+    static GameObject Find(string path)
+    {
+        GameObject go = TryFind(path);
+        if (go == null)
+            Console.WriteLine("no object " + path);
+        return go;
+    }
+
     /// <summary>
     /// The object at a path from a scene root, as Transform.Find takes it, but making nothing (unlike
-    /// the engine stand-in's Find): a missing path prints "no object PATH" and gives null.
+    /// the engine stand-in's Find); null when it is not there.
     /// </summary>
-    static GameObject Find(string path)
+    public static GameObject TryFind(string path)
     {
         string[] parts = path.Split('/');
         Transform t = Engine.Roots.FirstOrDefault(r => r.name == parts[0])?.transform;
@@ -107,9 +114,14 @@ public static class Host
                     next = t.GetChild(c);
             t = next;
         }
-        if (t == null)
-            Console.WriteLine("no object " + path);
         return t == null ? null : t.gameObject;
+    }
+
+    /// <summary>Whether a button named by a call's argument (the HUD's OnClick, a window's _OnClick) shows, or there is none of that name.</summary>
+    public static bool NamedButtonShows(GameObject called, string arg)
+    {
+        Transform named = called.GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == arg);
+        return named == null || named.gameObject.activeInHierarchy;
     }
 
     /// <summary>A wired argument as the method takes it: an enum value by its name, a number, true/false, a Vector2 as X,Y, else the text.</summary>

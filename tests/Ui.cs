@@ -13,23 +13,7 @@ public static class Ui
     /// <summary>The object at the path, or null when it is not there (unlike Transform.Find, which makes it).</summary>
     public static GameObject TryFind(string path)
     {
-        string[] parts = path.Split('/');
-        GameObject root = Engine.Roots.FirstOrDefault(r => r.name == parts[0]);
-        if (root == null)
-            return null;
-        Transform t = root.transform;
-        for (int i = 1; i < parts.Length && t != null; i++)
-        {
-            Transform next = null;
-            for (int c = 0; c < t.childCount; c++)
-                if (t.GetChild(c).name == parts[i])
-                {
-                    next = t.GetChild(c);
-                    break;
-                }
-            t = next;
-        }
-        return t == null ? null : t.gameObject;
+        return Host.TryFind(path);
     }
 
     public static GameObject Find(string path)
@@ -72,8 +56,7 @@ public static class Ui
     {
         Assert.True(Find(path).activeInHierarchy, path + " is not showing");
         // A button named by the argument (the HUD's OnClick, a window's _OnClick) must show too.
-        Transform button = arg is string ? Find(path).GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == (string)arg) : null;
-        Assert.True(button == null || button.gameObject.activeInHierarchy, arg + " is not showing");
+        Assert.True(!(arg is string) || Host.NamedButtonShows(Find(path), (string)arg), arg + " is not showing");
         if (arg == null)
             Find(path).SendMessage(method);
         else
