@@ -262,7 +262,7 @@ public class PsychicTests
             int before = game.Received().Count;
             // The sixth item fills the bag (Max 6): what the chosen quality takes is decomposed.
             game.Server.SendLine("MSGS2C_GOODS_LIST {\"bAll\":0,\"data\":[{\"nID\":106,\"nGoodsIndex\":8201,\"nAmount\":1,\"nPos\":5,\"nQuality\":3}]}");
-            Assert.Equal(new[] { 2, 2, 1 }, game.SentAfter<MSGC2S_SEAL_PSYCHIC_DECOMPOSE>(before).data.Select(d => d.nCount).ToArray());
+            Assert.Equal(new[] { "8101:1", "8104:2", "8201:2" }, game.SentAfter<MSGC2S_SEAL_PSYCHIC_DECOMPOSE>(before).data.Select(d => d.nGoodsID + ":" + d.nCount).OrderBy(s => s).ToArray());
         }
     }
 
