@@ -8,8 +8,11 @@ using UnityEngine;
 /// </summary>
 public class UIRideJP : MonoBehaviour
 {
-    /// <summary>Set when the mount's data or the goods change; FixedUpdate redraws the rows once.</summary>
-    public static bool bRefresh = false;
+    /// <summary>Set when the mount's or the pet's data or the goods change; FixedUpdate of each open
+    /// panel (the mount's and the pet's may be open together) redraws its rows once.</summary>
+    public static bool bRefresh { set { if (value) refreshCount++; } }
+    static int refreshCount;
+    int drawnCount;
 
     int showType;
     readonly List<Item_RideJP> items = new List<Item_RideJP>();
@@ -41,9 +44,9 @@ public class UIRideJP : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (!bRefresh)
+        if (drawnCount == refreshCount)
             return;
-        bRefresh = false;
+        drawnCount = refreshCount;
         foreach (RideGenieSoul rs in Souls)
             foreach (Item_RideJP item in items)
                 item.RefreshByID(rs.SoulID);

@@ -83,6 +83,9 @@ public class RideTests
             Ui.Click(Way);
             Assert.True(Ui.Active("UIRoot/UIGenie/UIGenieUp/UIGenieJP"));
             Assert.Equal(0, UIGenie.SpecialID2);
+            // With the mount's soul panel open under it, the pet's page still redraws on the pet's answer.
+            game.Server.SendLine("MSGS2C_PET_INFO {\"nLevel\":1,\"evos\":[],\"souls\":[{\"nSoulID\":1,\"nNum\":2}]}");
+            game.Until(() => Ui.Text("UIRoot/UIGenie/UIGenieUp/UIGenieJP/Grid/Item_RideJP_1/LabUseNum") == "2/3");
         }
     }
 
