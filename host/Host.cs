@@ -147,8 +147,8 @@ public static class Host
     }
 
     /// <summary>
-    /// A click as UICamera delivers it, then, in place of the prefabs' button wiring, the object (or
-    /// its name) to the nearest _OnClick above it. An object not active in the hierarchy takes no
+    /// A click as UICamera delivers it, then, where no wiring of UIPrefabs takes it, in place of the
+    /// prefabs' button wiring, the object (or its name) to the nearest _OnClick above it. An object not active in the hierarchy takes no
     /// click, as in NGUI.
     /// </summary>
     public static void Click(GameObject go)
@@ -159,6 +159,9 @@ public static class Host
             return;
         }
         UICamera.Click(go);
+        foreach (MonoBehaviour wiring in go.GetComponents<MonoBehaviour>())
+            if (wiring.GetType().DeclaringType == typeof(UIPrefabs))
+                return;
         for (Transform t = go.transform; t != null; t = t.parent)
         {
             foreach (MonoBehaviour behaviour in t.GetComponents<MonoBehaviour>())

@@ -182,6 +182,8 @@ public static class UIPrefabs
                 // The all-properties panel's names: health, attack, defence.
                 for (int j = 0; j < 3; j++)
                     t.Find("UIYBShowAllPro/Panel/Grid/Item_pro" + (j + 1) + "/_Lab").GetComponent<UILabel>().text = UnitySingleton<DataManager>.Instance.GetString(new[] { 20003, 20001, 20002 }[j]) + ":";
+                for (int j = 1; j <= 5; j++)
+                    Add<YBActiveGetButton>(t, "UIAchievement/activePanel/Item" + j + "/Btn_Get");
                 break;
             case "UIMessageTip":
                 Hidden(t, "Toggle_Check");
@@ -355,6 +357,15 @@ public static class UIPrefabs
         void OnClick()
         {
             GetComponentInParent<UIReAddEquip>().SetCheck(GetComponent<Item_ReAddEquip>().CurrPos);
+        }
+    }
+
+    /// <summary>A hero house achievement row's claim button: the prefab wires it to Item_YBActive.SentMsg.</summary>
+    public class YBActiveGetButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            GetComponentInParent<Item_YBActive>().SentMsg();
         }
     }
 

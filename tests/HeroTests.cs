@@ -337,7 +337,7 @@ public class HeroTests
             Assert.True(Ui.Active(Act + "/Item2/NoGet"));
 
             int before = game.Received().Count;
-            Ui.Call(Act + "/Item1", "SentMsg");
+            Ui.Click(Act + "/Item1/Btn_Get");
             MSGC2S_HEROHOUSE_GETREWARD msg = game.SentAfter<MSGC2S_HEROHOUSE_GETREWARD>(before);
             Assert.Equal(1, msg.taskType);
             Assert.Equal(1, msg.taskID);
