@@ -28,6 +28,10 @@ public class UIRechargeSyetem : UIWindow
         {
             UIFirstRecharge.State = msg.state;
             UITopRight_Btn.up_red_tip = true;
+            // The HUD shows the recharge button that the new state calls for (first, cumulative or plain).
+            UITopRight_Btn hud = UnitySingleton<UIManager>.Instance.GetUI<UITopRight_Btn>(UI_ID_NAME.UITopRight_Btn);
+            if (hud != null)
+                hud.SetChargeBtnState();
         });
     }
 

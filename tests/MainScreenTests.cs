@@ -103,6 +103,8 @@ public class MainScreenTests
 
             game.Server.SendLine("MSGS2C_MC_FSTCHARGE_INFO {\"state\":2}");
             game.Until(() => !Ui.Active(TopRight + "/FunctionBtnList/Btn_Base/Btn_FirstRecharge"));
+            Assert.True(Ui.Active(TopRight + "/FunctionBtnList/Btn_Base/Btn_Recharge"));
+            Ui.Frames(2);
             Assert.False(Ui.Active(TopRight + "/FunctionBtnList/Btn_Base/Icon_red"));
         }
     }
