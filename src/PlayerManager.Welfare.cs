@@ -97,6 +97,11 @@ public partial class PlayerManager
         {
             UIFriendRebate.rMsg = msg;
             UIFriendRebate.IsRefreshUI = true;
+            // The claimed rebate (state 1, as UIFriendRebate marks it) no longer counts for the red dots.
+            MyFriendsRebateInfo got = UIFriendRebate.showList.Find(r => r.seqid == msg.seqid);
+            if (got != null)
+                got.state = 1;
+            WelfareRedTips();
         });
     }
 

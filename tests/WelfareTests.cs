@@ -280,6 +280,7 @@ public class WelfareTests : IDisposable
             Assert.Equal(2, game.SentAfter<MSGC2S_INVITECODE_GETREWARD>(before).seqid);
             game.Server.SendLine("MSGS2C_INVITECODE_GETREWARDRESULT {\"seqid\":2}");
             game.Until(() => Ui.Active(Invite + "/UIFriendRebate/panel/Item_Info1/sprIsGet"));
+            game.Until(() => !Ui.Active(W + "/Toggles/Toggle_Invite/sprRedTip"));
         }
     }
 
