@@ -94,6 +94,7 @@ public static class UIPrefabs
                 Hidden(t, "ExperienceVIP");
                 Hidden(t, "Btn_PreGift");
                 Hidden(t, "Btns/Btn_VIP/Icon_red");
+                Art(t, "Btns/Btn_VIP/Icon_red", "Frame/Icon_red");
                 break;
             case "UITopRight_Btn":
                 Hidden(t, "RoomBtnList");
@@ -101,8 +102,9 @@ public static class UIPrefabs
                 // Shown while a new-player gift is on offer (UIManager.SetNewPlayerGift).
                 Hidden(t, "FunctionBtnList/Btn_All/Btn_NewPlayerGift");
                 // The icons of the room, awaken and league war buttons (the prefab's art, named after them).
-                foreach (string b in new[] { "RoomBtnList/Btn_RoomPower", "RoomBtnList/Btn_RoomBlessing", "RoomBtnList/Btn_RoomGuWu", "RoomBtnList/Btn_RoomYanShi", "RoomBtnList/Btn_HSFBYanShi", "RoomBtnList/BloodRoomBtn/Btn_GoldGun", "RoomBtnList/BloodRoomBtn/Btn_StartBlood", "RoomBtnList/BloodRoomBtn/Btn_SurplusGun", "RoomBtnList/BloodRoomBtn/Btn_CallBoss", "FunctionBtnList/Btn_Base/Btn_Awake", "FunctionBtnList/Btn_All/Btn_KFActive/effect_xuanzhuan" })
-                    t.Find(b).GetComponent<UISprite>().spriteName = b.Substring(b.LastIndexOf('/') + 1);
+                Art(t, "RoomBtnList/Btn_RoomPower", "RoomBtnList/Btn_RoomBlessing", "RoomBtnList/Btn_RoomGuWu", "RoomBtnList/Btn_RoomYanShi", "RoomBtnList/Btn_HSFBYanShi", "RoomBtnList/BloodRoomBtn/Btn_GoldGun", "RoomBtnList/BloodRoomBtn/Btn_StartBlood", "RoomBtnList/BloodRoomBtn/Btn_SurplusGun", "RoomBtnList/BloodRoomBtn/Btn_CallBoss", "FunctionBtnList/Btn_Base/Btn_Awake", "FunctionBtnList/Btn_All/Btn_KFActive/effect_xuanzhuan");
+                // The recharge, opening gift and welfare buttons and their red dots.
+                Art(t, "FunctionBtnList/Btn_Base/Btn_Recharge", "FunctionBtnList/Btn_Base/Btn_FirstRecharge", "FunctionBtnList/Btn_Base/Btn_FirstRecharge/Icon_red", "FunctionBtnList/Btn_Base/Btn_BeginActive", "FunctionBtnList/Btn_Base/Btn_BeginActive/Icon_red", "FunctionBtnList/Btn_All/Btn_Welfare", "FunctionBtnList/Btn_All/Btn_Welfare/Icon_red");
                 break;
             case "UIDevilSealed":
                 // The psychic screen's skill and upgrade panels and drop-downs start hidden; the bag and
@@ -123,6 +125,8 @@ public static class UIPrefabs
                 t.Find("UIPowerWelfare/PanelReward").GetComponent<UIMyWrapContent>().itemSize = 128;
                 foreach (string tab in new[] { "UIDayWelfare", "UILevelWelfare", "UIPowerWelfare", "UIOnlineWelfare", "UIGiftWelfare", "UI7thTarget", "UIWelfarePray", "UIInviteFriend", "UIShare", "UIBindingID", "UITimingWelfare", "UINCRebate" })
                     Hidden(t, tab);
+                foreach (string tab in new[] { "Toggle_LevelR", "Toggle_PowerR", "Toggle_DayPray", "Toggle_MondayWel", "Toggle_NightWel", "Toggle_Invite", "Toggle_NCRebate" })
+                    Art(t, "Toggles/" + tab + "/sprRedTip");
                 break;
             case "UIBeginActive":
                 // The days and the day's goods run across.
@@ -381,6 +385,13 @@ public static class UIPrefabs
         UIInput input = root.Find(path).GetComponent<UIInput>();
         input.label = root.Find(path + "/Label").GetComponent<UILabel>();
         input.onChange.Add(new EventDelegate(() => onChange(UIInput.current.GetComponentInParent<UIHongBaoSend>())));
+    }
+
+    /// <summary>The prefab's art on these objects (buttons' icons, red dots): a sprite named after each.</summary>
+    static void Art(Transform root, params string[] paths)
+    {
+        foreach (string path in paths)
+            root.Find(path).GetComponent<UISprite>().spriteName = path.Substring(path.LastIndexOf('/') + 1);
     }
 
     static void Hidden(Transform root, string path)
