@@ -51,9 +51,11 @@ public partial class TradeManager
         return UnitySingleton<DataManager>.Instance.miscConfig.leagueWar.grades.Find(g => g.ID == grade);
     }
 
+    /// <summary>The league of that id; a league of no grade (no fight) when the war lists none, e.g. a
+    /// league in no union (its caller reads the grade at once).</summary>
     public TradeLeagueWarInfo GetTradeLeagueInfoByID(uint id)
     {
-        return leagues.Find(l => l.nID == id);
+        return leagues.Find(l => l.nID == id) ?? new TradeLeagueWarInfo();
     }
 }
 
