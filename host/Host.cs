@@ -192,7 +192,7 @@ public static class Host
         {
             if (c is Behaviour b && !b.enabled) continue;
             if (c is UILabel label) parts.Add("\"" + label.text + "\"");
-            else if (c is UISprite sprite && !string.IsNullOrEmpty(sprite.spriteName)) parts.Add("sprite " + sprite.spriteName);
+            else if (c is UISprite sprite && !string.IsNullOrEmpty(sprite.spriteName)) parts.Add("sprite " + sprite.spriteName + (sprite.fillAmount < 1f ? " fill " + sprite.fillAmount : string.Empty));
             else if (c is UITexture texture && texture.mainTexture != null) parts.Add("texture " + texture.mainTexture.name);
             else if (c is UIInput input) parts.Add("input \"" + input.value + "\"");
             else if (c is UIProgressBar bar) parts.Add("value " + bar.value);

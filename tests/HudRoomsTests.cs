@@ -116,7 +116,8 @@ public class HudRoomsTests
     {
         using (Game game = Enter(0))
         {
-            // Level 2: 1500 HP, star 1 of stairs 1: +5%, so 1200 of 1575.
+            // Level 2: 1500 HP, star 1 of stairs 1: +5%, so 1200 of 1575; the bar shows from level 200.
+            Assert.True(Ui.Active("UIRoot/UITopLeft_New/SliderSH"));
             Assert.Equal(1200f / 1575f, Ui.Get<UISprite>("UIRoot/UITopLeft_New/SliderSH/Spr_Bar").fillAmount, 4);
         }
     }
