@@ -94,14 +94,17 @@ public static class UIPrefabs
                 Hidden(t, "ExperienceVIP");
                 Hidden(t, "Btn_PreGift");
                 Hidden(t, "Btns/Btn_VIP/Icon_red");
+                // The art of the red dots and the guardian bar (named after them).
+                foreach (string art in new[] { "Btns/Btn_VIP/Icon_red", "Frame/Icon_red", "SliderSH/Spr_Bar" })
+                    t.Find(art).GetComponent<UISprite>().spriteName = art.Substring(art.LastIndexOf('/') + 1);
                 break;
             case "UITopRight_Btn":
                 Hidden(t, "RoomBtnList");
                 Hidden(t, "RoomBtnList/ObjBloodRecord");
                 // Shown while a new-player gift is on offer (UIManager.SetNewPlayerGift).
                 Hidden(t, "FunctionBtnList/Btn_All/Btn_NewPlayerGift");
-                // The icons of the room, awaken and league war buttons (the prefab's art, named after them).
-                foreach (string b in new[] { "RoomBtnList/Btn_RoomPower", "RoomBtnList/Btn_RoomBlessing", "RoomBtnList/Btn_RoomGuWu", "RoomBtnList/Btn_RoomYanShi", "RoomBtnList/Btn_HSFBYanShi", "RoomBtnList/BloodRoomBtn/Btn_GoldGun", "RoomBtnList/BloodRoomBtn/Btn_StartBlood", "RoomBtnList/BloodRoomBtn/Btn_SurplusGun", "RoomBtnList/BloodRoomBtn/Btn_CallBoss", "FunctionBtnList/Btn_Base/Btn_Awake", "FunctionBtnList/Btn_All/Btn_KFActive/effect_xuanzhuan" })
+                // The icons of the room, awaken and league war buttons and the red dots (the prefab's art, named after them).
+                foreach (string b in new[] { "FunctionBtnList/Btn_Base/Icon_red", "FunctionBtnList/Btn_Base/Btn_FirstRecharge/Icon_red", "FunctionBtnList/Btn_Base/Btn_BeginActive/Icon_red", "FunctionBtnList/Btn_All/Btn_Welfare/Icon_red", "RoomBtnList/Btn_RoomPower", "RoomBtnList/Btn_RoomBlessing", "RoomBtnList/Btn_RoomGuWu", "RoomBtnList/Btn_RoomYanShi", "RoomBtnList/Btn_HSFBYanShi", "RoomBtnList/BloodRoomBtn/Btn_GoldGun", "RoomBtnList/BloodRoomBtn/Btn_StartBlood", "RoomBtnList/BloodRoomBtn/Btn_SurplusGun", "RoomBtnList/BloodRoomBtn/Btn_CallBoss", "FunctionBtnList/Btn_Base/Btn_Awake", "FunctionBtnList/Btn_All/Btn_KFActive/effect_xuanzhuan" })
                     t.Find(b).GetComponent<UISprite>().spriteName = b.Substring(b.LastIndexOf('/') + 1);
                 break;
             case "UIDevilSealed":
@@ -140,6 +143,8 @@ public static class UIPrefabs
             case "UIEffect":
                 Hidden(t, "SprFindWay");
                 Hidden(t, "SprAutoFight");
+                foreach (string mark in new[] { "SprFindWay", "SprAutoFight" })
+                    t.Find(mark).GetComponent<UISprite>().spriteName = mark;
                 Hidden(t, "Btn_WantOneHongBao");
                 break;
             case "UIAuction":
