@@ -94,7 +94,7 @@ public static class UIPrefabs
                 Hidden(t, "ExperienceVIP");
                 Hidden(t, "Btn_PreGift");
                 Hidden(t, "Btns/Btn_VIP/Icon_red");
-                Art(t, "Btns/Btn_VIP/Icon_red", "Frame/Icon_red");
+                Art(t, "Btns/Btn_VIP/Icon_red", "Frame/Icon_red", "SliderSH/Spr_Bar");
                 break;
             case "UITopRight_Btn":
                 Hidden(t, "RoomBtnList");
@@ -104,7 +104,7 @@ public static class UIPrefabs
                 // The icons of the room, awaken and league war buttons (the prefab's art, named after them).
                 Art(t, "RoomBtnList/Btn_RoomPower", "RoomBtnList/Btn_RoomBlessing", "RoomBtnList/Btn_RoomGuWu", "RoomBtnList/Btn_RoomYanShi", "RoomBtnList/Btn_HSFBYanShi", "RoomBtnList/BloodRoomBtn/Btn_GoldGun", "RoomBtnList/BloodRoomBtn/Btn_StartBlood", "RoomBtnList/BloodRoomBtn/Btn_SurplusGun", "RoomBtnList/BloodRoomBtn/Btn_CallBoss", "FunctionBtnList/Btn_Base/Btn_Awake", "FunctionBtnList/Btn_All/Btn_KFActive/effect_xuanzhuan");
                 // The recharge, opening gift and welfare buttons and their red dots.
-                Art(t, "FunctionBtnList/Btn_Base/Btn_Recharge", "FunctionBtnList/Btn_Base/Btn_FirstRecharge", "FunctionBtnList/Btn_Base/Btn_FirstRecharge/Icon_red", "FunctionBtnList/Btn_Base/Btn_BeginActive", "FunctionBtnList/Btn_Base/Btn_BeginActive/Icon_red", "FunctionBtnList/Btn_All/Btn_Welfare", "FunctionBtnList/Btn_All/Btn_Welfare/Icon_red");
+                Art(t, "FunctionBtnList/Btn_Base/Icon_red", "FunctionBtnList/Btn_Base/Btn_Recharge", "FunctionBtnList/Btn_Base/Btn_FirstRecharge", "FunctionBtnList/Btn_Base/Btn_FirstRecharge/Icon_red", "FunctionBtnList/Btn_Base/Btn_BeginActive", "FunctionBtnList/Btn_Base/Btn_BeginActive/Icon_red", "FunctionBtnList/Btn_All/Btn_Welfare", "FunctionBtnList/Btn_All/Btn_Welfare/Icon_red");
                 break;
             case "UIDevilSealed":
                 // The psychic screen's skill and upgrade panels and drop-downs start hidden; the bag and
@@ -144,6 +144,7 @@ public static class UIPrefabs
             case "UIEffect":
                 Hidden(t, "SprFindWay");
                 Hidden(t, "SprAutoFight");
+                Art(t, "SprFindWay", "SprAutoFight");
                 Hidden(t, "Btn_WantOneHongBao");
                 break;
             case "UIAuction":
