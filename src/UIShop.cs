@@ -98,6 +98,8 @@ public class UIShop : UIWindow
         buy.gameObject.SetActive(curGood != null);
         if (curGood == null)
             return;
+        if (curGood.nNum > 0 && buyCount > curGood.nNum)
+            buyCount = curGood.nNum;
         buy.Find("Item_Shop").GetComponent<Item_Shop>().SetData(curGood, System.Array.IndexOf(shopMsg.data, curGood), curGood.lIdx, curGood.dwGoodsIndex);
         buy.Find("Lab_Count").GetComponent<UILabel>().text = buyCount.ToString();
         buy.Find("Lab_Total").GetComponent<UILabel>().text = (curGood.dwPrice * buyCount).ToString();
