@@ -201,6 +201,9 @@ public static class Host
             else if (c is UIInput input) parts.Add("input \"" + input.value + "\"");
             else if (c is UIProgressBar bar) parts.Add("value " + bar.value);
         }
+        // An object with nothing on it and under it stands for art that is not here (a red dot, a mark).
+        if (parts.Count == 0 && go.transform.childCount == 0 && go.GetComponents<Component>().Length == 1)
+            parts.Add("shown");
         return parts.Count > 0 ? string.Join(", ", parts) : null;
     }
 
