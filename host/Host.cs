@@ -201,8 +201,8 @@ public static class Host
             else if (c is UIInput input) parts.Add("input \"" + input.value + "\"");
             else if (c is UIProgressBar bar) parts.Add("value " + bar.value);
         }
-        // An object with nothing on it and under it stands for art that is not here (a red dot, a mark).
-        if (parts.Count == 0 && go.transform.childCount == 0 && go.GetComponents<Component>().Length == 1)
+        // An object with nothing shown on it and under it stands for art that is not here (a red dot, a mark, a button).
+        if (parts.Count == 0 && go.transform.childCount == 0 && go.GetComponents<UIWidget>().All(w => w.enabled))
             parts.Add("shown");
         return parts.Count > 0 ? string.Join(", ", parts) : null;
     }
