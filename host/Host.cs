@@ -147,9 +147,9 @@ public static class Host
     }
 
     /// <summary>
-    /// A click as UICamera delivers it, then, where no wiring of UIPrefabs takes it, in place of the
-    /// prefabs' button wiring, the object (or its name) to the nearest _OnClick above it. An object not active in the hierarchy takes no
-    /// click, as in NGUI.
+    /// A click as UICamera delivers it; then, unless the object carries a wiring of UIPrefabs, in place
+    /// of the prefabs' button wiring, the object (or its name) to the nearest _OnClick above it. An
+    /// object not active in the hierarchy takes no click, as in NGUI.
     /// </summary>
     public static void Click(GameObject go)
     {

@@ -94,7 +94,7 @@ public static class UIPrefabs
                 Hidden(t, "ExperienceVIP");
                 Hidden(t, "Btn_PreGift");
                 Hidden(t, "Btns/Btn_VIP/Icon_red");
-                Art(t, "Btns/Btn_VIP/Icon_red", "Frame/Icon_red", "SliderSH/Spr_Bar");
+                Art(t, "Btns/Btn_VIP/Icon_red", "Frame/Icon_red");
                 break;
             case "UITopRight_Btn":
                 Hidden(t, "RoomBtnList");
