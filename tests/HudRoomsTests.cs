@@ -51,7 +51,7 @@ public class HudRoomsTests
         using (Game game = Enter(4502))
         {
             Assert.True(Ui.Active(Room + "/Btn_RoomPower"));
-            Assert.False(Ui.Active(Room + "/Btn_RoomBlessing"));
+            Assert.True(Ui.Active(Room + "/Btn_RoomBlessing"));
             Assert.False(Ui.Active(Room + "/Btn_RoomYanShi"));
             game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":3201,\"usage\":2}");
             game.Until(() => Ui.Active(Room + "/Btn_RoomGuWu"));
@@ -60,11 +60,6 @@ public class HudRoomsTests
             game.Until(() => Ui.Active(Room + "/Btn_RoomYanShi"));
             Assert.True(Ui.Active(Room + "/Btn_HSFBYanShi"));
             Assert.False(Ui.Active(Room + "/Btn_RoomGuWu"));
-            // A room of no AcCopy row keeps the buttons of the room before (the early return).
-            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":3202,\"usage\":2}");
-            game.Until(() => SceneManager.CurMapID == 3202);
-            Ui.Frames(3);
-            Assert.True(Ui.Active(Room + "/Btn_RoomYanShi"));
         }
     }
 

@@ -64,6 +64,25 @@ public class RoomScreensTests
             game.Until(() => !Ui.Active("UIRoot/UIRoomMatch"));
         }
     }
+
+    [Fact]
+    public void TheTowersFloorsShowTheCheerInPlaceOfTheRoomBeforesButtons()
+    {
+        const string Room = "UIRoot/UITopRight_Btn/RoomBtnList";
+        using (Game game = Scenario.Start("MSGS2C_RGNENTER {\"nMapID\":10002,\"usage\":2}"))
+        {
+            game.Until(() => Ui.Active(Room + "/BloodRoomBtn"));
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":3206,\"usage\":2}");
+            game.Until(() => Ui.Active(Room + "/Btn_RoomGuWu"));
+            Assert.False(Ui.Active(Room + "/BloodRoomBtn"));
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":5401,\"usage\":15}");
+            game.Until(() => Ui.Active(Room + "/Btn_RoomYanShi"));
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":3207,\"usage\":2}");
+            game.Until(() => Ui.Active(Room + "/Btn_RoomGuWu"));
+            Assert.False(Ui.Active(Room + "/Btn_RoomYanShi"));
+            Assert.False(Ui.Active(Room + "/Btn_HSFBYanShi"));
+        }
+    }
 }
 
 public class GoldIslandTests
