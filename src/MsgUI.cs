@@ -403,6 +403,19 @@ public class MSGC2S_MISC_SETHOTKEY : MSGC2S_MISC
     public MSGC2S_MISC_SETHOTKEY() : base(8) { }
 }
 
+/// <summary>Carries the player to a place of another map (the find-way mark's move button); the answer is MSGS2C_RGNENTER.</summary>
+public class MSGC2S_MISC_TRANSFER : MSGC2S_MISC
+{
+    [Member(0)]
+    public uint mapid;
+    [Member(1)]
+    public float x;
+    [Member(2)]
+    public float z;
+
+    public MSGC2S_MISC_TRANSFER() : base(9) { }
+}
+
 #endregion
 
 #region Client to server: goods

@@ -12,32 +12,39 @@ public partial class QuestManager
         bountyMonsters[Key(msg.nQuestID, msg.nGroupID)] = msg.nMonsterID;
     }
 
-    /// <summary>The monster of this map that the quest hunts (the template of that name), or null.</summary>
-    public static MonsterInfo QuestTarget(int groupID, int questID)
+    /// <summary>The monster the quest hunts (the template of that name) that a scene of data/scenes holds, by its OrgName; or null.</summary>
+    public static string QuestTarget(int groupID, int questID)
     {
         int nameID;
-        if (!bountyMonsters.TryGetValue(Key(questID, groupID), out nameID) || SceneManager.CurSceneInfo.Monster_Info == null)
+        DataManager data = UnitySingleton<DataManager>.Instance;
+        if (!bountyMonsters.TryGetValue(Key(questID, groupID), out nameID) || data.monsterConfig == null)
             return null;
-        foreach (MonsterInfo m in SceneManager.CurSceneInfo.Monster_Info.Values)
-        {
-            MonsterBase mb = UnitySingleton<DataManager>.Instance.GetMonster(m.OrgName);
-            if (mb != null && mb.NameID == nameID)
-                return m;
-        }
-        return null;
+        MonsterBase target = data.monsterConfig.monsters.Find(m => m.NameID == nameID && data.GetMonsterPosInfo(m.OrgName).mapid != 0);
+        return target == null ? null : target.OrgName;
     }
 
-    /// <summary>The main player walks to the quest's monster (the find-way mark's target) and fights it.</summary>
+    /// <summary>
+    /// The way to the quest's monster: the find-way mark, whose move button transfers there; on this
+    /// map the main player walks to it and fights it.
+    /// </summary>
     public static void QuestFindWay(int groupID, int questID, ref int ticket, EQuestState state, object data)
     {
-        MonsterInfo target = QuestTarget(groupID, questID);
+        string target = QuestTarget(groupID, questID);
         if (target == null)
         {
-            Debug.Log("quest: no way to quest " + groupID + "/" + questID + " on this map");
+            Debug.Log("quest: no way to quest " + groupID + "/" + questID);
             return;
         }
-        UIEffect.OrgName = target.OrgName;
-        UnitySingleton<PlayerManager>.Instance.MainPlayer.FindRole(SceneManager.CurSceneInfo.GetRealVec(target.X, target.Z), true);
+        UIEffect.OrgName = target;
+        PosItem pos = UnitySingleton<DataManager>.Instance.GetMonsterPosInfo(target);
+        if (pos.mapid == SceneManager.CurMapID)
+        {
+            UnitySingleton<PlayerManager>.Instance.MainPlayer.FindRole(SceneManager.CurSceneInfo.GetRealVec(pos.x, pos.z), true);
+            return;
+        }
+        UIEffect effect = UnitySingleton<UIManager>.Instance.GetUI<UIEffect>(UI_ID_NAME.UIEffect);
+        if (effect != null)
+            effect.ShowFindWay(true);
     }
 
     /// <summary>The goods index that shows a reward of a money type (2 gold).</summary>

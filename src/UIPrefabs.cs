@@ -146,6 +146,7 @@ public static class UIPrefabs
                 Hidden(t, "SprAutoFight");
                 Art(t, "SprFindWay", "SprAutoFight");
                 Hidden(t, "Btn_WantOneHongBao");
+                Add<MoveButton>(t, "SprFindWay/Move_Btn");
                 break;
             case "UIAuction":
                 // The tab buttons in their order, the buy types' button copied for each type, the
@@ -380,6 +381,15 @@ public static class UIPrefabs
         void OnClick()
         {
             GetComponentInParent<UINPCTalk>().OnClick(name);
+        }
+    }
+
+    /// <summary>The find-way mark's move button: the prefab wires its click to UIEffect.OnClickNGG.</summary>
+    public class MoveButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            UIEffect.OnClickNGG();
         }
     }
 

@@ -346,20 +346,22 @@ public static class MyScriptController
 /// <summary>Transfers: the main player is put at a target of this map at once, to fight there.</summary>
 public static class TransferManager
 {
-    /// <summary>A transfer to the scene monster of this name (the find-way mark's move button).</summary>
+    /// <summary>A transfer to the scene monster of this name (the find-way mark's move button): on this map at once, on another one by asking the server.</summary>
     public static void Transfer_Quest(string orgName)
     {
         PosItem pos = UnitySingleton<DataManager>.Instance.GetMonsterPosInfo(orgName);
         if (pos.mapid == SceneManager.CurMapID)
             UnitySingleton<PlayerManager>.Instance.MainPlayer.TransferTo(pos.x, pos.z);
+        else if (pos.mapid != 0)
+            UnitySingleton<NetManager>.Instance.SendMsg(new MSGC2S_MISC_TRANSFER { mapid = pos.mapid, x = pos.x, z = pos.z });
     }
 
     /// <summary>A transfer to a quest's target (group, quest; type 1 by the flying item).</summary>
     public static void Transfer_Quest(int groupID, int questID, int type)
     {
-        MonsterInfo target = QuestManager.QuestTarget(groupID, questID);
+        string target = QuestManager.QuestTarget(groupID, questID);
         if (target != null)
-            UnitySingleton<PlayerManager>.Instance.MainPlayer.TransferTo(target.X, target.Z);
+            Transfer_Quest(target);
     }
 }
 

@@ -134,4 +134,31 @@ public class QuestTests
             Assert.True(Ui.UIManager.HasThisUI(UI_ID_NAME.UIAwakeSystem));
         }
     }
+
+    [Fact]
+    public void TheMoveButtonAsksToEnterABountysRoomAndTransfersToAnotherMapThroughTheServer()
+    {
+        const string XuanShang = "UIRoot/UIXuanShang";
+        const string Move = "UIRoot/UIEffect/SprFindWay/Move_Btn";
+        string[] bounty = File.ReadAllLines(Path.Combine(App.DataPath, "..", "..", "..", "..", "..", "host", "scenarios", "bounty.txt"));
+        using (Game game = Scenario.Start(bounty.Where(l => l.StartsWith("MSGS2C_Q")).ToArray()))
+        {
+            // The Spirit Bear is in the Bear Cave (map 3003, a room): the find-way mark shows, and its move button asks first.
+            game.Until(() => Ui.Text(XuanShang + "/g0/lab1") == "Spirit Bear");
+            Ui.Call(XuanShang, "_FindWay");
+            Ui.Click(Move);
+            Ui.Frames(1);
+            Assert.Equal("The target is in the room Bear Cave. Enter it?", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
+            Ui.Click("UIRoot/UIMessageTip/Btn_Cancel");
+            // From map 2, the Grey Wolf King of map 1: the move button asks the server to carry the player there.
+            foreach (string typed in bounty.Where(l => l.StartsWith("# - to map 2") || l.StartsWith("# - a bounty")))
+                game.Server.SendLine(typed.Substring(typed.IndexOf("MSGS2C_")));
+            game.Until(() => SceneManager.CurMapID == 2 && Ui.Text(XuanShang + "/g0/lab1") == "Grey Wolf King");
+            Ui.Call(XuanShang, "_FindWay");
+            int before = game.Received().Count;
+            Ui.Click(Move);
+            MSGC2S_MISC_TRANSFER transfer = game.SentAfter<MSGC2S_MISC_TRANSFER>(before);
+            Assert.Equal(new object[] { 1u, 4f, 16f }, new object[] { transfer.mapid, transfer.x, transfer.z });
+        }
+    }
 }
