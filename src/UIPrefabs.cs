@@ -21,27 +21,29 @@ public static class UIPrefabs
     {
         { "UIAuction", "UISell/Btn_Search UISell/Btn_SellGoods UISell/Btn_SubNum UISell/Btn_AddNum UISell/Btn_SubPrice UISell/Btn_AddPrice UITip/Btn_OK" },
         { "UIBatch", "Btn_OK Btn_Sub" },
-        { "UIDevilSealed", "Seal_1 Seal_2 UILingMei/BtnLMSkill" },
-        { "UIElderSkillUP", "Btn_Up" },
-        { "UIEquipment", "UIToGod/Tog/Btn_HS_3" },
-        { "UIGameActive", "UIArena_Mercenary/ObjChallenge/Btn_AddNum UIArena_Mercenary/ObjChallenge/Btn_Enter UIArena_Mercenary/ObjChallenge/BuyInfo/btn_buy UIArena_Mercenary/ObjChallenge/UIEnterSD/BtnEnterSD UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/AreYouSure/btn_Sure UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/btn_Fate UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/btn_IntoFuben" },
+        { "UIDevilSealed", "Seal_1 Seal_2 UILingMei/BtnLMPackage UILingMei/BtnLMSkill" },
+        { "UIElderSkillUP", "Btn_Close Btn_Up" },
+        { "UIEquFoundry", "Btn_CloseUI" },
+        { "UIEquipment", "UIToGod/Btn_Help UIToGod/HsSKill_pro/Btn_Close UIToGod/Tog/Btn_HS_3" },
+        { "UIGameActive", "UIArena_Mercenary/ObjChallenge/Btn_AddNum UIArena_Mercenary/ObjChallenge/Btn_Attribute UIArena_Mercenary/ObjChallenge/Btn_Enter UIArena_Mercenary/ObjChallenge/Btn_Help UIArena_Mercenary/ObjChallenge/BuyInfo/btn_buy UIArena_Mercenary/ObjChallenge/UIEnterSD/BtnEnterSD UIArena_Mercenary/ObjChallenge/UIEnterSD/Result/Btn_SDAgain UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/AreYouSure/btn_No UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/AreYouSure/btn_Sure UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/btn_Fate UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/btn_IntoFuben UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type0 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type1 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type2 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type3 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type4" },
         { "UIGoldIsland", "Btn_Help" },
         { "UIGoodsTips", "CloseTip" },
         { "UIHongBao", "btnSend UISend/btnSend UISend/btnClose UISend/Item_Num/btnAddNum UISend/Item_Num/btnSubNum UISend/Item_Value/btnSubValue UISend/Item_Value/btnAddValue" },
-        { "UIHuaShen", "UIHuaShenFB/Tips_NoLave/Btn_Buy UIHuaShenTF/Btn_Reset UIHuaShenTF/Tips_Reset/Btn_OK" },
+        { "UIHuaShen", "UIHuaShenFB/Btn_Help UIHuaShenFB/Tips_Help/Btn_OK UIHuaShenFB/Tips_NoLave/Btn_Buy UIHuaShenFB/Tips_NoLave/Btn_TipsClose UIHuaShenTF/Btn_Reset UIHuaShenTF/Tips_Reset/Btn_OK UIHuaShenTF/Tips_Reset/Btn_TipsClose" },
         { "UILottery", "BtnList/Btn_Record UIGoods/Btn_CloseUI UIRecord/Btn_CloseRecord" },
         { "UIMessageTip", "Btn_Close" },
         { "UIOfflineExp", "Item_Active_N/Btn_Get_N Item_Active_G/Btn_Get_G Item_Active_C/Btn_Get_C" },
         { "UIPVPActive", "Btn_ArenaReward Btn_ArenaRule UIArena_Reward/Btn_Close UIArena_Reward/Btn_Reward UIArena_Reward/Btn_Score" },
         { "UIRecActives", "Btn_MyRank" },
         { "UIRechargeSyetem", "Btn_TabVip Btn_TabVipInvest Btn_CloseRecharge UIVipSystem/Btn_dredge" },
-        { "UIRideEquipSystem", "UIReEquip/Btn_ZZ" },
+        { "UIRideEquipSystem", "UIReEquip/Btn_ZZ UIReEquip/ObjHelp" },
         { "UIShop", "Btn_Close Buy/Btn_Add Buy/Btn_Buy" },
         { "UIGodTree", "UIGodTreeLevel/Btn_up UIGodTreeStage/Btn_RewardList" },
         { "UITopLeft_New", "UIBuffs/CloseBuffShow" },
+        { "UIUnrealColor", "Btn_Cancel Btn_Confirm" },
         { "UIWingSystem", "Toggles/ToggleMake Toggles/ToggleRefine UIWingMake/Btn_Make UIWingSystemJL/Btn_JL UIWingSystemJL/Btn_Line2 UIWingSystemUp/Upgrade/Btn_Up" },
-        { "UIYBSystem", "UIYBPackage/BtnClose" },
-        { "UIYinji", "UIMoyinSystem/Btn_HC UIMoyinSystem/Btn_FJ UIMoyinSystem/Btn_TZ UIMoyinSystem/UIMoyinFJ/Btn_Up UIMoyinSystem/UIMoyinFJ/ObjStage/Btn_S4 UIMoyinSystem/UIMoyinQH/BtnClose UIMoyinSystem/UIMoyinQH/Btn_Up" },
+        { "UIYBSystem", "UIAchievement/Btn_1 UIAchievement/Btn_2 UIAchievement/Btn_3 UIYBPackage/BtnClose UIYBPackage/Btn_Rest" },
+        { "UIYinji", "UIMoyinSystem/Btn_HC UIMoyinSystem/Btn_FJ UIMoyinSystem/Btn_Help UIMoyinSystem/Btn_QHJD UIMoyinSystem/Btn_TZ UIMoyinSystem/Btn_ZL UIMoyinSystem/UIMoyinFJ/BtnClose UIMoyinSystem/UIMoyinFJ/Btn_Up UIMoyinSystem/UIMoyinFJ/ObjStage/Btn_S3 UIMoyinSystem/UIMoyinFJ/ObjStage/Btn_S4 UIMoyinSystem/UIMoyinFJ/ObjStage/Btn_S5 UIMoyinSystem/UIMoyinFJ/ObjStage/Btn_S6 UIMoyinSystem/UIMoyinFJ/ObjStage/SpriteClose UIMoyinSystem/UIMoyinQH/BtnClose UIMoyinSystem/UIMoyinQH/Btn_Up" },
     };
 
     public static void Build(string name, GameObject prefab)
@@ -459,7 +461,7 @@ public static class UIPrefabs
         Add<UIMercenaryTeam>(c, "UIMercenaryTeam");
         Add<UIArena_Mercenary>(page, "");
         foreach (string path in new[] { "UIDrop/Item_Goods", "UIAttribute", "UIDrop", "BuyInfo", "UIEnterSD", "Tips_Help", "UIMercenaryTeam",
-            "UIMercenaryTeam/Fate", "UIMercenaryTeam/Select_Mer", "UIMercenaryTeam/ObjArenaType", "UIMercenaryTeam/AreYouSure" })
+            "UIMercenaryTeam/Fate", "UIMercenaryTeam/Select_Mer", "UIMercenaryTeam/Select_Mer/ObjArenaType", "UIMercenaryTeam/AreYouSure" })
             Hidden(c, path);
         page.gameObject.SetActive(false);
     }
