@@ -51,6 +51,8 @@ public class ElderTests
             Ui.Click(Panel + "/Btn_Up");
             Assert.Equal("Your level is too low", Ui.UIManager.CurrentTip);
             Assert.Equal(0, game.CountAfter<MSGC2S_MISC_ELDER_ENCHANT>(before));
+            Ui.Click(Panel + "/Btn_Close");
+            Assert.Null(Ui.TryFind(Panel));
         }
     }
 

@@ -133,7 +133,7 @@ public class EquipmentTests
             Assert.False(Ui.Active(Split + "/Result/Item_Good0/_Lab"));
             Assert.Equal("Icon_soulstone", Ui.Sprite(Split + "/Result/Item_Good1/SprIcon"));
             Assert.True(Ui.Active(Split + "/Result/Item_Good1/_Lab"));
-            Ui.Call(Split, "_OnClick", "Btn_Confirm");
+            Ui.Click(Split + "/Btn_Confirm");
             Assert.Equal(15u, game.SentAfter<MSGC2S_EQUIP_SPLIT>(before).nGoodsID);
             Assert.False(Ui.Active(Split));
         }
@@ -154,7 +154,7 @@ public class EquipmentTests
             int before = game.Received().Count;
             Ui.Click(List + "/Bag/Grid/Item_Good_0");
             Ui.Click("UIRoot/UIGoodsTips/Bottons/Btn_HCFJ");
-            Ui.Call(Split, "_OnClick", "Btn_Confirm");
+            Ui.Click(Split + "/Btn_Confirm");
             Assert.Equal("The bag is too full", Ui.UIManager.CurrentTip);
             Assert.Equal(0, game.CountAfter<MSGC2S_EQUIP_SPLIT>(before));
         }

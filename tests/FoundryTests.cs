@@ -17,7 +17,7 @@ public class FoundryTests
         Game game = Scenario.Start(lines);
         // The foundry keeps its choice in statics until it is hidden: the last test's window is hidden first.
         UIEquFoundry.SetBigType(1);
-        Ui.Call(F, "_OnClick", "Btn_CloseUI");
+        Ui.Click(F + "/Btn_CloseUI");
         Ui.UIManager.CloseUIByID(UI_ID_NAME.UIEquFoundry);
         Ui.Frames(1);
         return game;
@@ -90,6 +90,18 @@ public class FoundryTests
             MSGC2S_MISC_EQUIP_FOUNDRY msg = game.SentAfter<MSGC2S_MISC_EQUIP_FOUNDRY>(before);
             Assert.Equal(new uint[] { 19 }, msg.nEquipID);
             Assert.Equal(41702u, msg.resultItemID);
+        }
+    }
+
+    [Fact]
+    public void ClosingTheFoundryBringsBackTheWindowThatOpenedIt()
+    {
+        using (Game game = OpenMount(Lines))
+        {
+            Ui.Click(F + "/Btn_CloseUI");
+            Assert.False(Ui.Active(F));
+            Assert.True(Ui.Active("UIRoot/UIRideEquipSystem/UIReEquip"));
+            Ui.Call("UIRoot/UIRideEquipSystem", "Hide");
         }
     }
 

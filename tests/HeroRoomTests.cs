@@ -43,6 +43,8 @@ public class HeroRoomTests
             Assert.Equal("[00ff00]1/3[-]", Ui.Text(Page + "/Num_SDlave"));
             Assert.Equal("30/100", Ui.Text(Page + "/UIModelInfo/ModelDown/Lab_Adept/Progress_Adept/Label_PNum"));
             Assert.Equal("Single challenge", Ui.Text(Page + "/UIModelInfo/ModelDown/Lab_OorT"));
+            Ui.Click(Page + "/Btn_Attribute");
+            Assert.Equal("[FFD283FF]Attack:[-]          \t500\n[FFD283FF]Defence:[-]          \t120\n", Ui.Text(Page + "/UIAttribute/LabInfo1"));
 
             // Its drops at proficiency 30: what the client shows of the 0-50 band.
             Ui.Click(Page + "/Btn_Drop");
@@ -143,6 +145,10 @@ public class HeroRoomTests
             Assert.Equal("Icon_soulstone", Ui.Sprite(Page + "/UIEnterSD/Result/DL_Container/Item_DL2/SprIcon"));
             Assert.Equal("3", Ui.Text(Page + "/UIEnterSD/Result/DL_Container/Item_DL1/Lab_BR"));
             Assert.False(Ui.Active(Page + "/UIEnterSD/Result/DL_Container/Item_DL3"));
+            // Again, from the result.
+            before = game.Received().Count;
+            Ui.Click(Page + "/UIEnterSD/Result/Btn_SDAgain");
+            Assert.Equal(1, game.SentAfter<MSGC2S_HEROROOM_RADIS>(before).heroindex);
         }
     }
 
@@ -192,6 +198,26 @@ public class HeroRoomTests
     }
 
     [Fact]
+    public void TheTypeFilterListsTheHeroesOfTheTypeChosen()
+    {
+        using (Game game = Open(Counts(1, 0)))
+        {
+            Ui.Click(Page + "/Btn_Enter");
+            Ui.Click(Team + "/One/MercenaryList/Item_ArenaMer_1");
+            Ui.Frames(2);
+            Ui.Click(Team + "/Select_Mer/Btn_ChoseType");
+            Ui.Click(Team + "/Select_Mer/ObjArenaType/Btn_Type2");
+            Assert.False(Ui.Active(Team + "/Select_Mer/ObjArenaType"));
+            Assert.Equal("Archer", Ui.Text(Team + "/Select_Mer/MyArena_List/Item_PlayerMer_1/LabName"));
+            Assert.False(Ui.Active(Team + "/Select_Mer/MyArena_List/Item_PlayerMer_2"));
+            Ui.Click(Team + "/Select_Mer/Btn_ChoseType");
+            Ui.Click(Team + "/Select_Mer/ObjArenaType/Btn_Type0");
+            Assert.Equal("All", Ui.Text(Team + "/Select_Mer/Btn_ChoseType"));
+            Assert.True(Ui.Active(Team + "/Select_Mer/MyArena_List/Item_PlayerMer_2"));
+        }
+    }
+
+    [Fact]
     public void TooFewMercenariesIsToldAndAPartTeamAsksFirst()
     {
         using (Game game = Open(Counts(1, 0)))
@@ -210,6 +236,9 @@ public class HeroRoomTests
             Ui.Click(Team + "/btn_IntoFuben");
             Assert.Equal("Your team is not full. Enter anyway?", Ui.Text(Team + "/AreYouSure/IntoTips"));
             Assert.Equal(0, game.CountAfter<MSGC2S_HEROROOM_SINGLE_ENTER>(before));
+            Ui.Click(Team + "/AreYouSure/btn_No");
+            Assert.False(Ui.Active(Team + "/AreYouSure"));
+            Ui.Click(Team + "/btn_IntoFuben");
             Ui.Click(Team + "/AreYouSure/btn_Sure");
             Assert.Equal(3, game.SentAfter<MSGC2S_HEROROOM_SINGLE_ENTER>(before).heroindex);
         }

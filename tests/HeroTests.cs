@@ -296,6 +296,20 @@ public class HeroTests
     }
 
     [Fact]
+    public void TheSortButtonOrdersThePackageByTheGoodsIndex()
+    {
+        // The archer's souls come first in the bag.
+        using (Game game = Open(Goods.Replace("{\"nID\":21,\"nGoodsIndex\":8601,\"nAmount\":2},", "").Replace("]}", ",{\"nID\":21,\"nGoodsIndex\":8601,\"nAmount\":2}]}")))
+        {
+            Ui.Call(YB, "_Onclick", "btn_YBPackage");
+            Assert.Equal("Icon_archersoul", Ui.Sprite(YB + "/UIYBPackage/Panel/Item1/goods1/SprIcon"));
+            Ui.Click(YB + "/UIYBPackage/Btn_Rest");
+            Assert.Equal("Icon_knightsoul", Ui.Sprite(YB + "/UIYBPackage/Panel/Item1/goods1/SprIcon"));
+            Assert.Equal("6", Ui.Text(YB + "/UIYBPackage/Panel/Item1/goods2/Lab_BR"));
+        }
+    }
+
+    [Fact]
     public void TheSanctuaryActivatesAHerosBookOnceItsLevelIsReached()
     {
         using (Game game = Open())
@@ -347,10 +361,12 @@ public class HeroTests
             Assert.False(Ui.Active(YB + "/TopMenu/Btn_YB_4/Icon_red"));
 
             // The second tab counts the heroes owned; its claimed one is marked.
-            Ui.Call(YB + "/UIAchievement", "_OnClick", "Btn_2");
+            Ui.Click(YB + "/UIAchievement/Btn_2");
             Assert.Equal("Heroes owned: 1", Ui.Text(Act + "/Item1/LabText"));
             Assert.True(Ui.Active(Act + "/Item1/YesGet"));
             Assert.False(Ui.Active(Act + "/Item2"));
+            Ui.Click(YB + "/UIAchievement/Btn_3");
+            Assert.Equal("Your level: 32/40", Ui.Text(Act + "/Item1/LabText"));
         }
     }
 }

@@ -31,7 +31,7 @@ public class HuaShenTests
     {
         Game game = Start(player, goods, HelmAwake, Talents);
         Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Forging");
-        Ui.Call("UIRoot/UIEquipment", "_OnClick", "Btn_HS");
+        Ui.Click("UIRoot/UIEquipment/BtnList/Btn_HS");
         Ui.Frames(3);
         return game;
     }
@@ -280,6 +280,9 @@ public class HuaShenTests
             Assert.Equal("No talents to reset", Ui.Text(TF + "/Tips_Reset/Lab_Tip"));
             Ui.Click(TF + "/Tips_Reset/Btn_OK");
             Assert.Equal(0, game.CountAfter<MSGC2S_HUASHEN>(before));
+            Ui.Click(TF + "/Btn_Reset");
+            Ui.Click(TF + "/Tips_Reset/Btn_TipsClose");
+            Assert.False(Ui.Active(TF + "/Tips_Reset"));
         }
     }
 
@@ -297,6 +300,10 @@ public class HuaShenTests
             Assert.False(Ui.Active(FB + "/GoodsList/Item_Goods2"));
             Assert.Equal("Purchases: 1/3", Ui.Text(FB + "/Lab_LaveCount"));
             Assert.False(Ui.Active(FB + "/Btn_GO/bg_gray"));
+            Ui.Click(FB + "/Btn_Help");
+            Assert.Equal("Fight the transformation dungeon's monsters for awaken materials.", Ui.Text(FB + "/Tips_Help/Helps/Lab_Helps"));
+            Ui.Click(FB + "/Tips_Help/Btn_OK");
+            Assert.False(Ui.Active(FB + "/Tips_Help"));
 
             // The stage list: the second stage wants level 40 (red); choosing it shows its two monsters.
             Ui.Click(FB + "/ItemChoseGQ");
@@ -331,6 +338,9 @@ public class HuaShenTests
             Assert.True(Ui.Active(FB + "/Tips_NoLave"));
             Assert.Equal("Buy 10 minutes of dungeon time?", Ui.Text(FB + "/Tips_NoLave/Lab_Tip1"));
             Assert.Equal("2/2", Ui.Text(FB + "/Tips_NoLave/Lab_GoodsNumber"));
+            Ui.Click(FB + "/Tips_NoLave/Btn_TipsClose");
+            Assert.False(Ui.Active(FB + "/Tips_NoLave"));
+            Ui.Click(FB + "/Btn_GO");
             int before = game.Received().Count;
             Ui.Click(FB + "/Tips_NoLave/Btn_Buy");
             game.SentAfter<MSGC2S_HUASHEN_BUY_ROOM_TIME>(before);

@@ -98,6 +98,8 @@ public class PsychicTests
             Assert.Equal(new[] { "Icon_psy_eye2", "Icon_psy_heart", "Icon_psy_eye" }, Icons(Pack + "/Panel"));
             Ui.Call(Pack, "OnSelectSealIDClick", "2");
             Assert.Equal(new[] { "Icon_psy_frost" }, Icons(Pack + "/Panel"));
+            Ui.Click(LM + "/BtnLMPackage");
+            Assert.Equal(4, Icons(Pack + "/Panel").Length);
             Ui.Call(Pack, "OnSelectSealIDClick", "0");
 
             // Equipping the Blaze Eye from its tip; the package closes.

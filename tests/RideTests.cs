@@ -313,6 +313,8 @@ public class RideTests
             Assert.Equal("Icon_rrein", Ui.Sprite(E + "/UIMyGoodsPanel/Item_ReEquipList_1/Item_Goods34/SprIcon"));
             Assert.Equal("arrow_small", Ui.Sprite(E + "/UIMyGoodsPanel/Item_ReEquipList_1/Item_Goods34/SprBR"));
             Assert.True(Ui.Active(Equip + "/Toggles/ToggleEquip/sprRedTip"));
+            Ui.Click(E + "/ObjHelp");
+            Assert.Equal("Wear mount equipment to raise your mount's stats. Forge and engrave it in the other tabs.", Ui.Text("UIRoot/UIHelp/Lab_Content"));
 
             int before = game.Received().Count;
             Ui.Click(E + "/UIMyGoodsPanel/Item_ReEquipList_1/Item_Goods34");

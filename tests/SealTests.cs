@@ -183,6 +183,27 @@ public class SealTests
     }
 
     [Fact]
+    public void TheQualityPickerSavesTheQualityPickedAndCloses()
+    {
+        using (Game game = Open("MSGS2C_MOYIN_AUTOCOLOR {\"color\":6}"))
+        {
+            game.Until(() => UIMoyinFJ.CurrChoiseQuality == 6);
+            Ui.Click(Seal + "/Btn_FJ");
+            Ui.Frames(2);
+            Ui.Click(FJ + "/ItemChoseStage");
+            int before = game.Received().Count;
+            Ui.Click(FJ + "/ObjStage/Btn_S3");
+            Assert.Equal(3, game.SentAfter<MSGC2S_MOYIN_SAVEAUTOCOLOR>(before).color);
+            Ui.Click(FJ + "/ObjStage/SpriteClose");
+            Assert.False(Ui.Active(FJ + "/ObjStage"));
+            game.Server.SendLine("MSGS2C_MOYIN_AUTOCOLOR {\"color\":3}");
+            game.Until(() => Ui.Text(FJ + "/ItemChoseStage/LabStage") == "Blue and below");
+            Ui.Click(FJ + "/BtnClose");
+            Assert.False(Ui.Active(FJ));
+        }
+    }
+
+    [Fact]
     public void BreakingDownWithNothingMarkedIsRefused()
     {
         // Automatic breakdown of quality 0 and below: nothing is marked.
