@@ -69,6 +69,7 @@ public class UIGoodsTips : UIWindow
 
     GameObject btnCF;		    //Split
     GameObject btnJX;		    // 精选
+    GameObject btnQuick;
 
     GameObject btnDH;		    //兑换
     GameObject btnJS;		    //竞拍
@@ -167,6 +168,7 @@ public class UIGoodsTips : UIWindow
         btnDH = tranAllBtn.FindChild("Btn_DH").gameObject;		    //兑换	
         btnCF = tranAllBtn.FindChild("Btn_CF").gameObject;		    //分割
         btnJS = tranAllBtn.FindChild("Btn_JS").gameObject;		    //竞拍
+        btnQuick = tranAllBtn.FindChild("Btn_Quick").gameObject;
         btnMolEQ = tranAllBtn.FindChild("Btn_MolEquip").gameObject;    //魔灵装备
         btnMolUnEQ = tranAllBtn.FindChild("Btn_MolUnEquip").gameObject;    //魔灵卸下
         btnMolUp = tranAllBtn.FindChild("Btn_MolUp").gameObject;    //魔灵升级
@@ -1415,6 +1417,7 @@ public class UIGoodsTips : UIWindow
         // Compose shares the enchant flag.
         btnCompose.SetActive(bShowEnchant);
         btnForging.SetActive(bShowForging);
+        btnQuick.SetActive(bShowQuick);
         // UC decompose needs both the flag and CanSplit on the item's split value.
         btnUnrealColor.SetActive(bShowUCDecompose && UnitySingleton<DataManager>.Instance.CanSplit(gd.split));
 
@@ -1456,6 +1459,8 @@ public class UIGoodsTips : UIWindow
             btnCompose.transform.localPosition = GetButtonPos(offset++);
         if (bShowForging)
             btnForging.transform.localPosition = GetButtonPos(offset++);
+        if (bShowQuick)
+            btnQuick.transform.localPosition = GetButtonPos(offset++);
     }
 
     void SetMolButtonShow(bool IsEquip, bool bShowMake, bool bShowUp, bool showFJ, bool showCF)
@@ -1635,6 +1640,7 @@ public class UIGoodsTips : UIWindow
         btnReBuy.SetActive(false);		//续费
         btnForging.SetActive(false);	//锻造
         btnJX.SetActive(false);		    //精选
+        btnQuick.SetActive(false);
         btnDH.SetActive(false);		    //兑换
         btnCF.SetActive(false);		    //Spilt
         btnPM.SetActive(false);

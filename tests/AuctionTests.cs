@@ -60,7 +60,7 @@ public class AuctionTests
 
             // Closed and opened again: the buy types are listed once.
             int types = Ui.Find(Auction + "/Panel_FBtn/Tabel/Btn_Buy/Tween").transform.childCount;
-            Ui.Call(Auction, "_OnClick", "Btn_Close");
+            Ui.Click(Auction + "/Btn_Close");
             Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Auction");
             Assert.Equal(types, Ui.Find(Auction + "/Panel_FBtn/Tabel/Btn_Buy/Tween").transform.childCount);
         }

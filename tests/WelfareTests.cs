@@ -51,7 +51,7 @@ public class WelfareTests : IDisposable
         Game game = Start(more);
         Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Welfare");
         if (tab != null)
-            Ui.Call(W, "_OnClick", tab);
+            Ui.Click(W + "/Toggles/" + tab);
         Ui.Frames(2);
         return game;
     }
@@ -77,7 +77,7 @@ public class WelfareTests : IDisposable
             Assert.False(Ui.Active(W + "/Toggles/Toggle_NightWel/sprRedTip"));
             Assert.True(Ui.Find("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_Welfare/Icon_red").activeSelf);
 
-            Ui.Call(W, "_OnClick", "Toggle_PowerR");
+            Ui.Click(W + "/Toggles/Toggle_PowerR");
             Assert.True(Ui.Active(W + "/UIPowerWelfare"));
             Assert.False(Ui.Active(W + "/UILevelWelfare"));
             // The check mark moves to the tab shown.
@@ -130,7 +130,7 @@ public class WelfareTests : IDisposable
             int before = game.Received().Count;
             Ui.Call(Level + "3", "GetTheReward");
             Assert.Equal("This reward is not reached yet", Ui.UIManager.CurrentTip);
-            Ui.Call(W, "_OnClick", "Toggle_PowerR");
+            Ui.Click(W + "/Toggles/Toggle_PowerR");
             Ui.Call(Power + "2", "GetTheReward");
             Assert.Equal("This reward is not reached yet", Ui.UIManager.CurrentTip);
             Assert.Equal(0, game.CountAfter<MSGC2S_MC_LEVEL_REWARD>(before) + game.CountAfter<MSGC2S_MC_FIGHTPWR_REWARD>(before));
@@ -210,7 +210,7 @@ public class WelfareTests : IDisposable
             Ui.Call(W + "/UITimingWelfare", "_SendMsg");
             Assert.Equal(1, game.SentAfter<MSGC2S_MC_GETACTIVITY>(before).type);
 
-            Ui.Call(W, "_OnClick", "Toggle_NightWel");
+            Ui.Click(W + "/Toggles/Toggle_NightWel");
             Assert.Equal("Claimed", Ui.Text(W + "/UITimingWelfare/Btn_OK/Lab"));
             before = game.Received().Count;
             Ui.Call(W + "/UITimingWelfare", "_SendMsg");
@@ -225,12 +225,12 @@ public class WelfareTests : IDisposable
         using (Game game = OpenWelfare("Toggle_NCRebate"))
         {
             game.SentAfter<MSGC2S_NEICEFANLI_CONDITION>(0);
-            Ui.Call(W + "/UINCRebate", "_OnClick", "Btn_GetNCRebate");
+            Ui.Click(W + "/UINCRebate/Btn_GetNCRebate");
             Assert.Equal("No rebate to claim", Ui.UIManager.CurrentTip);
 
             game.Server.SendLine("MSGS2C_NEICEFANLI_CONDITION {\"nGem\":500,\"nState\":2}");
             game.Until(() => UINCRebate.msg != null);
-            Ui.Call(W + "/UINCRebate", "_OnClick", "Btn_GetNCRebate");
+            Ui.Click(W + "/UINCRebate/Btn_GetNCRebate");
             Assert.Equal("Claim the rebate of 500 gems?", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
             int before = game.Received().Count;
             Ui.Click("UIRoot/UIMessageTip/Btn_OK");
@@ -246,7 +246,7 @@ public class WelfareTests : IDisposable
         using (Game game = OpenWelfare("Toggle_NCRebate", "MSGS2C_MAINPLAYER_INFO {\"dwID\":7,\"szName\":\"Aria\",\"byLevel\":20,\"Gem\":30,\"serverTime\":1767643200000}"))
         {
             game.Until(() => Ui.Main.byLevel == 20);
-            Ui.Call(W + "/UINCRebate", "_OnClick", "Btn_GetNCRebate");
+            Ui.Click(W + "/UINCRebate/Btn_GetNCRebate");
             Assert.Equal("The rebate opens at level 30", Ui.UIManager.CurrentTip);
         }
     }
@@ -276,7 +276,7 @@ public class WelfareTests : IDisposable
             Assert.True(Ui.Active(Invite + "/UIFriendRebate/panel/Item_Info2/sprIsGet"));
             Assert.True(UIFriendRebate.HaveRedTip);
             before = game.Received().Count;
-            Ui.Call(Invite + "/UIFriendRebate/panel/Item_Info1", "_OnClick", "Btn_Get");
+            Ui.Click(Invite + "/UIFriendRebate/panel/Item_Info1/Btn_Get");
             Assert.Equal(2, game.SentAfter<MSGC2S_INVITECODE_GETREWARD>(before).seqid);
             game.Server.SendLine("MSGS2C_INVITECODE_GETREWARDRESULT {\"seqid\":2}");
             game.Until(() => Ui.Active(Invite + "/UIFriendRebate/panel/Item_Info1/sprIsGet"));
@@ -304,7 +304,7 @@ public class WelfareTests : IDisposable
             game.Server.SendLine("MSGS2C_MISC_FIRSTREWARDINFO {\"id\":2,\"end\":1,\"time\":0,\"goodsindex\":[3002,0,0,0,0],\"goodscount\":[1,0,0,0,0]}");
             game.Until(() => UINewPlayerGift.MsgNPlayerGiftInfo.id == 2);
             int before = game.Received().Count;
-            Ui.Call("UIRoot/UINewPlayerGift", "_OnClick", "Btn_Get");
+            Ui.Click("UIRoot/UINewPlayerGift/Btn_Get");
             Assert.Equal(2, game.SentAfter<MSGC2S_MISC_GETFIRSTONLINEREWARD>(before).id);
             Assert.False(Ui.Active("UIRoot/UINewPlayerGift"));
             Assert.False(Ui.Active(Hud));
@@ -328,7 +328,7 @@ public class WelfareTests : IDisposable
             Assert.Equal("Icon_soulstone", Ui.Sprite(G + "/GoodsList/Item_Goods0/SprIcon"));
             Assert.True(Ui.Active(G + "/Btn_Get"));
             int before = game.Received().Count;
-            Ui.Call(G, "_OnClick", "Btn_Get");
+            Ui.Click(G + "/Btn_Get");
             Assert.Equal(2, game.SentAfter<MSGC2S_MISC_AREAGIFT_GET>(before).day);
 
             // Day 3 is tomorrow's.
@@ -360,14 +360,14 @@ public class WelfareTests : IDisposable
             Ui.Frames(2);
             Assert.Equal("webac_spring", Ui.Get<UITexture>("UIRoot/UIwangyehuod/Spr_Content").mainTexture.name);
             before = game.Received().Count;
-            Ui.Call("UIRoot/UIwangyehuod", "_OnClick", "Btn_NoTips");
+            Ui.Click("UIRoot/UIwangyehuod/Btn_NoTips");
             MSGC2S_MISC_IGNORETODAY ignore = game.SentAfter<MSGC2S_MISC_IGNORETODAY>(before);
             Assert.Equal(1, ignore.boolnum);
             Assert.Equal(0, ignore.type);
-            Ui.Call("UIRoot/UIwangyehuod", "_OnClick", "Btn_Close");
+            Ui.Click("UIRoot/UIwangyehuod/Btn_Close");
             Ui.Frames(2);
             Assert.Equal("webac_default", Ui.Get<UITexture>("UIRoot/UIwangyehuod/Spr_Content").mainTexture.name);
-            Ui.Call("UIRoot/UIwangyehuod", "_OnClick", "Btn_Close");
+            Ui.Click("UIRoot/UIwangyehuod/Btn_Close");
             Assert.False(Ui.Active("UIRoot/UIwangyehuod"));
         }
     }
