@@ -221,6 +221,23 @@ public class AuctionTests
     }
 
     [Fact]
+    public void TheRedPacketWindowsHelpAndCloseButtons()
+    {
+        using (Game game = OpenHongBao())
+        {
+            Ui.Click(HongBao + "/btnHelp");
+            Assert.Equal("Send gems to your guild in red packets; each member may open a packet once.", Ui.Text("UIRoot/UIHelp/Lab_Content"));
+            Ui.Click(HongBao + "/Panel/Grid/item0");
+            game.Server.SendLine(Typed("MSGS2C_REDPACKET_RECEIVED"));
+            game.Until(() => Ui.Active(HongBao + "/UIInfo/btnClose"));
+            Ui.Click(HongBao + "/UIInfo/btnClose");
+            Assert.False(Ui.Active(HongBao + "/UIInfo"));
+            Ui.Click(HongBao + "/btnClose");
+            Assert.False(Ui.Active(HongBao));
+        }
+    }
+
+    [Fact]
     public void SendingKeepsTheCountIn1To30TheValueAtLeastTheCountAndWithinTheVipLimit()
     {
         using (Game game = OpenHongBao())

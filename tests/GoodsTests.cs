@@ -71,6 +71,22 @@ public class GoodsTests
     }
 
     [Fact]
+    public void AGoodsThatCanBeSetQuickIsPutOnTheQuickKey()
+    {
+        using (Game game = Start())
+        {
+            Ui.Click(Bag + "1");
+            Assert.False(Ui.Active(Buttons + "/Btn_Quick"));
+            Ui.Click(Bag + "0");
+            int before = game.Received().Count;
+            Ui.Click(Buttons + "/Btn_Quick");
+            MSGC2S_MISC_SETHOTKEY key = game.SentAfter<MSGC2S_MISC_SETHOTKEY>(before);
+            Assert.Equal(new uint[] { 6, 2002 }, new[] { key.nKey, key.nValue });
+            Assert.False(Ui.UIManager.HasThisUI(UI_ID_NAME.UIGoodsTips));
+        }
+    }
+
+    [Fact]
     public void UsingAStackAsksHowManyAndSendsTheUseRequest()
     {
         using (Game game = Start())

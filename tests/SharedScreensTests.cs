@@ -177,6 +177,19 @@ public class SharedScreensTests
     }
 
     [Fact]
+    public void OfflineExperienceClosesUnclaimed()
+    {
+        using (Game game = Scenario.Start("MSGS2C_OFFLINEEXP {\"nExp\":1000}"))
+        {
+            game.Until(() => Ui.UIManager.HasThisUI(UI_ID_NAME.UIOfflineExp));
+            int before = game.Received().Count;
+            Ui.Click("UIRoot/UIOfflineExp/btn_CloseUI");
+            Assert.False(Ui.Active("UIRoot/UIOfflineExp"));
+            Assert.Equal(0, game.CountAfter<MSGC2S_MISC_OFFLINEFOREXP_ADDEXP>(before));
+        }
+    }
+
+    [Fact]
     public void OfflineExperienceRefusesATierThePlayerCannotPay()
     {
         using (Game game = Scenario.Start("MSGS2C_OFFLINEEXP {\"nExp\":1000}"))

@@ -124,6 +124,35 @@ public class VipTests : System.IDisposable
     }
 
     [Fact]
+    public void WhileBothRankActivitiesRunTheTabsSwitchBetweenThem()
+    {
+        using (Game game = Scenario.Start(Lines.Concat(new[] { "MSGS2C_MC_COSTRANK_INFO {\"nMinValue\":250,\"nStartTime\":1767200000,\"nEndTime\":1767350000,\"nRewardStartTime\":1767350000,\"nRewardEndTime\":1767400000,\"data\":[{\"nMinRank\":1,\"nMaxRank\":3,\"goodsIndex\":[3002],\"goodsNum\":[4]}]}" }).ToArray()))
+        {
+            game.Until(() => UIRecARank.costRankMsg != null && UIRecARank.rechargeRankMsg != null);
+            Ui.Call("UIRoot/UITopRight_Btn", "ShowRecAvtive");
+            Assert.Equal("At least 100 gems to rank", Ui.Text(Ranks + "/LabInfo"));
+            Ui.Click("UIRoot/UIRecActives/Btn_CostRank");
+            Assert.Equal("At least 250 gems spent to rank", Ui.Text(Ranks + "/LabInfo"));
+            Assert.Equal("1-3", Ui.Text(Ranks + "/Panel/Item_Recharge1/LabRank"));
+            Ui.Click("UIRoot/UIRecActives/Btn_RechargeRank");
+            Assert.Equal("At least 100 gems to rank", Ui.Text(Ranks + "/LabInfo"));
+        }
+    }
+
+    [Fact]
+    public void ADailyTargetsHelpShowsAndTheWindowCloses()
+    {
+        using (Game game = Scenario.Start())
+        {
+            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+            Ui.Click("UIRoot/UIGameActive/DayActive/Grid/201/ObjHelp");
+            Assert.Equal("Daily targets help", Ui.Text("UIRoot/UIHelp/Lab_Content"));
+            Ui.Click("UIRoot/UIGameActive/Btn_CloseActive");
+            Assert.False(Ui.Active("UIRoot/UIGameActive"));
+        }
+    }
+
+    [Fact]
     public void TheDailyTargetsListTheActivitiesWithProgressAndGoOrAskBeforeHelping()
     {
         using (Game game = Scenario.Start("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"wolfhunt\",\"nValue\":1},{\"szName\":\"helprun\",\"nValue\":1}]}"))

@@ -345,6 +345,22 @@ public class WelfareTests : IDisposable
     }
 
     [Fact]
+    public void TheWelfareAndGiftWindowsCloseButtonsCloseThem()
+    {
+        using (Game game = OpenWelfare(null))
+        {
+            Ui.Click(W + "/Btn_Close");
+            Assert.False(Ui.Active(W));
+            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_BeginActive");
+            Ui.Click("UIRoot/UIBeginActive/UIBeginGift/Btn_Close");
+            Assert.False(Ui.Active("UIRoot/UIBeginActive/UIBeginGift"));
+            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_NewPlayerGift");
+            Ui.Click("UIRoot/UINewPlayerGift/Btn_Close");
+            Assert.False(Ui.Active("UIRoot/UINewPlayerGift"));
+        }
+    }
+
+    [Fact]
     public void TheEvaluationPageOpensOnTheServersAskAndTheWebActivityStepsThroughItsBanners()
     {
         using (Game game = Start())
