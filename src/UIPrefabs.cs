@@ -281,6 +281,8 @@ public static class UIPrefabs
                             ScrollSlot(info.Find("Round" + (r + 1)), "Lab" + i);
                     ScrollSlot(info, "Champion");
                 }
+                for (int i = 1; i <= 3; i++)
+                    Add<PhaseButton>(t, "Btn/Btn_Phase" + i);
                 break;
             case "UIMelee_Top":
                 Hidden(t, "ObjWait");
@@ -385,6 +387,15 @@ public static class UIPrefabs
         void OnClick()
         {
             GetComponentInParent<UINPCTalk>().OnClick(name);
+        }
+    }
+
+    /// <summary>An arena event phase button: the prefab wires its click to UIMelee.OnPhase with the button's name.</summary>
+    public class PhaseButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            GetComponentInParent<UIMelee>().OnPhase(name);
         }
     }
 

@@ -130,12 +130,12 @@ public class MeleeTests
             Assert.False(Ui.Active(Page2 + "/RoundInfo"));
 
             // A phase not reached yet only tells so; the final seats three a match.
-            Ui.Call(Melee, "OnPhase", "Btn_Phase3");
+            Ui.Click(Melee + "/Btn/Btn_Phase3");
             Assert.Equal("This phase has not begun", Ui.UIManager.CurrentTip);
             game.Server.SendLine("MSGS2C_MELEE_STAGE {\"stage\":3,\"round\":4}");
             game.Server.SendLine("MSGS2C_MELEE_SCHEDULE {\"stage\":3,\"type\":0,\"data\":[{\"strName\":\"Otho\",\"groupid\":1,\"column\":1,\"result\":1},{\"strName\":\"Pia\",\"groupid\":1,\"column\":1,\"result\":2},{\"strName\":\"Quintus\",\"groupid\":2,\"column\":1,\"result\":1},{\"strName\":\"Otho\",\"groupid\":1,\"column\":3,\"result\":1}]}");
             game.Until(() => UIMelee.nCurPhase == 3 && UIMelee.s_dictAllScheduleInfo.ContainsKey(3));
-            Ui.Call(Melee, "OnPhase", "Btn_Phase3");
+            Ui.Click(Melee + "/Btn/Btn_Phase3");
             const string final = Phases + "/PagePhase3/RoundInfo/";
             Assert.False(Ui.Active(Page2));
             Assert.Equal("Otho", Ui.Text(final + "Round1/Lab0/Label"));
@@ -171,7 +171,7 @@ public class MeleeTests
             Assert.Null(Ui.TryFind(Role + "/ModelPos/MPos/U_7778"));
 
             // Phase 1 has no champion: the panel hides.
-            Ui.Call(Melee, "OnPhase", "Btn_Phase1");
+            Ui.Click(Melee + "/Btn/Btn_Phase1");
             Assert.False(Ui.Active(Role));
             Assert.True(Ui.Active(Phases + "/PagePhase1"));
         }
