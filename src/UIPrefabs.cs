@@ -20,7 +20,7 @@ public static class UIPrefabs
     static readonly System.Collections.Generic.Dictionary<string, string> Buttons = new System.Collections.Generic.Dictionary<string, string>
     {
         { "UIAchievement", "Btn_CloseUI" },
-        { "UIAuction", "Btn_Close UISell/Btn_Search UISell/Btn_SellGoods UISell/Btn_SubNum UISell/Btn_AddNum UISell/Btn_SubPrice UISell/Btn_AddPrice UISell/Btn_Time UITip/Btn_OK UITip/Btn_Cancel" },
+        { "UIAuction", "Btn_Close UISell/Btn_Search UISell/Btn_SellGoods UISell/Btn_SubNum UISell/Btn_AddNum UISell/Btn_SubPrice UISell/Btn_AddPrice UITip/Btn_OK UITip/Btn_Cancel" },
         { "UIBatch", "Btn_OK Btn_Sub" },
         { "UIBeginActive", "UIBeginGift/Btn_Close" },
         { "UIDevilSealed", "Seal_1 Seal_2 UILingMei/BtnLMSkill" },

@@ -86,6 +86,8 @@ public class AchievementTests
             Ui.Click(Ach + "/Btn_FlashReceive");
             Assert.Equal("No reward to claim", Ui.UIManager.CurrentTip);
             Assert.Equal(0, game.CountAfter<MSGC2S_MISC_ALLACHIEVEREWARD>(before));
+            Ui.Click(Ach + "/Btn_CloseUI");
+            Assert.False(Ui.Active(Ach));
         }
     }
 

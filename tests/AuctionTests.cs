@@ -85,6 +85,9 @@ public class AuctionTests
             int before = game.Received().Count;
             Ui.Click(Sell + "/Btn_SellGoods");
             Assert.Equal("Sell", Ui.Text(Auction + "/UITip/Lab_Title"));
+            Ui.Click(Auction + "/UITip/Btn_Cancel");
+            Assert.False(Ui.Active(Auction + "/UITip"));
+            Ui.Click(Sell + "/Btn_SellGoods");
             Ui.Click(Auction + "/UITip/Btn_OK");
             MSGC2S_SELLAUCTION msg = game.SentAfter<MSGC2S_SELLAUCTION>(before);
             Assert.Equal(new[] { 21, 5, 100, 48 }, new[] { (int)msg.nGoodsID, msg.nCount, msg.nPrice, msg.nTime });
