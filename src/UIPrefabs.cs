@@ -19,28 +19,33 @@ public static class UIPrefabs
     /// </summary>
     static readonly System.Collections.Generic.Dictionary<string, string> Buttons = new System.Collections.Generic.Dictionary<string, string>
     {
-        { "UIAuction", "UISell/Btn_Search UISell/Btn_SellGoods UISell/Btn_SubNum UISell/Btn_AddNum UISell/Btn_SubPrice UISell/Btn_AddPrice UITip/Btn_OK" },
+        { "UIAchievement", "Btn_CloseUI" },
+        { "UIAuction", "Btn_Close UISell/Btn_Search UISell/Btn_SellGoods UISell/Btn_SubNum UISell/Btn_AddNum UISell/Btn_SubPrice UISell/Btn_AddPrice UITip/Btn_OK UITip/Btn_Cancel" },
         { "UIBatch", "Btn_OK Btn_Sub" },
+        { "UIBeginActive", "UIBeginGift/Btn_Close" },
         { "UIDevilSealed", "Seal_1 Seal_2 UILingMei/BtnLMPackage UILingMei/BtnLMSkill" },
         { "UIElderSkillUP", "Btn_Close Btn_Up" },
         { "UIEquFoundry", "Btn_CloseUI" },
         { "UIEquipment", "UIToGod/Btn_Help UIToGod/HsSKill_pro/Btn_Close UIToGod/Tog/Btn_HS_3" },
-        { "UIGameActive", "UIArena_Mercenary/ObjChallenge/Btn_AddNum UIArena_Mercenary/ObjChallenge/Btn_Attribute UIArena_Mercenary/ObjChallenge/Btn_Enter UIArena_Mercenary/ObjChallenge/Btn_Help UIArena_Mercenary/ObjChallenge/BuyInfo/btn_buy UIArena_Mercenary/ObjChallenge/UIEnterSD/BtnEnterSD UIArena_Mercenary/ObjChallenge/UIEnterSD/Result/Btn_SDAgain UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/AreYouSure/btn_No UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/AreYouSure/btn_Sure UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/btn_Fate UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/btn_IntoFuben UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type0 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type1 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type2 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type3 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type4" },
+        { "UIGameActive", "UIArena_Mercenary/ObjChallenge/Btn_AddNum UIArena_Mercenary/ObjChallenge/Btn_Attribute UIArena_Mercenary/ObjChallenge/Btn_Enter UIArena_Mercenary/ObjChallenge/Btn_Help UIArena_Mercenary/ObjChallenge/BuyInfo/btn_buy UIArena_Mercenary/ObjChallenge/UIEnterSD/BtnEnterSD UIArena_Mercenary/ObjChallenge/UIEnterSD/Result/Btn_SDAgain UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/AreYouSure/btn_No UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/AreYouSure/btn_Sure UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/btn_Fate UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/btn_IntoFuben UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type0 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type1 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type2 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type3 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type4 Btn_CloseActive DayActive/Grid/Item_Active/ObjHelp" },
         { "UIGoldIsland", "Btn_Help" },
         { "UIGoodsTips", "CloseTip" },
-        { "UIHongBao", "btnSend UISend/btnSend UISend/btnClose UISend/Item_Num/btnAddNum UISend/Item_Num/btnSubNum UISend/Item_Value/btnSubValue UISend/Item_Value/btnAddValue" },
+        { "UIHongBao", "btnClose btnHelp btnSend UIInfo/btnClose UISend/btnSend UISend/btnClose UISend/Item_Num/btnAddNum UISend/Item_Num/btnSubNum UISend/Item_Value/btnSubValue UISend/Item_Value/btnAddValue" },
         { "UIHuaShen", "UIHuaShenFB/Btn_Help UIHuaShenFB/Tips_Help/Btn_OK UIHuaShenFB/Tips_NoLave/Btn_Buy UIHuaShenFB/Tips_NoLave/Btn_TipsClose UIHuaShenTF/Btn_Reset UIHuaShenTF/Tips_Reset/Btn_OK UIHuaShenTF/Tips_Reset/Btn_TipsClose" },
         { "UILottery", "BtnList/Btn_Record UIGoods/Btn_CloseUI UIRecord/Btn_CloseRecord" },
         { "UIMessageTip", "Btn_Close" },
-        { "UIOfflineExp", "Item_Active_N/Btn_Get_N Item_Active_G/Btn_Get_G Item_Active_C/Btn_Get_C" },
+        { "UINewPlayerGift", "Btn_Close" },
+        { "UIOfflineExp", "Item_Active_N/Btn_Get_N Item_Active_G/Btn_Get_G Item_Active_C/Btn_Get_C btn_CloseUI" },
         { "UIPVPActive", "Btn_ArenaReward Btn_ArenaRule UIArena_Reward/Btn_Close UIArena_Reward/Btn_Reward UIArena_Reward/Btn_Score" },
-        { "UIRecActives", "Btn_MyRank" },
+        { "UIRecActives", "Btn_RechargeRank Btn_CostRank Btn_MyRank Btn_RankHelp Btn_CloseActives" },
         { "UIRechargeSyetem", "Btn_TabVip Btn_TabVipInvest Btn_CloseRecharge UIVipSystem/Btn_dredge" },
         { "UIRideEquipSystem", "UIReEquip/Btn_ZZ UIReEquip/ObjHelp" },
         { "UIShop", "Btn_Close Buy/Btn_Add Buy/Btn_Buy" },
         { "UIGodTree", "UIGodTreeLevel/Btn_up UIGodTreeStage/Btn_RewardList" },
         { "UITopLeft_New", "UIBuffs/CloseBuffShow" },
         { "UIUnrealColor", "Btn_Cancel Btn_Confirm" },
+        { "UIwangyehuod", "Btn_Close" },
+        { "UIWelfare", "Btn_Close" },
         { "UIWingSystem", "Toggles/ToggleMake Toggles/ToggleRefine UIWingMake/Btn_Make UIWingSystemJL/Btn_JL UIWingSystemJL/Btn_Line2 UIWingSystemUp/Upgrade/Btn_Up" },
         { "UIYBSystem", "UIAchievement/Btn_1 UIAchievement/Btn_2 UIAchievement/Btn_3 UIYBPackage/BtnClose UIYBPackage/Btn_Rest" },
         { "UIYinji", "UIMoyinSystem/Btn_HC UIMoyinSystem/Btn_FJ UIMoyinSystem/Btn_Help UIMoyinSystem/Btn_QHJD UIMoyinSystem/Btn_TZ UIMoyinSystem/Btn_ZL UIMoyinSystem/UIMoyinFJ/BtnClose UIMoyinSystem/UIMoyinFJ/Btn_Up UIMoyinSystem/UIMoyinFJ/ObjStage/Btn_S3 UIMoyinSystem/UIMoyinFJ/ObjStage/Btn_S4 UIMoyinSystem/UIMoyinFJ/ObjStage/Btn_S5 UIMoyinSystem/UIMoyinFJ/ObjStage/Btn_S6 UIMoyinSystem/UIMoyinFJ/ObjStage/SpriteClose UIMoyinSystem/UIMoyinQH/BtnClose UIMoyinSystem/UIMoyinQH/Btn_Up" },
@@ -279,6 +284,8 @@ public static class UIPrefabs
                             ScrollSlot(info.Find("Round" + (r + 1)), "Lab" + i);
                     ScrollSlot(info, "Champion");
                 }
+                for (int i = 1; i <= 3; i++)
+                    Add<PhaseButton>(t, "Btn/Btn_Phase" + i);
                 break;
             case "UIMelee_Top":
                 Hidden(t, "ObjWait");
@@ -392,6 +399,15 @@ public static class UIPrefabs
         void OnClick()
         {
             UIEffect.OnClickNGG();
+        }
+    }
+
+    /// <summary>An arena event phase button: the prefab wires its click to UIMelee.OnPhase with the button's name.</summary>
+    public class PhaseButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            GetComponentInParent<UIMelee>().OnPhase(name);
         }
     }
 

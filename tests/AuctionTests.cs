@@ -60,7 +60,7 @@ public class AuctionTests
 
             // Closed and opened again: the buy types are listed once.
             int types = Ui.Find(Auction + "/Panel_FBtn/Tabel/Btn_Buy/Tween").transform.childCount;
-            Ui.Call(Auction, "_OnClick", "Btn_Close");
+            Ui.Click(Auction + "/Btn_Close");
             Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Auction");
             Assert.Equal(types, Ui.Find(Auction + "/Panel_FBtn/Tabel/Btn_Buy/Tween").transform.childCount);
         }
@@ -85,6 +85,9 @@ public class AuctionTests
             int before = game.Received().Count;
             Ui.Click(Sell + "/Btn_SellGoods");
             Assert.Equal("Sell", Ui.Text(Auction + "/UITip/Lab_Title"));
+            Ui.Click(Auction + "/UITip/Btn_Cancel");
+            Assert.False(Ui.Active(Auction + "/UITip"));
+            Ui.Click(Sell + "/Btn_SellGoods");
             Ui.Click(Auction + "/UITip/Btn_OK");
             MSGC2S_SELLAUCTION msg = game.SentAfter<MSGC2S_SELLAUCTION>(before);
             Assert.Equal(new[] { 21, 5, 100, 48 }, new[] { (int)msg.nGoodsID, msg.nCount, msg.nPrice, msg.nTime });
@@ -217,6 +220,23 @@ public class AuctionTests
             Assert.True(Ui.Active(HongBao + "/UIInfo/labNoGet"));
             Assert.True(Ui.Active(HongBao + "/UIInfo/Panel/Grid/in1/best"));
             Assert.False(Ui.Active(HongBao + "/UIInfo/Panel/Grid/in0/best"));
+        }
+    }
+
+    [Fact]
+    public void TheRedPacketWindowsHelpAndCloseButtons()
+    {
+        using (Game game = OpenHongBao())
+        {
+            Ui.Click(HongBao + "/btnHelp");
+            Assert.Equal("Send gems to your guild in red packets; each member may open a packet once.", Ui.Text("UIRoot/UIHelp/Lab_Content"));
+            Ui.Click(HongBao + "/Panel/Grid/item0");
+            game.Server.SendLine(Typed("MSGS2C_REDPACKET_RECEIVED"));
+            game.Until(() => Ui.Active(HongBao + "/UIInfo/btnClose"));
+            Ui.Click(HongBao + "/UIInfo/btnClose");
+            Assert.False(Ui.Active(HongBao + "/UIInfo"));
+            Ui.Click(HongBao + "/btnClose");
+            Assert.False(Ui.Active(HongBao));
         }
     }
 
