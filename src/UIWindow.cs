@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the game's windows. UIManager makes a window's object from its prefab under the UI root,
-/// calls InitUI and then Show; Hide deactivates it (closes it: the next Open makes a fresh copy) and
-/// opens again the window that opened it (UIManager.SetUIReOpenData).
+/// calls InitUI and then Show; Hide deactivates it (the next Open makes a fresh copy) and shows again
+/// the window that opened it (UIManager.SetUIReOpenData) as it was.
 /// </summary>
 public class UIWindow : MonoBehaviour
 {
@@ -43,12 +43,9 @@ public class UIWindow : MonoBehaviour
     {
         gameObject.SetActive(false);
         UIManager ui = UnitySingleton<UIManager>.Instance;
-        // A window still showing underneath is shown again as it is; a closed one opens anew.
-        UI_ID_NAME back = ui.TakeReOpen(uiID);
-        if (ui.HasThisUI(back))
-            ui.ShowUIByID(back);
-        else
-            ui.Open(back);
+        // A window still there (showing underneath, or hidden to open this one) is shown again as
+        // it is; a closed one opens anew.
+        ui.ShowUIByID(ui.TakeReOpen(uiID));
     }
 
     /// <summary>Forgets the window that closing this one would open again.</summary>

@@ -186,6 +186,23 @@ public class LotteryTests : System.IDisposable
     }
 
     [Fact]
+    public void TheDrawComesBackFromItsShopAsItWasWithTheAnswersValue()
+    {
+        using (Game game = Open())
+        {
+            Ui.Click(Normal + "/Frame/Center/Lottery_Equip_1");
+            game.Server.SendLine("MSGS2C_MISC_LOTTERY {\"ntype\":101,\"nLotteryValue\":56,\"data\":[{\"nPosition\":5,\"nGoodsIndex\":1003}]}");
+            game.Until(() => Ui.Active(Lottery + "/UIGoods"));
+            Ui.Click(Lottery + "/UIGoods/Btn_CloseUI");
+            Ui.Click(Lottery + "/BtnList/Btn_shop");
+            game.Server.SendLine(Listings);
+            game.Until(() => Ui.Active(Shop));
+            Ui.Click(Shop + "/Btn_Close");
+            Assert.Equal("56", Ui.Text(Normal + "/Frame/Center/LotteryValue/Value"));
+        }
+    }
+
+    [Fact]
     public void BuyingSendsTheCountAndTheStockFollowsTheServer()
     {
         using (Game game = OpenShop())
