@@ -84,8 +84,8 @@ public partial class PlayerManager
             UIFriendRebate.myMsg = msg;
             UIFriendRebate.showList.Clear();
             UIFriendRebate.showList.AddRange(msg.data ?? new MyFriendsRebateInfo[0]);
-            UIFriendRebate.CheckRedTip();
-            UITopRight_Btn.up_red_tip = true;
+            // The rebates count for the invite tab's marker and so for the HUD's welfare dot.
+            WelfareRedTips();
         });
         net.AddHandler<MSGS2C_INVITECODE_ADDREWARD>(msg =>
         {

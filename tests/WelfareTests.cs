@@ -285,6 +285,19 @@ public class WelfareTests : IDisposable
     }
 
     [Fact]
+    public void RebatesToClaimLightTheHudsWelfareDotAtLogon()
+    {
+        // The gold prayer is not free yet, so only the rebates can light it.
+        using (Game game = Scenario.Start("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"WPrayGF\",\"nValue\":1767400000}]}",
+            "MSGS2C_INVITECODE_REWARDLIST {\"data\":[{\"seqid\":1,\"state\":0,\"szName\":\"Cyra\",\"nGem\":20},{\"seqid\":2,\"state\":0,\"szName\":\"Dain\",\"nGem\":50}]}"))
+        {
+            game.Until(() => UIFriendRebate.myMsg != null);
+            Ui.Frames(2);
+            Assert.True(Ui.Active("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_Welfare/Icon_red"));
+        }
+    }
+
+    [Fact]
     public void TheNewPlayerGiftWaitsItsTimeThenIsClaimed()
     {
         using (Game game = Start())
