@@ -54,6 +54,21 @@ public class QuestTests
     }
 
     [Fact]
+    public void AHeldJobQuestsTrackerRowNamesItsType()
+    {
+        // The scenario's job quest 1/4 (can be taken), held: its state (the int at byte 48) under way.
+        string list = Lines.First(l => l.StartsWith("MSGS2C_QUEST_LIST"));
+        string job = list.Split('"').First(d => d.StartsWith("BAAAAB4A"));
+        byte[] data = System.Convert.FromBase64String(job);
+        data[48] = (byte)EQuestState.QUEST_STATE_DOING;
+        using (Game game = Scenario.Start(list.Replace(job, System.Convert.ToBase64String(data))))
+        {
+            game.Until(() => Ui.TryFind("UIRoot/UILeft_new/Quests/Item_questLeft_1_4") != null);
+            Assert.Equal("[Job]The elder's trial", Ui.Text("UIRoot/UILeft_new/Quests/Item_questLeft_1_4/Label_TypeLvName"));
+        }
+    }
+
+    [Fact]
     public void DoingAndFailedTalksShowThePlayerSpeaking()
     {
         using (Game game = Start())
