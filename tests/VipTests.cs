@@ -54,6 +54,21 @@ public class VipTests : System.IDisposable
     }
 
     [Fact]
+    public void TheTopVipLevelShowsItsPageAndPagesNoFurther()
+    {
+        using (Game game = Open("Btn_TabVip", "MSGS2C_VIP_INFO {\"nVipValue\":3000,\"nVipLevel\":4,\"nVipRealLevel\":4,\"nVipTime\":1767400000}"))
+        {
+            game.Until(() => MyVip.vipLV == 4);
+            Ui.Click(Recharge + "/Btn_TabVip");
+            Ui.Frames(2);
+            Assert.Equal("VIP 4", Ui.Text(Vip + "/HaveVip/LabCurrPage"));
+            Assert.Equal("1500/2500", Ui.Text(Vip + "/HaveVip/Slider/Reduced_value"));
+            Assert.Equal("title_duke", Ui.Sprite(Vip + "/HaveVip/TitleIcon"));
+            Assert.False(Ui.Active(Vip + "/HaveVip/btn_PageDown"));
+        }
+    }
+
+    [Fact]
     public void ACardIsBoughtWithGemsAndTooFewGemsIsTold()
     {
         using (Game game = Open("Btn_TabVip", "MSGS2C_VIP_INFO {\"nVipValue\":0,\"nVipLevel\":0}"))
