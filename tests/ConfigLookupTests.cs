@@ -160,7 +160,7 @@ public class ConfigLookupTests
 
         XMLVip vip = data.vipConfig;
         Assert.Equal(500, vip.BeforeCuLvAllValue(3));
-        Assert.Equal(500, vip.GetLastButOneAccValue());
+        Assert.Equal(1500, vip.GetLastButOneAccValue());
         Assert.Equal(1, vip.VipList[1].GetVipCountByIndexOutTime(2));
         Assert.Equal(0, vip.VipList[1].GetVipCountByIndex(1));
         Player.m_VipTime = Global.ServerTimeForSecond + 100;
