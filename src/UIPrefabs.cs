@@ -29,14 +29,14 @@ public static class UIPrefabs
         { "UIGoodsTips", "CloseTip" },
         { "UIHongBao", "btnSend UISend/btnSend UISend/btnClose UISend/Item_Num/btnAddNum UISend/Item_Num/btnSubNum UISend/Item_Value/btnSubValue UISend/Item_Value/btnAddValue" },
         { "UIHuaShen", "UIHuaShenFB/Tips_NoLave/Btn_Buy UIHuaShenTF/Btn_Reset UIHuaShenTF/Tips_Reset/Btn_OK" },
-        { "UILottery", "BtnList/Btn_Record UIGoods/Btn_CloseUI UIRecord/Btn_CloseRecord" },
+        { "UILottery", "BtnList/Btn_Record UIGoods/Btn_CloseUI UIRecord/Btn_CloseRecord Btn_Close Btn_return ObjHelp UIGoods/Btn_Again" },
         { "UIMessageTip", "Btn_Close" },
         { "UIOfflineExp", "Item_Active_N/Btn_Get_N Item_Active_G/Btn_Get_G Item_Active_C/Btn_Get_C" },
         { "UIPVPActive", "Btn_ArenaReward Btn_ArenaRule UIArena_Reward/Btn_Close UIArena_Reward/Btn_Reward UIArena_Reward/Btn_Score" },
         { "UIRecActives", "Btn_MyRank" },
-        { "UIRechargeSyetem", "Btn_TabVip Btn_TabVipInvest Btn_CloseRecharge UIVipSystem/Btn_dredge" },
+        { "UIRechargeSyetem", "Btn_TabVip Btn_TabVipInvest Btn_CloseRecharge UIVipSystem/Btn_dredge Btn_TabRecharge UIVipSystem/Btn_Close UIVipSystem/Btn_YesRecharge UIVipSystem/HaveVip/Btn_Renewal UIVipSystem/HaveVip/ObjPreview/ObjClosePre" },
         { "UIRideEquipSystem", "UIReEquip/Btn_ZZ" },
-        { "UIShop", "Btn_Close Buy/Btn_Add Buy/Btn_Buy" },
+        { "UIShop", "Btn_Close Buy/Btn_Add Buy/Btn_Buy Buy/Btn_Sub" },
         { "UIGodTree", "UIGodTreeLevel/Btn_up UIGodTreeStage/Btn_RewardList" },
         { "UITopLeft_New", "UIBuffs/CloseBuffShow" },
         { "UIWingSystem", "Toggles/ToggleMake Toggles/ToggleRefine UIWingMake/Btn_Make UIWingSystemJL/Btn_JL UIWingSystemJL/Btn_Line2 UIWingSystemUp/Upgrade/Btn_Up" },
@@ -315,6 +315,12 @@ public static class UIPrefabs
                 foreach (string h in new[] { "UIGoods", "UIRecord", "UIXBLog", "effect_start" })
                     Hidden(t, h);
                 break;
+            case "UIRechargeSyetem":
+                // The investment rows' claim and the buy button, wired to Item_VipInvest.SendGet and UIVipInvest.TryBuy.
+                for (int i = 1; i <= 4; i++)
+                    Add<VipInvestGetButton>(t, "UIVipInvest/PanelReward/item_Reward" + i + "/btn_Get");
+                Add<VipInvestBuyButton>(t, "UIVipInvest/btn_Buy");
+                break;
             case "UIShop":
                 Hidden(t, "Buy");
                 break;
@@ -371,6 +377,24 @@ public static class UIPrefabs
         void OnClick()
         {
             GetComponentInParent<Item_YBActive>().SentMsg();
+        }
+    }
+
+    /// <summary>A VIP investment row's claim button: the prefab wires it to Item_VipInvest.SendGet.</summary>
+    public class VipInvestGetButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            GetComponentInParent<Item_VipInvest>().SendGet();
+        }
+    }
+
+    /// <summary>The VIP investment's buy button: the prefab wires it to UIVipInvest.TryBuy.</summary>
+    public class VipInvestBuyButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            GetComponentInParent<UIVipInvest>().TryBuy();
         }
     }
 

@@ -226,6 +226,23 @@ public class LotteryTests : System.IDisposable
     }
 
     [Fact]
+    public void TheShopsCountStepsDownButNotBelowOne()
+    {
+        using (Game game = OpenShop())
+        {
+            Ui.Click(Shop + "/Panel/Item_ShopB0/ItemShop2");
+            Ui.Frames(1);
+            Ui.Click(Shop + "/Buy/Btn_Add");
+            Ui.Click(Shop + "/Buy/Btn_Add");
+            Ui.Click(Shop + "/Buy/Btn_Sub");
+            Assert.Equal("10000", Ui.Text(Shop + "/Buy/Lab_Total"));
+            Ui.Click(Shop + "/Buy/Btn_Sub");
+            Ui.Click(Shop + "/Buy/Btn_Sub");
+            Assert.Equal("1", Ui.Text(Shop + "/Buy/Lab_Count"));
+        }
+    }
+
+    [Fact]
     public void TooLittleMoneyOrASoldOutListingIsToldAndNothingIsSent()
     {
         using (Game game = OpenShop())

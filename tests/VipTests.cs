@@ -102,14 +102,14 @@ public class VipTests : System.IDisposable
             Assert.True(Ui.Active(Invest + "/PanelReward/item_Reward4/sprIsGet"));
             Assert.Equal("3 days left to claim", Ui.Text(Invest + "/Lab_LastGetNum"));
             int before = game.Received().Count;
-            Ui.Call(Invest + "/PanelReward/item_Reward1", "SendGet");
+            Ui.Click(Invest + "/PanelReward/item_Reward1/btn_Get");
             game.SentAfter<MSGC2S_MISC_REWARDVIPINVEST>(before);
             game.Server.SendLine("MSGS2C_MISC_VIPINVEST {\"curday\":2,\"buylevel\":30,\"days\":[1,2]}");
             game.Until(() => Ui.Active(Invest + "/PanelReward/item_Reward1/sprIsGet"));
 
             game.Server.SendLine("MSGS2C_MISC_VIPINVEST {\"curday\":-1}");
             game.Until(() => Ui.Active(Invest + "/btn_Buy"));
-            Ui.Call(Invest, "TryBuy");
+            Ui.Click(Invest + "/btn_Buy");
             game.SentAfter<MSGC2S_MISC_BUYVIPINVEST>(before);
         }
     }
