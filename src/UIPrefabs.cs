@@ -34,7 +34,7 @@ public static class UIPrefabs
         { "UIOfflineExp", "Item_Active_N/Btn_Get_N Item_Active_G/Btn_Get_G Item_Active_C/Btn_Get_C" },
         { "UIPVPActive", "Btn_ArenaReward Btn_ArenaRule UIArena_Reward/Btn_Close UIArena_Reward/Btn_Reward UIArena_Reward/Btn_Score" },
         { "UIRecActives", "Btn_MyRank" },
-        { "UIRechargeSyetem", "Btn_TabVip Btn_TabVipInvest Btn_CloseRecharge UIVipSystem/Btn_dredge Btn_TabRecharge UIVipSystem/Btn_Close UIVipSystem/Btn_YesRecharge UIVipSystem/HaveVip/Btn_Renewal UIVipSystem/HaveVip/ObjPreview/ObjClosePre" },
+        { "UIRechargeSyetem", "Btn_TabVip Btn_TabVipInvest Btn_CloseRecharge UIVipSystem/NoVip/Btn_dredge Btn_TabRecharge UIVipSystem/Btn_Close UIVipSystem/Btn_YesRecharge UIVipSystem/HaveVip/Btn_Renewal UIVipSystem/HaveVip/ObjPreview/ObjClosePre" },
         { "UIRideEquipSystem", "UIReEquip/Btn_ZZ" },
         { "UIShop", "Btn_Close Buy/Btn_Add Buy/Btn_Buy Buy/Btn_Sub" },
         { "UIGodTree", "UIGodTreeLevel/Btn_up UIGodTreeStage/Btn_RewardList" },

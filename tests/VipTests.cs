@@ -79,11 +79,11 @@ public class VipTests : System.IDisposable
             Assert.Equal("1000", Ui.Text(Vip + "/NoVip/Toggles/BtnCard_3/labNum"));
             int before = game.Received().Count;
             Ui.Click(Vip + "/NoVip/Toggles/BtnCard_2");
-            Ui.Click(Vip + "/Btn_dredge");
+            Ui.Click(Vip + "/NoVip/Btn_dredge");
             Assert.Equal(0, game.CountAfter<MSGC2S_VIP_PURCHASE>(before));
             Assert.True(Ui.Active("UIRoot/UIBatch") || Ui.UIManager.CurrentTip != "");
             Ui.Click(Vip + "/NoVip/Toggles/BtnCard_1");
-            Ui.Click(Vip + "/Btn_dredge");
+            Ui.Click(Vip + "/NoVip/Btn_dredge");
             Assert.Equal(1, game.SentAfter<MSGC2S_VIP_PURCHASE>(before).nType);
         }
     }
