@@ -186,6 +186,23 @@ public class LotteryTests : System.IDisposable
     }
 
     [Fact]
+    public void TheDrawComesBackFromItsShopAsItWasWithTheAnswersValue()
+    {
+        using (Game game = Open())
+        {
+            Ui.Click(Normal + "/Frame/Center/Lottery_Equip_1");
+            game.Server.SendLine("MSGS2C_MISC_LOTTERY {\"ntype\":101,\"nLotteryValue\":56,\"data\":[{\"nPosition\":5,\"nGoodsIndex\":1003}]}");
+            game.Until(() => Ui.Active(Lottery + "/UIGoods"));
+            Ui.Click(Lottery + "/UIGoods/Btn_CloseUI");
+            Ui.Click(Lottery + "/BtnList/Btn_shop");
+            game.Server.SendLine(Listings);
+            game.Until(() => Ui.Active(Shop));
+            Ui.Click(Shop + "/Btn_Close");
+            Assert.Equal("56", Ui.Text(Normal + "/Frame/Center/LotteryValue/Value"));
+        }
+    }
+
+    [Fact]
     public void BuyingSendsTheCountAndTheStockFollowsTheServer()
     {
         using (Game game = OpenShop())
@@ -205,6 +222,23 @@ public class LotteryTests : System.IDisposable
             game.Server.SendLine("MSGS2C_SHOPBUY {\"lIdx\":2,\"dwGoodsIndex\":41501,\"nNum\":0}");
             game.Until(() => Ui.Active(Shop + "/Panel/Item_ShopB0/ItemShop2/BuyEnd"));
             Assert.Equal("", Ui.Text(Shop + "/Buy/Item_Shop/LabLastNum"));
+        }
+    }
+
+    [Fact]
+    public void TheShopsCountStepsDownButNotBelowOne()
+    {
+        using (Game game = OpenShop())
+        {
+            Ui.Click(Shop + "/Panel/Item_ShopB0/ItemShop2");
+            Ui.Frames(1);
+            Ui.Click(Shop + "/Buy/Btn_Add");
+            Ui.Click(Shop + "/Buy/Btn_Add");
+            Ui.Click(Shop + "/Buy/Btn_Sub");
+            Assert.Equal("10000", Ui.Text(Shop + "/Buy/Lab_Total"));
+            Ui.Click(Shop + "/Buy/Btn_Sub");
+            Ui.Click(Shop + "/Buy/Btn_Sub");
+            Assert.Equal("1", Ui.Text(Shop + "/Buy/Lab_Count"));
         }
     }
 

@@ -54,6 +54,21 @@ public class VipTests : System.IDisposable
     }
 
     [Fact]
+    public void TheTopVipLevelShowsItsPageAndPagesNoFurther()
+    {
+        using (Game game = Open("Btn_TabVip", "MSGS2C_VIP_INFO {\"nVipValue\":3000,\"nVipLevel\":4,\"nVipRealLevel\":4,\"nVipTime\":1767400000}"))
+        {
+            game.Until(() => MyVip.vipLV == 4);
+            Ui.Click(Recharge + "/Btn_TabVip");
+            Ui.Frames(2);
+            Assert.Equal("VIP 4", Ui.Text(Vip + "/HaveVip/LabCurrPage"));
+            Assert.Equal("1500/2500", Ui.Text(Vip + "/HaveVip/Slider/Reduced_value"));
+            Assert.Equal("title_duke", Ui.Sprite(Vip + "/HaveVip/TitleIcon"));
+            Assert.False(Ui.Active(Vip + "/HaveVip/btn_PageDown"));
+        }
+    }
+
+    [Fact]
     public void ACardIsBoughtWithGemsAndTooFewGemsIsTold()
     {
         using (Game game = Open("Btn_TabVip", "MSGS2C_VIP_INFO {\"nVipValue\":0,\"nVipLevel\":0}"))
@@ -64,11 +79,11 @@ public class VipTests : System.IDisposable
             Assert.Equal("1000", Ui.Text(Vip + "/NoVip/Toggles/BtnCard_3/labNum"));
             int before = game.Received().Count;
             Ui.Click(Vip + "/NoVip/Toggles/BtnCard_2");
-            Ui.Click(Vip + "/Btn_dredge");
+            Ui.Click(Vip + "/NoVip/Btn_dredge");
             Assert.Equal(0, game.CountAfter<MSGC2S_VIP_PURCHASE>(before));
             Assert.True(Ui.Active("UIRoot/UIBatch") || Ui.UIManager.CurrentTip != "");
             Ui.Click(Vip + "/NoVip/Toggles/BtnCard_1");
-            Ui.Click(Vip + "/Btn_dredge");
+            Ui.Click(Vip + "/NoVip/Btn_dredge");
             Assert.Equal(1, game.SentAfter<MSGC2S_VIP_PURCHASE>(before).nType);
         }
     }
@@ -87,14 +102,14 @@ public class VipTests : System.IDisposable
             Assert.True(Ui.Active(Invest + "/PanelReward/item_Reward4/sprIsGet"));
             Assert.Equal("3 days left to claim", Ui.Text(Invest + "/Lab_LastGetNum"));
             int before = game.Received().Count;
-            Ui.Call(Invest + "/PanelReward/item_Reward1", "SendGet");
+            Ui.Click(Invest + "/PanelReward/item_Reward1/btn_Get");
             game.SentAfter<MSGC2S_MISC_REWARDVIPINVEST>(before);
             game.Server.SendLine("MSGS2C_MISC_VIPINVEST {\"curday\":2,\"buylevel\":30,\"days\":[1,2]}");
             game.Until(() => Ui.Active(Invest + "/PanelReward/item_Reward1/sprIsGet"));
 
             game.Server.SendLine("MSGS2C_MISC_VIPINVEST {\"curday\":-1}");
             game.Until(() => Ui.Active(Invest + "/btn_Buy"));
-            Ui.Call(Invest, "TryBuy");
+            Ui.Click(Invest + "/btn_Buy");
             game.SentAfter<MSGC2S_MISC_BUYVIPINVEST>(before);
         }
     }
