@@ -21,6 +21,8 @@ public static class Host
             if (words.Length == 0)
                 continue;
             string rest = words.Length > 1 ? words[1] : string.Empty;
+            // What the server sent while the host waited for the line reaches the screens first.
+            Settle();
             try
             {
                 if (!Run(words[0], rest))
@@ -58,9 +60,10 @@ public static class Host
                     Console.WriteLine(call[0] + " is not active: no call");
                     called = null;
                 }
-                if (called != null && call.Length > 2 && !NamedButtonShows(called, call[2]))
+                string refused = called != null && call.Length > 2 ? NamedButtonRefused(called, call[1], call[2]) : null;
+                if (refused != null)
                 {
-                    Console.WriteLine(call[2] + " is not active: no call");
+                    Console.WriteLine(refused);
                     called = null;
                 }
                 if (called != null && call.Length > 2)
@@ -72,7 +75,9 @@ public static class Host
                 string[] typed = rest.Split(new[] { ' ' }, 2);
                 GameObject box = Find(typed[0]);
                 UIInput input = box?.GetComponents<UIInput>().FirstOrDefault();
-                if (input != null)
+                if (input != null && !box.activeInHierarchy)
+                    Console.WriteLine(typed[0] + " is not active: nothing typed");
+                else if (input != null)
                     input.value = typed.Length > 1 ? typed[1] : string.Empty;
                 else if (box != null)
                     Console.WriteLine("no input at " + typed[0]);
@@ -117,11 +122,21 @@ public static class Host
         return t == null ? null : t.gameObject;
     }
 
-    /// <summary>Whether a button named by a call's argument (the HUD's OnClick, a window's _OnClick) shows, or there is none of that name.</summary>
-    public static bool NamedButtonShows(GameObject called, string arg)
+    /// <summary>
+    /// Why a call whose method takes a button's name (the HUD's OnClick, a window's _OnClick) cannot
+    /// be made: no button of that name under the called object, or none of them shows; null when
+    /// one shows or the method takes no name.
+    /// </summary>
+    public static string NamedButtonRefused(GameObject called, string method, string arg)
     {
-        Transform named = called.GetComponentsInChildren<Transform>(true).FirstOrDefault(t => t.name == arg);
-        return named == null || named.gameObject.activeInHierarchy;
+        bool takesName = called.GetComponents<MonoBehaviour>().Any(b => b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+            .Any(m => m.Name == method && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(string)));
+        if (!takesName)
+            return null;
+        Transform[] named = called.GetComponentsInChildren<Transform>(true).Where(t => t.name == arg).ToArray();
+        if (named.Length == 0)
+            return "no object " + arg;
+        return named.Any(t => t.gameObject.activeInHierarchy) ? null : arg + " is not active: no call";
     }
 
     /// <summary>A wired argument as the method takes it: an enum value by its name, a number, true/false, a Vector2 as X,Y, else the text.</summary>

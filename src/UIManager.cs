@@ -341,7 +341,11 @@ public partial class UIManager : UnitySingleton<UIManager>
         // The top-right panel takes the region's type in its Show; the top-left panel here.
         Open(UI_ID_NAME.UITopLeft_New).GetComponent<UITopLeft_New>().ShowServerTypeUI();
         Open(UI_ID_NAME.UILeft_new);
-        Open(UI_ID_NAME.UITopRight_Btn);
+        // A region of its own buttons (a room, the arena) scales the HUD's room list in, whatever its type.
+        TopRightBtnType btnType = UITopRight.GetBtnType();
+        UITopRight_Btn hud = Open(UI_ID_NAME.UITopRight_Btn).GetComponent<UITopRight_Btn>();
+        if (btnType != TopRightBtnType.Btn_Function)
+            hud.BtnScaleServerType(true, btnType);
         Open(UI_ID_NAME.UIEffect);
         // The magic gate's region shows its lords' countdown.
         if (SceneManager.CurServerSceneType == ServerSceneType.ROOM_USAGE_MAGICPORTAL)

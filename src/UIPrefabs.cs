@@ -97,6 +97,10 @@ public static class UIPrefabs
                 Art(t, "Btns/Btn_VIP/Icon_red", "Frame/Icon_red");
                 break;
             case "UITopRight_Btn":
+                // Each button the HUD's OnClick takes, in the list the code shows it with; the system
+                // buttons the code never finds stand with the function buttons of Btn_All.
+                foreach (string path in HudButtons.Split(' '))
+                    Add<HudButton>(t, path);
                 Hidden(t, "RoomBtnList");
                 Hidden(t, "RoomBtnList/ObjBloodRecord");
                 // Shown while a new-player gift is on offer (UIManager.SetNewPlayerGift).
@@ -371,6 +375,31 @@ public static class UIPrefabs
         void OnClick()
         {
             GetComponentInParent<Item_YBActive>().SentMsg();
+        }
+    }
+
+    const string HudButtons = "FunctionBtnList/Btn_Base/Btn_Scale FunctionBtnList/Btn_Base/Btn_Recharge FunctionBtnList/Btn_Base/Btn_CumuRecharge " +
+        "FunctionBtnList/Btn_Base/Btn_FirstRecharge FunctionBtnList/Btn_Base/Btn_BeginActive FunctionBtnList/Btn_Base/Btn_IosCZ FunctionBtnList/Btn_Base/Btn_Awake " +
+        "FunctionBtnList/Btn_Base/Btn_LuckyDial FunctionBtnList/Btn_Base/Btn_Seckilling FunctionBtnList/Btn_All/Btn_Auction FunctionBtnList/Btn_All/Btn_QCT " +
+        "FunctionBtnList/Btn_All/Btn_MyBoss FunctionBtnList/Btn_All/Btn_Welfare FunctionBtnList/Btn_All/Btn_Lottery FunctionBtnList/Btn_All/Btn_TradeBattleCity " +
+        "FunctionBtnList/Btn_All/Btn_Rank FunctionBtnList/Btn_All/Btn_CloudBuy FunctionBtnList/Btn_All/Btn_DianZan FunctionBtnList/Btn_All/Btn_DianWangZhan " +
+        "FunctionBtnList/Btn_All/Btn_WEBAC FunctionBtnList/Btn_All/Btn_DirectPurchase FunctionBtnList/Btn_All/Btn_KFActive FunctionBtnList/Btn_All/Btn_MoneyPurchase " +
+        "FunctionBtnList/Btn_All/Btn_NewPlayerGift FunctionBtnList/Btn_All/Btn_HeadShow FunctionBtnList/Btn_All/Btn_Forging FunctionBtnList/Btn_All/Btn_Room " +
+        "FunctionBtnList/Btn_All/Btn_Pet FunctionBtnList/Btn_All/Btn_Social FunctionBtnList/Btn_All/Btn_Achieve FunctionBtnList/Btn_All/Btn_DayTarget " +
+        "FunctionBtnList/Btn_All/Btn_PVP FunctionBtnList/Btn_All/Btn_ShenMo FunctionBtnList/Btn_All/Btn_Mall FunctionBtnList/Btn_All/Btn_Ride " +
+        "FunctionBtnList/Btn_All/Btn_Totem FunctionBtnList/Btn_All/Btn_MeleeSchedule FunctionBtnList/Btn_All/Btn_MeleeReward " +
+        "RoomBtnList/Btn_leave RoomBtnList/Btn_RoomPower RoomBtnList/Btn_RoomBlessing RoomBtnList/Btn_RoomGuWu RoomBtnList/Btn_RoomYanShi " +
+        "RoomBtnList/Btn_HSFBYanShi RoomBtnList/BtnRoomHelp RoomBtnList/Btn_LeaveArena RoomBtnList/Btn_KFActive RoomBtnList/Time/bg " +
+        "RoomBtnList/BloodRoomBtn/Btn_GoldGun RoomBtnList/BloodRoomBtn/Btn_StartBlood RoomBtnList/BloodRoomBtn/Btn_CallBoss RoomBtnList/BloodRoomBtn/Btn_BloodRecord " +
+        "RoomBtnList/ObjBloodRecord/ObjCloseRecord RoomBtnList/SCSWRoomBtn/Btn_SC_Sz_1 RoomBtnList/SCSWRoomBtn/Btn_SC_Sz_2 RoomBtnList/SCSWRoomBtn/Btn_SC_Sz_3 " +
+        "RoomBtnList/KFQYRoomBtn/UIKFQY_QA RoomBtnList/MeleeBtn/Btn_leave";
+
+    /// <summary>A HUD button: the prefab wires its click to UITopRight_Btn.OnClick with the button's name.</summary>
+    public class HudButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            GetComponentInParent<UITopRight_Btn>().OnClick(name);
         }
     }
 

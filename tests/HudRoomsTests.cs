@@ -35,12 +35,12 @@ public class HudRoomsTests
     {
         using (Game game = Enter(3001))
         {
-            Ui.Call(TopRight, "OnClick", "Btn_leave");
+            Ui.Click(TopRight + "/RoomBtnList/Btn_leave");
             Assert.Equal("Leave the Wolf Den? The pack will be back at full strength.", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
             Ui.Click("UIRoot/UIMessageTip/Btn_Cancel");
             game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":3002,\"usage\":2}");
             game.Until(() => SceneManager.CurMapID == 3002);
-            Ui.Call(TopRight, "OnClick", "Btn_leave");
+            Ui.Click(TopRight + "/RoomBtnList/Btn_leave");
             Assert.Equal("Leave the room?", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
         }
     }
@@ -77,7 +77,7 @@ public class HudRoomsTests
             Assert.True(Ui.Active(Room + "/BloodRoomBtn/Btn_CallBoss"));
             Assert.False(Ui.Active(Room + "/BloodRoomBtn/Btn_GoldGun"));
             Assert.Equal("x4", Ui.Text(Room + "/BloodRoomBtn/Btn_BloodRecord/Lab"));
-            Ui.Call(TopRight, "OnClick", "Btn_BloodRecord");
+            Ui.Click(TopRight + "/RoomBtnList/BloodRoomBtn/Btn_BloodRecord");
             Assert.Equal("Potion of Health x3\nSturdy Sword x1", Ui.Text(Room + "/ObjBloodRecord/Panel/LabPro"));
             game.Server.SendLine("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"blooddrop1003\",\"nValue\":0}]}");
             game.Until(() => Ui.Text(Room + "/BloodRoomBtn/Btn_BloodRecord/Lab") == "x3");
@@ -133,6 +133,37 @@ public class HudRoomsTests
             foreach (string typed in lines.Where(l => l.StartsWith("# MSGS2C_")))
                 game.Server.SendLine(typed.Substring(2));
             game.Until(() => !Ui.Active(Effect));
+        }
+    }
+
+    [Fact]
+    public void InARoomTheFunctionButtonsHideWithTheirListAndACallNamingOneIsRefused()
+    {
+        using (Game game = Enter(3001))
+        {
+            UnityEngine.GameObject hud = Ui.Find(TopRight);
+            Assert.False(Ui.Active(TopRight + "/FunctionBtnList/Btn_All/Btn_Forging"));
+            Assert.Equal("Btn_Forging is not active: no call", Host.NamedButtonRefused(hud, "OnClick", "Btn_Forging"));
+            Assert.Equal("no object Btn_Smithy", Host.NamedButtonRefused(hud, "OnClick", "Btn_Smithy"));
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":1,\"usage\":0}");
+            game.Until(() => Ui.Active(TopRight + "/FunctionBtnList"));
+            // Of the two league war buttons the room list's is hidden, the function list's shows.
+            Assert.Null(Host.NamedButtonRefused(hud, "OnClick", "Btn_KFActive"));
+        }
+    }
+
+    [Fact]
+    public void InTheArenaTheLeaveButtonShowsAndItsOkLeaves()
+    {
+        using (Game game = Scenario.Start("MSGS2C_RGNENTER {\"nMapID\":7,\"usage\":11}"))
+        {
+            game.Until(() => Ui.Active(Room + "/Btn_LeaveArena"));
+            Assert.False(Ui.Active(TopRight + "/FunctionBtnList"));
+            Ui.Click(Room + "/Btn_LeaveArena");
+            Assert.Equal("Leave the arena?", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
+            int before = game.Received().Count;
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            game.SentAfter<MSGC2S_LEAVECOPYROOM>(before);
         }
     }
 }

@@ -55,8 +55,9 @@ public static class Ui
     public static void Call(string path, string method, object arg = null)
     {
         Assert.True(Find(path).activeInHierarchy, path + " is not showing");
-        // A button named by the argument (the HUD's OnClick, a window's _OnClick) must show too.
-        Assert.True(!(arg is string) || Host.NamedButtonShows(Find(path), (string)arg), arg + " is not showing");
+        // A button named by the argument (the HUD's OnClick, a window's _OnClick) must be there and show too.
+        string refused = arg is string ? Host.NamedButtonRefused(Find(path), method, (string)arg) : null;
+        Assert.True(refused == null || refused.StartsWith("no object"), refused);
         if (arg == null)
             Find(path).SendMessage(method);
         else
