@@ -10,7 +10,7 @@ public class AchievementTests
     {
         Game game = Scenario.Start(new[] { Scenario.Achieve }.Concat(lines).ToArray());
         game.Until(() => Ui.Main.achieveReward.Count == 1);
-        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Achieve");
+        Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_Achieve");
         return game;
     }
 

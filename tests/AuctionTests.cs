@@ -27,7 +27,7 @@ public class AuctionTests
     {
         Game game = Scenario.Start(Lines);
         game.Until(() => UnitySingleton<DataManager>.Instance.AuctionAllList.Count == 2 && UnitySingleton<TradeManager>.Instance.myTradeInfo.familyid == 3);
-        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Auction");
+        Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_Auction");
         game.Sent<MSGC2S_QUESTAUCTION>();
         game.Sent<MSGC2S_PERSONALAUCTIONCOUNT>();
         return game;
@@ -61,7 +61,7 @@ public class AuctionTests
             // Closed and opened again: the buy types are listed once.
             int types = Ui.Find(Auction + "/Panel_FBtn/Tabel/Btn_Buy/Tween").transform.childCount;
             Ui.Call(Auction, "_OnClick", "Btn_Close");
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Auction");
+            Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_Auction");
             Assert.Equal(types, Ui.Find(Auction + "/Panel_FBtn/Tabel/Btn_Buy/Tween").transform.childCount);
         }
     }

@@ -139,7 +139,7 @@ public class ElderTests
         {
             game.Until(() => Ui.Main.myGodTreeData != null && Ui.Main.myGodTreeData.nRipeningCount > 0);
             UIGodTree.curShowUIType = UIXianTree_Type.Null;
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+            Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_DayTarget");
             Ui.Click("UIRoot/UIGameActive/DayActive/Grid/218/btn_GetReward");
             Ui.Click("UIRoot/UITest/Toggles/ToggleStage");
             string stage = "UIRoot/UITest/UIGodTreeStage";

@@ -18,7 +18,7 @@ public class EquipmentTests
     {
         Game game = Scenario.Start(lines);
         game.Until(() => Ui.Main.GetIntData("MaxPackegItem_N") > 0);
-        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Forging");
+        Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_Forging");
         Ui.Frames(2);
         return game;
     }

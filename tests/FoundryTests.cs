@@ -27,7 +27,7 @@ public class FoundryTests
     {
         Game game = Start(lines.Concat(new[] { "MSGS2C_RIDES_INFO {\"nLevel\":1,\"nUseModelID\":1}" }).ToArray());
         game.Until(() => Ui.Main.GetIntData("MaxPackegItem_N") > 0 && Ui.Main.myRideLevel > 0);
-        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Ride");
+        Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_Ride");
         Ui.Click("UIRoot/UIRideSystem/Btn_RideEquip");
         Ui.Click("UIRoot/UIRideEquipSystem/UIReEquip/Btn_ZZ");
         // Closed as the player would (its tab is a static the next test's window would keep).
@@ -186,7 +186,7 @@ public class FoundryTests
         {
             game.Until(() => Ui.Main.Package.Count == 7);
             UIYinji.curShowUIType = UIYinji.wantOpenUI = UIYinji_Type.NULL;
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+            Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_DayTarget");
             Ui.Click("UIRoot/UIGameActive/DayActive/Grid/206/btn_GetReward");
             Ui.Frames(2);
             Ui.Click("UIRoot/UIYinji/UIMoyinSystem/Btn_HC");

@@ -20,7 +20,7 @@ public class GenieTests
     {
         Game game = Scenario.Start(lines);
         game.Until(() => Ui.Main.GenieLevel > 0);
-        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Pet");
+        Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_Pet");
         Ui.Frames(2);
         return game;
     }

@@ -22,7 +22,7 @@ public class HeroRoomTests
     {
         Game game = Scenario.Start(new[] { Heroes, Profic, Ore }.Concat(lines).ToArray());
         game.Until(() => Ui.Main.myPlayerYBSystem.dicYBHeros.Count == 2 && Ui.Main.Package.Count == 1);
-        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+        Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_DayTarget");
         Ui.Call("UIRoot/UIGameActive", "ShowHeroRoom");
         Ui.Click(Page + "/MerBossList/Item_MerBoss_2");
         Ui.Frames(2);
@@ -294,7 +294,7 @@ public class HeroRoomTests
         using (Game game = Scenario.Start())
         {
             const string Reward = "UIRoot/UIPVPActive/UIArena_Reward";
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_PVP");
+            Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_PVP");
             Ui.Click("UIRoot/UIPVPActive/Btn_ArenaReward");
             Assert.Equal("2-10", Ui.Text(Reward + "/Reward/Item_Reward2/LabRank"));
             Assert.Equal("20", Ui.Text(Reward + "/Reward/Item_Reward1/Item_Good2/Lab_BR"));
@@ -352,7 +352,7 @@ public class HeroRoomTests
         using (Game game = Scenario.Start())
         {
             const string Rank = "UIRoot/UITradeBattle/KillRank";
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_TradeBattleCity");
+            Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_TradeBattleCity");
             Ui.Call("UIRoot/UITradeBattle", "ShowKillRank");
             Assert.False(Ui.Active(Rank + "/Item_LkftRank_1"));
 

@@ -30,7 +30,7 @@ public class HuaShenTests
     static Game OpenGod(string goods = Goods, string player = Scenario.MainPlayer)
     {
         Game game = Start(player, goods, HelmAwake, Talents);
-        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Forging");
+        Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_Forging");
         Ui.Call("UIRoot/UIEquipment", "_OnClick", "Btn_HS");
         Ui.Frames(3);
         return game;
@@ -49,7 +49,7 @@ public class HuaShenTests
     /// <summary>The window as the daily targets' transformation trial opens it: on its talents.</summary>
     static void OpenByTrial()
     {
-        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+        Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_DayTarget");
         Ui.Click("UIRoot/UIGameActive/DayActive/Grid/205/btn_GetReward");
     }
 
@@ -352,7 +352,7 @@ public class HuaShenTests
             // The button shows in the dungeon's room.
             game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":5401,\"usage\":15}");
             game.Until(() => Ui.Active("UIRoot/UITopRight_Btn/RoomBtnList/Btn_HSFBYanShi"));
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_HSFBYanShi");
+            Ui.Click("UIRoot/UITopRight_Btn/RoomBtnList/Btn_HSFBYanShi");
             const string Buy = "UIRoot/UIHSFBBuyTime";
             Assert.Equal("Buy 10 minutes of dungeon time?", Ui.Text(Buy + "/Lab_Info"));
             Assert.Equal("1/2", Ui.Text(Buy + "/Lab_num"));
@@ -365,13 +365,13 @@ public class HuaShenTests
             // The third purchase costs three.
             game.Server.SendLine("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"huashengroombuycount\",\"nValue\":2}]}");
             game.Until(() => Ui.Main.GetIntData("huashengroombuycount") == 2);
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_HSFBYanShi");
+            Ui.Click("UIRoot/UITopRight_Btn/RoomBtnList/Btn_HSFBYanShi");
             Assert.Equal("1/3", Ui.Text(Buy + "/Lab_num"));
 
             // Every purchase made: told, and nothing sent.
             game.Server.SendLine("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"huashengroombuycount\",\"nValue\":3}]}");
             game.Until(() => Ui.Main.GetIntData("huashengroombuycount") == 3);
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_HSFBYanShi");
+            Ui.Click("UIRoot/UITopRight_Btn/RoomBtnList/Btn_HSFBYanShi");
             Assert.Equal("No purchases left today", Ui.Text(Buy + "/Lab_Info"));
             before = game.Received().Count;
             Ui.Call(Buy, "_SendMsg");

@@ -29,7 +29,7 @@ public class LotteryTests : System.IDisposable
     {
         Game game = Scenario.Start(Lines.Concat(lines).ToArray());
         game.Until(() => Ui.Main.GetIntData("Lottery_Value") == 30 && Ui.Main.GetSameGoodsNum(41500) > 0);
-        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Lottery");
+        Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_Lottery");
         return game;
     }
 

@@ -114,12 +114,12 @@ public class MainScreenTests
     {
         using (Game game = Scenario.Start(Scenario.Achieve))
         {
-            Ui.Call(TopRight, "OnClick", "Btn_Achieve");
+            Ui.Click(TopRight + "/FunctionBtnList/Btn_All/Btn_Achieve");
             Assert.NotNull(Ui.UIManager.GetUIByID(UI_ID_NAME.UIAchievement).GetComponent<UIAchievement>());
             Assert.True(Ui.UIManager.HasThisUI(UI_ID_NAME.UIAchievement));
 
             // A window whose class is not in src/ opens as the engine's blank placeholder.
-            Ui.Call(TopRight, "OnClick", "Btn_Mall");
+            Ui.Click(TopRight + "/FunctionBtnList/Btn_All/Btn_Mall");
             GameObject mall = Ui.UIManager.GetUIByID(UI_ID_NAME.UIMall);
             Assert.NotNull(mall);
             Assert.Empty(mall.GetComponents<UIWindow>());

@@ -14,7 +14,7 @@ public class MarksTests
         // The window's page outlives a game (the window's Hide resets it; a game's end skips that).
         UIYinji.curShowUIType = UIYinji.wantOpenUI = UIYinji_Type.NULL;
         UIYinji.SpecialID = 0;
-        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+        Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_DayTarget");
         return game;
     }
 

@@ -67,7 +67,7 @@ public class MeleeTests
         Game game = Scenario.Start(Stage2, FirstPlayer(2, 1, Champion()));
         game.Until(() => UIMelee.s_dictFirstPlayerData.ContainsKey("21"));
         int before = game.Received().Count;
-        Ui.Call(Hud, "OnClick", "Btn_MeleeSchedule");
+        Ui.Click(Hud + "/FunctionBtnList/Btn_All/Btn_MeleeSchedule");
         game.SentAfter<MSGC2S_MELEE_SCHEDULE_REQUEST>(before);
         Assert.False(Ui.Active(Melee));
         game.Server.SendLine(Schedule1);
@@ -351,7 +351,7 @@ public class MeleeTests
     {
         using (Game game = Scenario.Start())
         {
-            Ui.Call(Hud, "OnClick", "Btn_MeleeReward");
+            Ui.Click(Hud + "/FunctionBtnList/Btn_All/Btn_MeleeReward");
             const string rows = "UIRoot/UIMeleeReward/RewardsInfo/";
             Assert.Equal("1", Ui.Text(rows + "Item_Level0/Lab_Level"));
             Assert.Equal("Champion", Ui.Text(rows + "Item_Level0/Lab_Condition"));

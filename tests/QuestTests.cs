@@ -130,7 +130,7 @@ public class QuestTests
             game.Server.SendLine(Scenario.MainPlayer);
             game.Until(() => Ui.Main.byLevel == 32);
             Ui.Frames(2);
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Awake");
+            Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_Base/Btn_Awake");
             Assert.True(Ui.UIManager.HasThisUI(UI_ID_NAME.UIAwakeSystem));
         }
     }

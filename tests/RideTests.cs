@@ -26,7 +26,7 @@ public class RideTests
     {
         Game game = Scenario.Start(lines);
         game.Until(() => Ui.Main.myRideLevel > 0);
-        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Ride");
+        Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_Ride");
         return game;
     }
 

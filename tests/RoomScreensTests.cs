@@ -55,7 +55,7 @@ public class RoomScreensTests
         using (Game game = Scenario.Start("MSGS2C_MYTRADEINFO {\"familyid\":3}"))
         {
             game.Until(() => UnitySingleton<TradeManager>.Instance.myTradeInfo.familyid == 3);
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+            Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_DayTarget");
             int before = game.Received().Count;
             Ui.Click("UIRoot/UIGameActive/DayActive/Grid/103/btn_GetReward");
             Assert.Equal(403, game.SentAfter<MSGC2S_CREATEMATCH>(before).index);

@@ -26,7 +26,7 @@ public class SealTests
         // The window's page outlives a game (it is reset by the window's Hide, which a game's end skips).
         UIYinji.curShowUIType = UIYinji.wantOpenUI = UIYinji_Type.NULL;
         // The seal activity of the daily targets leads to the window (its way: UIYinji, page Moyin).
-        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+        Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_DayTarget");
         Ui.Click("UIRoot/UIGameActive/DayActive/Grid/206/btn_GetReward");
         Ui.Frames(2);
         return game;

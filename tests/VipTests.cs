@@ -31,7 +31,7 @@ public class VipTests : System.IDisposable
         Game game = Scenario.Start(lines.Concat(new[] { "MSGS2C_MC_FSTCHARGE_INFO {\"state\":2}", "MSGS2C_RGNENTER {\"nMapID\":1,\"usage\":0}" }).ToArray());
         game.Until(() => (UIRechargeSyetem.vipInvestMsg != null || !lines.Any(l => l.StartsWith("MSGS2C_MISC_VIPINVEST")))
             && Ui.Active("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_Base/Btn_Recharge"));
-        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Recharge");
+        Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_Base/Btn_Recharge");
         Ui.Click(Recharge + "/" + tab);
         return game;
     }
@@ -129,7 +129,7 @@ public class VipTests : System.IDisposable
         using (Game game = Scenario.Start("MSGS2C_PLAYER_INTDATA {\"data\":[{\"szName\":\"wolfhunt\",\"nValue\":1},{\"szName\":\"helprun\",\"nValue\":1}]}"))
         {
             game.Until(() => Ui.Main.GetIntData("helprun") == 1);
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+            Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_DayTarget");
             const string Grid = "UIRoot/UIGameActive/DayActive/Grid/";
             // Open ones first (by id), then the one closed at this hour, then the one above the level.
             Assert.Equal("Wolf hunt", Ui.Text(Grid + "201/Lab_Name"));
@@ -150,7 +150,7 @@ public class VipTests : System.IDisposable
 
             // A way names its window's tab: the trial opens the transformation window on its talents.
             Ui.Frames(1);
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+            Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_DayTarget");
             Ui.Click(Grid + "205/btn_GetReward");
             Assert.True(Ui.Active("UIRoot/UIHuaShen/UIHuaShenTF"));
             Assert.False(Ui.Active("UIRoot/UIHuaShen/UIHuaShenFB"));
@@ -169,7 +169,7 @@ public class VipTests : System.IDisposable
         using (Game game = Scenario.Start(lines))
         {
             game.Until(() => Ui.Main.byLevel == 170 && UnitySingleton<DataManager>.Instance.GetMyDayActiveInfo(2).state == 1);
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_DayTarget");
+            Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_DayTarget");
             const string Grid = "UIRoot/UIGameActive/DayActive/Grid/";
             Assert.Equal("[00ff00]2/4[-]", Ui.Text(Grid + "101/Lab_Num"));
             Assert.Equal("20/30", Ui.Text(Grid + "101/Lab_HYD"));

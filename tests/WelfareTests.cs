@@ -49,7 +49,7 @@ public class WelfareTests : IDisposable
     static Game OpenWelfare(string tab, params string[] more)
     {
         Game game = Start(more);
-        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Welfare");
+        Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_Welfare");
         if (tab != null)
             Ui.Call(W, "_OnClick", tab);
         Ui.Frames(2);
@@ -291,7 +291,7 @@ public class WelfareTests : IDisposable
         {
             const string Hud = "UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_NewPlayerGift";
             Assert.True(Ui.Active(Hud));
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_NewPlayerGift");
+            Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_NewPlayerGift");
             Assert.StartsWith("Claim in 00:0", Ui.Text("UIRoot/UINewPlayerGift/Label_Countdown"));
             Assert.False(Ui.Active("UIRoot/UINewPlayerGift/Btn_Get"));
             Assert.Equal("Icon_ore", Ui.Sprite("UIRoot/UINewPlayerGift/GiftFrame/Item_Goods1/SprIcon"));
@@ -319,7 +319,7 @@ public class WelfareTests : IDisposable
             const string G = "UIRoot/UIBeginActive/UIBeginGift";
             const string Hud = "UIRoot/UITopRight_Btn/FunctionBtnList/Btn_Base/Btn_BeginActive";
             game.Until(() => Ui.Active(Hud + "/Icon_red"));
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_BeginActive");
+            Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_Base/Btn_BeginActive");
             Ui.Frames(2);
             Assert.Equal("1/3", Ui.Text(G + "/Slider/Reduced_value"));
             Assert.Equal("Day 3", Ui.Text(G + "/Panel_Info/drag/DayInfo2/Lab_Day"));
@@ -356,7 +356,7 @@ public class WelfareTests : IDisposable
             Assert.Equal(2, game.SentAfter<MSGC2S_MISC_EVALUATE>(before).type);
             Assert.False(Ui.Active("UIRoot/UIFBDianZan"));
 
-            Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_WEBAC");
+            Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_WEBAC");
             Ui.Frames(2);
             Assert.Equal("webac_spring", Ui.Get<UITexture>("UIRoot/UIwangyehuod/Spr_Content").mainTexture.name);
             before = game.Received().Count;

@@ -27,7 +27,7 @@ public class WingTests
         game.Until(() => Ui.Main.GetEquipment(EQUIP_POS.EPOS_WINGS) != null && ((MainPlayer)Ui.Main).mySerWIList != null
             && Ui.Main.GetEquipment(EQUIP_POS.EPOS_WINGS).GetAddValue(EGOODS_ADDON_PRO.EGAP_WING_HP) == 400);
         Ui.Frames(2);
-        Ui.Call("UIRoot/UITopRight_Btn", "OnClick", "Btn_Forging");
+        Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_Forging");
         Ui.Click("UIRoot/UIEquipment/UIEquipList/Equip/Item_Equip_11");
         Ui.Click("UIRoot/UIGoodsTips/Bottons/Btn_DZ");
         Ui.Frames(2);
