@@ -28,6 +28,7 @@ public static class UIPrefabs
         { "UIEquFoundry", "Btn_CloseUI" },
         { "UIEquipment", "UIToGod/Btn_Help UIToGod/HsSKill_pro/Btn_Close UIToGod/Tog/Btn_HS_3" },
         { "UIGameActive", "UIArena_Mercenary/ObjChallenge/Btn_AddNum UIArena_Mercenary/ObjChallenge/Btn_Attribute UIArena_Mercenary/ObjChallenge/Btn_Enter UIArena_Mercenary/ObjChallenge/Btn_Help UIArena_Mercenary/ObjChallenge/BuyInfo/btn_buy UIArena_Mercenary/ObjChallenge/UIEnterSD/BtnEnterSD UIArena_Mercenary/ObjChallenge/UIEnterSD/Result/Btn_SDAgain UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/AreYouSure/btn_No UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/AreYouSure/btn_Sure UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/btn_Fate UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/btn_IntoFuben UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type0 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type1 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type2 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type3 UIArena_Mercenary/ObjChallenge/UIMercenaryTeam/Select_Mer/ObjArenaType/Btn_Type4 Btn_CloseActive DayActive/Grid/Item_Active/ObjHelp" },
+        { "UIGenie", "Btn_CloseUI Btn_TabEvo Btn_TabUp" },
         { "UIGoldIsland", "Btn_Help" },
         { "UIGoodsTips", "CloseTip" },
         { "UIHongBao", "btnClose btnHelp btnSend UIInfo/btnClose UISend/btnSend UISend/btnClose UISend/Item_Num/btnAddNum UISend/Item_Num/btnSubNum UISend/Item_Value/btnSubValue UISend/Item_Value/btnAddValue" },
@@ -201,6 +202,18 @@ public static class UIPrefabs
                     t.Find("UIYBShowAllPro/Panel/Grid/Item_pro" + (j + 1) + "/_Lab").GetComponent<UILabel>().text = UnitySingleton<DataManager>.Instance.GetString(new[] { 20003, 20001, 20002 }[j]) + ":";
                 for (int j = 1; j <= 5; j++)
                     Add<YBActiveGetButton>(t, "UIAchievement/activePanel/Item" + j + "/Btn_Get");
+                // The tabs, the hero types (0: all) with the camp's all-properties button, the package, the close.
+                for (int j = 1; j <= 4; j++)
+                    Add<YBButton>(t, "TopMenu/Btn_YB_" + j);
+                for (int j = 0; j <= 4; j++)
+                    Add<YBButton>(t, "Left/Bottom/BtnLists/BtnYB_" + j);
+                foreach (string btn in new[] { "Left/Bottom/BtnLists/BtnShow", "Left/Bottom/btn_YBPackage", "btn_CloseAcitve" })
+                    Add<YBButton>(t, btn);
+                break;
+            case "UIYBShow":
+                // The story's back button shows with the story.
+                foreach (string btn in new[] { "Btn_CloseUI", "btnstory", "btnComplate", "UIHeroStory/Btn_Back" })
+                    Add<YBButton>(t, btn);
                 break;
             case "UIMessageTip":
                 Hidden(t, "Toggle_Check");
@@ -391,6 +404,19 @@ public static class UIPrefabs
         void OnClick()
         {
             GetComponentInParent<Item_YBActive>().SentMsg();
+        }
+    }
+
+    /// <summary>A hero window or hero show button: the prefab wires its click to the window's _Onclick with the button's name.</summary>
+    public class YBButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            UIYBShow show = GetComponentInParent<UIYBShow>();
+            if (show != null)
+                show._Onclick(name);
+            else
+                GetComponentInParent<UIYBSystem>()._Onclick(name);
         }
     }
 

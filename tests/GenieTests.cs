@@ -28,7 +28,7 @@ public class GenieTests
     static Game OpenEvo(params string[] lines)
     {
         Game game = Open(lines);
-        Ui.Call("UIRoot/UIGenie", "_OnClick", "Btn_TabEvo");
+        Ui.Click("UIRoot/UIGenie/Btn_TabEvo");
         Ui.Frames(2);
         return game;
     }

@@ -71,7 +71,7 @@ public class HeroTests
             Assert.True(Ui.Active(YB + "/TopMenu/Btn_YB_1/Icon_red"));
 
             // A hero type's list.
-            Ui.Call(YB, "_Onclick", "BtnYB_2");
+            Ui.Click(YB + "/Left/Bottom/BtnLists/BtnYB_2");
             Assert.Equal("Archer", Ui.Text(Cards + "/Item_YBList_1/Item_YB_1/lab_Name"));
             Assert.False(Ui.Active(Cards + "/Item_YBList_1/Item_YB_2"));
             Assert.False(Ui.Active(Cards + "/Item_YBList_2"));
@@ -94,7 +94,7 @@ public class HeroTests
             Assert.True(Ui.Active(Show + "/btnComplate/Checkmark"));
 
             int before = game.Received().Count;
-            Ui.Call(Show, "_Onclick", "btnComplate");
+            Ui.Click(Show + "/btnComplate");
             MSGC2S_HEROHOUSE_ACTIVATION_HERO msg = game.SentAfter<MSGC2S_HEROHOUSE_ACTIVATION_HERO>(before);
             Assert.Equal(2, msg.heroID);
             Assert.Equal(22, msg.goodsID);
@@ -105,7 +105,7 @@ public class HeroTests
             Assert.False(Ui.Active(Show + "/Goods"));
             game.SentAfter<MSGC2S_HEROHOUSE_REFRESH_ACHIEVEMENT>(before);
             // Closing the show brings the hero window back, redrawn: the archer owned, first.
-            Ui.Call(Show, "_Onclick", "Btn_CloseUI");
+            Ui.Click(Show + "/Btn_CloseUI");
             Assert.Equal("Archer", Ui.Text(Cards + "/Item_YBList_1/Item_YB_1/lab_Name"));
             Assert.False(Ui.Active(YB + "/UIAchievement"));
         }
@@ -120,7 +120,7 @@ public class HeroTests
             Assert.Equal("[ff0000]0/4[-]", Ui.Text(Show + "/Goods/Lab_BR"));
             Assert.True(Ui.Active(Show + "/btnComplate/Background"));
             int before = game.Received().Count;
-            Ui.Call(Show, "_Onclick", "btnComplate");
+            Ui.Click(Show + "/btnComplate");
             Assert.Equal("Not enough materials.", Ui.UIManager.CurrentTip);
             Assert.Equal(0, game.CountAfter<MSGC2S_HEROHOUSE_ACTIVATION_HERO>(before));
         }
@@ -137,12 +137,12 @@ public class HeroTests
             // Its two models: the monster's model and the pooled second one.
             Assert.True(Ui.Active(Show + "/Left/ModelPos/Model1/ModelPos2/model_310"));
             Assert.True(Ui.Active(Show + "/Left/ModelPos/Model1/model_3102"));
-            Ui.Call(Show, "_Onclick", "btnstory");
+            Ui.Click(Show + "/btnstory");
             Assert.Equal("A brave knight", Ui.Text(Show + "/UIHeroStory/StoryPanel/Label"));
             Assert.False(Ui.Active(Show + "/Left/ModelPos/Model1"));
-            Ui.Call(Show, "_Onclick", "Btn_Back");
+            Ui.Click(Show + "/UIHeroStory/Btn_Back");
             Assert.True(Ui.Active(Show + "/Left/ModelPos/Model1"));
-            Ui.Call(Show, "_Onclick", "Btn_CloseUI");
+            Ui.Click(Show + "/Btn_CloseUI");
             Assert.False(Ui.Active(Show));
             Assert.Equal(0, UIYBShow.curHeroID);
         }
@@ -153,7 +153,7 @@ public class HeroTests
     {
         using (Game game = Open())
         {
-            Ui.Call(YB, "_Onclick", "Btn_YB_2");
+            Ui.Click(YB + "/TopMenu/Btn_YB_2");
             Assert.Equal("Knight", Ui.Text(Pro + "/Item_Pro1/Item_pro1/Name"));
             Assert.Equal("Fine", Ui.Text(Pro + "/Item_Pro1/Item_pro1/Qualiy"));
             Assert.Equal("2", Ui.Text(Pro + "/Item_Pro1/Item_pro2/Name"));
@@ -197,7 +197,7 @@ public class HeroTests
     {
         using (Game game = Open())
         {
-            Ui.Call(YB, "_Onclick", "Btn_YB_2");
+            Ui.Click(YB + "/TopMenu/Btn_YB_2");
             Ui.Click(Ex + "/btn_ExerUpgrade");
             // The second goods, of which the player has none.
             Ui.Call(Up + "/Item_Pro2/UpgradExp/UseGood2", "ToCheck");
@@ -216,7 +216,7 @@ public class HeroTests
         }
         using (Game game = Open(knightLevel: 10))
         {
-            Ui.Call(YB, "_Onclick", "Btn_YB_2");
+            Ui.Click(YB + "/TopMenu/Btn_YB_2");
             Ui.Click(Ex + "/btn_ExerUpgrade");
             Assert.Equal("Max", Ui.Text(Up + "/Item_Pro2/UpgradExp/siexp/labExp"));
             int before = game.Received().Count;
@@ -276,7 +276,7 @@ public class HeroTests
     {
         using (Game game = Open())
         {
-            Ui.Call(YB, "_Onclick", "btn_YBPackage");
+            Ui.Click(YB + "/Left/Bottom/btn_YBPackage");
             Assert.Equal("Icon_knightsoul", Ui.Sprite(YB + "/UIYBPackage/Panel/Item1/goods1/SprIcon"));
             Assert.Equal("2", Ui.Text(YB + "/UIYBPackage/Panel/Item1/goods1/Lab_BR"));
             Assert.Equal("Icon_archersoul", Ui.Sprite(YB + "/UIYBPackage/Panel/Item1/goods2/SprIcon"));
@@ -284,7 +284,7 @@ public class HeroTests
             Ui.Click(YB + "/UIYBPackage/BtnClose");
             Assert.False(Ui.Active(YB + "/UIYBPackage"));
 
-            Ui.Call(YB, "_Onclick", "BtnShow");
+            Ui.Click(YB + "/Left/Bottom/BtnLists/BtnShow");
             string grid = YB + "/UIYBShowAllPro/Panel/Grid";
             Assert.Equal("Health:", Ui.Text(grid + "/Item_pro1/_Lab"));
             Assert.Equal("200", Ui.Text(grid + "/Item_pro1/labelvalue"));
@@ -301,7 +301,7 @@ public class HeroTests
         // The archer's souls come first in the bag.
         using (Game game = Open(Goods.Replace("{\"nID\":21,\"nGoodsIndex\":8601,\"nAmount\":2},", "").Replace("]}", ",{\"nID\":21,\"nGoodsIndex\":8601,\"nAmount\":2}]}")))
         {
-            Ui.Call(YB, "_Onclick", "btn_YBPackage");
+            Ui.Click(YB + "/Left/Bottom/btn_YBPackage");
             Assert.Equal("Icon_archersoul", Ui.Sprite(YB + "/UIYBPackage/Panel/Item1/goods1/SprIcon"));
             Ui.Click(YB + "/UIYBPackage/Btn_Rest");
             Assert.Equal("Icon_knightsoul", Ui.Sprite(YB + "/UIYBPackage/Panel/Item1/goods1/SprIcon"));
@@ -314,7 +314,7 @@ public class HeroTests
     {
         using (Game game = Open())
         {
-            Ui.Call(YB, "_Onclick", "Btn_YB_3");
+            Ui.Click(YB + "/TopMenu/Btn_YB_3");
             Assert.Equal("Book of heroes", Ui.Text(SD + "/CmapPanel/Tabel/Item_Pro1/Name"));
             Assert.Equal("Needs hero level 10 and [ff9600]Soul Stone[-]", Ui.Text(SD + "/CmapPanel/Tabel/Item_Pro1/Show"));
             Assert.Equal("1/1", Ui.Text(SD + "/NeedGood/Lab_BR"));
@@ -326,7 +326,7 @@ public class HeroTests
         }
         using (Game game = Open(knightLevel: 10))
         {
-            Ui.Call(YB, "_Onclick", "Btn_YB_3");
+            Ui.Click(YB + "/TopMenu/Btn_YB_3");
             int before = game.Received().Count;
             Ui.Call(SD, "SentMsg");
             Assert.Equal(1, game.SentAfter<MSGC2S_HEROHOUSE_ACTIVATION_BOOK>(before).heroID);
@@ -343,7 +343,7 @@ public class HeroTests
         using (Game game = Open())
         {
             Assert.True(Ui.Active(YB + "/TopMenu/Btn_YB_4/Icon_red"));
-            Ui.Call(YB, "_Onclick", "Btn_YB_4");
+            Ui.Click(YB + "/TopMenu/Btn_YB_4");
             Assert.Equal("First steps", Ui.Text(Act + "/Item1/LabTitle"));
             Assert.Equal("Icon_heropill", Ui.Sprite(Act + "/Item1/Reward1/SprIcon"));
             Assert.Equal("5", Ui.Text(Act + "/Item1/Reward1/Lab_BR"));
