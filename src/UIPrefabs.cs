@@ -130,6 +130,15 @@ public static class UIPrefabs
                             Add<Item_Psychic>(t, list + "/Row" + r + "/Item_" + i);
                 Items(t.Find("UILingMei/UIPsychicSkill/Right"), "Row", 3);
                 Items(t.Find("UILingMei/UIPsychicDecompose/DecomposePreview/Panel"), "Item", 4);
+                // The pickers: the bag's seal filter (a row for all and one a seal, named by the
+                // code after the seal) and the decompose qualities (none, 3 to 6), each opened by its ItemChoseStage.
+                Add<ChoseStageButton>(t, "UILingMei/UILMPackage/ItemChoseStage");
+                Add<ChoseStageButton>(t, "UILingMei/UIPsychicDecompose/ItemChoseStage");
+                for (int i = 0; i <= UnitySingleton<DataManager>.Instance.GetAllDevilSealed().Count; i++)
+                    Add<SealFilterButton>(t, "UILingMei/UILMPackage/ObjStage/Panel/Item_Stage" + i);
+                Add<WrapStart>(t, "UILingMei/UILMPackage/ObjStage/Panel");
+                foreach (int q in new[] { 0, 3, 4, 5, 6 })
+                    Add<QualityButton>(t, "UILingMei/UIPsychicDecompose/ObjStage/Btn_S" + q);
                 break;
             case "UIWelfare":
                 t.Find("UILevelWelfare/PanelReward").GetComponent<UIMyWrapContent>().itemSize = 128;
@@ -216,6 +225,7 @@ public static class UIPrefabs
                 for (int r = 1; r <= 3; r++)
                     for (int c = 1; c <= 3; c++)
                         t.Find("Right/Item_RideSkillList_" + r + "/Item_SKill_" + c).gameObject.AddComponent<RideSkillButton>();
+                Add<RideStudyButton>(t, "btn_study");
                 break;
             case "UIRideEquipSystem":
                 t.Find("UIReEquip/UIMyGoodsPanel").GetComponent<UIMyWrapContent>().itemSize = 90;
@@ -245,6 +255,8 @@ public static class UIPrefabs
                     item.localPosition = new Vector3(150 * (i % 3), 0, 0);
                 }
                 Hidden(t, "UIHuaShenTF/Tips_Reset");
+                foreach (string button in new[] { "Toggles/ToggleHSFB", "Toggles/ToggleHSTF", "Btn_Close" })
+                    Add<HuaShenButton>(t, button);
                 break;
             case "UIEquipment":
                 // The tabs' panels start hidden; the tab shown first is opened by Show.
@@ -275,6 +287,8 @@ public static class UIPrefabs
             case "UIWingSystem":
                 foreach (string tab in new[] { "UIWingMake", "UIWingUP", "UIChoseEquip", "UIWingSystemUp", "UIWingSystemJL", "UIWingAdvance" })
                     Hidden(t, tab);
+                Add<WingAdvanceButton>(t, "UIWingAdvance/Btn_Advance");
+                Add<WingAdvanceButton>(t, "UIWingAdvance/Btn_WingHelp");
                 break;
             case "UIMelee":
                 // The brackets: a scrolling name slot per player of each round, and the champion.
@@ -373,6 +387,69 @@ public static class UIPrefabs
         {
             UIRideSkill_Item item = GetComponent<UIRideSkill_Item>();
             GetComponentInParent<UIRideSkill>()._OnclickID(item.skillID, item.islock);
+        }
+    }
+
+    /// <summary>The mount skill window's study button: the prefab wires it to UIRideSkill._Onclick with its name.</summary>
+    public class RideStudyButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            GetComponentInParent<UIRideSkill>()._Onclick(name);
+        }
+    }
+
+    /// <summary>The transformation window's tabs and close: the prefab wires them to UIHuaShen._Onclick with their names.</summary>
+    public class HuaShenButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            GetComponentInParent<UIHuaShen>()._Onclick(name);
+        }
+    }
+
+    /// <summary>The wing advance panel's buttons: the prefab wires them to UIWingAdvance.Onclick with their names.</summary>
+    public class WingAdvanceButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            GetComponentInParent<UIWingAdvance>().Onclick(name);
+        }
+    }
+
+    /// <summary>A psychic picker's ItemChoseStage: the prefab wires it to its panel's OnClickChoseStage.</summary>
+    public class ChoseStageButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            SendMessageUpwards("OnClickChoseStage");
+        }
+    }
+
+    /// <summary>A row of the psychic bag's seal filter: the prefab wires it to UIPsychicPackage.OnSelectSealIDClick with its name.</summary>
+    public class SealFilterButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            GetComponentInParent<UIPsychicPackage>().OnSelectSealIDClick(name);
+        }
+    }
+
+    /// <summary>A quality of the psychic decompose picker: the prefab wires it to UIPsychicDecompose.OnSelectQualityClick with its name.</summary>
+    public class QualityButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            GetComponentInParent<UIPsychicDecompose>().OnSelectQualityClick(name);
+        }
+    }
+
+    /// <summary>A wrap content that the code never updates: NGUI's lays out and fills its items when it starts.</summary>
+    public class WrapStart : MonoBehaviour
+    {
+        void Start()
+        {
+            GetComponent<UIMyWrapContent>().MyUpdate();
         }
     }
 

@@ -41,7 +41,7 @@ public class HuaShenTests
         Game game = Start(Goods, HelmAwake, points, time);
         game.Until(() => Ui.Main.GetIntData("huashengroombuycount") == 1);
         OpenByTrial();
-        Ui.Call(HS, "_Onclick", "ToggleHSFB");
+        Ui.Click(HS + "/Toggles/ToggleHSFB");
         Ui.Frames(3);
         return game;
     }
@@ -196,7 +196,7 @@ public class HuaShenTests
     {
         using (Game game = OpenHuaShen())
         {
-            Ui.Call(HS, "_Onclick", "ToggleHSTF");
+            Ui.Click(HS + "/Toggles/ToggleHSTF");
             Ui.Frames(2);
             Assert.False(Ui.Active(FB));
             Assert.Equal("1/3", Ui.Text(Tree + "/ItemHSTF_Grid1/Item_HSTF1/Lab_LvName"));
@@ -238,7 +238,7 @@ public class HuaShenTests
     {
         using (Game game = OpenHuaShen())
         {
-            Ui.Call(HS, "_Onclick", "ToggleHSTF");
+            Ui.Click(HS + "/Toggles/ToggleHSTF");
             Ui.Frames(2);
             Ui.Click(Tree + "/ItemHSTF_Grid1/Item_HSTF2");
             Ui.Frames(2);
@@ -269,7 +269,7 @@ public class HuaShenTests
     {
         using (Game game = OpenHuaShen(Time, "MSGS2C_HUASHEN_TIANFU_INFO {\"nPoint\":0,\"data\":[{\"nTianfuID\":1,\"nLevel\":1}]}"))
         {
-            Ui.Call(HS, "_Onclick", "ToggleHSTF");
+            Ui.Click(HS + "/Toggles/ToggleHSTF");
             int before = game.Received().Count;
             Ui.Click(TF + "/Btn_JD");
             Assert.Equal("Not enough talent points", Ui.UIManager.CurrentTip);

@@ -96,11 +96,16 @@ public class PsychicTests
             Ui.Click(Slot + "3/Pos");
             Assert.Equal("Devil Seal", Ui.Text(Pack + "/ItemChoseStage/LabStage"));
             Assert.Equal(new[] { "Icon_psy_eye2", "Icon_psy_heart", "Icon_psy_eye" }, Icons(Pack + "/Panel"));
-            Ui.Call(Pack, "OnSelectSealIDClick", "2");
+            // The filter: a row for all seals, then one a seal by its name.
+            Ui.Click(Pack + "/ItemChoseStage");
+            Ui.Frames(1);
+            Assert.Equal("All seals", Ui.Text(Pack + "/ObjStage/Panel/0/_Lab"));
+            Assert.Equal("Frost Seal", Ui.Text(Pack + "/ObjStage/Panel/2/_Lab"));
+            Ui.Click(Pack + "/ObjStage/Panel/2");
+            Assert.False(Ui.Active(Pack + "/ObjStage"));
             Assert.Equal(new[] { "Icon_psy_frost" }, Icons(Pack + "/Panel"));
             Ui.Click(LM + "/BtnLMPackage");
             Assert.Equal(4, Icons(Pack + "/Panel").Length);
-            Ui.Call(Pack, "OnSelectSealIDClick", "0");
 
             // Equipping the Blaze Eye from its tip; the package closes.
             int before = game.Received().Count;
@@ -286,7 +291,9 @@ public class PsychicTests
             Assert.Equal("+6", Ui.Text(FJ + "/DecomposePreview/Panel/Item1/Lab_Add"));
 
             // No quality: nothing chosen; then the Blaze Eye by hand, and the Frost Eye chosen and let go.
-            Ui.Call(FJ, "OnSelectQualityClick", "Btn_S0");
+            Ui.Click(FJ + "/ItemChoseStage");
+            Ui.Click(FJ + "/ObjStage/Btn_S0");
+            Assert.False(Ui.Active(FJ + "/ObjStage"));
             Assert.Equal("No quality chosen", Ui.Text(FJ + "/ItemChoseStage/LabStage"));
             Ui.Call(FJ + "/Panel/Row0/Item_1/Item_goods", "OnClick");
             Ui.Call(FJ + "/Panel/Row0/Item_2/Item_goods", "OnClick");
@@ -317,7 +324,8 @@ public class PsychicTests
         using (Game game = Open())
         {
             Ui.Call(LM, "OpenLingMeiFJ");
-            Ui.Call(FJ, "OnSelectQualityClick", "Btn_S0");
+            Ui.Click(FJ + "/ItemChoseStage");
+            Ui.Click(FJ + "/ObjStage/Btn_S0");
             int before = game.Received().Count;
             Ui.Call(FJ, "OnClickDecompse");
             Assert.Equal("Choose the psychic items to decompose", Ui.UIManager.CurrentTip);

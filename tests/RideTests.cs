@@ -130,7 +130,7 @@ public class RideTests
 
             int before = game.Received().Count;
             Ui.Click(Skill + "/Right/Item_RideSkillList_1/Item_SKill_1");
-            Ui.Call(Skill, "_Onclick", "btn_study");
+            Ui.Click(Skill + "/btn_study");
             Assert.Equal(401u, game.SentAfter<MSGC2S_RIDES_UPGRADE_SKILL>(before).nSkillID);
         }
     }
@@ -142,21 +142,21 @@ public class RideTests
         {
             Ui.Click(W + "/Btn_RideSkill");
             int before = game.Received().Count;
-            Ui.Call(Skill, "_Onclick", "btn_study");
+            Ui.Click(Skill + "/btn_study");
             Assert.Equal("This skill is not unlocked yet", Ui.UIManager.CurrentTip);
             Ui.Click(Skill + "/Right/Item_RideSkillList_2/Item_SKill_1");
             Assert.Equal("Iron Hide", Ui.Text(Skill + "/Left/Skill_Name"));
             Assert.Equal("Not learned", Ui.Text(Skill + "/Left/Scroll View/Panel/Tabel/Item_Cureff/LabPro"));
-            Ui.Call(Skill, "_Onclick", "btn_study");
+            Ui.Click(Skill + "/btn_study");
             Assert.Equal("This skill is not unlocked yet", Ui.UIManager.CurrentTip);
             Ui.Click(Skill + "/Right/Item_RideSkillList_1/Item_SKill_1");
-            Ui.Call(Skill, "_Onclick", "btn_study");
+            Ui.Click(Skill + "/btn_study");
             Assert.Equal("Not enough materials", Ui.UIManager.CurrentTip);
 
             game.Server.SendLine(Ride(skill401: 2));
             game.Until(() => Ui.Text(Skill + "/Left/lable_level") == "2/2");
             Assert.Equal("Top level", Ui.Text(Skill + "/Left/Scroll View/Panel/Tabel/Item_Nexteff/LabPro"));
-            Ui.Call(Skill, "_Onclick", "btn_study");
+            Ui.Click(Skill + "/btn_study");
             Assert.Equal("This skill is at its top level", Ui.UIManager.CurrentTip);
             Assert.Equal(0, game.CountAfter<MSGC2S_RIDES_UPGRADE_SKILL>(before));
         }

@@ -199,7 +199,7 @@ public class VipTests : System.IDisposable
             Assert.True(Ui.Active("UIRoot/UIHuaShen/UIHuaShenTF"));
             Assert.False(Ui.Active("UIRoot/UIHuaShen/UIHuaShenFB"));
             // Closing the window the way opened returns to the activity window.
-            Ui.Call("UIRoot/UIHuaShen", "_Onclick", "Btn_Close");
+            Ui.Click("UIRoot/UIHuaShen/Btn_Close");
             Assert.False(Ui.Active("UIRoot/UIHuaShen"));
             Assert.Equal("Transformation trial", Ui.Text(Grid + "205/Lab_Name"));
         }

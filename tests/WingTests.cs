@@ -328,7 +328,7 @@ public class WingTests
             Ui.Click(Win + "/Toggles/ToggleAdvance");
             Assert.True(Ui.Active(Adv + "/Right/LabelNo"));
             int before = game.Received().Count;
-            Ui.Call(Adv, "Onclick", "Btn_Advance");
+            Ui.Click(Adv + "/Btn_Advance");
             Assert.Equal("Put in a wing to advance first", Ui.UIManager.CurrentTip);
 
             Ui.Click(Adv + "/Left/CurWing");
@@ -352,7 +352,7 @@ public class WingTests
             Assert.Equal("Attack:", Ui.Text(right + "/Item_WingUp1/Label_Name"));
             Assert.Equal("Well bonus:", Ui.Text(right + "/Item_WingWell1/Label_Name"));
             Assert.Equal("2.5%", Ui.Text(right + "/Item_WingWell1/Label_Cur"));
-            Ui.Call(Adv, "Onclick", "Btn_Advance");
+            Ui.Click(Adv + "/Btn_Advance");
             MSGC2S_WING_COMPOSE msg = game.SentAfter<MSGC2S_WING_COMPOSE>(before);
             Assert.Equal(11u, msg.nListID);
             Assert.Equal(22u, msg.nWingID);
@@ -367,7 +367,7 @@ public class WingTests
             Ui.Click(Picker + "/Grid/Item_WingOpera0");
             Ui.Frames(2);
             Assert.Equal("[ff0000]0/1[-]", Ui.Text(Adv + "/Left/ItemGoods2/Lab_BR"));
-            Ui.Call(Adv, "Onclick", "Btn_Advance");
+            Ui.Click(Adv + "/Btn_Advance");
             Assert.Equal("Not enough materials to advance", Ui.UIManager.CurrentTip);
             Assert.Equal(1, game.CountAfter<MSGC2S_WING_COMPOSE>(before));
         }
