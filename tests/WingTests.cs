@@ -330,6 +330,8 @@ public class WingTests
             int before = game.Received().Count;
             Ui.Click(Adv + "/Btn_Advance");
             Assert.Equal("Put in a wing to advance first", Ui.UIManager.CurrentTip);
+            Ui.Click(Adv + "/Btn_WingHelp");
+            Assert.Equal("Put in a wing of the last generation and the materials listed, then advance it.", Ui.Text("UIRoot/UIHelp/Lab_Content"));
 
             Ui.Click(Adv + "/Left/CurWing");
             Ui.Frames(2);
