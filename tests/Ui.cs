@@ -59,7 +59,7 @@ public static class Ui
         // that no button under the path holds (the host's "no object NAME") still passes here until
         // the windows' prefabs hold every button their handlers take (issue 31).
         string refused = arg is string ? Host.NamedButtonRefused(Find(path), method, (string)arg) : null;
-        Assert.True(refused == null || refused.StartsWith("no object"), refused);
+        Assert.True(refused == null, refused);
         if (arg == null)
             Find(path).SendMessage(method);
         else
