@@ -55,9 +55,7 @@ public static class Ui
     public static void Call(string path, string method, object arg = null)
     {
         Assert.True(Find(path).activeInHierarchy, path + " is not showing");
-        // A button named by the argument (the HUD's OnClick, a window's _OnClick) must show too; a name
-        // that no button under the path holds (the host's "no object NAME") still passes here until
-        // the windows' prefabs hold every button their handlers take (issue 31).
+        // A button named by the argument (the HUD's OnClick, a window's _OnClick) must be there and show, as the host requires.
         string refused = arg is string ? Host.NamedButtonRefused(Find(path), method, (string)arg) : null;
         Assert.True(refused == null, refused);
         if (arg == null)
