@@ -81,6 +81,10 @@ public class UIMessageTip : UIWindow
         Hide();
         if (onAnswer != null)
             onAnswer(disposType, bCheck, button);
+        // The enter-room prompt of the find-way mark (UIEffect.Move) comes without a callback: its OK
+        // asks to be carried to the room it named.
+        else if (disposType == MessageDisposType.EnterRoom && button == EBtnType.OK)
+            TransferManager.Transfer_Quest(UIEffect.OrgName);
     }
 }
 

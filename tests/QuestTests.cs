@@ -164,7 +164,9 @@ public class QuestTests
             Ui.Click(Move);
             Ui.Frames(1);
             Assert.Equal("The target is in the room Bear Cave. Enter it?", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
-            Ui.Click("UIRoot/UIMessageTip/Btn_Cancel");
+            int asked = game.Received().Count;
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            Assert.Equal(3003u, game.SentAfter<MSGC2S_MISC_TRANSFER>(asked).mapid);
             // From map 2, the Grey Wolf King of map 1: the move button asks the server to carry the player there.
             foreach (string typed in bounty.Where(l => l.StartsWith("# - to map 2") || l.StartsWith("# - a bounty")))
                 game.Server.SendLine(typed.Substring(typed.IndexOf("MSGS2C_")));
