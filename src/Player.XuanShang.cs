@@ -9,6 +9,8 @@ public partial class MainPlayer
     Vector3 findPos;
     int findMap;
     bool findAutoFight;
+    PosItem transferTarget;
+    int transferFrom;
 
     public void FindRole(Vector3 pos, bool autoFight)
     {
@@ -30,6 +32,14 @@ public partial class MainPlayer
         Arrived(true);
     }
 
+    /// <summary>A transfer to another map, asked of the server: once its answer puts the player there, he fights there.</summary>
+    public void TransferToMap(PosItem pos)
+    {
+        transferTarget = pos;
+        transferFrom = MapID;
+        UnitySingleton<NetManager>.Instance.SendMsg(new MSGC2S_MISC_TRANSFER { mapid = pos.mapid, x = pos.x, z = pos.z });
+    }
+
     /// <summary>There: the find-way mark goes; the player fights by himself when asked (the auto-fight mark).</summary>
     void Arrived(bool autoFight)
     {
@@ -46,6 +56,12 @@ public partial class MainPlayer
         // Entering another map ends the walk.
         if (bAutoMove && MapID != findMap)
             bAutoMove = false;
+        if (transferTarget != null && MapID != transferFrom)
+        {
+            if (MapID == (int)transferTarget.mapid)
+                Arrived(true);
+            transferTarget = null;
+        }
         if (bAutoMove && !moveController.MoveTo(findPos))
             Arrived(findAutoFight);
     }

@@ -353,7 +353,7 @@ public static class TransferManager
         if (pos.mapid == SceneManager.CurMapID)
             UnitySingleton<PlayerManager>.Instance.MainPlayer.TransferTo(pos.x, pos.z);
         else if (pos.mapid != 0)
-            UnitySingleton<NetManager>.Instance.SendMsg(new MSGC2S_MISC_TRANSFER { mapid = pos.mapid, x = pos.x, z = pos.z });
+            UnitySingleton<PlayerManager>.Instance.MainPlayer.TransferToMap(pos);
     }
 
     /// <summary>A transfer to a quest's target (group, quest; type 1 by the flying item).</summary>

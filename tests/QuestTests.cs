@@ -174,6 +174,13 @@ public class QuestTests
             Ui.Click(Move);
             MSGC2S_MISC_TRANSFER transfer = game.SentAfter<MSGC2S_MISC_TRANSFER>(before);
             Assert.Equal(new object[] { 1u, 4f, 16f }, new object[] { transfer.mapid, transfer.x, transfer.z });
+            // The server's answer puts the player there: the find-way mark goes and he fights, as a transfer on one map does.
+            string answer = bounty.First(l => l.StartsWith("# - the transfer's answer"));
+            game.Server.SendLine(answer.Substring(answer.IndexOf("MSGS2C_")));
+            game.Until(() => SceneManager.CurMapID == 1);
+            Ui.Frames(2);
+            Assert.False(Ui.Active("UIRoot/UIEffect/SprFindWay"));
+            Assert.True(Ui.Active("UIRoot/UIEffect/SprAutoFight"));
         }
     }
 }
