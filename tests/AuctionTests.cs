@@ -63,6 +63,9 @@ public class AuctionTests
             Ui.Click(Auction + "/Btn_Close");
             Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_All/Btn_Auction");
             Assert.Equal(types, Ui.Find(Auction + "/Panel_FBtn/Tabel/Btn_Buy/Tween").transform.childCount);
+            // and the buy tab and its potions are marked again.
+            Assert.True(Ui.Active(Auction + "/Panel_FBtn/Tabel/Btn_Buy/Checkmark_f"));
+            Assert.True(Ui.Active(Auction + "/Panel_FBtn/Tabel/Btn_Buy/Tween/Item_SecondBtn2/Checkmark_s"));
         }
     }
 

@@ -99,7 +99,9 @@ namespace UnityEngine
         {
             for (var t = src.GetType(); t != null && !baseTypes.Contains(t); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    f.SetValue(dst, Remap(f.GetValue(src), map));
+                    // Unity serializes no dictionary or set: the copy keeps its own, as its field initializer made it.
+                    if (!(f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() != typeof(List<>) && typeof(IEnumerable).IsAssignableFrom(f.FieldType)))
+                        f.SetValue(dst, Remap(f.GetValue(src), map));
         }
 
         static object Remap(object v, Dictionary<Object, Object> map)
