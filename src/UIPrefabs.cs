@@ -20,6 +20,7 @@ public static class UIPrefabs
     static readonly System.Collections.Generic.Dictionary<string, string> Buttons = new System.Collections.Generic.Dictionary<string, string>
     {
         { "UIAchievement", "Btn_CloseUI" },
+        { "UIAdventureQuest", "Btn_Close" },
         { "UIAuction", "Btn_Close UISell/Btn_Search UISell/Btn_SellGoods UISell/Btn_SubNum UISell/Btn_AddNum UISell/Btn_SubPrice UISell/Btn_AddPrice UITip/Btn_OK UITip/Btn_Cancel" },
         { "UIBatch", "Btn_OK Btn_Sub" },
         { "UIBeginActive", "UIBeginGift/Btn_Close" },
@@ -35,12 +36,14 @@ public static class UIPrefabs
         { "UIHuaShen", "UIHuaShenFB/Btn_Help UIHuaShenFB/Tips_Help/Btn_OK UIHuaShenFB/Tips_NoLave/Btn_Buy UIHuaShenFB/Tips_NoLave/Btn_TipsClose UIHuaShenTF/Btn_Reset UIHuaShenTF/Tips_Reset/Btn_OK UIHuaShenTF/Tips_Reset/Btn_TipsClose" },
         { "UILottery", "BtnList/Btn_Record UIGoods/Btn_CloseUI UIRecord/Btn_CloseRecord Btn_Close Btn_return ObjHelp UIGoods/Btn_Again" },
         { "UIMessageTip", "Btn_Close" },
+        { "UIMol", "Btn_Close" },
         { "UINewPlayerGift", "Btn_Close" },
         { "UIOfflineExp", "Item_Active_N/Btn_Get_N Item_Active_G/Btn_Get_G Item_Active_C/Btn_Get_C btn_CloseUI" },
         { "UIPVPActive", "Btn_ArenaReward Btn_ArenaRule UIArena_Reward/Btn_Close UIArena_Reward/Btn_Reward UIArena_Reward/Btn_Score" },
         { "UIRecActives", "Btn_RechargeRank Btn_CostRank Btn_MyRank Btn_RankHelp Btn_CloseActives" },
         { "UIRechargeSyetem", "Btn_TabVip Btn_TabVipInvest Btn_CloseRecharge UIVipSystem/NoVip/Btn_dredge Btn_TabRecharge UIVipSystem/Btn_Close UIVipSystem/Btn_YesRecharge UIVipSystem/HaveVip/Btn_Renewal UIVipSystem/HaveVip/ObjPreview/ObjClosePre" },
         { "UIRideEquipSystem", "UIReEquip/Btn_ZZ UIReEquip/ObjHelp" },
+        { "UIShenShou", "Btn_CloseUI" },
         { "UIShop", "Btn_Close Buy/Btn_Add Buy/Btn_Buy Buy/Btn_Sub" },
         { "UIGodTree", "UIGodTreeLevel/Btn_up UIGodTreeStage/Btn_RewardList" },
         { "UITopLeft_New", "UIBuffs/CloseBuffShow" },

@@ -473,6 +473,8 @@ public class AuctionTests
             Ui.Frames(2);
             Assert.Equal("8", Ui.Text(Adventure + "/Rewards/Item_AdventureReward1/Item_Goods1/Lab_BR"));
             Assert.False(Ui.Active(Adventure + "/Rewards/Item_AdventureReward3"));
+            Ui.Click(Adventure + "/Btn_Close");
+            Assert.False(Ui.Active(Adventure));
         }
     }
 

@@ -132,6 +132,8 @@ public class GoodsTests
             game.Until(() => !Ui.Active(Mol + "1"));
             Ui.Click(Mol + "0");
             Assert.True(Ui.Active(Buttons + "/Btn_MolUnEquip"));
+            Ui.Click("UIRoot/UIMol/Btn_Close");
+            Assert.False(Ui.Active("UIRoot/UIMol"));
         }
     }
 }

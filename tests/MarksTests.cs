@@ -107,6 +107,8 @@ public class MarksTests
             Assert.Equal(1, up.nPos);
             Assert.Equal(62u, up.nGoodsIndex);
             Assert.False(Ui.Active(Tip));
+            Ui.Click(SS + "/Btn_CloseUI");
+            Assert.False(Ui.Active(SS));
         }
     }
 
