@@ -112,6 +112,7 @@ public static class UIPrefabs
                 // buttons the code never finds stand with the function buttons of Btn_All.
                 foreach (string path in HudButtons.Split(' '))
                     Add<HudButton>(t, path);
+                Add<RecActiveButton>(t, "FunctionBtnList/Btn_Base/Btn_RecActive");
                 Hidden(t, "RoomBtnList");
                 Hidden(t, "RoomBtnList/ObjBloodRecord");
                 // Shown while a new-player gift is on offer (UIManager.SetNewPlayerGift).
@@ -515,6 +516,15 @@ public static class UIPrefabs
         void OnClick()
         {
             GetComponentInParent<UIVipInvest>().TryBuy();
+        }
+    }
+
+    /// <summary>The HUD's rank activity button: the prefab wires it to UITopRight_Btn.ShowRecAvtive.</summary>
+    public class RecActiveButton : MonoBehaviour
+    {
+        void OnClick()
+        {
+            GetComponentInParent<UITopRight_Btn>().ShowRecAvtive();
         }
     }
 

@@ -120,7 +120,7 @@ public class VipTests : System.IDisposable
         using (Game game = Scenario.Start(Lines))
         {
             game.Until(() => UIRecARank.myRechareRankR != null);
-            Ui.Call("UIRoot/UITopRight_Btn", "ShowRecAvtive");
+            Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_Base/Btn_RecActive");
             Assert.Equal("At least 100 gems to rank", Ui.Text(Ranks + "/LabInfo"));
             Assert.Equal("Recharge 12/31 to 1/2, ends in 11:41", Ui.Text(Ranks + "/LabActiveInfo"));
             Assert.Equal("2-5", Ui.Text(Ranks + "/Panel/Item_Recharge2/LabRank"));
@@ -144,7 +144,7 @@ public class VipTests : System.IDisposable
         using (Game game = Scenario.Start(Lines.Concat(new[] { "MSGS2C_MC_COSTRANK_INFO {\"nMinValue\":250,\"nStartTime\":1767200000,\"nEndTime\":1767350000,\"nRewardStartTime\":1767350000,\"nRewardEndTime\":1767400000,\"data\":[{\"nMinRank\":1,\"nMaxRank\":3,\"goodsIndex\":[3002],\"goodsNum\":[4]}]}" }).ToArray()))
         {
             game.Until(() => UIRecARank.costRankMsg != null && UIRecARank.rechargeRankMsg != null);
-            Ui.Call("UIRoot/UITopRight_Btn", "ShowRecAvtive");
+            Ui.Click("UIRoot/UITopRight_Btn/FunctionBtnList/Btn_Base/Btn_RecActive");
             Assert.Equal("At least 100 gems to rank", Ui.Text(Ranks + "/LabInfo"));
             Ui.Click("UIRoot/UIRecActives/Btn_CostRank");
             Assert.Equal("At least 250 gems spent to rank", Ui.Text(Ranks + "/LabInfo"));
