@@ -18,9 +18,7 @@ public partial class MainPlayer
         findMap = MapID;
         findAutoFight = autoFight;
         bAutoMove = true;
-        UIEffect effect = UnitySingleton<UIManager>.Instance.GetUI<UIEffect>(UI_ID_NAME.UIEffect);
-        if (effect != null)
-            effect.ShowFindWay(true);
+        ShowFindWay(true);
     }
 
     /// <summary>A transfer: the player stands at x, z of this map at once and fights there.</summary>
@@ -40,13 +38,19 @@ public partial class MainPlayer
         UnitySingleton<NetManager>.Instance.SendMsg(new MSGC2S_MISC_TRANSFER { mapid = pos.mapid, x = pos.x, z = pos.z });
     }
 
+    /// <summary>The HUD's find-way mark (with its move button), where the effect panel is up.</summary>
+    public static void ShowFindWay(bool show)
+    {
+        UIEffect effect = UnitySingleton<UIManager>.Instance.GetUI<UIEffect>(UI_ID_NAME.UIEffect);
+        if (effect != null)
+            effect.ShowFindWay(show);
+    }
+
     /// <summary>There: the find-way mark goes; the player fights by himself when asked (the auto-fight mark).</summary>
     void Arrived(bool autoFight)
     {
         bAutoMove = false;
-        UIEffect effect = UnitySingleton<UIManager>.Instance.GetUI<UIEffect>(UI_ID_NAME.UIEffect);
-        if (effect != null)
-            effect.ShowFindWay(false);
+        ShowFindWay(false);
         if (autoFight)
             SetAutoFight(true, false);
     }

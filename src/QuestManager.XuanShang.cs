@@ -42,9 +42,7 @@ public partial class QuestManager
             UnitySingleton<PlayerManager>.Instance.MainPlayer.FindRole(SceneManager.CurSceneInfo.GetRealVec(pos.x, pos.z), true);
             return;
         }
-        UIEffect effect = UnitySingleton<UIManager>.Instance.GetUI<UIEffect>(UI_ID_NAME.UIEffect);
-        if (effect != null)
-            effect.ShowFindWay(true);
+        MainPlayer.ShowFindWay(true);
     }
 
     /// <summary>The goods index that shows a reward of a money type (2 gold).</summary>
