@@ -557,6 +557,7 @@ public class UIYBActive : MonoBehaviour
                 }
                 else
                 {
+                    items[i].gameObject.SetActive(true);
                     items[i].SetData(AchievesList[i]);
                 }
             }

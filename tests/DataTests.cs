@@ -47,6 +47,16 @@ public class DataTests
     }
 
     [Fact]
+    public void EachStringTheCodeReadsByItsIdStands()
+    {
+        var have = System.Xml.Linq.XDocument.Load(DataManager.StringsPath).Root.Elements("String").Select(e => (string)e.Attribute("ID")).ToHashSet();
+        var read = Directory.GetFiles(Path.Combine(App.DataPath, "..", "..", "..", "..", "..", "src"), "*.cs")
+            .SelectMany(f => System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(f), @"(?:GetString\(|ShowMyMessageTip\(MessageTipType\.\w+, )(\d+)\s*[),]"))
+            .Select(m => m.Groups[1].Value);
+        Assert.Empty(read.Where(id => !have.Contains(id)).Distinct());
+    }
+
+    [Fact]
     public void APsychicItemsHighestLevelIsItsSlotsLastRow()
     {
         DataManager data = Data();

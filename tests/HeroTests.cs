@@ -367,6 +367,9 @@ public class HeroTests
             Assert.False(Ui.Active(Act + "/Item2"));
             Ui.Click(YB + "/UIAchievement/Btn_3");
             Assert.Equal("Your level: 32/40", Ui.Text(Act + "/Item1/LabText"));
+            // Back on the first tab, the rows a shorter tab hid show again.
+            Ui.Click(YB + "/UIAchievement/Btn_1");
+            Assert.True(Ui.Active(Act + "/Item5"));
         }
     }
 }

@@ -71,6 +71,8 @@ public class HudRoomsTests
             Assert.True(Ui.Active(Room + "/BloodRoomBtn/Btn_StartBlood"));
             Assert.True(Ui.Active(Room + "/BloodRoomBtn/Btn_CallBoss"));
             Assert.False(Ui.Active(Room + "/BloodRoomBtn/Btn_GoldGun"));
+            Ui.Click(TopRight + "/RoomBtnList/BloodRoomBtn/Btn_CallBoss");
+            Assert.Equal("Start the blood war before calling the boss", Ui.UIManager.CurrentTip);
             Assert.Equal("x4", Ui.Text(Room + "/BloodRoomBtn/Btn_BloodRecord/Lab"));
             Ui.Click(TopRight + "/RoomBtnList/BloodRoomBtn/Btn_BloodRecord");
             Assert.Equal("Potion of Health x3\nSturdy Sword x1", Ui.Text(Room + "/ObjBloodRecord/Panel/LabPro"));

@@ -161,6 +161,15 @@ public class QuestTests
             // The Spirit Bear is in the Bear Cave (map 3003, a room): the find-way mark shows, and its move button asks first.
             game.Until(() => Ui.Text(XuanShang + "/g0/lab1") == "Spirit Bear");
             Ui.Call(XuanShang, "_FindWay");
+            // With a carriage the move button only says so.
+            game.Server.SendLine(Scenario.MainPlayer.Replace("}", ",\"carriageID\":12}"));
+            game.Until(() => UnitySingleton<PlayerManager>.Instance.MainPlayer.CarriageID == 12);
+            Ui.Click(Move);
+            Ui.Frames(1);
+            Assert.Equal("You cannot travel while escorting a carriage", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            game.Server.SendLine(Scenario.MainPlayer);
+            game.Until(() => UnitySingleton<PlayerManager>.Instance.MainPlayer.CarriageID == 0);
             Ui.Click(Move);
             Ui.Frames(1);
             Assert.Equal("The target is in the room Bear Cave. Enter it?", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
