@@ -111,8 +111,8 @@ public static class UIPrefabs
                 // Each button the HUD's OnClick takes, in the list the code shows it with; the system
                 // buttons the code never finds stand with the function buttons of Btn_All.
                 foreach (string path in HudButtons.Split(' '))
-                    Add<HudButton>(t, path);
-                Add<RecActiveButton>(t, "FunctionBtnList/Btn_Base/Btn_RecActive");
+                    Wire(t, path, b => b.GetComponentInParent<UITopRight_Btn>().OnClick(b.name));
+                Wire(t, "FunctionBtnList/Btn_Base/Btn_RecActive", b => b.GetComponentInParent<UITopRight_Btn>().ShowRecAvtive());
                 Hidden(t, "RoomBtnList");
                 Hidden(t, "RoomBtnList/ObjBloodRecord");
                 // Shown while a new-player gift is on offer (UIManager.SetNewPlayerGift).
@@ -137,13 +137,13 @@ public static class UIPrefabs
                 Items(t.Find("UILingMei/UIPsychicDecompose/DecomposePreview/Panel"), "Item", 4);
                 // The pickers: the bag's seal filter (a row for all and one a seal, named by the
                 // code after the seal) and the decompose qualities (none, 3 to 6), each opened by its ItemChoseStage.
-                Add<ChoseStageButton>(t, "UILingMei/UILMPackage/ItemChoseStage");
-                Add<ChoseStageButton>(t, "UILingMei/UIPsychicDecompose/ItemChoseStage");
+                Wire(t, "UILingMei/UILMPackage/ItemChoseStage", b => b.SendMessageUpwards("OnClickChoseStage"));
+                Wire(t, "UILingMei/UIPsychicDecompose/ItemChoseStage", b => b.SendMessageUpwards("OnClickChoseStage"));
                 for (int i = 0; i <= UnitySingleton<DataManager>.Instance.GetAllDevilSealed().Count; i++)
-                    Add<SealFilterButton>(t, "UILingMei/UILMPackage/ObjStage/Panel/Item_Stage" + i);
+                    Wire(t, "UILingMei/UILMPackage/ObjStage/Panel/Item_Stage" + i, b => b.GetComponentInParent<UIPsychicPackage>().OnSelectSealIDClick(b.name));
                 Add<WrapStart>(t, "UILingMei/UILMPackage/ObjStage/Panel");
                 foreach (int q in new[] { 0, 3, 4, 5, 6 })
-                    Add<QualityButton>(t, "UILingMei/UIPsychicDecompose/ObjStage/Btn_S" + q);
+                    Wire(t, "UILingMei/UIPsychicDecompose/ObjStage/Btn_S" + q, b => b.GetComponentInParent<UIPsychicDecompose>().OnSelectQualityClick(b.name));
                 break;
             case "UIWelfare":
                 t.Find("UILevelWelfare/PanelReward").GetComponent<UIMyWrapContent>().itemSize = 128;
@@ -171,7 +171,7 @@ public static class UIPrefabs
                 Hidden(t, "SprAutoFight");
                 Art(t, "SprFindWay", "SprAutoFight");
                 Hidden(t, "Btn_WantOneHongBao");
-                Add<MoveButton>(t, "SprFindWay/Move_Btn");
+                Wire(t, "SprFindWay/Move_Btn", b => UIEffect.OnClickNGG());
                 break;
             case "UIAuction":
                 // The tab buttons in their order, the buy types' button copied for each type, the
@@ -214,19 +214,19 @@ public static class UIPrefabs
                 for (int j = 0; j < 3; j++)
                     t.Find("UIYBShowAllPro/Panel/Grid/Item_pro" + (j + 1) + "/_Lab").GetComponent<UILabel>().text = UnitySingleton<DataManager>.Instance.GetString(new[] { 20003, 20001, 20002 }[j]) + ":";
                 for (int j = 1; j <= 5; j++)
-                    Add<YBActiveGetButton>(t, "UIAchievement/activePanel/Item" + j + "/Btn_Get");
+                    Wire(t, "UIAchievement/activePanel/Item" + j + "/Btn_Get", b => b.GetComponentInParent<Item_YBActive>().SentMsg());
                 // The tabs, the hero types (0: all) with the camp's all-properties button, the package, the close.
                 for (int j = 1; j <= 4; j++)
-                    Add<YBButton>(t, "TopMenu/Btn_YB_" + j);
+                    Wire(t, "TopMenu/Btn_YB_" + j, YBClick);
                 for (int j = 0; j <= 4; j++)
-                    Add<YBButton>(t, "Left/Bottom/BtnLists/BtnYB_" + j);
+                    Wire(t, "Left/Bottom/BtnLists/BtnYB_" + j, YBClick);
                 foreach (string btn in new[] { "Left/Bottom/BtnLists/BtnShow", "Left/Bottom/btn_YBPackage", "btn_CloseAcitve" })
-                    Add<YBButton>(t, btn);
+                    Wire(t, btn, YBClick);
                 break;
             case "UIYBShow":
                 // The story's back button shows with the story.
                 foreach (string btn in new[] { "Btn_CloseUI", "btnstory", "btnComplate", "UIHeroStory/Btn_Back" })
-                    Add<YBButton>(t, btn);
+                    Wire(t, btn, YBClick);
                 break;
             case "UIMessageTip":
                 Hidden(t, "Toggle_Check");
@@ -241,15 +241,19 @@ public static class UIPrefabs
                 t.Find("Right").GetComponent<UIMyWrapContent>().itemSize = 110;
                 for (int r = 1; r <= 3; r++)
                     for (int c = 1; c <= 3; c++)
-                        t.Find("Right/Item_RideSkillList_" + r + "/Item_SKill_" + c).gameObject.AddComponent<RideSkillButton>();
-                Add<RideStudyButton>(t, "btn_study");
+                        Wire(t, "Right/Item_RideSkillList_" + r + "/Item_SKill_" + c, b =>
+                        {
+                            UIRideSkill_Item item = b.GetComponent<UIRideSkill_Item>();
+                            b.GetComponentInParent<UIRideSkill>()._OnclickID(item.skillID, item.islock);
+                        });
+                Wire(t, "btn_study", b => b.GetComponentInParent<UIRideSkill>()._Onclick(b.name));
                 break;
             case "UIRideEquipSystem":
                 t.Find("UIReEquip/UIMyGoodsPanel").GetComponent<UIMyWrapContent>().itemSize = 90;
                 t.Find("UIReForge/Panel").GetComponent<UIMyWrapContent>().itemSize = 40;
                 t.Find("UIReAddEquip/Panel").GetComponent<UIMyWrapContent>().itemSize = 100;
                 for (int i = 1; i <= 6; i++)
-                    Add<ReAddEquipButton>(t, "UIReAddEquip/Panel/Item_ReAddEquip_" + i);
+                    Wire(t, "UIReAddEquip/Panel/Item_ReAddEquip_" + i, b => b.GetComponentInParent<UIReAddEquip>().SetCheck(b.GetComponent<Item_ReAddEquip>().CurrPos));
                 break;
             case "UIHuaShen":
                 // The dungeon's monster cells and output goods; the stage button copied for each
@@ -273,7 +277,7 @@ public static class UIPrefabs
                 }
                 Hidden(t, "UIHuaShenTF/Tips_Reset");
                 foreach (string button in new[] { "Toggles/ToggleHSFB", "Toggles/ToggleHSTF", "Btn_Close" })
-                    Add<HuaShenButton>(t, button);
+                    Wire(t, button, b => b.GetComponentInParent<UIHuaShen>()._Onclick(b.name));
                 break;
             case "UIEquipment":
                 // The tabs' panels start hidden; the tab shown first is opened by Show.
@@ -304,8 +308,8 @@ public static class UIPrefabs
             case "UIWingSystem":
                 foreach (string tab in new[] { "UIWingMake", "UIWingUP", "UIChoseEquip", "UIWingSystemUp", "UIWingSystemJL", "UIWingAdvance" })
                     Hidden(t, tab);
-                Add<WingAdvanceButton>(t, "UIWingAdvance/Btn_Advance");
-                Add<WingAdvanceButton>(t, "UIWingAdvance/Btn_WingHelp");
+                foreach (string button in new[] { "UIWingAdvance/Btn_Advance", "UIWingAdvance/Btn_WingHelp" })
+                    Wire(t, button, b => b.GetComponentInParent<UIWingAdvance>().Onclick(b.name));
                 break;
             case "UIMelee":
                 // The brackets: a scrolling name slot per player of each round, and the champion.
@@ -320,7 +324,7 @@ public static class UIPrefabs
                     ScrollSlot(info, "Champion");
                 }
                 for (int i = 1; i <= 3; i++)
-                    Add<PhaseButton>(t, "Btn/Btn_Phase" + i);
+                    Wire(t, "Btn/Btn_Phase" + i, b => b.GetComponentInParent<UIMelee>().OnPhase(b.name));
                 break;
             case "UIMelee_Top":
                 Hidden(t, "ObjWait");
@@ -363,8 +367,8 @@ public static class UIPrefabs
             case "UIRechargeSyetem":
                 // The investment rows' claim and the buy button, wired to Item_VipInvest.SendGet and UIVipInvest.TryBuy.
                 for (int i = 1; i <= 4; i++)
-                    Add<VipInvestGetButton>(t, "UIVipInvest/PanelReward/item_Reward" + i + "/btn_Get");
-                Add<VipInvestBuyButton>(t, "UIVipInvest/btn_Buy");
+                    Wire(t, "UIVipInvest/PanelReward/item_Reward" + i + "/btn_Get", b => b.GetComponentInParent<Item_VipInvest>().SendGet());
+                Wire(t, "UIVipInvest/btn_Buy", b => b.GetComponentInParent<UIVipInvest>().TryBuy());
                 break;
             case "UIShop":
                 Hidden(t, "Buy");
@@ -375,7 +379,7 @@ public static class UIPrefabs
                 break;
             case "UINPCTalk":
                 for (int i = 0; i < 5; i++)
-                    Add<TalkButton>(t, "Right/Grid/BtnTalk" + i);
+                    Wire(t, "Right/Grid/BtnTalk" + i, b => b.GetComponentInParent<UINPCTalk>().OnClick(b.name));
                 break;
             case "UIGodTree":
                 Items(t.Find("UIGodTreeLevel/LevelPanel/GetGoodsListScroll"), "Item", 3);
@@ -397,134 +401,12 @@ public static class UIPrefabs
         }
     }
 
-    /// <summary>A mount skill cell's button: the prefab wires it to UIRideSkill._OnclickID with the cell's skillID and islock.</summary>
-    public class RideSkillButton : MonoBehaviour
-    {
-        void OnClick()
-        {
-            UIRideSkill_Item item = GetComponent<UIRideSkill_Item>();
-            GetComponentInParent<UIRideSkill>()._OnclickID(item.skillID, item.islock);
-        }
-    }
-
-    /// <summary>The mount skill window's study button: the prefab wires it to UIRideSkill._Onclick with its name.</summary>
-    public class RideStudyButton : MonoBehaviour
-    {
-        void OnClick()
-        {
-            GetComponentInParent<UIRideSkill>()._Onclick(name);
-        }
-    }
-
-    /// <summary>The transformation window's tabs and close: the prefab wires them to UIHuaShen._Onclick with their names.</summary>
-    public class HuaShenButton : MonoBehaviour
-    {
-        void OnClick()
-        {
-            GetComponentInParent<UIHuaShen>()._Onclick(name);
-        }
-    }
-
-    /// <summary>The wing advance panel's buttons: the prefab wires them to UIWingAdvance.Onclick with their names.</summary>
-    public class WingAdvanceButton : MonoBehaviour
-    {
-        void OnClick()
-        {
-            GetComponentInParent<UIWingAdvance>().Onclick(name);
-        }
-    }
-
-    /// <summary>A psychic picker's ItemChoseStage: the prefab wires it to its panel's OnClickChoseStage.</summary>
-    public class ChoseStageButton : MonoBehaviour
-    {
-        void OnClick()
-        {
-            SendMessageUpwards("OnClickChoseStage");
-        }
-    }
-
-    /// <summary>A row of the psychic bag's seal filter: the prefab wires it to UIPsychicPackage.OnSelectSealIDClick with its name.</summary>
-    public class SealFilterButton : MonoBehaviour
-    {
-        void OnClick()
-        {
-            GetComponentInParent<UIPsychicPackage>().OnSelectSealIDClick(name);
-        }
-    }
-
-    /// <summary>A quality of the psychic decompose picker: the prefab wires it to UIPsychicDecompose.OnSelectQualityClick with its name.</summary>
-    public class QualityButton : MonoBehaviour
-    {
-        void OnClick()
-        {
-            GetComponentInParent<UIPsychicDecompose>().OnSelectQualityClick(name);
-        }
-    }
-
     /// <summary>A wrap content that the code never updates: NGUI's lays out and fills its items when it starts.</summary>
     public class WrapStart : MonoBehaviour
     {
         void Start()
         {
             GetComponent<UIMyWrapContent>().MyUpdate();
-        }
-    }
-
-    /// <summary>A mount equipment row's button: the prefab wires it to UIReAddEquip.SetCheck with the row's CurrPos.</summary>
-    public class ReAddEquipButton : MonoBehaviour
-    {
-        void OnClick()
-        {
-            GetComponentInParent<UIReAddEquip>().SetCheck(GetComponent<Item_ReAddEquip>().CurrPos);
-        }
-    }
-
-    /// <summary>A hero house achievement row's claim button: the prefab wires it to Item_YBActive.SentMsg.</summary>
-    public class YBActiveGetButton : MonoBehaviour
-    {
-        void OnClick()
-        {
-            GetComponentInParent<Item_YBActive>().SentMsg();
-        }
-    }
-
-    /// <summary>A hero window or hero show button: the prefab wires its click to the window's _Onclick with the button's name.</summary>
-    public class YBButton : MonoBehaviour
-    {
-        void OnClick()
-        {
-            UIYBShow show = GetComponentInParent<UIYBShow>();
-            if (show != null)
-                show._Onclick(name);
-            else
-                GetComponentInParent<UIYBSystem>()._Onclick(name);
-        }
-    }
-
-    /// <summary>A VIP investment row's claim button: the prefab wires it to Item_VipInvest.SendGet.</summary>
-    public class VipInvestGetButton : MonoBehaviour
-    {
-        void OnClick()
-        {
-            GetComponentInParent<Item_VipInvest>().SendGet();
-        }
-    }
-
-    /// <summary>The VIP investment's buy button: the prefab wires it to UIVipInvest.TryBuy.</summary>
-    public class VipInvestBuyButton : MonoBehaviour
-    {
-        void OnClick()
-        {
-            GetComponentInParent<UIVipInvest>().TryBuy();
-        }
-    }
-
-    /// <summary>The HUD's rank activity button: the prefab wires it to UITopRight_Btn.ShowRecAvtive.</summary>
-    public class RecActiveButton : MonoBehaviour
-    {
-        void OnClick()
-        {
-            GetComponentInParent<UITopRight_Btn>().ShowRecAvtive();
         }
     }
 
@@ -544,40 +426,31 @@ public static class UIPrefabs
         "RoomBtnList/ObjBloodRecord/ObjCloseRecord RoomBtnList/SCSWRoomBtn/Btn_SC_Sz_1 RoomBtnList/SCSWRoomBtn/Btn_SC_Sz_2 RoomBtnList/SCSWRoomBtn/Btn_SC_Sz_3 " +
         "RoomBtnList/KFQYRoomBtn/UIKFQY_QA RoomBtnList/MeleeBtn/Btn_leave";
 
-    /// <summary>A HUD button: the prefab wires its click to UITopRight_Btn.OnClick with the button's name.</summary>
-    public class HudButton : MonoBehaviour
+    /// <summary>A button's click as the prefab wires it: to a method of the window or cell above it, given the button.</summary>
+    public class WiredButton : MonoBehaviour
     {
+        public System.Action<GameObject> onClick;
+
         void OnClick()
         {
-            GetComponentInParent<UITopRight_Btn>().OnClick(name);
+            onClick(gameObject);
         }
     }
 
-    /// <summary>A talk option: the prefab wires its click to UINPCTalk.OnClick with the option's name.</summary>
-    public class TalkButton : MonoBehaviour
+    static void Wire(Transform root, string path, System.Action<GameObject> onClick)
     {
-        void OnClick()
-        {
-            GetComponentInParent<UINPCTalk>().OnClick(name);
-        }
+        Add<WiredButton>(root, path);
+        root.Find(path).GetComponent<WiredButton>().onClick = onClick;
     }
 
-    /// <summary>The find-way mark's move button: the prefab wires its click to UIEffect.OnClickNGG.</summary>
-    public class MoveButton : MonoBehaviour
+    /// <summary>A hero window or hero show button: the prefab wires its click to the window's _Onclick with the button's name.</summary>
+    static void YBClick(GameObject button)
     {
-        void OnClick()
-        {
-            UIEffect.OnClickNGG();
-        }
-    }
-
-    /// <summary>An arena event phase button: the prefab wires its click to UIMelee.OnPhase with the button's name.</summary>
-    public class PhaseButton : MonoBehaviour
-    {
-        void OnClick()
-        {
-            GetComponentInParent<UIMelee>().OnPhase(name);
-        }
+        UIYBShow show = button.GetComponentInParent<UIYBShow>();
+        if (show != null)
+            show._Onclick(button.name);
+        else
+            button.GetComponentInParent<UIYBSystem>()._Onclick(button.name);
     }
 
     static void Add<T>(Transform root, string path) where T : Component
