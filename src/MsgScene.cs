@@ -151,3 +151,49 @@ public class MSGS2C_SHAPEPOS : MSGS2C_BASEMSG
     {
     }
 }
+
+/// <summary>A value the region's script keeps, by its name (SceneManager.SceneRegionValues: the blood war's counters).</summary>
+public class MSGS2C_REGIONVALUE : MSGS2C_BASEMSG
+{
+    [Member(0, 32)]
+    public string szName;
+    [Member(1)]
+    public int nValue;
+
+    public MSGS2C_REGIONVALUE()
+        : base((byte)MessageDefine.MSGSERVERTOCLIENT_REGIONVALUE)
+    {
+        szName = string.Empty;
+    }
+}
+
+/// <summary>The devil brothers of the room (map 403) on entering it: those the room holds (ScSwRoomManager.Npcs).</summary>
+public class MSGS2C_DEVILLACEY_NPCS : MSGS2C_BASEMSG
+{
+    [Member(0, "data")]
+    public int num;
+    [Member(1)]
+    public ScSwNpcInfo[] data;
+
+    public MSGS2C_DEVILLACEY_NPCS()
+        : base((byte)MessageDefine.MSGSERVERTOCLIENT_DEVILLACEY_NPCS)
+    {
+        data = new ScSwNpcInfo[0];
+    }
+}
+
+/// <summary>One devil brother's HP changed (index 1 to 3).</summary>
+public class MSGS2C_DEVILLACEY_NPCHP : MSGS2C_BASEMSG
+{
+    [Member(0)]
+    public int index;
+    [Member(1)]
+    public ulong ulHP;
+    [Member(2)]
+    public ulong ulMaxHP;
+
+    public MSGS2C_DEVILLACEY_NPCHP()
+        : base((byte)MessageDefine.MSGSERVERTOCLIENT_DEVILLACEY_NPCHP)
+    {
+    }
+}

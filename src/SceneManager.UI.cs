@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public partial class SceneManager : UnitySingleton<SceneManager>
 {
-    /// <summary>Values the region's scripts keep (counters of room buttons), by name.</summary>
+    /// <summary>Values the region's scripts keep (counters of room buttons), by name: MSGS2C_REGIONVALUE sets one, entering a region clears them.</summary>
     public static Dictionary<string, int> SceneRegionValues = new Dictionary<string, int>();
 
     public static bool NowInCrossBattlefield

@@ -102,6 +102,7 @@ public partial class SceneManager : UnitySingleton<SceneManager>
         CurRegionID = msg.nRegionID;
         CurServerSceneType = (ServerSceneType)msg.usage;
         CurSceneInfo = CreateSceneInfo(LoadScene(msg.nMapResID));
+        SceneRegionValues.Clear();
 
         ObjectManager objects = UnitySingleton<ObjectManager>.Instance;
         objects.Clear();

@@ -51,6 +51,26 @@ public partial class UIManager
             UINoCardResult.ShowDataMsg = msg;
             UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UINoCardResult);
         });
+        net.AddHandler<MSGS2C_REGIONVALUE>(msg =>
+        {
+            SceneManager.SceneRegionValues[msg.szName] = msg.nValue;
+            UITopRight_Btn hud = UnitySingleton<UIManager>.Instance.GetUI<UITopRight_Btn>(UI_ID_NAME.UITopRight_Btn);
+            if (hud != null && hud.transform.FindChild("RoomBtnList/BloodRoomBtn").gameObject.activeSelf)
+                hud.UpdateBloodBtnShow();
+        });
+        // The brothers on entering 403 redraw all three buttons; one brother's change redraws his, with its flash.
+        net.AddHandler<MSGS2C_DEVILLACEY_NPCS>(msg =>
+        {
+            ScSwRoomManager.Npcs.Clear();
+            foreach (ScSwNpcInfo npc in msg.data)
+                ScSwRoomManager.Npcs[npc.index] = npc;
+            UITopRight_Btn.InitScSwBtnIndex = true;
+        });
+        net.AddHandler<MSGS2C_DEVILLACEY_NPCHP>(msg =>
+        {
+            ScSwRoomManager.Npcs[msg.index] = new ScSwNpcInfo { index = msg.index, ulHP = msg.ulHP, ulMaxHP = msg.ulMaxHP };
+            UITopRight_Btn.UpdateScSwBtnIndex = msg.index;
+        });
         net.AddHandler<MSGS2C_ROOMSTATISSELECT>(msg => UIRoomResult.openOneMsg = msg);
         // A fall: the revive countdown where a revive in place is allowed, else the leave countdown.
         net.AddHandler<MSGS2C_RELIVE>(msg =>

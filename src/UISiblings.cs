@@ -365,10 +365,14 @@ public static class TransferManager
     }
 }
 
-/// <summary>The three brother bosses of the demon-slaying room, by index.</summary>
+/// <summary>The three brother bosses of the demon-slaying room, by index (1 to 3).</summary>
 public class ScSwNpcInfo
 {
+    [Member(0)]
+    public int index;
+    [Member(1)]
     public ulong ulHP;
+    [Member(2)]
     public ulong ulMaxHP;
 }
 

@@ -83,6 +83,67 @@ public class HudRoomsTests
     }
 
     [Fact]
+    public void TheBloodWarsRegionValuesShowItsGunsAndLetItStartAndCallTheBoss()
+    {
+        const string Blood = Room + "/BloodRoomBtn";
+        using (Game game = Enter(10002))
+        {
+            game.Server.SendLine("MSGS2C_REGIONVALUE {\"szName\":\"bloodgoldgun\",\"nValue\":3}");
+            game.Until(() => Ui.Active(Blood + "/Btn_GoldGun"));
+            Assert.Equal("Left: 3", Ui.Text(Blood + "/Btn_GoldGun/Label"));
+            int before = game.Received().Count;
+            Ui.Click(Blood + "/Btn_GoldGun");
+            Assert.Equal("Fire the gold gun for 20 coupons (or 20 gems)?\nCoupons are spent first", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            Assert.Equal(1, game.SentAfter<MSGC2S_COPYROOM_RUN_BLOODWAR_SCRIPT>(before).type);
+
+            game.Server.SendLine("MSGS2C_REGIONVALUE {\"szName\":\"bloodsurplusgun\",\"nValue\":2}");
+            game.Until(() => Ui.Active(Blood + "/Btn_SurplusGun"));
+            Ui.Click(Blood + "/Btn_StartBlood");
+            Assert.Equal("2 surplus guns are still unused. Start the blood war anyway?", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
+            Ui.Click("UIRoot/UIMessageTip/Btn_Cancel");
+
+            game.Server.SendLine("MSGS2C_REGIONVALUE {\"szName\":\"bloodstart\",\"nValue\":1}");
+            game.Until(() => !Ui.Active(Blood + "/Btn_StartBlood"));
+            before = game.Received().Count;
+            Ui.Click(Blood + "/Btn_CallBoss");
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            Assert.Equal(4, game.SentAfter<MSGC2S_COPYROOM_RUN_BLOODWAR_SCRIPT>(before).type);
+            game.Server.SendLine("MSGS2C_REGIONVALUE {\"szName\":\"bloodboss\",\"nValue\":1}");
+            game.Until(() => Ui.Active(Blood + "/Btn_CallBoss/_Label2"));
+            Assert.False(Ui.Get<UnityEngine.BoxCollider>(Blood + "/Btn_CallBoss").enabled);
+
+            // Too few coupons and gems: the shortfall, and nothing sent.
+            game.Server.SendLine(Rooms.First(l => l.StartsWith("MSGS2C_MAINPLAYER_INFO")).Replace("\"Gem\":80", "\"Gem\":5").Replace("\"Coupons\":20", "\"Coupons\":5"));
+            game.Until(() => GameCurrency.Gem == 5);
+            before = game.Received().Count;
+            Ui.Click(Blood + "/Btn_GoldGun");
+            Ui.Click("UIRoot/UIMessageTip/Btn_OK");
+            Assert.Equal("[d200ff]Gem[-] is not enough", Ui.UIManager.CurrentTip);
+            Assert.Equal(0, game.CountAfter<MSGC2S_COPYROOM_RUN_BLOODWAR_SCRIPT>(before));
+        }
+    }
+
+    [Fact]
+    public void TheDevilBrothersButtonsShowTheirHP()
+    {
+        const string Brothers = Room + "/SCSWRoomBtn";
+        using (Game game = Scenario.Start("MSGS2C_RGNENTER {\"nMapID\":403,\"usage\":8}"))
+        {
+            game.Until(() => SceneManager.CurMapID == 403);
+            game.Server.SendLine("MSGS2C_DEVILLACEY_NPCS {\"data\":[{\"index\":1,\"ulHP\":600,\"ulMaxHP\":1000},{\"index\":2,\"ulHP\":0,\"ulMaxHP\":800}]}");
+            game.Until(() => !Ui.Active(Brothers + "/Btn_SC_Sz_3"));
+            Assert.Equal(0.6f, Ui.Get<UISlider>(Brothers + "/Btn_SC_Sz_1/Slider").value, 3);
+            Assert.False(Ui.Active(Brothers + "/Btn_SC_Sz_1/die"));
+            Assert.True(Ui.Active(Brothers + "/Btn_SC_Sz_2/die"));
+            Assert.False(Ui.Active(Brothers + "/Btn_SC_Sz_2/_Label2"));
+            game.Server.SendLine("MSGS2C_DEVILLACEY_NPCHP {\"index\":1,\"ulHP\":0,\"ulMaxHP\":1000}");
+            game.Until(() => Ui.Active(Brothers + "/Btn_SC_Sz_1/die"));
+            Assert.Equal(0f, Ui.Get<UISlider>(Brothers + "/Btn_SC_Sz_1/Slider").value);
+        }
+    }
+
+    [Fact]
     public void TheAnswerEventsRoomCountsDownToTheEventsEnd()
     {
         using (Game game = Enter(6101))
