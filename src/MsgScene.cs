@@ -182,18 +182,15 @@ public class MSGS2C_DEVILLACEY_NPCS : MSGS2C_BASEMSG
     }
 }
 
-/// <summary>One devil brother's HP changed (index 1 to 3).</summary>
+/// <summary>One devil brother's HP changed.</summary>
 public class MSGS2C_DEVILLACEY_NPCHP : MSGS2C_BASEMSG
 {
     [Member(0)]
-    public int index;
-    [Member(1)]
-    public ulong ulHP;
-    [Member(2)]
-    public ulong ulMaxHP;
+    public ScSwNpcInfo npc;
 
     public MSGS2C_DEVILLACEY_NPCHP()
         : base((byte)MessageDefine.MSGSERVERTOCLIENT_DEVILLACEY_NPCHP)
     {
+        npc = new ScSwNpcInfo();
     }
 }

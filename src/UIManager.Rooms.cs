@@ -68,8 +68,8 @@ public partial class UIManager
         });
         net.AddHandler<MSGS2C_DEVILLACEY_NPCHP>(msg =>
         {
-            ScSwRoomManager.Npcs[msg.index] = new ScSwNpcInfo { index = msg.index, ulHP = msg.ulHP, ulMaxHP = msg.ulMaxHP };
-            UITopRight_Btn.UpdateScSwBtnIndex = msg.index;
+            ScSwRoomManager.Npcs[msg.npc.index] = msg.npc;
+            UITopRight_Btn.UpdateScSwBtnIndex = msg.npc.index;
         });
         net.AddHandler<MSGS2C_ROOMSTATISSELECT>(msg => UIRoomResult.openOneMsg = msg);
         // A fall: the revive countdown where a revive in place is allowed, else the leave countdown.

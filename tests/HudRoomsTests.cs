@@ -137,7 +137,7 @@ public class HudRoomsTests
             Assert.False(Ui.Active(Brothers + "/Btn_SC_Sz_1/die"));
             Assert.True(Ui.Active(Brothers + "/Btn_SC_Sz_2/die"));
             Assert.False(Ui.Active(Brothers + "/Btn_SC_Sz_2/_Label2"));
-            game.Server.SendLine("MSGS2C_DEVILLACEY_NPCHP {\"index\":1,\"ulHP\":0,\"ulMaxHP\":1000}");
+            game.Server.SendLine("MSGS2C_DEVILLACEY_NPCHP {\"npc\":{\"index\":1,\"ulHP\":0,\"ulMaxHP\":1000}}");
             game.Until(() => Ui.Active(Brothers + "/Btn_SC_Sz_1/die"));
             Assert.Equal(0f, Ui.Get<UISlider>(Brothers + "/Btn_SC_Sz_1/Slider").value);
         }
