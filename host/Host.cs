@@ -136,7 +136,23 @@ public static class Host
         Transform[] named = called.GetComponentsInChildren<Transform>(true).Where(t => t.name == arg).ToArray();
         if (named.Length == 0)
             return "no object " + arg;
-        return named.Any(t => t.gameObject.activeInHierarchy) ? null : arg + " is not active: no call";
+        if (named.Any(t => ClickRefused(t.gameObject) == null))
+            return null;
+        return arg + (named.Any(t => t.gameObject.activeInHierarchy) ? " is turned off: no call" : " is not active: no call");
+    }
+
+    /// <summary>
+    /// Why a click does not reach an object, as under NGUI: it is not active in the hierarchy, its own
+    /// collider is turned off, or its UIButton is not enabled; null when it takes the click. Only
+    /// what the object holds is read, so a button that never had a collider is not refused.
+    /// </summary>
+    public static string ClickRefused(GameObject go)
+    {
+        if (!go.activeInHierarchy)
+            return go.name + " is not active: no click";
+        if (go.GetComponents<Collider>().Any(c => !c.enabled) || go.GetComponents<UIButton>().Any(b => !b.isEnabled))
+            return go.name + " is turned off: no click";
+        return null;
     }
 
     /// <summary>A wired argument as the method takes it: an enum value by its name, a number, true/false, a Vector2 as X,Y, else the text.</summary>
@@ -164,13 +180,14 @@ public static class Host
     /// <summary>
     /// A click as UICamera delivers it; then, unless the object carries a wiring of UIPrefabs, in place
     /// of the prefabs' button wiring, the object (or its name) to the nearest _OnClick above it. An
-    /// object not active in the hierarchy takes no click, as in NGUI.
+    /// object that ClickRefused refuses takes no click, as in NGUI.
     /// </summary>
     public static void Click(GameObject go)
     {
-        if (!go.activeInHierarchy)
+        string refused = ClickRefused(go);
+        if (refused != null)
         {
-            Console.WriteLine(go.name + " is not active: no click");
+            Console.WriteLine(refused);
             return;
         }
         UICamera.Click(go);

@@ -98,6 +98,31 @@ public class LotteryTests : System.IDisposable
         }
     }
 
+    /// <summary>As under NGUI, a button turned off (its UIButton, or its collider) takes no click until Btn_CloseUI turns it on.</summary>
+    [Fact]
+    public void WhileADrawsResultShowsTheTabsShopAndDrawButtonsTakeNoClick()
+    {
+        using (Game game = Open())
+        {
+            Ui.Click(Normal + "/Frame/Center/Lottery_Equip_1");
+            game.Server.SendLine("MSGS2C_MISC_LOTTERY {\"ntype\":101,\"nCredit\":10,\"nLotteryValue\":31,\"data\":[{\"nPosition\":5,\"nGoodsIndex\":1003}]}");
+            game.Until(() => Ui.Active(Lottery + "/UIGoods"));
+            int before = game.Received().Count;
+            foreach (string button in new[] { "/BtnList/BtnTotemLoterry", "/BtnList/Btn_shop", "/ObjNormal/Frame/Center/Lottery_Equip_10" })
+            {
+                Assert.Equal(button.Split('/').Last() + " is turned off: no click", Host.ClickRefused(Ui.Find(Lottery + button)));
+                Host.Click(Ui.Find(Lottery + button));
+            }
+            Ui.Frames(5);
+            Assert.True(Ui.Active(Normal));
+            Assert.Equal(before, game.Received().Count);
+
+            Ui.Click(Lottery + "/UIGoods/Btn_CloseUI");
+            Ui.Click(Lottery + "/BtnList/BtnTotemLoterry");
+            Assert.True(Ui.Active(Lottery + "/ObjTotem"));
+        }
+    }
+
     [Fact]
     public void TenDrawsAtTheChosenLevelFillTheRewardSlotsInDrawOrder()
     {

@@ -47,7 +47,8 @@ public static class Ui
     public static void Click(string path)
     {
         GameObject go = Find(path);
-        Assert.True(go.activeInHierarchy, path + " is not showing");
+        string refused = Host.ClickRefused(go);
+        Assert.True(refused == null, path + ": " + refused);
         Host.Click(go);
     }
 

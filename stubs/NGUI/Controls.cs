@@ -102,9 +102,17 @@ public class UIButton : UIButtonColor
 {
     public static UIButton current;
     public List<EventDelegate> onClick = new List<EventDelegate>();
-    [SerializeField] bool mIsEnabled = true;
 
-    public bool isEnabled { get => enabled && mIsEnabled; set => mIsEnabled = value; }
+    /// <summary>
+    /// As in NGUI, a button is turned off through its collider (the setter finds the prefab's
+    /// BoxCollider, the engine stand-in adding it). A button with no collider at all counts as on,
+    /// since the prefabs' colliders are not here.
+    /// </summary>
+    public bool isEnabled
+    {
+        get => enabled && System.Array.TrueForAll(GetComponents<Collider>(), c => c.enabled);
+        set => GetComponent<BoxCollider>().enabled = value;
+    }
 
     protected virtual void OnClick()
     {
