@@ -172,6 +172,13 @@ public class Item_Achieve : MonoBehaviour
 			this.Item_Panel.clipOffset = Vector2.zero;
 			this.springPanel.enabled = false;
 		}
+		else
+		{
+			for (int i = 0; i < 3; i++)
+			{
+				this.itemGoods[i].gameObject.SetActive(false);
+			}
+		}
 	}
 
     void OnInitializeItem(GameObject go, int wrapIndex, int realIndex)
@@ -191,9 +198,9 @@ public class Item_Achieve : MonoBehaviour
 			int num = 0;
 			// The slot comes from the name suffix: "Item_Goods2" maps to itemGoods[1].
 			int.TryParse(go.name.Replace("Item_Goods", string.Empty), out num);
-			// Wrap indices run from 0 downward as content scrolls. A positive index lies before
-			// the first reward and is hidden, and index -k shows reward k.
-			if (realIndex > 0)
+			// Wrap indices run from 0 to the last reward, as the goods lie left to right. An index
+			// outside the reward list is hidden, and index k shows reward k.
+			if (realIndex < 0 || realIndex >= this.rewards.Count)
 			{
 				this.itemGoods[num - 1].gameObject.SetActive(false);
 			}
