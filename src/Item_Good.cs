@@ -738,6 +738,9 @@ public class Item_Good : MonoBehaviour
         InitCompent();
 
         curType = ItemType.Pet;
+        goods = null;
+        isEmpty = false;
+        sprIcon.enabled = true;
         sprIcon.spriteName = pData.baseinfo.IconName;
         Helper.SetPetQualityName(sprQuan, pData.baseinfo.BaseQuality);
         sprBL.enabled = false;
@@ -759,6 +762,9 @@ public class Item_Good : MonoBehaviour
         curType = ItemType.Pet;
         InitCompent();
 
+        goods = null;
+        isEmpty = false;
+        sprIcon.enabled = true;
         sprIcon.spriteName = UnitySingleton<DataManager>.Instance.GetPetInfoByIndex(pData.Index).baseinfo.IconName;
         Helper.SetPetQualityName(sprQuan, pData.Quality);
         sprBL.enabled = bShowStar;
@@ -1026,7 +1032,7 @@ public class Item_Good : MonoBehaviour
                 }
                 break;
             case GoodsPosType.UIShengWuFenJie:
-                if (goods.ID > 0)
+                if (goods != null && goods.ID > 0)
                 {
                     Item_swGoods.goodID = GID;
                 }
