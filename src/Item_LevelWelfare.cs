@@ -159,7 +159,7 @@ public class Item_LevelWelfare : MonoBehaviour
                 items[index-1].gameObject.SetActive(false);
                 return;
             }
-            items[index - 1].SetData(GoodsManager.Instance.GetGoods(Reward.nRwdID[realIndex]), Reward.nRwdCount[realIndex]);
+            items[index - 1].SetData(GoodsManager.Instance.GetGoods(Reward.nRwdID[-realIndex]), Reward.nRwdCount[-realIndex]);
         }
     }
     /// <summary>
@@ -189,13 +189,13 @@ public class Item_LevelWelfare : MonoBehaviour
     /// </summary>
     public void GetTheReward()
     {
-        // These three scene types show tip 170024, and the flow still goes on to the canGet check
-        // below.
+        // These three scene types show tip 170024 and send nothing.
         if (SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_MSERVER_ANSWER ||
             SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_MSERVER_ISLAND ||
             SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_MSERVERARENA)
         {
             UnitySingleton<UIManager>.Instance.ShowTip(TIPS_TYPE._System, DataManager.Instance.GetString(170024));
+            return;
         }
         // canGet holds the result of the last SetData or RewardIsGet. After a claim it is false,
         // so further clicks show tip 102017 and send nothing.

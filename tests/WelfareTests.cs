@@ -134,6 +134,16 @@ public class WelfareTests : IDisposable
             Ui.Call(Power + "2", "GetTheReward");
             Assert.Equal("This reward is not reached yet", Ui.UIManager.CurrentTip);
             Assert.Equal(0, game.CountAfter<MSGC2S_MC_LEVEL_REWARD>(before) + game.CountAfter<MSGC2S_MC_FIGHTPWR_REWARD>(before));
+
+            // In the answer event a reached reward is not claimed: the tip says so and nothing is sent.
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":5,\"nMapResID\":1,\"usage\":13}");
+            game.Until(() => SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_MSERVER_ANSWER);
+            Ui.Call(Power + "1", "GetTheReward");
+            Assert.Equal("Rewards cannot be claimed here", Ui.UIManager.CurrentTip);
+            Ui.Click(W + "/Toggles/Toggle_LevelR");
+            Ui.Call(Level + "2", "GetTheReward");
+            Assert.Equal("Rewards cannot be claimed here", Ui.UIManager.CurrentTip);
+            Assert.Equal(0, game.CountAfter<MSGC2S_MC_LEVEL_REWARD>(before) + game.CountAfter<MSGC2S_MC_FIGHTPWR_REWARD>(before));
         }
     }
 
