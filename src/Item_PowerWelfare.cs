@@ -148,8 +148,8 @@ public class Item_PowerWelfare : MonoBehaviour
             // "Item_Goods2" gives index 2, which is items[1]. Child names must keep their 1-based
             // suffix.
             int.TryParse(go.name.Replace("Item_Goods", string.Empty), out index);
-            // A positive realIndex is hidden.
-            if (realIndex > 0)
+            // A realIndex outside the reward list is hidden.
+            if (realIndex < 0 || realIndex >= Reward.nRwdID.Length)
             {
                 items[index - 1].gameObject.SetActive(false);
                 return;
@@ -188,6 +188,7 @@ public class Item_PowerWelfare : MonoBehaviour
             SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_MSERVERARENA)
         {
             UnitySingleton<UIManager>.Instance.ShowTip(TIPS_TYPE._System, DataManager.Instance.GetString(170024));
+            return;
         }
         // canGet is false after a claim, so repeat clicks show tip 102017 and send nothing.
         if (canGet)
