@@ -145,7 +145,7 @@ public class Left_Arena_Mercenary : MonoBehaviour {
             }
         } else {
             for (int i = 0; i < Mer_Indexs.Length; i++) {
-                if (i < ConvoyInfo.data.Length) {
+                if (Array.Exists(ConvoyInfo.data, d => Item_MerInfos[i].TheID == d.convoyindex)) {
                     for (int j = 0; j < ConvoyInfo.data.Length; j++) {
                         // Rows are matched to server entries by TheID, not by position.
                         if (Item_MerInfos[i].TheID == ConvoyInfo.data[j].convoyindex) {
