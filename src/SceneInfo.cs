@@ -109,12 +109,12 @@ public class SceneInfo
     /// <param name="pos">坐标</param>
     public int GetI(Vector3 pos)
     {
-        return Helper.DoubleToInt((double)(pos.x - topLeft.x));
+        return Helper.DoubleToInt((double)((pos.x - topLeft.x) / guidSize));
     }
 
     public int GetJ(Vector3 pos)
     {
-        return Helper.DoubleToInt((double)(pos.z - topLeft.z));
+        return Helper.DoubleToInt((double)((topLeft.z - pos.z) / guidSize));
     }
 
     public bool Init(string name)
