@@ -265,7 +265,6 @@ public class RechargeConfig : ScriptableObject
                     {
                         RechargeList[i].rechargeList[j].bShowInList = false;
                         RechargeList[i].rechargeList[j].rgi.Clear();
-                        return;
                     }
                 }
             }
