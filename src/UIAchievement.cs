@@ -102,24 +102,36 @@ public class UIAchievement : UIWindow
 		List<AchievementList> achievementList = UnitySingleton<DataManager>.Instance.achieveConfig.achievementList;
 		UIAchievement.fBtnList.Clear();
 		Transform transform = base.transform.FindChild("Panel_btn/Tabel").transform;
+		bool reshow = this.firstBtnList.Count > 0;
 		for (int i = 0; i < achievementList.Count; i++)
 		{
-			Transform transform2 = UnityEngine.Object.Instantiate<GameObject>(this.objFBtn).GetComponent<Item_AchieveFBtn>().transform;
+			bool reused = i < this.firstBtnList.Count;
+			Transform transform2 = (!reused) ? UnityEngine.Object.Instantiate<GameObject>(this.objFBtn).GetComponent<Item_AchieveFBtn>().transform : this.firstBtnList[i].transform;
 			transform2.parent = transform;
 			// Tabs stack 80 units apart from y=280, so the third sits at 120.
 			transform2.localPosition = new Vector3(0f, (float)(280 - 80 * i), 0f);
 			transform2.localScale = Vector3.one;
-			transform2.transform.GetComponent<Item_AchieveFBtn>().SetData(achievementList[i]);
+			if (!reused)
+			{
+				transform2.transform.GetComponent<Item_AchieveFBtn>().SetData(achievementList[i]);
+			}
+			else
+			{
+				transform2.GetComponent<Item_AchieveFBtn>().UpdateRed();
+			}
 			transform2.gameObject.SetActive(true);
 			if (!UIAchievement.fBtnList.ContainsKey(achievementList[i].type))
 			{
 				UIAchievement.fBtnList.Add(achievementList[i].type, transform2.GetComponent<Item_AchieveFBtn>());
 			}
-			this.firstBtnList.Add(transform2.GetComponent<Item_AchieveFBtn>());
+			if (!reused)
+			{
+				this.firstBtnList.Add(transform2.GetComponent<Item_AchieveFBtn>());
+			}
 		}
-		// The first tab is opened only if it has sub-lists, since GetFirstBtnName returns empty
-		// otherwise.
-		if (achievementList.Count > 0 && achievementList[0].attainList.Count > 0)
+		// The first tab is opened on the first show only if it has sub-lists, since GetFirstBtnName
+		// returns empty otherwise. A window shown again keeps the tab that was open.
+		if (!reshow && achievementList.Count > 0 && achievementList[0].attainList.Count > 0)
 		{
 			this._OnClickFirst(this.firstBtnList[0]);
 		}
@@ -223,6 +235,10 @@ public class UIAchievement : UIWindow
 		if (num == num2 && ((int)a.ScriptEnum < (int)b.ScriptEnum || ((int)a.ScriptEnum == (int)b.ScriptEnum && a.Idx < b.Idx)))
 		{
 			return -1;
+		}
+		if (num == num2 && (int)a.ScriptEnum == (int)b.ScriptEnum && a.Idx == b.Idx)
+		{
+			return 0;
 		}
 		return 1;
 	}
