@@ -461,7 +461,7 @@ public class UIArena_Mercenary : UIWindow
             ModelPos1.ShowModel((int)UnitySingleton<DataManager>.Instance.GetMonster((uint)ShowMerBoss.mID[0]).baseProperty.ModelID, 0, ShowMerBoss.fScale[0], 0, 3, 180, true);
             Model1.localPosition = Vector3.zero;
 
-            ModelPos2.ShowModel(0, 0, ShowMerBoss.fscale[0], 0, 3, 180, true);
+            ModelPos2.ShowModel(0, 0, ShowMerBoss.fScale[0], 0, 3, 180, true);
             ModelPos2.transform.DestroyChildren();
         }
         else if (ShowMerBoss.mID.Length == 2)
@@ -469,7 +469,7 @@ public class UIArena_Mercenary : UIWindow
             ModelPos1.ShowModel((int)UnitySingleton<DataManager>.Instance.GetMonster((uint)ShowMerBoss.mID[0]).baseProperty.ModelID, 0, ShowMerBoss.fScale[0], 0, 3, 180, true);
             Model1.localPosition = Vector3.zero;
 
-            ModelPos2.ShowModel((int)ShowMerBoss.mID[1], 0, ShowMerBoss.fScale[1], 0, 3, 180, true);
+            ModelPos2.ShowModel((int)UnitySingleton<DataManager>.Instance.GetMonster((uint)ShowMerBoss.mID[1]).baseProperty.ModelID, 0, ShowMerBoss.fScale[1], 0, 3, 180, true);
             // The second model is offset along x by Distance from the first.
             Model2.localPosition = new Vector3(ShowMerBoss.Distance, 0, 0);
         }
