@@ -80,6 +80,8 @@ public class UIAuction : UIWindow
 
         for(int i = 0; i < buyinfo.buyType.Count; i++)
         {
+            if(SBtnCheckList.ContainsKey("Item_SecondBtn" + buyinfo.buyType[i].Type))
+                continue;
             GameObject btn = GameObject.Instantiate(item_Sbtn);
             btn.transform.parent = this.btnBuyTween;
             btn.transform.localScale = Vector3.one;
