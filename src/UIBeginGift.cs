@@ -165,7 +165,7 @@ public class UIBeginGift : MonoBehaviour
             return;
         }
         int today = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetIntData(PlayerBaseData.PlayerBaseDataType.NewAreaStatis.ToString());
-        if (msgBeginGift.num == 0)
+        if (msgBeginGift == null || msgBeginGift.num == 0)
         {
             return;
         }
