@@ -154,7 +154,7 @@ public class UIBuffShow : MonoBehaviour
     static int SortBuff(BuffInfoMsg bIA, BuffInfoMsg bIB)
     {
         // A larger begintime sorts first.
-        return bIA.begintime >= bIB.begintime ? -1 : 1;
+        return bIB.begintime.CompareTo(bIA.begintime);
     }
 
     void Hide()

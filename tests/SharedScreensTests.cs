@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 public class SharedScreensTests
@@ -31,6 +32,11 @@ public class SharedScreensTests
 
             Ui.Click(TopLeft + "/UIBuffs/CloseBuffShow");
             Assert.False(Ui.Active(TopLeft + "/UIBuffs"));
+
+            // Many buffs that began at once are all listed.
+            string buff = "{\"id\":1,\"Level\":1,\"begintime\":1767297000,\"lastTime\":1767300600}";
+            game.Server.SendLine("MSGS2C_BUFFSHOW {\"buffdatas\":[" + string.Join(",", Enumerable.Repeat(buff, 20)) + "]}");
+            game.Until(() => Ui.Text(TopLeft + "/Btns/Btn_Buff/lab") == "X21");
         }
     }
 
