@@ -119,6 +119,7 @@ public class UIEquipment : UIWindow
 	public override void Hide()
 	{
 		CloseCurUIByType();
+		curType = EquipUIType.None;
 		base.Hide();
 	}
 	public override void InitUI()
