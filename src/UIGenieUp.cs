@@ -126,9 +126,9 @@ public class UIGenieUp : MonoBehaviour
         {
             bTipTimeGo = false;
             objUpTip.SetActive(false);
+            CloseRideJP();
         }
 
-        CloseRideJP();
         gameObject.SetActive(false);
     }
 
@@ -249,7 +249,8 @@ public class UIGenieUp : MonoBehaviour
         if (refreshUI)
         {
             refreshUI = false;
-            ShowGenieInfo();
+            if (!bGenieUp)
+                ShowGenieInfo();
             objRed.SetActive(HaveRedTip);
         }
         if (showUpEffect)
