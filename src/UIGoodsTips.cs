@@ -1407,8 +1407,8 @@ public class UIGoodsTips : UIWindow
         btnPM.SetActive(bShowPM);
         // Equip and rebuy exclude each other: equip needs GoodsIsEffective and rebuy needs it
         // false.
-        btnEquip.SetActive(bShowEquip && gs.GoodsIsEffective);
-        btnReBuy.SetActive(bShowReBuy && !gs.GoodsIsEffective);
+        btnEquip.SetActive(bShowEquip && gs != null && gs.GoodsIsEffective);
+        btnReBuy.SetActive(bShowReBuy && gs != null && !gs.GoodsIsEffective);
         btnUse.SetActive(bShowUse);
         btnCF.SetActive(bCanCF);
         btnMake.SetActive(bShowDZ);
@@ -1772,7 +1772,7 @@ public class UIGoodsTips : UIWindow
                     // quality 7 and enchant needs a nonzero SchemeType.
                     SetButtonShow(bEquip, canUse, false, canHC, (gs != null && gs.GetAuctionState() == 1 && (gd.Type == GOODS_TYPE.GT_EQUIPMENT || gd.Type == GOODS_TYPE.GT_MATERIAL) && gd.RecPrice > 0),
                                   gd.CanBeSale, gd.SchemeType != 0,
-                                  gd.CanSetQuick, gd.ManuType == 1, (gd.XFCost > 0), (gs.Amount > 1), gd.Quality == 7);
+                                  gd.CanSetQuick, gd.ManuType == 1, (gd.XFCost > 0), (gs != null && gs.Amount > 1), gd.Quality == 7);
                 }
                 break;
             case GoodsPosType.UIMoling:
