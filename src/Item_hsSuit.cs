@@ -65,11 +65,11 @@ public class Item_hsSuit : MonoBehaviour
 				continue;
 			}
 			text = UnitySingleton<DataManager>.Instance.GetAddtionProFomatString(scil.proList[i].Type, scil.proList[i].Value);
-			// The value is stored even when the formatted text is empty. SetLabel hides the row
-			// only when HSvalue is empty.
-			this.HSvalue.Add(scil.proList[i].Value);
+			// A type without a name is skipped with its value, so each shown text keeps its own
+			// value. SetLabel hides the row when no value is left.
 			if (!string.IsNullOrEmpty(text))
 			{
+				this.HSvalue.Add(scil.proList[i].Value);
 				this.HSpro.Add(text);
 			}
 		}

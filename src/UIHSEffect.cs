@@ -78,7 +78,10 @@ public class UIHSEffect : MonoBehaviour
 						else
 						{
 							text = UnitySingleton<DataManager>.Instance.GetAddtionProFomatString(this.gd.addInfo[i].Type, this.gd.addInfo[i].Value);
-							this.HSvalue.Add(this.gd.addInfo[i].Value);
+							if (!string.IsNullOrEmpty(text))
+							{
+								this.HSvalue.Add(this.gd.addInfo[i].Value);
+							}
 						}
 						if (!string.IsNullOrEmpty(text))
 						{
