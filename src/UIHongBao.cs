@@ -87,8 +87,14 @@ public class UIHongBao : UIWindow
     {
         if (states.ContainsKey(id))
         {
-            playernames.Remove(states[id].szName);
+            string name = states[id].szName;
             states.Remove(id);
+            bool stillHas = false;
+            foreach (var v in states)
+            {
+                if (v.Value.szName == name) { stillHas = true; break; }
+            }
+            if (!stillHas) playernames.Remove(name);
             _up_list = true;
             SetRedTip();
             return true;
