@@ -301,7 +301,7 @@ public class UIHongBaoSend : MonoBehaviour
             usedOver = false;
             // Clamps value to what remains today. For example, maxnum 100, used 70 and value 50
             // gives 30; SetValue then lowers count if needed.
-            if ((maxnum - usedMoney) < value)
+            if (!isSystem && (maxnum - usedMoney) < value)
             {//小于已用胡椒石长度时重设胡椒石
                 SetValue((maxnum - usedMoney));
             }

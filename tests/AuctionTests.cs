@@ -315,6 +315,20 @@ public class AuctionTests
         }
     }
 
+    [Fact]
+    public void ASystemPacketKeepsItsValueWhenLessIsLeftOfTheLimit()
+    {
+        using (Game game = OpenHongBao(80, "MSGS2C_REDPACKET_SENDCOUNT {\"nMoney\":80}"))
+        {
+            int before = game.Received().Count;
+            Ui.Click(HongBao + "/Panel/Grid/item1");
+            Ui.Frames(2);
+            Ui.Click(Send + "/btnSend");
+            MSGC2S_REDPACKET_GETINFO msg = game.SentAfter<MSGC2S_REDPACKET_GETINFO>(before);
+            Assert.Equal(new object[] { 2u, 5, 50 }, new object[] { msg.Index, msg.nCount, msg.nMoney });
+        }
+    }
+
     static Game OpenXuanShang(int questState)
     {
         string[] lines = Lines.Select(l => l.StartsWith("MSGS2C_QUEST_LIST") && questState == 1 ? Typed("MSGS2C_QUEST_LIST") : l)
