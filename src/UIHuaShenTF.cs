@@ -294,6 +294,8 @@ public class UIHuaShenTF : MonoBehaviour {
         string curIntroduce;
 
         string nextLevItemDesc = string.Empty; // 下一级技能效果
+        NeedSp = playerSelectHSTFLv == 0 ? (Player_HSTFs.ContainsKey(Select_HSTF.id) ? Select_HSTF.GetHuaShenTianFuLvInFoByLv(playerSelectHSTFLv + 1).NeedTianFu : 1)
+            : (playerSelectHSTFLv == Select_HSTFLv ? 1 : Select_HSTF.GetHuaShenTianFuLvInFoByLv(playerSelectHSTFLv + 1).NeedTianFu);
         // 需要消耗的技能点
         if (NeedSp > (int)GameCurrency.GetCurrency(EMoneyList.ECOIN_HS_TIANFU)) {
             LvUpLimitCount++;

@@ -265,6 +265,29 @@ public class HuaShenTests
     }
 
     [Fact]
+    public void EachTalentShowsAndChecksItsOwnPointCost()
+    {
+        // Iron Will's level 2 costs 2 points.
+        using (Game game = OpenHuaShen(Time, "MSGS2C_HUASHEN_TIANFU_INFO {\"nPoint\":1,\"data\":[{\"nTianfuID\":1,\"nLevel\":1}]}"))
+        {
+            Ui.Click(HS + "/Toggles/ToggleHSTF");
+            Ui.Frames(2);
+            Assert.Equal("[ff0000]Points: 1/2[-]", Ui.Text(TF + "/HSTF_right/Lab_NeedSP"));
+            int before = game.Received().Count;
+            Ui.Click(TF + "/Btn_JD");
+            Assert.Equal("Not enough talent points", Ui.UIManager.CurrentTip);
+            Assert.Equal(0, game.CountAfter<MSGC2S_HUASHEN_TIANFU_LVUP>(before));
+
+            // The next talent's unlock costs 1 point: it is told so and sent.
+            Ui.Click(Tree + "/ItemHSTF_Grid1/Item_HSTF2");
+            Ui.Frames(2);
+            Assert.Equal("[00ff00]Points: 1/1[-]", Ui.Text(TF + "/HSTF_right/Lab_NeedSP"));
+            Ui.Click(TF + "/Btn_JD");
+            Assert.Equal(2, game.SentAfter<MSGC2S_HUASHEN_TIANFU_ACTIVITE>(before).nTianFuID);
+        }
+    }
+
+    [Fact]
     public void TooFewPointsIsToldAndWithNoTalentsResetSendsNothing()
     {
         using (Game game = OpenHuaShen(Time, "MSGS2C_HUASHEN_TIANFU_INFO {\"nPoint\":0,\"data\":[{\"nTianfuID\":1,\"nLevel\":1}]}"))
