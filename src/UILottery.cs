@@ -1150,11 +1150,19 @@ public class UILottery : UIWindow
                     ShowLotteryItem();
                 }
                 break;
-            // Stops the marker coroutine so it does not keep moving the marker, or raise
-            // isGetRewardData, after the window is hidden.
+            // Stops the marker coroutine so it does not keep moving the marker after the window is
+            // hidden. A draw cut short is marked done, so its results show (and Btn_CloseUI turns the
+            // buttons back on) when the window shows again.
             case "Btn_Close":
                 if (coroutineHRL != null)
+                {
                     StopCoroutine(coroutineHRL);
+                    if (isRunHRL)
+                    {
+                        isRunHRL = false;
+                        isGetRewardData = true;
+                    }
+                }
                 Hide();
                 break;
             // Clears the results, returns the equip and totem markers to their saved positions,
@@ -1205,8 +1213,7 @@ public class UILottery : UIWindow
                 break;
             case "Btn_return":
                 UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIGenie);
-                Hide();
-                break;
+                goto case "Btn_Close";
             case "Btn_CloseRecord":
                 uiRecord.Hide();
                 break;
