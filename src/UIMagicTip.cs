@@ -66,6 +66,7 @@ public class UIMagicTip : UIWindow
             return;
         }
 
+        bTimeGo = true;
         strTimeTip = UnitySingleton<DataManager>.Instance.GetString(150713);
         labTime.text = string.Format(strTimeTip, Helper.GetTimeShow(endTime));
 
