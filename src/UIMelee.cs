@@ -262,6 +262,7 @@ public class UIMelee : UIWindow
         if (bRefreshFirstPlayer)
         {
             bRefreshFirstPlayer = false;
+            s_nCurShowPhaseInfo = 0;
             ShowPhaseInfo(nCurPhase);
         }
     }
