@@ -30,8 +30,8 @@ public class UIMeleeRankInfo : MonoBehaviour
     static bool bTimeGo = false;
     /// <summary>
     /// UTC time of the last RefreshBoxTime call. A nonzero value tells SetRewardTime to subtract
-    /// the seconds that passed before the panel drew. It is then reset to 0, so the subtraction
-    /// happens only once.
+    /// the seconds that passed before the panel drew. It is reset to 0 once subtracted or once the
+    /// countdown ticks, so no second is taken off twice.
     /// </summary>
     static long s_nLastReceiveTime = 0;
     /// <summary>
@@ -125,7 +125,7 @@ public class UIMeleeRankInfo : MonoBehaviour
 
     void SetPhaseInfo()
     {
-        if (UIMelee.nCurPhase == 1)
+        if (UIMelee.nCurPhase == 1 || (UIMelee.nCurPhase == 3 && SceneManager.CurServerSceneType == ServerSceneType.ROOM_USAGE_MSERVER_MELEE1))
             return;
 
         // Round 0 writes nothing, so m_labTop keeps its previous text.
@@ -272,6 +272,7 @@ public class UIMeleeRankInfo : MonoBehaviour
         if (m_fTime <= 0.0001f)
         {
             m_fTime = 1.0f;
+            s_nLastReceiveTime = 0;
             --s_nBoxRefreshTime;
 
             if (s_nBoxRefreshTime <= 0)
