@@ -137,13 +137,14 @@ public class UIMoyinJP : MonoBehaviour
     {
         for (int i = 0; i < MaxItemSkillNum; i++)
         {
-            // Pool row i is filled with config i, the same as the initial fill.
-            if (i >= showList.Count)
+            // Pool row i is filled with the config matching its current wrap position.
+            int index = Mathf.Abs(Mathf.RoundToInt(item_MoyinJP[i].transform.localPosition.y / uiWrap.itemSize));
+            if (index >= showList.Count)
             {
                 item_MoyinJP[i].Hide();
                 continue;
             }
-            item_MoyinJP[i].Show(showList[i]);
+            item_MoyinJP[i].Show(showList[index]);
         }
     }
 
