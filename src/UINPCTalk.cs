@@ -94,6 +94,7 @@ public class UINPCTalk : UIWindow
             for (int i = 0; i < 6; i++)
             {
                 itemGoods[i] = objGood.transform.FindChild("Item_Goods" + (i+1).ToString()).GetComponent<Item_Good>();
+                itemGoods[i].Init(GoodsPosType.OtherDefault,true);
             }
             collier = objBottom.transform.FindChild("Collider").gameObject;
             finger = objBottom.transform.FindChild("Finger").gameObject;
@@ -255,6 +256,7 @@ public class UINPCTalk : UIWindow
         SetTalkBottom((int)info._talk, info._talkParams);
         if (info.data == null)
         {
+            _showRewards(info.goods);
             transform.FindChild("Right").gameObject.SetActive(false);
             collier.SetActive(true);
             return;
@@ -391,6 +393,7 @@ public class UINPCTalk : UIWindow
         // Must be set before SetTalkBottom, which switches to the statue's name and text when this
         // is true.
         bStatueTalk = true;
+        SetData(0, 0);
         bLeave = false;
         openPos = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetPosition();
 
