@@ -105,10 +105,10 @@ public class UINewInviteF : MonoBehaviour
                 }
             }
 
-            // The input is shown only when the bound code is the empty string. Any other value,
-            // null included, shows the bound state.
-            objInput.SetActive(code == "");
-            objState.SetActive(code != "");
+            // The input is shown only when the bound code is null or the empty string. Any other
+            // value shows the bound state.
+            objInput.SetActive(string.IsNullOrEmpty(code));
+            objState.SetActive(!string.IsNullOrEmpty(code));
 
             myCode.text = infoMsg.szSelfInviteCode;
             string s = "";
