@@ -126,6 +126,8 @@ public class UINewPlayerGift : UIWindow
                 Hide();
                 break;
             case "Btn_Get":
+                if (MsgNPlayerGiftInfo == null)
+                    break;
                 MSGC2S_MISC_GETFIRSTONLINEREWARD getNPGMsg = new MSGC2S_MISC_GETFIRSTONLINEREWARD();
 
                 if (MsgNPlayerGiftInfo.id > 0)
