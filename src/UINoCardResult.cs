@@ -401,6 +401,7 @@ public class UINoCardResult : UIWindow
 
         Rpjexp.SetActive(false);
         objGodKillNext.SetActive(false);
+        reward.SetActive(true);
 
         ClearModel();
 
