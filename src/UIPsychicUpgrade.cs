@@ -145,7 +145,7 @@ public class UIPsychicUpgrade : MonoBehaviour
         }
 
         // The cost of going from level nLevel to nLevel + 1 is stored at index nLevel.
-        if (m_curPsychicData.nLevel <= m_listPsychicUpData.Count)
+        if (m_curPsychicData.nLevel < m_listPsychicUpData.Count)
         {
             // Owning exactly the cost counts as short and is shown in red.
             if (m_nOwnerCurrency > m_listPsychicUpData[(int)m_curPsychicData.nLevel].nCost)
