@@ -49,7 +49,7 @@ public class UIRARank : MonoBehaviour
 		this.panelView = base.transform.FindChild("Panel").GetComponent<UIScrollView>();
 		this.myWrap = this.panelView.GetComponent<UIMyWrapContent>();
 		this.springP = this.panelView.GetComponent<SpringPanel>();
-		this.uiPanel = base.transform.GetComponent<UIPanel>();
+		this.uiPanel = this.panelView.GetComponent<UIPanel>();
 		for (int i = 0; i < 6; i++)
 		{
 			this.items[i] = this.panelView.transform.FindChild("Item_Rank" + (i + 1).ToString()).GetComponent<Item_RARank>();
