@@ -144,6 +144,7 @@ public class UIReEngrave : MonoBehaviour {
         }
 
         item_ResultGood.SetData(CurrGS, 0L, false);
+        objLock.SetActive(false);
 
         // The red tip shows only when the piece is not yet engraved and enough material is owned.
         objRed.SetActive((bHave == 2));

@@ -229,6 +229,7 @@ public class UIReForge : MonoBehaviour
         // The position, clip offset and scroll are reset. The spring is turned off so a leftover
         // scroll animation cannot move the list after the redraw.
         panelSe.gameObject.SetActive(true);
+        objLock.SetActive(false);
         panelSe.transform.localPosition = new Vector3(-18, -115, 0);
         panelSe.clipOffset = Vector2.zero;
         uiScrollViewSe.ResetPosition();
