@@ -47,6 +47,7 @@ public class Item_RideSkillList : MonoBehaviour {
     const int ItemMaxNum = 3;
     bool bint = false;
     UIRideSkill_Item[] Item_RideSkill = new UIRideSkill_Item[ItemMaxNum];
+    int filledNum = 0;
     private void Init()
     {
         if (bint) return;
@@ -59,6 +60,8 @@ public class Item_RideSkillList : MonoBehaviour {
     public void Setdata(List<RideSkill> skillList)
     {
         Init();
+        this.gameObject.SetActive(true);
+        filledNum = Mathf.Min(skillList.Count, ItemMaxNum);
         int aa = 0;
         for (int i = 0; i < ItemMaxNum; i++)
         {
@@ -82,7 +85,7 @@ public class Item_RideSkillList : MonoBehaviour {
 
     public void SetRefreshIcon(uint id)
     {
-        for (int i = 0; i < ItemMaxNum; i++)
+        for (int i = 0; i < filledNum; i++)
         {
             Item_RideSkill[i].SetIcon(id);
         }
@@ -90,7 +93,7 @@ public class Item_RideSkillList : MonoBehaviour {
 
     public void SetRefreshRedTip()
     {
-        for (int i = 0; i < ItemMaxNum; i++)
+        for (int i = 0; i < filledNum; i++)
         {
             Item_RideSkill[i].SetRedTip();
         }
@@ -100,7 +103,7 @@ public class Item_RideSkillList : MonoBehaviour {
     {
         if (Item_RideSkill != null)
         {
-            for (int i = 0; i < ItemMaxNum; i++)
+            for (int i = 0; i < filledNum; i++)
             {
                 Item_RideSkill[i].SetCheck();
             }
@@ -111,6 +114,7 @@ public class Item_RideSkillList : MonoBehaviour {
     {
         // Init is called here so Hide also works before the first Setdata.
         Init();
+        filledNum = 0;
         for (int i = 0; i < ItemMaxNum; i++)
         {
             Item_RideSkill[i].ShowEmpty();

@@ -363,6 +363,8 @@ public class Item_YB : MonoBehaviour
 
 	{
 
+		if(curHero == null)
+			return;
 		// The check mark is shown on the item whose hero matches the window's static selection,
 		// which OnClick sets.
 		check.gameObject.SetActive(UIYBSystem.curHero.heroID == curHero.heroID);
