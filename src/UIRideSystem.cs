@@ -651,7 +651,7 @@ public partial class UIRideSystem : UIWindow
 
     private void FixedUpdate()
     {
-        if (refreshData)
+        if (refreshData && binit)
         {
             ShowRideData();
             ShowRed();
