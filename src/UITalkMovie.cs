@@ -133,6 +133,7 @@ public class UITalkMovie : UIWindow
         // A second call while open returns before Dequeue, so the queued list is not consumed.
         if (showWindow)
             return;
+        ClearData();
 
         // During a running script the background collider is only a 3000x200 strip; otherwise it
         // covers 3000x3000 and catches every click.
