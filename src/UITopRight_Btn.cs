@@ -1584,6 +1584,12 @@ public class UITopRight_Btn : MonoBehaviour
         }
         //匹配玩家的联盟信息，如果联盟满了，也显示
         TradeLeagueWarInfo Info = UnitySingleton<TradeManager>.Instance.GetTradeLeagueInfoByID(UnitySingleton<TradeManager>.Instance.myTradeLWInfo.nUnionID);
+        if (Info == null)
+        {
+            showKFA = false;
+            bShowKFA = false;
+            return;
+        }
         // Checks the player's own grade first, then the grade of the union found by nUnionID. If
         // neither can join, showKFA keeps its previous value.
         KFGHZFightTimeInfo LSInfo = UnitySingleton<TradeManager>.Instance.GetKFZFightTimeInfoByID((int)Info.nGrade);
@@ -1951,6 +1957,7 @@ public class UITopRight_Btn : MonoBehaviour
         // The plain leave button is hidden for the three melee types. The melee panel's own leave
         // or wait area is used instead.
         btnMelee.SetActive(false);
+        btnLeaveRoomScene.SetActive(true);
         if (type == TopRightBtnType.Btn_Room)
         {
             if (SceneManager.CurServerSceneType == ServerSceneType.ROOM_USAGE_MSERVER_MELEE1)

@@ -42,6 +42,17 @@ public class HudRoomsTests
             game.Until(() => SceneManager.CurMapID == 3002);
             Ui.Click(TopRight + "/RoomBtnList/Btn_leave");
             Assert.Equal("Leave the room?", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
+            Ui.Click("UIRoot/UIMessageTip/Btn_Cancel");
+
+            // A melee room has its own buttons; the next room has the leave button again.
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":6001,\"nMapResID\":1,\"usage\":22}");
+            game.Until(() => Ui.Active(Room + "/MeleeBtn"));
+            Assert.False(Ui.Active(Room + "/Btn_leave"));
+            game.Server.SendLine("MSGS2C_RGNENTER {\"nMapID\":3002,\"usage\":2}");
+            game.Until(() => SceneManager.CurMapID == 3002);
+            Ui.Frames(3);
+            Ui.Click(TopRight + "/RoomBtnList/Btn_leave");
+            Assert.Equal("Leave the room?", Ui.Text("UIRoot/UIMessageTip/Lab_Content"));
         }
     }
 
