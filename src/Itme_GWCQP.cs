@@ -47,7 +47,7 @@ public class Itme_GWCQP : MonoBehaviour {
             {
                 strGW = string.Format(MyColor.SetColor(string.Format(UnitySingleton<DataManager>.Instance.GetString(900346), string.Empty), EMyColor.DarkGold) + UnitySingleton<DataManager>.Instance.GetString(900350));
             }
-            if (gwserver.curLv > 0)
+            if (gwserver.curLv > 0 && Wjl != null)
             {
                 
                 // Config values are in tenths, e.g. value 25 shows "2.5%" and chapter 40 shows
@@ -60,7 +60,7 @@ public class Itme_GWCQP : MonoBehaviour {
             {
                 strSWI = string.Format(MyColor.SetColor(string.Format(UnitySingleton<DataManager>.Instance.GetString(900347), string.Empty), EMyColor.DarkGold) + UnitySingleton<DataManager>.Instance.GetString(900350));
             }
-            if (swiserver.curLv > 0)
+            if (swiserver.curLv > 0 && SWIjl != null)
             {
                 strSWI = MyColor.SetColor( string.Format(UnitySingleton<DataManager>.Instance.GetString(900347), ": " + ((float)SWIjl.value / 10.0f) + "%" + UnitySingleton<DataManager>.Instance.GetString(900352) + " " + UnitySingleton<DataManager>.Instance.GetString(900353) + ((float)SWIjl.chapter / 10.0f) + "%"), EMyColor.DarkGold);
             }

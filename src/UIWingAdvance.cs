@@ -271,7 +271,7 @@ public class UIWingAdvance : UIWindow
             ItemEver.Hide();
         }
 
-        if (proLv2.curLv > 0)
+        if (proLv2.curLv > 0 && wjlLv2 != null)
         {
             iCount++;
             if (bOccLimit)
@@ -306,7 +306,7 @@ public class UIWingAdvance : UIWindow
             ItemWellLists[0].Hide();
         }
 
-        if (proLv0.curLv > 0)
+        if (proLv0.curLv > 0 && wjlLv0 != null)
         {
             iCount++;
             if (bOccLimit)
@@ -330,7 +330,7 @@ public class UIWingAdvance : UIWindow
 			ItemWellLists[1].Hide();
 		}
 
-		if (proLv1.curLv > 0)
+		if (proLv1.curLv > 0 && wjlLv1 != null)
 		{
 			iCount++;
 			if (bOccLimit)
