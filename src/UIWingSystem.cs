@@ -37,7 +37,7 @@ public class UIWingSystem : UIWindow
 
     bool bInit = false;
     /// <summary>
-    /// Runs once, so the JL toggle's visibility is decided only on first initialisation.
+    /// Runs once; the JL toggle's visibility is decided again on every Show.
     /// </summary>
     void InitComponet()
     {
@@ -74,9 +74,10 @@ public class UIWingSystem : UIWindow
 
         CheckRed();
 
-        // Cleared so that ShowUIByType does not skip the first tab as already showing.
-        CurShowType = WingUIType.NULL;
+        // Closed and cleared so that ShowUIByType does not skip the first tab as already showing.
+        CloseCurShow();
         objUSU.SetActive(UnitySingleton<DataManager>.Instance.FunctionCanUse(100, false));
+        transform.FindChild("Toggles/ToggleWingJL").gameObject.SetActive(UnitySingleton<DataManager>.Instance.FunctionCanUse(112, false));
 
         // A tab queued by SetGoWayInfo is used once and then cleared; otherwise the crafting tab
         // opens.
