@@ -208,9 +208,13 @@ public class UIYBCmap : MonoBehaviour
     //洗练所升级
     public void SendMsg()
     {
-        // Checks only that at least one of level 0's upgrade item is owned; the request itself
+        // Checks only that at least one of the current level's upgrade item is owned; the request itself
         // carries no count. Needs cmap, which is set by SetData through Show.
-        uint num = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetSameGoodsNum(cmap.cmapLevels[0].stuffIndex);
+        int lv = (int)UnitySingleton<PlayerManager>.Instance.MainPlayer.GetPlayerYBCmapLv();
+        CmapLevelInfo cmaplvs = cmap.GetCmapLevelInfo(lv);
+        if (cmaplvs == null)
+            return;
+        uint num = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetSameGoodsNum(cmaplvs.stuffIndex);
         if(num>0)
         {
             MSGC2S_HEROHOUSE_UPROOM msg = new MSGC2S_HEROHOUSE_UPROOM();
