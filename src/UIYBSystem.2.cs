@@ -556,7 +556,7 @@ public class UIYBSystem : UIWindow
         {
             return -1;
         }
-        return 1;
+        return A.heroID > B.heroID ? 1 : 0;
     }
     /// <summary>
     /// Same as SortCmap, except that the higher level ranks before the heroID tie-break.
@@ -596,7 +596,7 @@ public class UIYBSystem : UIWindow
         {
             return -1;
         }
-        return 1;
+        return A.heroID > B.heroID ? 1 : 0;
     }
     /// <summary>
     /// Same as SortCmap, except that creatures whose book can be activated rank before quality.
@@ -640,7 +640,7 @@ public class UIYBSystem : UIWindow
         {
             return -1;
         }
-        return 1;
+        return A.heroID > B.heroID ? 1 : 0;
     }
     /// <summary>
     /// True when the player holds the book's needed item and the creature has reached the book's
