@@ -79,6 +79,7 @@ public class UIwangyehuod : UIWindow
         ++number;
         if (number >= AllPopup.activities.Count)
         {
+            number = 0;
             base.Hide();
         }
         else
