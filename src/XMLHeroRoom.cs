@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 using UnityEngine;
@@ -218,8 +219,8 @@ public class HeroRoom
 
     }
     /// <summary>
-    /// float.Parse uses the current culture. Where that culture uses a decimal comma, "1.5,2" fails
-    /// to parse.
+    /// float.Parse uses the invariant culture, so "1.5,2" parses the same whatever the device
+    /// locale.
     /// </summary>
     public float[] fScale
     {
@@ -229,7 +230,7 @@ public class HeroRoom
             float[] fscles = new float[strs.Length];
             for (int i = 0; i < strs.Length; i++)
             {
-                fscles[i] = float.Parse(strs[i]);
+                fscles[i] = float.Parse(strs[i], CultureInfo.InvariantCulture);
             }
             return fscles;
         }
