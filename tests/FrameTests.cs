@@ -46,7 +46,7 @@ public class FrameTests
     public void AMissingOrBrokenConfigGivesNothingAndAMissingStringIsEmpty()
     {
         string saved = App.DataPath;
-        string dir = Path.Combine(Path.GetTempPath(), "issue4-" + Guid.NewGuid().ToString("N"));
+        string dir = Path.Combine(Path.GetTempPath(), "config-test-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         try
         {
