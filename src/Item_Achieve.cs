@@ -36,7 +36,7 @@ public class Item_Achieve : MonoBehaviour
 
 	private UIMyWrapContent wrapContent;
 
-	private Item_Good[] itemGoods = new Item_Good[3];
+	private Item_Good[] itemGoods = new Item_Good[maxCount];
 
 	private List<AcheiveRewarInfo> rewards = new List<AcheiveRewarInfo>();
 
@@ -62,7 +62,7 @@ public class Item_Achieve : MonoBehaviour
 		this.scrollView = this.Item_Panel.GetComponent<UIScrollView>();
 		this.wrapContent = this.Item_Panel.GetComponent<UIMyWrapContent>();
 		this.wrapContent.onInitializeItem = new UIWrapContent.OnInitializeItem(this.OnInitializeItem);
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < maxCount; i++)
 		{
 			this.itemGoods[i] = this.Item_Panel.transform.FindChild("Item_Goods" + (i + 1)).GetComponent<Item_Good>();
 		}
@@ -154,7 +154,7 @@ public class Item_Achieve : MonoBehaviour
 			this.wrapContent.minIndex = 0;
 			// Only three goods slots exist, placed 104 units apart. Rewards beyond the third are
 			// filled in by OnInitializeItem as the panel wraps.
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < maxCount; i++)
 			{
 				if (i < this.rewards.Count)
 				{
@@ -174,7 +174,7 @@ public class Item_Achieve : MonoBehaviour
 		}
 		else
 		{
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < maxCount; i++)
 			{
 				this.itemGoods[i].gameObject.SetActive(false);
 			}

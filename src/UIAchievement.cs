@@ -58,7 +58,7 @@ public class UIAchievement : UIWindow
 	/// <summary>
 	/// Sizes must match the children Item_Achievement1..6 and ItemAhceiveBar1..7 looked up in Init.
 	/// </summary>
-	private Item_Achieve[] items = new Item_Achieve[6];
+	private Item_Achieve[] items = new Item_Achieve[MaxItemNum];
 
 	private Item_AchieveBar[] achievebars = new Item_AchieveBar[7];
 
@@ -80,7 +80,7 @@ public class UIAchievement : UIWindow
 		this.myWrap.onInitializeItem = new UIWrapContent.OnInitializeItem(this.OnInitializeItem);
 		this.springP = this.panelView.GetComponent<SpringPanel>();
 		this.Flash_red = base.transform.FindChild("Btn_FlashReceive/Icon_red").gameObject;
-		for (int i = 0; i < 6; i++)
+		for (int i = 0; i < MaxItemNum; i++)
 		{
 			this.items[i] = this.myWrap.transform.FindChild("Item_Achievement" + (i + 1)).GetComponent<Item_Achieve>();
 		}
@@ -262,7 +262,7 @@ public class UIAchievement : UIWindow
 			}
 			else
 			{
-				for (int i = 0; i < 6; i++)
+				for (int i = 0; i < MaxItemNum; i++)
 				{
 					this.items[i].Refresh();
 				}
@@ -285,11 +285,11 @@ public class UIAchievement : UIWindow
 	{
 		// Over six entries, the wrap spans indices 0 down to 1-count, e.g. 10 entries give -9..0.
 		// The six rows start with the first six entries.
-		if (this.showList.Count > 6)
+		if (this.showList.Count > MaxItemNum)
 		{
             myWrap.maxIndex = 0;
             myWrap.minIndex = 1 - showList.Count;
-			for (int i = 0; i < 6; i++)
+			for (int i = 0; i < MaxItemNum; i++)
 			{
 				this.items[i].gameObject.SetActive(true);
 				this.items[i].SetData(this.showList[i]);
@@ -300,7 +300,7 @@ public class UIAchievement : UIWindow
 		{
 			// Unused rows are hidden. Hide zeroes their IDs so Refresh skips them.
 			this.myWrap.minIndex = 1 - this.showList.Count;
-			for (int j = 0; j < 6; j++)
+			for (int j = 0; j < MaxItemNum; j++)
 			{
 				this.items[j].transform.localPosition = new Vector3(0f, (float)(-(float)this.myWrap.itemSize * j), 0f);
 				if (j >= this.showList.Count)

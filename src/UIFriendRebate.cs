@@ -34,7 +34,7 @@ public class UIFriendRebate : MonoBehaviour
 
 	private UIMyWrapContent myWrap;
 
-	private Item_Rebate[] items = new Item_Rebate[6];
+	private Item_Rebate[] items = new Item_Rebate[MaxItemNum];
 
 	public static void ClearMsg()
 	{
@@ -75,7 +75,7 @@ public class UIFriendRebate : MonoBehaviour
 		this.myWrap = this.uiPanel.transform.GetComponent<UIMyWrapContent>();
 		this.myWrap.InitThis();
 		this.myWrap.onInitializeItem = new UIWrapContent.OnInitializeItem(this.OnInitializeItem);
-		for (int i = 0; i < 6; i++)
+		for (int i = 0; i < MaxItemNum; i++)
 		{
 			this.items[i] = this.uiPanel.transform.FindChild("Item_Info" + (i + 1).ToString()).GetComponent<Item_Rebate>();
 		}
@@ -124,11 +124,11 @@ public class UIFriendRebate : MonoBehaviour
 	{
 		// Wrap indices run from 0 down to 1 - Count, and a row's list index is the absolute value
 		// of its realIndex. For example, 10 entries give minIndex -9.
-		if (UIFriendRebate.showList.Count > 6)
+		if (UIFriendRebate.showList.Count > MaxItemNum)
 		{
 			this.myWrap.maxIndex = 0;
 			this.myWrap.minIndex = 1 - UIFriendRebate.showList.Count;
-			for (int i = 0; i < 6; i++)
+			for (int i = 0; i < MaxItemNum; i++)
 			{
 				this.items[i].gameObject.SetActive(true);
 				this.items[i].SetData(UIFriendRebate.showList[i], UIFriendRebate.showList[i].state);
@@ -141,7 +141,7 @@ public class UIFriendRebate : MonoBehaviour
 		else
 		{
 			this.myWrap.minIndex = 1 - UIFriendRebate.showList.Count;
-			for (int j = 0; j < 6; j++)
+			for (int j = 0; j < MaxItemNum; j++)
 			{
 				this.items[j].transform.localPosition = new Vector3(0f, (float)(-(float)this.myWrap.itemSize * j), 0f);
 				if (j >= UIFriendRebate.showList.Count)
@@ -202,7 +202,7 @@ public class UIFriendRebate : MonoBehaviour
 					myFriendsRebateInfo = UIFriendRebate.showList[i];
 				}
 			}
-			for (int j = 0; j < 6; j++)
+			for (int j = 0; j < MaxItemNum; j++)
 			{
 				if (UIFriendRebate.rMsg.seqid == this.items[j].ID)
 				{

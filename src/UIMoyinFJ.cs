@@ -205,9 +205,9 @@ public class UIMoyinFJ : MonoBehaviour
         MaxItemLine = myMoYinShowList.Count % OneLineCount == 0 ? myMoYinShowList.Count / OneLineCount : myMoYinShowList.Count / OneLineCount + 1;
 
         //--如果显示背包没满，默认显示5行空背包
-        if (MaxItemLine < 5)
+        if (MaxItemLine < MaxItemNum)
         {
-            MaxItemLine = 5;
+            MaxItemLine = MaxItemNum;
         }
 
         ShowUIListData();

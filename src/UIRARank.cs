@@ -26,7 +26,7 @@ public class UIRARank : MonoBehaviour
 
 	private List<MyRECRankI> showList = new List<MyRECRankI>();
 
-	private Item_RARank[] items = new Item_RARank[6];
+	private Item_RARank[] items = new Item_RARank[MaxItemNum];
 
 	private UIScrollView panelView;
 
@@ -50,7 +50,7 @@ public class UIRARank : MonoBehaviour
 		this.myWrap = this.panelView.GetComponent<UIMyWrapContent>();
 		this.springP = this.panelView.GetComponent<SpringPanel>();
 		this.uiPanel = this.panelView.GetComponent<UIPanel>();
-		for (int i = 0; i < 6; i++)
+		for (int i = 0; i < MaxItemNum; i++)
 		{
 			this.items[i] = this.panelView.transform.FindChild("Item_Rank" + (i + 1).ToString()).GetComponent<Item_RARank>();
 		}
@@ -86,11 +86,11 @@ public class UIRARank : MonoBehaviour
 
 	private void ShowUIListData()
 	{
-		if (this.showList.Count > 6)
+		if (this.showList.Count > MaxItemNum)
 		{
 			this.myWrap.maxIndex = 0;
 			this.myWrap.minIndex = 1 - this.showList.Count;
-			for (int i = 0; i < 6; i++)
+			for (int i = 0; i < MaxItemNum; i++)
 			{
 				this.items[i].gameObject.SetActive(true);
 				this.items[i].SetData(this.showList[i]);
@@ -101,7 +101,7 @@ public class UIRARank : MonoBehaviour
 		else
 		{
 			this.myWrap.minIndex = 1 - this.showList.Count;
-			for (int j = 0; j < 6; j++)
+			for (int j = 0; j < MaxItemNum; j++)
 			{
 				this.items[j].transform.localPosition = new Vector3(0f, (float)(-(float)this.myWrap.itemSize * j), 0f);
 				if (j >= this.showList.Count)

@@ -43,7 +43,7 @@ public class UIRecARank : MonoBehaviour
 
 	private List<MyRecRankActiveInfo> showList = new List<MyRecRankActiveInfo>();
 
-	private Item_RecRank[] items = new Item_RecRank[5];
+	private Item_RecRank[] items = new Item_RecRank[MaxItemNum];
 
 	private UIScrollView panelView;
 
@@ -79,7 +79,7 @@ public class UIRecARank : MonoBehaviour
 		this.myWrap.InitThis();
 		this.myWrap.onInitializeItem = new UIWrapContent.OnInitializeItem(this.OnInitializeItem);
 		this.springP = this.myWrap.GetComponent<SpringPanel>();
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < MaxItemNum; i++)
 		{
 			this.items[i] = this.myWrap.transform.FindChild("Item_Recharge" + (i + 1).ToString()).GetComponent<Item_RecRank>();
 		}
@@ -100,11 +100,11 @@ public class UIRecARank : MonoBehaviour
 
 	private void ShowUIListData()
 	{
-		if (this.showList.Count > 5)
+		if (this.showList.Count > MaxItemNum)
 		{
 			this.myWrap.maxIndex = 0;
 			this.myWrap.minIndex = 1 - this.showList.Count;
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < MaxItemNum; i++)
 			{
 				this.items[i].gameObject.SetActive(true);
 				Item_RecRank item = this.items[i];
@@ -125,7 +125,7 @@ public class UIRecARank : MonoBehaviour
 		else
 		{
 			this.myWrap.minIndex = 1 - this.showList.Count;
-			for (int j = 0; j < 5; j++)
+			for (int j = 0; j < MaxItemNum; j++)
 			{
 				this.items[j].transform.localPosition = new Vector3(0f, (float)(-(float)this.myWrap.itemSize * j), 0f);
 				if (j >= this.showList.Count)
@@ -224,7 +224,7 @@ public class UIRecARank : MonoBehaviour
 
 	private void RefreshRewradGet(int rank, int state)
 	{
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < MaxItemNum; i++)
 		{
 			this.items[i].RefreshMyReward(rank, state);
 		}
@@ -350,7 +350,7 @@ public class UIRecARank : MonoBehaviour
 		}
 		this.MyRewardRank = UIRecARank.myRechareRankR.rank;
 		this.MyRewardState = UIRecARank.myRechareRankR.rewardstate;
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < MaxItemNum; i++)
 		{
 			this.items[i].RefreshMyReward(UIRecARank.myRechareRankR.rank, UIRecARank.myRechareRankR.rewardstate);
 		}
@@ -366,7 +366,7 @@ public class UIRecARank : MonoBehaviour
 		}
 		this.MyRewardRank = UIRecARank.myCostRankRewardM.rank;
 		this.MyRewardState = UIRecARank.myCostRankRewardM.rewardstate;
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < MaxItemNum; i++)
 		{
 			this.items[i].RefreshMyReward(UIRecARank.myCostRankRewardM.rank, UIRecARank.myCostRankRewardM.rewardstate);
 		}

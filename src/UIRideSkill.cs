@@ -33,7 +33,7 @@ public class UIRideSkill : UIWindow
     /// The size must match MaxItemNum. Init fills one entry per child "Right/Item_RideSkillList_1"
     /// to "_3".
     /// </summary>
-    Item_RideSkillList[] item_RideSkillList = new Item_RideSkillList[3]; //右边列表行
+    Item_RideSkillList[] item_RideSkillList = new Item_RideSkillList[MaxItemNum]; //右边列表行
     List<RideSkill> ridelists = new List<RideSkill>();
 
     /// <summary>

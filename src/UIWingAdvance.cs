@@ -92,13 +92,13 @@ public class UIWingAdvance : UIWindow
             ItemUpLists[i] = transform.FindChild("Right/Panel/Table/Item_WingUp" + (i + 1)).GetComponent<Item_WingSUpInfo>();
 		}
 
-		// The bounds are literals and must match the sizes of ItemWellLists and ItemBaseLists.
+		// The bound is a literal and must match the size of ItemWellLists.
 		for (int i = 0; i < 2; ++i)
         {
             ItemWellLists[i] = transform.FindChild("Right/Panel/Table/Item_WingWell" + (i + 1)).GetComponent<Item_WingSUpInfo>();
 		}
 
-		for (int i = 0; i < 3; ++i)
+		for (int i = 0; i < MaxBaseListNum; ++i)
 		{
             ItemBaseLists[i] = transform.FindChild("Right/Panel/Table/Item_WingBase" + (i + 1)).GetComponent<Item_WingSUpInfo>();
 		}

@@ -8,7 +8,7 @@ public class UIYBShow : UIWindow
 
     #region 面板组件
     UITable tabel;
-    Item_YBExPro[] ItemBasePros = new Item_YBExPro[7];
+    Item_YBExPro[] ItemBasePros = new Item_YBExPro[MaxItemNum];
     UILabel YBName;
     UILabel YBQuality;
     UILabel YBType;
