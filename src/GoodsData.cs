@@ -758,7 +758,7 @@ public class GoodsData
     {
         // Equip positions 1–12 map to consecutive string ids starting at 501250. For example,
         // position 3 gives 501252.
-        if ((int)EquipPos > 0 && (int)EquipPos < 13)
+        if ((int)EquipPos > 0 && EquipPos < EQUIP_POS.EPOS_MAX)
         {
             return DataManager.Instance.GetString((501250 + (int)EquipPos - 1));
         }

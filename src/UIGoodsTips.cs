@@ -536,7 +536,7 @@ public class UIGoodsTips : UIWindow
                 break;
             case "Btn_MoYin_HC":
                 // 魅影合成
-                UIEquFoundry.SetBigType(81);
+                UIEquFoundry.SetBigType(EQUF_MENU_TYPE.EQUFMT_WASHEQU);
                 Hide();
                 break;
             case "Btn_MoYin_XX":
@@ -670,7 +670,7 @@ public class UIGoodsTips : UIWindow
         // The role main window is hidden first if it is open.
         if (gs.OrgName.Equals("初级血池药水") || gs.OrgName.Equals("中级血池药水") || gs.OrgName.Equals("高级血池药水"))
         {
-            if (!UnitySingleton<DataManager>.Instance.FunctionCanUse(8, true))
+            if (!UnitySingleton<DataManager>.Instance.FunctionCanUse((int)FUNCTION_ID.HPPOOL, true))
                 return;
             if (UnitySingleton<UIManager>.Instance.GetUIByID(UI_ID_NAME.UIRoleMain) != null)
                 UnitySingleton<UIManager>.Instance.GetUIByID(UI_ID_NAME.UIRoleMain).GetComponent<UIRoleMainCtrl>().Hide();

@@ -30,7 +30,7 @@ public class UILevelWelfare : MonoBehaviour
         HaveRedTip = false;
         // 判断是否显示红点
         // 根据功能表条件,开启显示消息
-        if (!DataManager.Instance.FunctionCanUse(79)) return;
+        if (!DataManager.Instance.FunctionCanUse((int)FunctionEventDefine.LevelReward)) return;
         // 防止没有值
         if (LevelWelfareMsg == null || LevelWelfareMsg.showList.Count == 0) return;
         // Function 79 must be open and a query reply must be stored before any tier can raise the

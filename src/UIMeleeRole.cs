@@ -250,7 +250,7 @@ public class UIMeleeRole :MonoBehaviour
 
         // Levels above 370 use Helper.SupremeLvNum plus an icon. The icon sits left of the centred
         // label at x = -33.2 - (width / 2 + 7); width 100 gives -90.2.
-        if (pMainModel.byLevel <= 370)
+        if (pMainModel.byLevel <= Helper.SupremeLevel)
         {
             labLvOcc.text = "Lv." + pMainModel.byLevel.ToString() + "  " + Occupation.GetOccName(pMainModel.byOccupation, pMainModel.OccStage);
             iconLv.spriteName = string.Empty;
@@ -276,7 +276,7 @@ public class UIMeleeRole :MonoBehaviour
         }
 
         // Cell index is the position value minus one, so EPOS_WEAPON must be at least 1.
-        for (EQUIP_POS i = EQUIP_POS.EPOS_WEAPON; (int)i < 13; i++)
+        for (EQUIP_POS i = EQUIP_POS.EPOS_WEAPON; i < EQUIP_POS.EPOS_MAX; i++)
         {
             if (pMainModel.HaveEquipByPos(i))
             {
@@ -295,7 +295,7 @@ public class UIMeleeRole :MonoBehaviour
     public void ClearEquip()
     {
         InitComponent();
-        for (EQUIP_POS i = EQUIP_POS.EPOS_WEAPON; (int)i < 13; i++)
+        for (EQUIP_POS i = EQUIP_POS.EPOS_WEAPON; i < EQUIP_POS.EPOS_MAX; i++)
         {
             itemEquip[(int)i - 1].ShowEmpty(null);
         }

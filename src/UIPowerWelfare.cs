@@ -30,7 +30,7 @@ public class UIPowerWelfare : MonoBehaviour
         HaveRedTip = false;
         // 判断是否显示红点
         // 根据功能表条件,开启显示消息
-        if (!DataManager.Instance.FunctionCanUse(2003)) return;
+        if (!DataManager.Instance.FunctionCanUse((int)FunctionEventDefine.PowerReward)) return;
         // 防止没有值
         if (PowerWelfareMsg == null || PowerWelfareMsg.showList.Count == 0) return;
         // Function 2003 must be open and a query reply must be stored before any tier can raise

@@ -49,7 +49,7 @@ public class UIPrayWelfare : UIWindow
         {
             if (UnitySingleton<PlayerManager>.Instance.MainPlayer == null)
                 return false;
-            if (UnitySingleton<DataManager>.Instance.FunctionCanUse(80, false))
+            if (UnitySingleton<DataManager>.Instance.FunctionCanUse((int)FunctionEventDefine.DailyPrayerAwarad, false))
             {
                 uint haveTime = (uint)UnitySingleton<PlayerManager>.Instance.MainPlayer.GetIntData("WPrayGF");
                 // Server time is in milliseconds; dividing by 1000 gives seconds, e.g. 90500

@@ -91,7 +91,7 @@ public class UIPsychicSystem : MonoBehaviour
 
 	private void UpdateOwnerPsychic()
 	{
-		UIPsychicSystem.s_listAllPsychic = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetSpecialPackageByType(11);
+		UIPsychicSystem.s_listAllPsychic = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetSpecialPackageByType(MainPlayer.PsychicPackageType);
 		// Once the bag reaches the configured maximum, decomposition runs automatically.
 		if (UIPsychicSystem.s_listAllPsychic.Count >= UnitySingleton<DataManager>.Instance.GetPsychicMaxCount())
 		{

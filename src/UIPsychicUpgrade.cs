@@ -110,7 +110,7 @@ public class UIPsychicUpgrade : MonoBehaviour
 
         // Each seal has its own currency, numbered consecutively from 28. Seal 1 uses 28 and seal
         // 3 uses 30.
-        m_nCurrencyType = 28 + ((int)m_curGoodsData.SealID) - 1;
+        m_nCurrencyType = (int)EMoneyList.xingu1 + ((int)m_curGoodsData.SealID) - 1;
         m_sprCurrencyIcon.spriteName = GameCurrency.GetCurrencyIcon(m_nCurrencyType);
         m_nOwnerCurrency = GameCurrency.GetCurrency((EMoneyList)m_nCurrencyType);
         // Name, level, icon and owned currency are already set at this point. With no table, the

@@ -168,7 +168,7 @@ public class UIReEquip : MonoBehaviour {
     private void CheckShowGoodsList()
     {
         myShowList.Clear();
-        myShowList.AddRange(UnitySingleton<PlayerManager>.Instance.MainPlayer.GetSpecialPackageByType(10));
+        myShowList.AddRange(UnitySingleton<PlayerManager>.Instance.MainPlayer.GetSpecialPackageByType((int)PackageType.PackageRideEquip));
         myShowList.Sort(ComperPackegPos);
     }
 

@@ -110,7 +110,7 @@ public class UIRideEquipSystem : UIWindow
 
         //装备
         List<Goods> listGoods = new List<Goods>();
-        listGoods.AddRange(MainPlayer.GetSpecialPackageByType(10));
+        listGoods.AddRange(MainPlayer.GetSpecialPackageByType((int)PackageType.PackageRideEquip));
 
         // This covers every position from RGP_WEAPON up to, but not including, RGP_NUM.
         for (RIDE_GOODS_POS i = RIDE_GOODS_POS.RGP_WEAPON; i < RIDE_GOODS_POS.RGP_NUM; i++)
