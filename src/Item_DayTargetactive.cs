@@ -403,11 +403,11 @@ public class Item_DayTargetactive : MonoBehaviour
         {
             if (activeInfo.HelpIndex == 0)
             {
-                UnitySingleton<UIManager>.Instance.ShowHelp(191024, 100242, NGUIText.Alignment.Left);
+                UnitySingleton<UIManager>.Instance.ShowHelp(191024, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
             }
             else
             {
-                UnitySingleton<UIManager>.Instance.ShowHelp(activeInfo.HelpIndex, 100242, NGUIText.Alignment.Left);
+                UnitySingleton<UIManager>.Instance.ShowHelp(activeInfo.HelpIndex, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
             }
         }
     }

@@ -1233,7 +1233,7 @@ public class UIEquFoundry : UIWindow
                     // Help needs a selected recipe because its text comes from HelpIndex.
                     if (currFCInfo == null) return;
                     if (currFCInfo.ResultItems == 0) return;
-                    UnitySingleton<UIManager>.Instance.ShowHelp(currFCInfo.HelpIndex, 100242, NGUIText.Alignment.Left);
+                    UnitySingleton<UIManager>.Instance.ShowHelp(currFCInfo.HelpIndex, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
 
                     break;
                 case "Btn_OneKeyIn":

@@ -139,13 +139,13 @@ public class UIEquipment : UIWindow
 		switch(curType)
 		{
 		case EquipUIType.Upgrade:
-            UnitySingleton<UIManager>.Instance.ShowHelp(150062, 100242, NGUIText.Alignment.Left);
+            UnitySingleton<UIManager>.Instance.ShowHelp(150062, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
 			break;
 		case EquipUIType.UIRefine:
-            UnitySingleton<UIManager>.Instance.ShowHelp(100258, 100242, NGUIText.Alignment.Left);
+            UnitySingleton<UIManager>.Instance.ShowHelp(100258, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
 			break;
 		case EquipUIType.Inlay:
-            UnitySingleton<UIManager>.Instance.ShowHelp(150292, 100242, NGUIText.Alignment.Left);
+            UnitySingleton<UIManager>.Instance.ShowHelp(150292, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
 			break;
 		}
 	}

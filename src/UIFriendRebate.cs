@@ -227,7 +227,7 @@ public class UIFriendRebate : MonoBehaviour
 
 	public void ShowHelp()
 	{
-		UnitySingleton<UIManager>.Instance.ShowHelp(11100209, 100242, NGUIText.Alignment.Left);
+		UnitySingleton<UIManager>.Instance.ShowHelp(11100209, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
 	}
 
 	public void Hide()

@@ -536,7 +536,7 @@ public class UIGenieEvolution : MonoBehaviour
 
     public void ShowHelp()
     {
-        UnitySingleton<UIManager>.Instance.ShowHelp(UnitySingleton<DataManager>.Instance.GetString(501349), 100242, NGUIText.Alignment.Left);
+        UnitySingleton<UIManager>.Instance.ShowHelp(UnitySingleton<DataManager>.Instance.GetString(501349), CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
     }
 
 

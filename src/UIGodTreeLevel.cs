@@ -460,7 +460,7 @@ public class UIGodTreeLevel : MonoBehaviour
     //界面说明按钮
     public void ShowHelp()
     {
-        UnitySingleton<UIManager>.Instance.ShowHelp(1000113, 100242, NGUIText.Alignment.Left);
+        UnitySingleton<UIManager>.Instance.ShowHelp(1000113, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
     }
 
     //更新领取奖励次数

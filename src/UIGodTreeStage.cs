@@ -237,7 +237,7 @@ public class UIGodTreeStage : MonoBehaviour
 
     public void ShowHelp()
     {
-        UnitySingleton<UIManager>.Instance.ShowHelp(1000112, 100242, NGUIText.Alignment.Left);
+        UnitySingleton<UIManager>.Instance.ShowHelp(1000112, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
     }
 
     /// <summary>

@@ -142,7 +142,7 @@ public class UIHongBao : UIWindow
                 break;
             case "btnHelp"://帮助
                 {
-                    UnitySingleton<UIManager>.Instance.ShowHelp(510676, 100242, NGUIText.Alignment.Left);
+                    UnitySingleton<UIManager>.Instance.ShowHelp(510676, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
                 }
                 break;
             case "btnSend"://派红包

@@ -1220,23 +1220,23 @@ public class UILottery : UIWindow
             case "ObjHelp":
                 if (showType == LotteryType.EQUIP_LOTTERY)
                 {
-                    UnitySingleton<UIManager>.Instance.ShowHelp(90733, 100242, NGUIText.Alignment.Left);
+                    UnitySingleton<UIManager>.Instance.ShowHelp(90733, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
                 }
                 else if (showType == LotteryType.TOTEM_LOTTERY)
                 {
-                    UnitySingleton<UIManager>.Instance.ShowHelp(500135, 100242, NGUIText.Alignment.Left);
+                    UnitySingleton<UIManager>.Instance.ShowHelp(500135, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
                 }
                 else if (showType == LotteryType.RELEQUIP_LOTTERY)
                 {
-                    UnitySingleton<UIManager>.Instance.ShowHelp(797831, 100242, NGUIText.Alignment.Left);
+                    UnitySingleton<UIManager>.Instance.ShowHelp(797831, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
                 }
                 else if (showType == LotteryType.MOLING_LOTTERY)
                 {
-                    UnitySingleton<UIManager>.Instance.ShowHelp(797832, 100242, NGUIText.Alignment.Left);
+                    UnitySingleton<UIManager>.Instance.ShowHelp(797832, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
                 }
                 else
                 {
-                    UnitySingleton<UIManager>.Instance.ShowHelp(90758, 100242, NGUIText.Alignment.Left);
+                    UnitySingleton<UIManager>.Instance.ShowHelp(90758, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
                 }
 
 

@@ -140,7 +140,7 @@ public class UIMelee : UIWindow
 
     public void OnHelp()
     {
-        UnitySingleton<UIManager>.Instance.ShowHelp(5600150, 100242, NGUIText.Alignment.Left);
+        UnitySingleton<UIManager>.Instance.ShowHelp(5600150, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
     }
 
     public void EnterBattle()

@@ -267,7 +267,7 @@ public class UIMoyinSystem : MonoBehaviour
         switch (btnName)
         {
             case "Btn_Help":
-                UnitySingleton<UIManager>.Instance.ShowHelp(2600171, 100242, NGUIText.Alignment.Left);
+                UnitySingleton<UIManager>.Instance.ShowHelp(2600171, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
                 break;
             case "Btn_JP":
                 // Sub-panels that cover the equip list set 2, so the list and its ring effect are

@@ -179,7 +179,7 @@ public class UINewInviteF : MonoBehaviour
     //Help
     public void ShowHelp()
     {
-        UnitySingleton<UIManager>.Instance.ShowHelp(11100210, 100242, NGUIText.Alignment.Left);
+        UnitySingleton<UIManager>.Instance.ShowHelp(11100210, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
     }
 
     public void Hide()

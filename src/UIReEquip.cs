@@ -94,7 +94,7 @@ public class UIReEquip : MonoBehaviour {
         {
             case "ObjHelp":
                 {
-                    UnitySingleton<UIManager>.Instance.ShowHelp(310037, 100242, NGUIText.Alignment.Left);
+                    UnitySingleton<UIManager>.Instance.ShowHelp(310037, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
                 }
                 break;
             case "Btn_ZZ":

@@ -389,11 +389,11 @@ public class UIRecARank : MonoBehaviour
 	{
 		if (this.curShowType == UIRecAcitve_Type.RechargeRankA)
 		{
-			UnitySingleton<UIManager>.Instance.ShowHelp(502220, 100242, NGUIText.Alignment.Left);
+			UnitySingleton<UIManager>.Instance.ShowHelp(502220, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
 		}
 		else if (this.curShowType == UIRecAcitve_Type.CostRankActive)
 		{
-			UnitySingleton<UIManager>.Instance.ShowHelp(502221, 100242, NGUIText.Alignment.Left);
+			UnitySingleton<UIManager>.Instance.ShowHelp(502221, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
 		}
 	}
 

@@ -143,7 +143,7 @@ public class UIVipInvest : MonoBehaviour {
 
     public void SHowHelp()
     {
-        UnitySingleton<UIManager>.Instance.ShowHelp(500234, 100242,NGUIText.Alignment.Left);
+        UnitySingleton<UIManager>.Instance.ShowHelp(500234, CommonItemIndex.CommonItemIndex_BTN_Help,NGUIText.Alignment.Left);
     }
 
     /// <summary>

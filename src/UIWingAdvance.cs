@@ -504,7 +504,7 @@ public class UIWingAdvance : UIWindow
 
 	private void ShowWHelp()
     {
-        UnitySingleton<UIManager>.Instance.ShowHelp(91202, 100242, NGUIText.Alignment.Left);
+        UnitySingleton<UIManager>.Instance.ShowHelp(91202, CommonItemIndex.CommonItemIndex_BTN_Help, NGUIText.Alignment.Left);
 	}
 	
 	private void FixedUpdate()
