@@ -606,8 +606,7 @@ public class GoodsData
 
     public string GetAddonName(EGOODS_ADDON_PRO type)
     {
-        string result = string.Empty;
-        return result;
+        return string.Empty;
     }
 
     /// <summary>
