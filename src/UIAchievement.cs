@@ -293,7 +293,7 @@ public class UIAchievement : UIWindow
 			{
 				this.items[i].gameObject.SetActive(true);
 				this.items[i].SetData(this.showList[i]);
-				this.items[i].transform.localPosition = new Vector3(0f, (float)(-(float)this.myWrap.itemSize * i), 0f);
+				this.items[i].transform.localPosition = new Vector3(0f, -(float)this.myWrap.itemSize * i, 0f);
 			}
 		}
 		else
@@ -302,7 +302,7 @@ public class UIAchievement : UIWindow
 			this.myWrap.minIndex = 1 - this.showList.Count;
 			for (int j = 0; j < MaxItemNum; j++)
 			{
-				this.items[j].transform.localPosition = new Vector3(0f, (float)(-(float)this.myWrap.itemSize * j), 0f);
+				this.items[j].transform.localPosition = new Vector3(0f, -(float)this.myWrap.itemSize * j, 0f);
 				if (j >= this.showList.Count)
 				{
 					this.items[j].Hide();

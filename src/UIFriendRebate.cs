@@ -132,7 +132,7 @@ public class UIFriendRebate : MonoBehaviour
 			{
 				this.items[i].gameObject.SetActive(true);
 				this.items[i].SetData(UIFriendRebate.showList[i], UIFriendRebate.showList[i].state);
-				this.items[i].transform.localPosition = new Vector3(0f, (float)(-(float)this.myWrap.itemSize * i), 0f);
+				this.items[i].transform.localPosition = new Vector3(0f, -(float)this.myWrap.itemSize * i, 0f);
 			}
 			this.uiPanel.transform.localPosition = new Vector3(98f, 189f, 0f);
 			this.uiPanel.clipOffset = Vector2.zero;
@@ -143,7 +143,7 @@ public class UIFriendRebate : MonoBehaviour
 			this.myWrap.minIndex = 1 - UIFriendRebate.showList.Count;
 			for (int j = 0; j < MaxItemNum; j++)
 			{
-				this.items[j].transform.localPosition = new Vector3(0f, (float)(-(float)this.myWrap.itemSize * j), 0f);
+				this.items[j].transform.localPosition = new Vector3(0f, -(float)this.myWrap.itemSize * j, 0f);
 				if (j >= UIFriendRebate.showList.Count)
 				{
 					this.items[j].Hide();

@@ -218,7 +218,7 @@ public class UIMeleeRole :MonoBehaviour
                     break;
             }
 
-            nValue += (UInt32)nDataLen;
+            nValue += nDataLen;
         }
    
         // Built only after all sections are applied, so equipment and properties are in place.

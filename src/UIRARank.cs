@@ -94,7 +94,7 @@ public class UIRARank : MonoBehaviour
 			{
 				this.items[i].gameObject.SetActive(true);
 				this.items[i].SetData(this.showList[i]);
-				this.items[i].transform.localPosition = new Vector3(0f, (float)(-(float)this.myWrap.itemSize * i), 0f);
+				this.items[i].transform.localPosition = new Vector3(0f, -(float)this.myWrap.itemSize * i, 0f);
 			}
 			this.panelView.ResetPosition();
 		}
@@ -103,7 +103,7 @@ public class UIRARank : MonoBehaviour
 			this.myWrap.minIndex = 1 - this.showList.Count;
 			for (int j = 0; j < MaxItemNum; j++)
 			{
-				this.items[j].transform.localPosition = new Vector3(0f, (float)(-(float)this.myWrap.itemSize * j), 0f);
+				this.items[j].transform.localPosition = new Vector3(0f, -(float)this.myWrap.itemSize * j, 0f);
 				if (j >= this.showList.Count)
 				{
 					this.items[j].Hide();

@@ -119,7 +119,7 @@ public class UIRecARank : MonoBehaviour
 					rankType = 1;
 				}
 				item.SetData(info, rankType, this.MyRewardRank, this.MyRewardState);
-				this.items[i].transform.localPosition = new Vector3(0f, (float)(-(float)this.myWrap.itemSize * i), 0f);
+				this.items[i].transform.localPosition = new Vector3(0f, -(float)this.myWrap.itemSize * i, 0f);
 			}
 		}
 		else
@@ -127,7 +127,7 @@ public class UIRecARank : MonoBehaviour
 			this.myWrap.minIndex = 1 - this.showList.Count;
 			for (int j = 0; j < MaxItemNum; j++)
 			{
-				this.items[j].transform.localPosition = new Vector3(0f, (float)(-(float)this.myWrap.itemSize * j), 0f);
+				this.items[j].transform.localPosition = new Vector3(0f, -(float)this.myWrap.itemSize * j, 0f);
 				if (j >= this.showList.Count)
 				{
 					this.items[j].Hide();

@@ -288,7 +288,7 @@ public class UIRideSkill : UIWindow
         // This rounds up. 7 skills give 3 lines and 9 skills give 3 lines.
         MaxItemLine = ridelists.Count % OneLineCount == 0
             ? ridelists.Count / OneLineCount
-            : ((int)ridelists.Count / OneLineCount) + 1;//一共几行
+            : (ridelists.Count / OneLineCount) + 1;//一共几行
         // Three rows always exist in the layout, so there are never fewer than 3 lines.
         if (MaxItemLine < MaxItemNum)
             MaxItemLine = MaxItemNum;//如果是小于3个 加载3个 显示空
