@@ -222,21 +222,21 @@ public class UIAchievement : UIWindow
 	/// </summary>
 	private int Compare(AchievementQueue a, AchievementQueue b)
 	{
-		bool flag = UnitySingleton<PlayerManager>.Instance.MainPlayer.HaveAchieveReward((int)a.ScriptEnum, a.Idx);
-		bool flag2 = UnitySingleton<PlayerManager>.Instance.MainPlayer.HaveAchieveReward((int)b.ScriptEnum, b.Idx);
-		bool flag3 = UnitySingleton<PlayerManager>.Instance.MainPlayer.HaveAchieveFinish((int)a.ScriptEnum, a.Idx);
-		bool flag4 = UnitySingleton<PlayerManager>.Instance.MainPlayer.HaveAchieveFinish((int)b.ScriptEnum, b.Idx);
-		int num = (!flag) ? ((!flag3) ? 0 : 1) : -1;
-		int num2 = (!flag2) ? ((!flag4) ? 0 : 1) : -1;
-		if (num < num2)
+		bool aHasReward = UnitySingleton<PlayerManager>.Instance.MainPlayer.HaveAchieveReward((int)a.ScriptEnum, a.Idx);
+		bool bHasReward = UnitySingleton<PlayerManager>.Instance.MainPlayer.HaveAchieveReward((int)b.ScriptEnum, b.Idx);
+		bool aFinished = UnitySingleton<PlayerManager>.Instance.MainPlayer.HaveAchieveFinish((int)a.ScriptEnum, a.Idx);
+		bool bFinished = UnitySingleton<PlayerManager>.Instance.MainPlayer.HaveAchieveFinish((int)b.ScriptEnum, b.Idx);
+		int aRank = (!aHasReward) ? ((!aFinished) ? 0 : 1) : -1;
+		int bRank = (!bHasReward) ? ((!bFinished) ? 0 : 1) : -1;
+		if (aRank < bRank)
 		{
 			return -1;
 		}
-		if (num == num2 && ((int)a.ScriptEnum < (int)b.ScriptEnum || ((int)a.ScriptEnum == (int)b.ScriptEnum && a.Idx < b.Idx)))
+		if (aRank == bRank && ((int)a.ScriptEnum < (int)b.ScriptEnum || ((int)a.ScriptEnum == (int)b.ScriptEnum && a.Idx < b.Idx)))
 		{
 			return -1;
 		}
-		if (num == num2 && (int)a.ScriptEnum == (int)b.ScriptEnum && a.Idx == b.Idx)
+		if (aRank == bRank && (int)a.ScriptEnum == (int)b.ScriptEnum && a.Idx == b.Idx)
 		{
 			return 0;
 		}
@@ -399,14 +399,14 @@ public class UIAchievement : UIWindow
 			{
 				return;
 			}
-			int num = int.Parse(array[2]);
-			int num2 = int.Parse(array[3]);
-			if (this.curAchieveType == num && this.curAttainType == num2)
+			int achieveType = int.Parse(array[2]);
+			int attainType = int.Parse(array[3]);
+			if (this.curAchieveType == achieveType && this.curAttainType == attainType)
 			{
 				return;
 			}
-			this.curAchieveType = num;
-			this.curAttainType = num2;
+			this.curAchieveType = achieveType;
+			this.curAttainType = attainType;
 			this.CheckSecondBtn(name);
 			this.ShowList(UnitySingleton<DataManager>.Instance.GetAchievement(this.curAchieveType, this.curAttainType));
 		}

@@ -206,39 +206,39 @@ public class UIPsychicSystem : MonoBehaviour
 			}
 			return;
 		}
-		using (Dictionary<uint, Transform>.Enumerator enumerator2 = this.m_dictPsychicEquipPosComponent.GetEnumerator())
+		using (Dictionary<uint, Transform>.Enumerator slotEnumerator = this.m_dictPsychicEquipPosComponent.GetEnumerator())
 		{
-			while (enumerator2.MoveNext())
+			while (slotEnumerator.MoveNext())
 			{
-				KeyValuePair<uint, Transform> current2 = enumerator2.Current;
-				Item_Good component = current2.Value.FindChild("Item_Goods").GetComponent<Item_Good>();
-				if (equipPsychicBySealID.ContainsKey(current2.Key) && equipPsychicBySealID[current2.Key].nPsychicGoodsID != 0u)
+				KeyValuePair<uint, Transform> slot = slotEnumerator.Current;
+				Item_Good component = slot.Value.FindChild("Item_Goods").GetComponent<Item_Good>();
+				if (equipPsychicBySealID.ContainsKey(slot.Key) && equipPsychicBySealID[slot.Key].nPsychicGoodsID != 0u)
 				{
-					GoodsData goods = UnitySingleton<GoodsManager>.Instance.GetGoods((int)equipPsychicBySealID[current2.Key].nPsychicGoodsID);
+					GoodsData goods = UnitySingleton<GoodsManager>.Instance.GetGoods((int)equipPsychicBySealID[slot.Key].nPsychicGoodsID);
 					component.SetData(goods, 0L, false);
 					component.Init(GoodsPosType.UILingMeiEquip, true);
-					current2.Value.FindChild("Pos").gameObject.SetActive(false);
-					current2.Value.FindChild("LabLv").gameObject.SetActive(true);
-					uint num = equipPsychicBySealID[current2.Key].nLevel;
+					slot.Value.FindChild("Pos").gameObject.SetActive(false);
+					slot.Value.FindChild("LabLv").gameObject.SetActive(true);
+					uint num = equipPsychicBySealID[slot.Key].nLevel;
 					// The displayed level is capped the same way as the skill screen's level sum.
 					if (num > goods.PsychicMaxLevel)
 					{
 						num = (uint)goods.PsychicMaxLevel;
 					}
-					current2.Value.FindChild("LabLv").GetComponent<UILabel>().text = "Lv." + num;
+					slot.Value.FindChild("LabLv").GetComponent<UILabel>().text = "Lv." + num;
 					// Only qualities 3 to 6 have a glow. Quality 5 lights index 2, Fire_cheng.
 					// Other qualities show none.
-					if (this.m_dictQualityEffect != null && this.m_dictQualityEffect.ContainsKey(current2.Key) && goods.Quality - 3 >= 0 && goods.Quality - 3 < this.m_dictQualityEffect[current2.Key].Length)
+					if (this.m_dictQualityEffect != null && this.m_dictQualityEffect.ContainsKey(slot.Key) && goods.Quality - 3 >= 0 && goods.Quality - 3 < this.m_dictQualityEffect[slot.Key].Length)
 					{
-						GameObject gameObject = this.m_dictQualityEffect[current2.Key][goods.Quality - 3];
+						GameObject gameObject = this.m_dictQualityEffect[slot.Key][goods.Quality - 3];
 						gameObject.SetActive(true);
 					}
 				}
 				else
 				{
 					component.ShowEmpty(null);
-					current2.Value.FindChild("Pos").gameObject.SetActive(true);
-					current2.Value.FindChild("LabLv").gameObject.SetActive(false);
+					slot.Value.FindChild("Pos").gameObject.SetActive(true);
+					slot.Value.FindChild("LabLv").gameObject.SetActive(false);
 				}
 			}
 		}
@@ -483,18 +483,18 @@ public class UIPsychicSystem : MonoBehaviour
 				return;
 			}
 		}
-		using (Dictionary<uint, GameObject>.KeyCollection.Enumerator enumerator2 = this.m_dictPsychicEquipRedTip.Keys.GetEnumerator())
+		using (Dictionary<uint, GameObject>.KeyCollection.Enumerator posEnumerator = this.m_dictPsychicEquipRedTip.Keys.GetEnumerator())
 		{
-			while (enumerator2.MoveNext())
+			while (posEnumerator.MoveNext())
 			{
-				uint current2 = enumerator2.Current;
-				if (UIPsychicSystem.s_dictCanUpPos[UIPsychicSystem.s_nCurSealID].Contains(current2))
+				uint pos = posEnumerator.Current;
+				if (UIPsychicSystem.s_dictCanUpPos[UIPsychicSystem.s_nCurSealID].Contains(pos))
 				{
-					this.m_dictPsychicEquipRedTip[current2].SetActive(true);
+					this.m_dictPsychicEquipRedTip[pos].SetActive(true);
 				}
 				else
 				{
-					this.m_dictPsychicEquipRedTip[current2].SetActive(false);
+					this.m_dictPsychicEquipRedTip[pos].SetActive(false);
 				}
 			}
 		}

@@ -335,9 +335,9 @@ public class UIRecARank : MonoBehaviour
 	/// </summary>
 	private string GetActiveTimeShow(uint sTime)
 	{
-		uint num = sTime / 3600u;
-		uint num2 = sTime % 3600u / 60u;
-		return Helper.IntToString((int)num, 2) + ":" + Helper.IntToString((int)num2, 2);
+		uint hours = sTime / 3600u;
+		uint minutes = sTime % 3600u / 60u;
+		return Helper.IntToString((int)hours, 2) + ":" + Helper.IntToString((int)minutes, 2);
 	}
 
 	private void SetRechargeState()
