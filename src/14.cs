@@ -15,7 +15,7 @@ public class MSGC2S_HEROHOUSE : MSGC2LOGIC
     /// MessageDefine leaves hero-house requests unchanged.
     /// </summary>
     public MSGC2S_HEROHOUSE(byte type)
-        : base((byte)139)
+        : base(139)
     {
         msgtype = type;
     }

@@ -35,7 +35,7 @@ public class MSGC2S_MELEE_TRANSFER : MSGC2S_MELEE
     /// This sends only the sub-ID; the answer arrives as a region-enter message.
     /// </summary>
     public MSGC2S_MELEE_TRANSFER()
-        : base((byte)1)
+        : base(1)
     {
     }
 }
@@ -50,7 +50,7 @@ public class MSGC2S_MELEE_TRANSFER : MSGC2S_MELEE
 public class MSGC2S_MELEE_SCHEDULE_REQUEST : MSGC2S_MELEE
 {
     public MSGC2S_MELEE_SCHEDULE_REQUEST()
-        : base((byte)2)
+        : base(2)
     {
     }
 }
@@ -75,7 +75,7 @@ public class MSGC2S_MELEE_ROUNDBATTLE_TRANSFER : MSGC2S_MELEE
     public int teamid; //队伍ID
 
     public MSGC2S_MELEE_ROUNDBATTLE_TRANSFER()
-        : base((byte)3)
+        : base(3)
     {
         roleid = 0;
         regionid = 0;
@@ -94,7 +94,7 @@ public class MSGC2S_MELEE_ROUNDBATTLE_LEAVE : MSGC2S_MELEE
     /// This carries no payload; only sub-ID 4 sets it apart.
     /// </summary>
     public MSGC2S_MELEE_ROUNDBATTLE_LEAVE()
-        : base((byte)4)
+        : base(4)
     {
     }
 }

@@ -49,9 +49,9 @@ public class Item_RideJP : MonoBehaviour {
         errorType = 0;
         strErrorTip = string.Empty;
         mySoulID = rs.SoulID;
-        uint myHave = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetSameGoodsNum((int)rs.Stuffid);
-        goodIndex = (int)rs.Stuffid;
-        itemG.SetData(UnitySingleton<GoodsManager>.Instance.GetGoods((int)rs.Stuffid));
+        uint myHave = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetSameGoodsNum(rs.Stuffid);
+        goodIndex = rs.Stuffid;
+        itemG.SetData(UnitySingleton<GoodsManager>.Instance.GetGoods(rs.Stuffid));
         itemG.SetNumShow(rs.StuffCount, (int)myHave);
 
         if (myHave < rs.StuffCount)

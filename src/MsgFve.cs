@@ -76,7 +76,7 @@ public class TradeBossRankInfo
     public Int32 rank;
     [Member(1)]
     public uint id;
-    [Member(2, (int)EnumDef.RoleNameMaxSize + 1)]
+    [Member(2, EnumDef.RoleNameMaxSize + 1)]
     public string szname;
     [Member(3)]
     public byte occ;
@@ -120,7 +120,7 @@ public class MyTradeBossInfo
     public Int32 rank;
     [Member(1)]
     public uint roleID;
-    [Member(2, (int)EnumDef.RoleNameMaxSize + (1))]
+    [Member(2, EnumDef.RoleNameMaxSize + 1)]
     public string rolename;
     [Member(3)]
     public uint rolescore;

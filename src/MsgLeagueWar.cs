@@ -34,7 +34,7 @@ public class MSGS2C_LEAGUE_WAR_SCREEN : MSGS2C_FVE
     public TradeLeagueWarInfo[] data;
 
     public MSGS2C_LEAGUE_WAR_SCREEN()
-        : base((byte)1)
+        : base(1)
     {
         num = 0;
     }

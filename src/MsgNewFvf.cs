@@ -37,7 +37,7 @@ public class MSGS2C_NEWFVF_ALLINFO : MSGS2C_NEWFVF
     //家族长
     [Member(4)]
     public uint nRoleID;
-    [Member(5, (int)EnumDef.RoleNameMaxSize + 1)]
+    [Member(5, EnumDef.RoleNameMaxSize + 1)]
     public string szRoleName;
 
     [Member(6, "data")]
@@ -76,7 +76,7 @@ public class TradeWarOffcialInfo
     public byte ucPos;
     [Member(1)]
     public uint nRoleID;
-    [Member(2, (int)EnumDef.RoleNameMaxSize + 1)]
+    [Member(2, EnumDef.RoleNameMaxSize + 1)]
     public string szRoleName;
 
     public TradeWarOffcialInfo()
@@ -212,7 +212,7 @@ public class MSGS2C_NEWFVF_ROOMRESULT : MSGS2C_NEWFVF
 {
     [Member(0)]
     public uint nCityMasterRoleID;
-    [Member(1, (int)EnumDef.RoleNameMaxSize + 1)]
+    [Member(1, EnumDef.RoleNameMaxSize + 1)]
     public string szCityMasterRoleName;
     [Member(2)]
     public uint nOccupyFamilyID;                   //王城占领者的家族ID

@@ -751,7 +751,7 @@ public class PlayerYsRuneInfo
         // Qualities below 2 pass through unchanged and qualities of 2 or more move up by one, so
         // 0→0, 1→1, 2→3, 3→4. The result is narrowed to a byte.
         data.Quality = (byte)(this.RuneQuality < 2 ? (byte)RuneQuality : (byte)(RuneQuality+1));
-        data.StarLv = (int)this.RuneStar;
+        data.StarLv = this.RuneStar;
         data.YsRuneLv = this.mRuneLv;
         data.TextName = this.RuneName;
         data.IconName = this.RuneIconName;

@@ -1371,12 +1371,12 @@ public class UILottery : UIWindow
         strTimeBase = UnitySingleton<DataManager>.Instance.GetString(500049);
         // Comparing a uint with an Int32 widens both to long. A stored time of zero or below
         // therefore always counts as free now.
-        bTotemOneFree = (uint)Global.ServerTimeForSecond >= onetimeToFree;
+        bTotemOneFree = Global.ServerTimeForSecond >= onetimeToFree;
         objTotemFRed.SetActive(bTotemOneFree);
         labTotemTenCostWithDiscount.text = totemLotteryConfig.costGoodsTenNum.ToString();
         labTotemOneCost.text = totemLotteryConfig.costGoodsNum.ToString();
         //替换label为允许1次，若时间已到。替换为允许立即进行
-        if ((uint)Global.ServerTimeForSecond >= onetimeToFree)
+        if (Global.ServerTimeForSecond >= onetimeToFree)
         {
             bTotemTimeGO = false;
             // labSeq receives the label's text before that text is replaced by the ready string
@@ -1394,7 +1394,7 @@ public class UILottery : UIWindow
             // This branch is reached only when the server time is below onetimeToFree, so the
             // remaining seconds are positive. For example, a free time of 1000 with the server at
             // 940 gives 60.
-            NextFreeTime = (int)(onetimeToFree - (uint)Global.ServerTimeForSecond);
+            NextFreeTime = (int)(onetimeToFree - Global.ServerTimeForSecond);
             labTotemFreeTime.text = string.Format(strTimeBase, MySingleton<Helper>.Instance.SetHourTimeShow(NextFreeTime));
         }
 
@@ -1440,11 +1440,11 @@ public class UILottery : UIWindow
     {
         Int32 onetimeToFree = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetIntData("LotteryMoling");
         strMoLingTimeBase = UnitySingleton<DataManager>.Instance.GetString(500049);
-        bMoLingOneFree = (uint)Global.ServerTimeForSecond >= onetimeToFree;
+        bMoLingOneFree = Global.ServerTimeForSecond >= onetimeToFree;
         objMoLingFRed.SetActive(bMoLingOneFree);
         labMoLingOneCost.text = molingLotteryConfig.costGoodsNum.ToString();
         labMoLingTenCostWithDiscount.text = molingLotteryConfig.costGoodsTenNum.ToString();
-        if ((uint)Global.ServerTimeForSecond >= onetimeToFree){
+        if (Global.ServerTimeForSecond >= onetimeToFree){
             bMoLingTimeGO = false;
             if (labSeq.gameObject.activeSelf)
             {
@@ -1456,7 +1456,7 @@ public class UILottery : UIWindow
             bMoLingTimeGO = true;
             // Positive for the same reason as the totem branch. The moling free time 1000 with the
             // server at 975 gives 25 seconds.
-            NextMoLingFreeTime = (int)(onetimeToFree - (uint)Global.ServerTimeForSecond);
+            NextMoLingFreeTime = (int)(onetimeToFree - Global.ServerTimeForSecond);
             labMoLingFreeTime.text = string.Format(strMoLingTimeBase, MySingleton<Helper>.Instance.SetHourTimeShow(NextMoLingFreeTime));
         }
 
@@ -1501,9 +1501,9 @@ public class UILottery : UIWindow
         lotteryMoLingRed = false;
         lotteryEquipNum = 0;
         Int32 onetimeToFree = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetIntData("LotteryRune");
-        lotteryTotemRed = (uint)Global.ServerTimeForSecond >= onetimeToFree;
+        lotteryTotemRed = Global.ServerTimeForSecond >= onetimeToFree;
         Int32 onetimeToFree2 = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetIntData("LotteryMoling");
-        lotteryMoLingRed = (uint)Global.ServerTimeForSecond >= onetimeToFree2;
+        lotteryMoLingRed = Global.ServerTimeForSecond >= onetimeToFree2;
         if (UnitySingleton<DataManager>.Instance.FunctionCanUse((int)eFunctionType.TOTEM_DRILL, false) == false)
             lotteryTotemRed = false;
         if (UnitySingleton<DataManager>.Instance.FunctionCanUse((int)eFunctionType.MOLING, false) == false)

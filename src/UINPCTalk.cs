@@ -608,7 +608,7 @@ public class UINPCTalk : UIWindow
                 Quest pQuest = UnitySingleton<QuestManager>.Instance.GetQuestByID(info._param_5, info._param_4);
                 if (pQuest != null)
                 {
-                    UnitySingleton<UIManager>.Instance.AddTalkMovie((int)pQuest.m_nQuestCanFailedTalk, 0, 0, 0, 0, false);
+                    UnitySingleton<UIManager>.Instance.AddTalkMovie(pQuest.m_nQuestCanFailedTalk, 0, 0, 0, 0, false);
 
                     // A nonzero talk ID plays a movie, so the main UI stays hidden.
                     bShowMain = (pQuest.m_nQuestCanFailedTalk == 0);
@@ -619,7 +619,7 @@ public class UINPCTalk : UIWindow
                 Quest pQuest = UnitySingleton<QuestManager>.Instance.GetQuestByID(info._param_5, info._param_4);
                 if (pQuest != null)
                 {
-                    UnitySingleton<UIManager>.Instance.AddTalkMovie((int)pQuest.m_nQuestCanDoingTalk, 0, 0, 0, 0, false);
+                    UnitySingleton<UIManager>.Instance.AddTalkMovie(pQuest.m_nQuestCanDoingTalk, 0, 0, 0, 0, false);
 
                     bShowMain = (pQuest.m_nQuestCanDoingTalk == 0);
                 }
@@ -645,7 +645,7 @@ public class UINPCTalk : UIWindow
                 Quest pQuest = UnitySingleton<QuestManager>.Instance.GetQuestByID(info._param_5, info._param_4);
                 if (pQuest != null)
                 {
-                    UnitySingleton<UIManager>.Instance.AddTalkMovie((int)pQuest.m_nQuestCanShellTalk, info._param_4, info._param_5, 1, curNpcID, false);
+                    UnitySingleton<UIManager>.Instance.AddTalkMovie(pQuest.m_nQuestCanShellTalk, info._param_4, info._param_5, 1, curNpcID, false);
                     bShowMain = (pQuest.m_nQuestCanShellTalk == 0);
                 }
             }

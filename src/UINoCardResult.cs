@@ -174,18 +174,18 @@ public class UINoCardResult : UIWindow
 
         Lab_Name.text = UnitySingleton<DataManager>.Instance.GetRoomNameByRoomIndex(ShowDataMsg.nRoomIndex);
 
-        win.SetActive(ShowDataMsg.ucRet == (byte)1);
-        lose.SetActive(ShowDataMsg.ucRet == (byte)0);
+        win.SetActive(ShowDataMsg.ucRet == 1);
+        lose.SetActive(ShowDataMsg.ucRet == 0);
 
         // The reward panel also appears on a loss if rating experience was granted.
-        ObjFuben.gameObject.SetActive(ShowDataMsg.ucRet == (byte)1 || (ShowDataMsg.nRewardPlayerPJExp > 0));
+        ObjFuben.gameObject.SetActive(ShowDataMsg.ucRet == 1 || (ShowDataMsg.nRewardPlayerPJExp > 0));
         Newrecord.gameObject.SetActive(false);
 
         // With no reward panel, the lose banner is centred lower. Otherwise it moves aside to
         // leave room for the panel.
         lose.transform.localPosition = ShowDataMsg.nRewardPlayerPJExp <= 0 ? new Vector3(0f, -150f, 0f) : new Vector3(-377f, -32f, 0f);
 
-        if (ShowDataMsg.ucRet == (byte)1 || (ShowDataMsg.nRewardPlayerPJExp > 0))
+        if (ShowDataMsg.ucRet == 1 || (ShowDataMsg.nRewardPlayerPJExp > 0))
         {
             // 圣灵     
             if (ShowDataMsg.nElderidunlock > 0u)
@@ -267,7 +267,7 @@ public class UINoCardResult : UIWindow
             }
 
             // 破纪录
-            if (ShowDataMsg.ucRet == (byte)1 && ShowDataMsg.nRewardPlayerExp > ShowDataMsg.nHighPlayerExp)
+            if (ShowDataMsg.ucRet == 1 && ShowDataMsg.nRewardPlayerExp > ShowDataMsg.nHighPlayerExp)
             {
                 Newrecord.gameObject.SetActive(true);
             }

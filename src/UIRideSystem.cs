@@ -90,7 +90,7 @@ public partial class UIRideSystem : UIWindow
         // MaxPoint 0 marks the top level, which has no further upgrade and never gets a badge.
         if (rli.MaxPoint > 0)
         {
-            uint uihave = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetSameGoodsNum((int)rli.Stuffid);
+            uint uihave = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetSameGoodsNum(rli.Stuffid);
             if (uihave < rli.StuffCount)
             {
                 return;
@@ -334,7 +334,7 @@ public partial class UIRideSystem : UIWindow
             labCostNum.text = uiHave + "/" + rli.StuffCount;
             labExp.text = nRideExp + "/" + rli.MaxPoint;
             labNextStageTip.text = string.Format(UnitySingleton<DataManager>.Instance.GetString(501401), rli.UpRankLv);
-            UpStuffID = (int)rli.Stuffid;
+            UpStuffID = rli.Stuffid;
             // ErrorType drives TryToUp and TryAutoUp: 0 means the upgrade is affordable, 1 means
             // top level, 2 means not enough material.
             ErrorType = 0;

@@ -635,7 +635,7 @@ public class UITalkMovie : UIWindow
                         info.groupID = (uint)curgID;
                         info.questID = (uint)curqID;
                         info.npcID = (uint)curNPCid;
-                        info.npcType = (uint)0;
+                        info.npcType = 0;
                         UnitySingleton<NetManager>.Instance.GetGameNet().Send(MySerializer.Serialize(info));
                     }
                     break;

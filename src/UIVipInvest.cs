@@ -84,7 +84,7 @@ public class UIVipInvest : MonoBehaviour {
         // at purchase time keeps picking the same tier.
         int a = UIRechargeSyetem.vipInvestMsg == null || UIRechargeSyetem.vipInvestMsg.curday == -1 ?
             UnitySingleton<PlayerManager>.Instance.MainPlayer.byLevel : UIRechargeSyetem.vipInvestMsg.buylevel;
-        VipInvestInfo info = UnitySingleton<DataManager>.Instance.miscConfig.GetVipInvestInfoBuyLevel((int)a);
+        VipInvestInfo info = UnitySingleton<DataManager>.Instance.miscConfig.GetVipInvestInfoBuyLevel(a);
         if (info == null)
         {
             if (LOG.LogError) Debug.LogError("没有找到VIP投资的等级信息 Level " + a);
