@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 public class MSGS2C_RGNENTER : MSGS2C_BASEMSG
 {

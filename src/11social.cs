@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 /// <summary>
 /// Every rune-skill request shares MSGCLIENTTOSERVER_ELESKILL as its main ID, and msgtype carries
 /// the sub-ID. There is no parameterless constructor, so each subclass always picks its sub-ID

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// The parameterless constructor gives msgtype 0. Each subclass passes a Huashen_C2SMessage value

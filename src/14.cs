@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 public class MSGC2S_HEROHOUSE : MSGC2LOGIC
 {
     [Member(0)]

@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 /// <summary>
 /// The main ID is MSGCLIENTTOSERVER_MELEE. Sub-IDs 1 to 4 are the literals passed by the subclasses
 /// below, and they match their header notes.

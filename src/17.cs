@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 public class MSGC2S_NEICEFANLI : MSGC2LOGIC
 {
     [Member(0)]

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 /// <summary>
 /// 新版联盟战跨服逻辑-新版
 /// </summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 public class MSGS2C_NEWFVF : MSGLOGIC2C
 {
