@@ -24,10 +24,8 @@ public class Item_Quest : MonoBehaviour {
     {
         Init();
         labType.text = type.ToString();
-        string str = DataManager.Instance.GetString(name);
-        labName.text = str;
-        string descString = DataManager.Instance.GetString(dec);
-        labDec.text = descString;
+        labName.text = DataManager.Instance.GetString(name);
+        labDec.text = DataManager.Instance.GetString(dec);
         this.gameObject.name = "Item_Quest_"+(int)type;
     }
 

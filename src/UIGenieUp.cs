@@ -108,8 +108,7 @@ public class UIGenieUp : MonoBehaviour
 
         // A value of 1 opens the JP panel straight away. It is reset so the next Show does not
         // open it again.
-        int temp = UIGenie.SpecialID2;
-        switch (temp)
+        switch (UIGenie.SpecialID2)
         {
             case 1:
                 ShowRideJP();

@@ -142,8 +142,7 @@ public class UIGodTreeStage : MonoBehaviour
         {
             if (UnitySingleton<DataManager>.Instance.godTreeData.listStageInfo[i].lv == stageLevel)
             {
-                GodTreeStageInfo temp = UnitySingleton<DataManager>.Instance.godTreeData.listStageInfo[i];
-                return temp;
+                return UnitySingleton<DataManager>.Instance.godTreeData.listStageInfo[i];
             }
         }
 

@@ -175,8 +175,7 @@ public class EffectEquipInfo
 
         // Assigning Color32 to Color scales each byte to 0..1: 255 becomes 1.0 and 128 becomes
         // about 0.502.
-        Color32 temp = new Color32(data.colorR, data.colorG, data.colorB, data.colorA);
-        color_rim = temp;
+        color_rim = new Color32(data.colorR, data.colorG, data.colorB, data.colorA);
         power_rim = data.power;
     }
 
