@@ -294,15 +294,15 @@ public class UILottery : UIWindow
 
         Transform tra = objTotemLo.transform.FindChild("Select_Level");
         BtnTotems = new UILabel[tra.childCount];
-        int[] temp1_int = UnitySingleton<DataManager>.Instance.GetAllLotteryLvByType((int)eItemLotteryType.TOTEM_LOTTERY);
+        int[] totemLevels = UnitySingleton<DataManager>.Instance.GetAllLotteryLvByType((int)eItemLotteryType.TOTEM_LOTTERY);
         // Only levels the player has reached show a button. The button text holds the level
         // number, which _OnClick parses back when the button is pressed.
         for (int i = 0; i < tra.childCount; i++)
         {
             BtnTotems[i] = tra.GetChild(i).GetComponent<UILabel>();
-            if (i < temp1_int.Length && UnitySingleton<PlayerManager>.Instance.MainPlayer.byLevel >= temp1_int[i])
+            if (i < totemLevels.Length && UnitySingleton<PlayerManager>.Instance.MainPlayer.byLevel >= totemLevels[i])
             {
-                BtnTotems[i].text = temp1_int[i].ToString();
+                BtnTotems[i].text = totemLevels[i].ToString();
                 BtnTotems[i].gameObject.SetActive(true);
             }
             else
@@ -402,13 +402,13 @@ public class UILottery : UIWindow
         #region Lv
         tra = ObjRelEquip.transform.FindChild("Select_Level");
         BtnRelEquips = new UILabel[tra.childCount];
-        int[] temp3_int = UnitySingleton<DataManager>.Instance.GetAllLotteryLvByType((int)eItemLotteryType.RELEQUIP_LOTTERY);
+        int[] relEquipLevels = UnitySingleton<DataManager>.Instance.GetAllLotteryLvByType((int)eItemLotteryType.RELEQUIP_LOTTERY);
         for (int i = 0; i < tra.childCount; i++)
         {
             BtnRelEquips[i] = tra.GetChild(i).GetComponent<UILabel>();
-            if (i < temp3_int.Length && UnitySingleton<PlayerManager>.Instance.MainPlayer.byLevel >= temp3_int[i])
+            if (i < relEquipLevels.Length && UnitySingleton<PlayerManager>.Instance.MainPlayer.byLevel >= relEquipLevels[i])
             {
-                BtnRelEquips[i].text = temp3_int[i].ToString();
+                BtnRelEquips[i].text = relEquipLevels[i].ToString();
                 BtnRelEquips[i].gameObject.SetActive(true);
             }
             else
@@ -453,13 +453,13 @@ public class UILottery : UIWindow
 
         Transform MoLingtra = ObjMoLing.transform.FindChild("Select_Level");
         BtnMoLings = new UILabel[MoLingtra.childCount];
-        int[] MoLingtemp4_int = UnitySingleton<DataManager>.Instance.GetAllLotteryLvByType((int)eItemLotteryType.MOLING_LOTTERY);
+        int[] moLingLevels = UnitySingleton<DataManager>.Instance.GetAllLotteryLvByType((int)eItemLotteryType.MOLING_LOTTERY);
         for (int i = 0; i < MoLingtra.childCount; i++)
         {
             BtnMoLings[i] = MoLingtra.GetChild(i).GetComponent<UILabel>();
-            if (i < MoLingtemp4_int.Length && UnitySingleton<PlayerManager>.Instance.MainPlayer.byLevel >= MoLingtemp4_int[i])
+            if (i < moLingLevels.Length && UnitySingleton<PlayerManager>.Instance.MainPlayer.byLevel >= moLingLevels[i])
             {
-                BtnMoLings[i].text = MoLingtemp4_int[i].ToString();
+                BtnMoLings[i].text = moLingLevels[i].ToString();
                 BtnMoLings[i].gameObject.SetActive(true);
             }
             else
