@@ -21,11 +21,10 @@ public class MSGS2C_LEAGUE_WAR : MSGLOGIC2C
 }
 
 ///返回玩家所在服务器的战斗列表本服索引为0.
-public class MSGS2C_LEAGUE_WAR_SCREEN : MSGS2C_FVE
+public class MSGS2C_LEAGUE_WAR_SCREEN : MSGS2C_LEAGUE_WAR
 {
     /// <summary>
-    /// This class derives from MSGS2C_FVE, not MSGS2C_LEAGUE_WAR, so it carries MSGSRVTOCLIENT_FVE
-    /// as its main ID with the literal sub-ID 1. num pairs with data by name.
+    /// The league war's sub-ID 1 (LeagueWarS2CMessage starts at 3). num pairs with data by name.
     /// </summary>
     [Member(0, "data")]
     public Int32 num;
