@@ -320,11 +320,11 @@ public class GoodsData
     {
         if (sex == EGENDER.GENDER_FEMALE)
         {
-            return ModelidMale;
+            return ModelidFemale;
         }
         if (sex == EGENDER.GENDER_MALE)
         {
-            return ModelidFemale;
+            return ModelidMale;
         }
         // Any gender other than the two handled yields -1.
         return -1;
