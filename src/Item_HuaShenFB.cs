@@ -44,15 +44,12 @@ public class Item_HuaShenFB : MonoBehaviour
         {
             UnityEngine.Texture obj = request.GetAsset<UnityEngine.Texture>();
             // The item may have been given another monster while loading. Only the texture
-            // matching the latest name is used; any other is destroyed with its asset.
+            // matching the latest name is used; any other stays with its bundle, which other
+            // items and later loads share.
             if (obj != null && obj.name == TheTextureName)
             {
                 Texture.mainTexture = obj;
                 Texture.enabled = true;
-            }
-            else if (obj != null && obj.name != TheTextureName)
-            {
-                UnityEngine.Object.DestroyImmediate(obj, true);
             }
         }
     }

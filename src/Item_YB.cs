@@ -213,8 +213,8 @@ public class Item_YB : MonoBehaviour
 			Texture texture_ = request.GetAsset<UnityEngine.Texture>() as Texture ;
 
 			// A reused item may receive an older request's texture after SetData has changed
-			// HeroIconName. Only a matching name is shown, and any other loaded texture is
-			// destroyed with asset destruction allowed.
+			// HeroIconName. Only a matching name is shown; any other stays with its bundle,
+			// which other items and later loads share.
 			if(texture_!=null&&texture_.name == HeroIconName)
 
 			{
@@ -226,10 +226,6 @@ public class Item_YB : MonoBehaviour
 				texture.enabled = true;
 
 			}
-
-			else if (texture_ != null && texture_.name != HeroIconName)
-
-				DestroyImmediate(texture_,true);
 
 		}
 

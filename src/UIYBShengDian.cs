@@ -96,12 +96,6 @@ public class UIYBShengDian :MonoBehaviour {
                 texture.mainTexture = originalObject;
                 texture.enabled = true;
             }
-            else if (originalObject != null && originalObject.name != ShengDianName)
-            {
-                // A texture from an earlier request that no longer matches ShengDianName is
-                // destroyed together with its asset.
-                DestroyImmediate(originalObject, true);
-            }
         }
     }
     
