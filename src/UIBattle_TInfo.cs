@@ -67,11 +67,11 @@ public class UIBattle_TInfo : UIWindow
     {
         base.Show();
         InitComponent();
-        SetTimeData();
-        // Info and rank labels start empty and are filled only when a static message arrives.
-        // Clearing the info labels here also blanks labRound, which SetTimeData has just set.
+        // Info and rank labels start empty and are filled only when a static message arrives;
+        // SetTimeData then fills both round labels.
         setInfoEmpty();
         setRankEmpty();
+        SetTimeData();
         ShowInfo();
     }
 

@@ -356,6 +356,7 @@ public class HeroRoomTests
             Assert.Equal("3:2", Ui.Text(Info + "/ObjBattleInfo/Label_FlagNum"));
             Assert.Equal("450:300", Ui.Text(Info + "/ObjBattleInfo/Label_Score"));
             Assert.Equal("Round 2", Ui.Text(Info + "/Times/Label_Round"));
+            Assert.Equal("Round 2", Ui.Text(Info + "/ObjBattleInfo/Label_Round"));
             Assert.Equal(0.35f, Ui.Get<UISlider>("UIRoot/UIBattle_ResP/MyObject/Slider").value);
             Assert.Equal(180f, Ui.Find("UIRoot/UIBattle_ResP/MyObject/Slider/jiantou").transform.localRotation.eulerAngles.z, 1);
             Assert.Null(UIBattle_ResP.info);
