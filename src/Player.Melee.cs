@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// A player read from packed player data (the melee's champion, UIMeleeRole): the sections of
 /// ECBINARYDATAWITHCLIENT, each as BinarySerializer writes it:
-/// base (id uint, name string, level int, occupation byte, occupation stage int),
+/// base (id uint, name string, level int, occupation byte, occupation stage int, VIP level int),
 /// equipment (count int, then per goods: id uint, template int, slot int, quality int, upgrade level int),
 /// battle (HP int, max HP int, power int),
 /// snapshot (count int, then per slot: slot int, template int).
@@ -34,6 +34,7 @@ public partial class Player
         byLevel = bin.ReadInt();
         byOccupation = bin.ReadByte();
         OccStage = bin.ReadInt();
+        vipLevel = bin.ReadInt();
     }
 
     public void DeserializeEquipment(byte[] data)

@@ -262,12 +262,12 @@ public class UIMeleeRole :MonoBehaviour
             iconLv.transform.localPosition = new Vector3(-33.2f - (labLvOcc.printedSize.x / 2 + 7), 224f, 0);
         }
 
-        if (MyVip.vipLV > 0)
+        if (pMainModel.vipLevel > 0)
         {
             sprVip.enabled = true;
             // "D2" pads to two digits, e.g. 5 gives "V05". The badge sits right of the centred
             // name.
-            sprVip.spriteName = "V" + MyVip.vipLV.ToString("D2");
+            sprVip.spriteName = "V" + pMainModel.vipLevel.ToString("D2");
             sprVip.transform.localPosition = new Vector3(-33.2f + (labName.printedSize.x / 2 + 7), 255f, 0);
         }
         else

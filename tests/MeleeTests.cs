@@ -34,12 +34,12 @@ public class MeleeTests
         w.Write(bytes);
     }
 
-    /// <summary>The champion Brutus (level 45, occupation 1) with a sword and a helm, as the server keeps a player.</summary>
+    /// <summary>The champion Brutus (level 45, occupation 1, VIP 5) with a sword and a helm, as the server keeps a player.</summary>
     static byte[] Champion()
     {
         MemoryStream body = new MemoryStream();
         BinaryWriter w = new BinaryWriter(body);
-        Section(w, ECBINARYDATAWITHCLIENT.ECB_BASEPROPERTY, new BinarySerializer().WriteUInt(501).WriteString("Brutus").WriteInt(45).WriteByte(1).WriteInt(0));
+        Section(w, ECBINARYDATAWITHCLIENT.ECB_BASEPROPERTY, new BinarySerializer().WriteUInt(501).WriteString("Brutus").WriteInt(45).WriteByte(1).WriteInt(0).WriteInt(5));
         Section(w, ECBINARYDATAWITHCLIENT.ECB_EQUIPMENT, new BinarySerializer().WriteInt(2)
             .WriteUInt(9001).WriteInt(1001).WriteInt((int)EQUIP_POS.EPOS_WEAPON).WriteInt(4).WriteInt(3)
             .WriteUInt(9002).WriteInt(1002).WriteInt(2).WriteInt(2).WriteInt(0));
@@ -91,6 +91,7 @@ public class MeleeTests
             Assert.True(Ui.Active(Melee + "/Btn/Btn_Phase3/lock"));
             Assert.True(Ui.Active(Page2));
             Assert.Equal("Brutus", Ui.Text(Role + "/LabName"));
+            Assert.Equal("V05", Ui.Sprite(Role + "/sprVip"));
 
             int before = game.Received().Count;
             Ui.Call(Melee, "EnterBattle");
