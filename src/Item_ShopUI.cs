@@ -113,6 +113,9 @@ public class Item_ShopUI : MonoBehaviour
 
     public void UpdateNum()
     {
+        // A hidden, cleared slot has no stock to show.
+        if (shopGoodData == null)
+            return;
         if (shopGoodData.nNum <= 0)
         {
             transform.FindChild("LabLastNum").GetComponent<UILabel>().text = string.Empty;
