@@ -111,6 +111,8 @@ public class UIRideSkill : UIWindow
     public override void Hide()
     {
         needgood = null;
+        // needgood is looked up again by Init on the next Show.
+        Isinit = false;
         // Clearing the selection makes the next Show select the first skill in the list again.
         rideSkillNow = null;
         base.Hide();
@@ -127,7 +129,7 @@ public class UIRideSkill : UIWindow
 
     private void Init()
     {
-        // Components are looked up only once per window instance. Later calls to Show reuse them.
+        // Components are looked up once per showing: Hide clears needgood and this flag.
         if (Isinit) return;
         Isinit = true;
         needgood = this.transform.FindChild("Frame/NeedGood").GetComponent<Item_Good>();
